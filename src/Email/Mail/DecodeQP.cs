@@ -1,0 +1,152 @@
+using System;
+using System.Text;
+
+
+namespace TelleLia.Email.Mail
+{
+    public class DecodeQP
+    {
+        public static string ConvertHexContent(string Hexstring)
+        {
+            if (Hexstring != null && !Hexstring.Equals(""))
+            {
+                // On .NET Core, Encoding.Default is UTF-8.
+                return ConvertHexContent(Hexstring, Encoding.Default, 0L);
+            }
+            return Hexstring;
+        }
+
+        public static string ConvertHexContent(string Hexstring, string encodingName)
+        {
+            if (Hexstring != null && !Hexstring.Equals(""))
+            {
+                return ConvertHexContent(Hexstring, Encoding.GetEncoding(encodingName), 0L);
+            }
+            return Hexstring;
+        }
+
+        public static string ConvertHexContent(string Hexstring, Encoding encode, long nStart)
+        {
+            // Hexstring must not be null. Output starts at nStart, so earlier text is left out; a
+            // start past the end returns the input unchanged.
+            if (nStart >= Hexstring.Length)
+            {
+                return Hexstring;
+            }
+            StringBuilder sb = new StringBuilder();
+            sb.Append("");
+            StringBuilder builder2 = new StringBuilder();
+            builder2.Append("");
+            bool flag = false;
+            int startIndex = (int)nStart;
+            while (startIndex < Hexstring.Length)
+            {
+                // Breaking out of the inner loop consumes no input; flag and num3 are reset here
+                // and the same character is read again with flag clear.
+                flag = false;
+                int num3 = 0;
+                while (startIndex < Hexstring.Length)
+                {
+                    string str = Hexstring.Substring(startIndex, 1);
+                    if (str.StartsWith("="))
+                    {
+                        // "=" plus the next two characters; "=\r\n" is a soft line break and adds
+                        // nothing to the output.
+                        str = Hexstring.Substring(startIndex, 3);
+                        if (str.EndsWith("\r\n"))
+                        {
+                            // sb is not flushed here, so a run carries on across a soft break
+                            // whatever the parity; an even count only restarts num3.
+                            if (flag && ((num3 % 2) == 0))
+                            {
+                                break;
+                            }
+                            startIndex += 3;
+                            continue;
+                        }
+                        if (!str.EndsWith("3D"))
+                        {
+                            // The escape keeps its "=", so a run such as "=C3=A9" is later split
+                            // on "=" and decoded as one byte array, letting a multi-byte character
+                            // span several escapes.
+                            sb.Append(str);
+                            flag = true;
+                            startIndex += 3;
+                            num3++;
+                            continue;
+                        }
+                        if (flag && ((num3 % 2) == 0))
+                        {
+                            break;
+                        }
+                        if (sb.Length > 0)
+                        {
+                            builder2.Append(ConvertHexToString(sb.ToString(), encode));
+                            sb.Length = 0;
+                        }
+                        builder2.Append("=");
+                        startIndex += 3;
+                        continue;
+                    }
+                    if (flag)
+                    {
+                        break;
+                    }
+                    if (sb.Length > 0)
+                    {
+                        builder2.Append(ConvertHexToString(sb.ToString(), encode));
+                        sb.Length = 0;
+                    }
+                    builder2.Append(str);
+                    startIndex++;
+                }
+            }
+            if (sb.Length > 0)
+            {
+                builder2.Append(ConvertHexToString(sb.ToString(), encode));
+            }
+            return builder2.ToString();
+        }
+
+        public static string ConvertHexToString(string Hexstring, string Encoding1)
+        {
+            try
+            {
+                return ConvertHexToString(Hexstring, Encoding.GetEncoding(Encoding1));
+            }
+            catch
+            {
+                // Reached mainly when the encoding name is not recognised; the text is then
+                // decoded with the default encoding.
+                return ConvertHexContent(Hexstring);
+            }
+        }
+
+        public static string ConvertHexToString(string Hexstring, Encoding encode)
+        {
+            try
+            {
+                if ((Hexstring == null) || Hexstring.Equals(""))
+                {
+                    return "";
+                }
+                if (Hexstring.StartsWith("="))
+                {
+                    Hexstring = Hexstring.Substring(1);
+                }
+                // "C3=A9" splits into "C3" and "A9", one byte each; under UTF-8 these give "é".
+                string[] strArray = Hexstring.Split(new char[] { '=' });
+                byte[] bytes = new byte[strArray.Length];
+                for (int i = 0; i < bytes.Length; i++)
+                {
+                    bytes[i] = (byte)int.Parse(strArray[i], System.Globalization.NumberStyles.HexNumber);
+                }
+                return encode.GetString(bytes);
+            }
+            catch
+            {
+                return Hexstring;
+            }
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace TelleLia.Perform
+{
+    /// <summary>
+    /// Judge and Sort carry the same trailing comment, but their values, 4 and 6, differ.
+    /// </summary>
+    public enum PerPropertyEnum
+    {
+        Method = 1,      //考核方法
+        Object = 2,       //受评对象
+        Grade = 3,        //评分标准
+        Judge = 4,        //评定规则
+        Standard = 5,     //评级标准
+        Sort = 6         //评定规则
+    }
+}
