@@ -10,7 +10,6 @@ using TelleLia.DBFun;
 using TelleLia.DBObject;
 using TelleLia.Pub;
 using MyHRDAL;
-using TelleLia.SystemParutil;
 using TelleLia.Qry;
 using log4net;
 

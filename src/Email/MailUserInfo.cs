@@ -1,5 +1,4 @@
 using MyHRDAL;
-using TelleLia.Sys;
 
 namespace TelleLia.Email
 {

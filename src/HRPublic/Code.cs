@@ -1,5 +1,4 @@
 using Microsoft.Extensions.Caching.Memory;
-using TelleLia.BaseSetup.Archives;
 using TelleLia.Caching;
 using TelleLia.DBObject;
 using MyHRDAL;

@@ -1,4 +1,3 @@
-using TelleLia.BaseSetup;
 using MyHRDAL;
 using System;
 using System.Collections.Concurrent;

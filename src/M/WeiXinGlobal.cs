@@ -1,4 +1,3 @@
-using TelleLia.BaseSetup;
 using TelleLia.Caching;
 
 namespace TelleLia.M

@@ -1,6 +1,5 @@
 using System;
 using MyHRDAL;
-using MyHRModel;
 
 namespace TelleLia.Perform
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using MyHRDAL;
-using MyHRModel;
 
 namespace TelleLia.Perform
 {

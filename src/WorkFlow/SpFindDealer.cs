@@ -1,7 +1,6 @@
 using TelleLia.DBObject;
 using TelleLia.HRPublic;
 using TelleLia.Pub;
-using TelleLia.SysSetting;
 using MyHRDAL;
 using System;
 using System.Collections.Generic;

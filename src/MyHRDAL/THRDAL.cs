@@ -1,0 +1,234 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using System.Data.SqlClient;
+using System.Runtime.InteropServices;
+using log4net;
+using Microsoft.Data.Sqlite;
+
+namespace MyHRDAL
+{
+    /// <summary>
+    /// 数据访问层。出错时不抛出异常，记入 LastException，由调用者检查返回值。
+    /// 连接串与数据库类型由宿主程序设置（ConnectString、DBType）。
+    /// </summary>
+    public class THRDAL : IDisposable
+    {
+        private static readonly ILog _logger = LogRecord.CreateLogger(typeof(THRDAL));
+
+        /// <summary>数据库类型（设置）</summary>
+        public static DBType DBType { get; set; }
+
+        /// <summary>默认连接串（设置）</summary>
+        public static string ConnectString { get; set; }
+
+        public static string GetConnectString2()
+        {
+            return ConnectString;
+        }
+
+        public static bool IsLinux()
+        {
+            return RuntimeInformation.IsOSPlatform(OSPlatform.Linux);
+        }
+
+        private readonly string _connectString;
+        private DbConnection _connection;
+        private DbTransaction _transaction;
+
+        public Exception LastException { get; private set; }
+
+        public THRDAL() : this(GetConnectString2())
+        {
+        }
+
+        public THRDAL(string connectString)
+        {
+            _connectString = string.IsNullOrEmpty(connectString) ? GetConnectString2() : connectString;
+        }
+
+        private DbConnection Open()
+        {
+            if (_connection == null || _connection.State != ConnectionState.Open)
+            {
+                _connection?.Dispose();
+                _connection = DBType == DBType.SQLite ? SqliteDialect.Open(_connectString) : new SqlConnection(_connectString);
+                if (_connection.State != ConnectionState.Open) _connection.Open();
+            }
+            return _connection;
+        }
+
+        private DbCommand CreateCommand(SqlCommand source)
+        {
+            DbConnection connection = Open();
+            DbCommand command;
+            if (DBType == DBType.SQLite)
+            {
+                command = SqliteDialect.CreateCommand((SqliteConnection)connection, source);
+            }
+            else
+            {
+                source.Connection = (SqlConnection)connection;
+                command = source;
+            }
+            command.Transaction = _transaction;
+            return command;
+        }
+
+        private T Run<T>(SqlCommand source, Func<DbCommand, T> action, T failed)
+        {
+            LastException = null;
+            try
+            {
+                return action(CreateCommand(source));
+            }
+            catch (Exception ex)
+            {
+                LastException = ex;
+                _logger.Error(source.CommandText, ex);
+                return failed;
+            }
+        }
+
+        public bool ExecuteNonQuery(string sql)
+        {
+            return ExecuteNonQuery(new SqlCommand(sql));
+        }
+
+        public bool ExecuteNonQuery(THRCommand command)
+        {
+            return ExecuteNonQuery(command.SqlCommand);
+        }
+
+        public bool ExecuteNonQuery(SqlCommand command)
+        {
+            return Run(command, c => { c.ExecuteNonQuery(); return true; }, false);
+        }
+
+        public object ExecuteScalar(string sql)
+        {
+            return ExecuteScalar(new SqlCommand(sql));
+        }
+
+        public object ExecuteScalar(THRCommand command)
+        {
+            return ExecuteScalar(command.SqlCommand);
+        }
+
+        private object ExecuteScalar(SqlCommand command)
+        {
+            return Run(command, c =>
+            {
+                using (DbDataReader reader = Wrap(c.ExecuteReader()))
+                {
+                    return reader.Read() ? reader.GetValue(0) : null;
+                }
+            }, null);
+        }
+
+        public DbDataReader ExecuteReader(string sql)
+        {
+            return ExecuteReader(new SqlCommand(sql));
+        }
+
+        public DbDataReader ExecuteReader(THRCommand command)
+        {
+            return ExecuteReader(command.SqlCommand);
+        }
+
+        private DbDataReader ExecuteReader(SqlCommand command)
+        {
+            return Run(command, c => Wrap(c.ExecuteReader()), null);
+        }
+
+        public DataSet ExecuteWithQuery(string sql)
+        {
+            return ExecuteWithQuery(new SqlCommand(sql));
+        }
+
+        public DataSet ExecuteWithQuery(THRCommand command)
+        {
+            return ExecuteWithQuery(command.SqlCommand);
+        }
+
+        private DataSet ExecuteWithQuery(SqlCommand command)
+        {
+            return Run(command, c =>
+            {
+                DataSet ds = new DataSet();
+                if (c is SqlCommand sqlCommand)
+                {
+                    new SqlDataAdapter(sqlCommand).Fill(ds);
+                    return ds;
+                }
+                using (DbDataReader reader = Wrap(c.ExecuteReader()))
+                {
+                    do
+                    {
+                        DataTable table = new DataTable(ds.Tables.Count == 0 ? "Table" : "Table" + ds.Tables.Count);
+                        for (int i = 0; i < reader.FieldCount; i++)
+                        {
+                            string name = reader.GetName(i);
+                            table.Columns.Add(string.IsNullOrEmpty(name) || table.Columns.Contains(name) ? "Column" + (i + 1) : name, reader.GetFieldType(i));
+                        }
+                        while (reader.Read())
+                        {
+                            object[] values = new object[reader.FieldCount];
+                            reader.GetValues(values);
+                            table.Rows.Add(values);
+                        }
+                        table.AcceptChanges();
+                        ds.Tables.Add(table);
+                    } while (reader.NextResult());
+                }
+                return ds;
+            }, null);
+        }
+
+        private static DbDataReader Wrap(DbDataReader reader)
+        {
+            return reader is SqliteDataReader ? new SqliteTypedReader(reader) : reader;
+        }
+
+        public void BeginTransaction()
+        {
+            LastException = null;
+            try
+            {
+                _transaction = Open().BeginTransaction();
+            }
+            catch (Exception ex)
+            {
+                LastException = ex;
+            }
+        }
+
+        public void Commit()
+        {
+            _transaction?.Commit();
+            _transaction = null;
+        }
+
+        public void RollBack()
+        {
+            _transaction?.Rollback();
+            _transaction = null;
+        }
+
+        public void Close()
+        {
+            if (_transaction != null)
+            {
+                RollBack();
+            }
+            _connection?.Close();
+        }
+
+        public void Dispose()
+        {
+            Close();
+            _connection?.Dispose();
+            _connection = null;
+        }
+    }
+}
