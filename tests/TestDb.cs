@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using MyHRDAL;
 using TelleLia.Caching;
 using Xunit;
@@ -17,14 +18,9 @@ namespace HrBLL.Tests
     {
         public static readonly string Root = FindRoot();
 
-        private static string FindRoot()
+        private static string FindRoot([CallerFilePath] string path = "")
         {
-            string dir = AppContext.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "db")) || !Directory.Exists(Path.Combine(dir, "src")))
-            {
-                dir = Path.GetDirectoryName(dir);
-            }
-            return dir;
+            return Path.GetDirectoryName(Path.GetDirectoryName(path));
         }
 
         public static void Create()
