@@ -2692,7 +2692,7 @@ namespace ADHelper
                 if (string.IsNullOrEmpty(adPath)) { return false; }
 
                 string searchDn = string.Empty;
-                string[] adPathValues = adPath.Split(",");
+                string[] adPathValues = adPath.Substring(adPath.LastIndexOf('/') + 1).Split(",");
                 for (int i = adPathValues.Length - 1; i >= 0; i--)
                 {
                     string value = adPathValues[i].Trim();

@@ -16,7 +16,7 @@ namespace TelleLia.Authorize
         /// <returns></returns>
         public static string EncryptSuperPassword(string password)
         {
-            return MD5.Md5String(password);
+            return Pub.MD5.Md5String(password);
         }
         /// <summary>
         /// 加密普通用户的账户密码
@@ -25,7 +25,7 @@ namespace TelleLia.Authorize
         /// <returns></returns>
         public static string EncryptCommonPassword(string password)
         {
-            return MD5.Md5String(password + EncryptSeed4UserPassWord).ToLower();
+            return Pub.MD5.Md5String(password + EncryptSeed4UserPassWord).ToLower();
         }
     }
 }

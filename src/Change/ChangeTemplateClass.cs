@@ -965,8 +965,8 @@ namespace TelleLia.Change
                     case "MONEY":
                     case "DECIMAL":
                     // Numeric columns get a bare @Name token. Text and date columns get '@Name',
-                    // and Unicode columns get N'@Name'. These tokens are text inside the stored
-                    // statement and are not parameters of any command here.
+                    // Unicode columns too (InsertTrans swaps '@Name' for a parameter). These tokens are
+                    // text inside the stored statement and are not parameters of any command here.
                     case "NUMERIC":
                         objUpdateValueSql.Append('@');
                         objUpdateValueSql.Append(sTargetColName);
@@ -983,7 +983,7 @@ namespace TelleLia.Change
                     case "NCHAR":
                     case "NVARCHAR":
                     case "NTEXT":
-                        objUpdateValueSql.Append("N'@");
+                        objUpdateValueSql.Append("'@");
                         objUpdateValueSql.Append(sTargetColName);
                         objUpdateValueSql.Append("'");
                         break;

@@ -7,14 +7,8 @@ namespace TelleLia.DBFun
 	{
 		private int _iID
 		{
-			get
-			{
-				return this._iID;
-			}
-			set
-			{
-				this._iID = value;
-			}
+			get;
+			set;
 		}
 
 

@@ -6,6 +6,7 @@ namespace TelleLia.DBFun
     public enum OperationTypeEnum
     {
         OnlyEqual = 0,
+        LogicalGroup = OnlyEqual,
         BasicGroup = 1,
         NumericGroup = 2,
         CharGroup = 3,

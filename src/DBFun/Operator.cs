@@ -105,6 +105,16 @@ namespace TelleLia.DBFun
 						_sSignal = " like ";
 						break;
 
+					case OperationType.Between:
+						_sCaption = "介于";
+						_sSignal = " between ";
+						break;
+
+					case OperationType.SelectIn:
+						_sCaption = "属于";
+						_sSignal = " in ";
+						break;
+
 				}
 			}
         }

@@ -60,7 +60,7 @@ namespace TelleLia.DBObject
             String sqlStr = "update WebTableConstraint set ";
             // Every value passes through EscapeSql, so a null property is written as an empty
             // string rather than SQL NULL.
-            sqlStr += "ConstraintType='" + EscapeSql(constraintType) + "', ConstraintName='" + EscapeSql(constraintName) + "', ConstraintDef='" + EscapeSql(constraintDef) + "' where ConstraintName='" + EscapeSql(constraintType) + "';";
+            sqlStr += "ConstraintType='" + EscapeSql(constraintType) + "', ConstraintName='" + EscapeSql(constraintName) + "', ConstraintDef='" + EscapeSql(constraintDef) + "' where ConstraintName='" + EscapeSql(constraintName) + "';";
             THRDAL table = new THRDAL();
             try
             {

@@ -13,6 +13,14 @@ namespace TelleLia.Emp
         [Description("未激活")]
         Apply = 1,
         [Description("暂停")]
-        Suspend = 2
+        Suspend = 2,
+        /// <summary>
+        /// 未执行(待处理):与Active同值,取消已做的通知后回到此状态
+        /// </summary>
+        NotExec = Active,
+        /// <summary>
+        /// 撤销挂起/通知,回到待处理:与Active同值
+        /// </summary>
+        Cancel = Active
     }
 }

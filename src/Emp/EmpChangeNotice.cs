@@ -780,7 +780,7 @@ namespace TelleLia.Emp
                 DbDataReader tmpReader = access.ExecuteReader(tmpSqlBuilder.ToString());
                 while (tmpReader.Read())
                 {
-                    builder.Append("  select patTable.TemplateID,caption,1 as A0199Flag ");
+                    builder.Append(" union select patTable.TemplateID,caption,1 as A0199Flag ");
                     builder.Append(" from (select  RYTransFields.TemplateID,  count(RYTransFields.TemplateID) as AffectCount ");
                     builder.AppendFormat(" from rytransinstances,A01,RYTransFields,{0} ", tmpReader["TransTableName"].ToString());
                     builder.Append(" where rytransinstances.result = 2 and rytransinstances.active = 1 ");

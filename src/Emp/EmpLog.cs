@@ -358,7 +358,7 @@ namespace TelleLia.Emp
         /// <returns>日志列表</returns>
         public EmpLogList GetEmpLogList(string ModuleId, ChangeTypeEnum LogType, ChangeNoticeTypeEnum NoticeType)
         {
-            StringBuilder StrBuilder = new StringBuilder(" SELECT LOGID, CHGDATE, CHGTYPE, A01.A0188, A01.A0101, A01.DeptCode, A01.A0190, userid, LOGFLAG FROM EmpChangeLog,A01 where A01.A0188 = EmpChangeLog.A0188  ");
+            StringBuilder StrBuilder = new StringBuilder(" SELECT LOGID, CHGDATE, CHGTYPE, A01.A0188, A01.A0101, A01.A0190, userid, LOGFLAG FROM EmpChangeLog,A01 where A01.A0188 = EmpChangeLog.A0188  ");
             StrBuilder.AppendFormat(" and CHGTYPE={0} ", (int)LogType);
             StrBuilder.AppendFormat(" and substring(LOGFLAG, {0},1) ='{1}'", int.Parse(ModuleId) + 1, (int)NoticeType);
             EmpLogList rcEmpLogList = new EmpLogList();

@@ -110,7 +110,7 @@ namespace TelleLia.Emp
         /// <param name="EmployeeNo"></param>
         public bool CheckExistEmpNo(int EmployeeID, string EmployeeNo)
         {
-            return TelleLia.DBFun.HrSqlHelper.CheckIsCaption("A01", "A0190", EmployeeID.ToString(), "A0188" + "=" + EmployeeID.ToString());
+            return TelleLia.DBFun.HrSqlHelper.CheckIsCaption("A01", "A0190", EmployeeNo, "A0190='" + (EmployeeNo ?? string.Empty).Replace("'", "''") + "' and A0188<>" + EmployeeID.ToString());
         }
 
         /// <summary>

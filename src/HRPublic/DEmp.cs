@@ -79,7 +79,7 @@ namespace TelleLia.HRPublic
                         mobileField = "CellPhone";
                     }
 
-                    string colName = DBObject.HrWebColumns.GetFeild("A01", "NoCas");
+                    var colName = DBObject.HrWebColumns.GetFeild("A01", "NoCas");
                     // Without a NoCas column a constant 0 is selected, so the row reader can
                     // always read "NoCas".
                     var nocas = (colName == null) ? ",0 As NoCas" : ",NoCas";

@@ -52,7 +52,7 @@ namespace TelleLia.HRPublic
                 {
                     throw dal.LastException;
                 }
-                if (CacheFactory.GetCacheManager() is Memory.AbpMemoryCacheManager)
+                if (CacheFactory.GetCacheManager() is Caching.Memory.AbpMemoryCacheManager)
                 {
                     ds.DataSetName = TableName + "DataSet";
                 }
@@ -77,7 +77,7 @@ namespace TelleLia.HRPublic
                 {
                     throw dal.LastException;
                 }
-                if (CacheFactory.GetCacheManager() is Memory.AbpMemoryCacheManager)
+                if (CacheFactory.GetCacheManager() is Caching.Memory.AbpMemoryCacheManager)
                 {
                     ds.DataSetName = TableName + "HisDataSet";
                 }

@@ -17,6 +17,22 @@ namespace MyHRDAL
         private static readonly Regex Identity = new Regex(@"SCOPE_IDENTITY\(\)|@@IDENTITY", RegexOptions.IgnoreCase | RegexOptions.Compiled);
         private static readonly Regex Dbo = new Regex(@"(?<![\w.])dbo\.", RegexOptions.IgnoreCase | RegexOptions.Compiled);
         private static readonly Regex IsNull = new Regex(@"\bisnull\s*\(", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        // T-SQL 批中相邻语句可不加分号：在不以 ; 或 ( 结尾的文字后开始的 update/delete/insert 语句前补上分号
+        private static readonly Regex Batch = new Regex(@"(?<=[^;\s(])(\s+)(?=(?:update\s+[\w.]+\s+set|delete\s+from|insert\s+into)\s)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private static readonly Regex DateAdd = new Regex(@"\bdateadd\s*\(\s*(day|month|year)\s*,", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private static readonly Regex DateDiff = new Regex(@"\bdatediff\s*\(\s*day\s*,", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        // insert into t (列) (select ...)：去掉 select 外的括号；列名前的表名（H18.MaxValue）去掉
+        private static readonly Regex InsertSelect = new Regex(@"(\binsert\s+into\s+[\w.]+\s*\([^()]*\)\s*)\((\s*select\b(?>[^()]+|\((?<d>)|\)(?<-d>))*(?(d)(?!)))\)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private static readonly Regex InsertColumn = new Regex(@"(?<=\binsert\s+into\s+[\w.]+\s*\([^()]*)\b\w+\.(?=\w)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private static readonly Regex InsertInto = new Regex(@"\binsert\s+(?!into\b|or\b)(?=[A-Za-z_])", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        // delete 表 where …（省略 from）；字符串与表达式用 + 相接（只一侧是引号时）改为 ||
+        private static readonly Regex DeleteFrom = new Regex(@"\bdelete\s+(?!from\b)(?=[\w.]+\s+where\b)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private static readonly Regex PlusConcat = new Regex(@"(?<='\s*)\+(?!\s*')|(?<!'\s*)\+(?=\s*')", RegexOptions.Compiled);
+        // update 的 set 子句中列前的目标表名（update T set T.Col=…）去掉
+        private static readonly Regex SetColumns = new Regex(@"\b(update\s+(\w+)\s+set\s)(.*?)(?=\s(?:from|where)\s|;|$)", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.Compiled);
+        // 子查询中的 (select top n …)；substring(…)=1 比较数字时（SQL Server 隐式转换）改为与文本比较
+        private static readonly Regex SubTop = new Regex(@"\(\s*select\s+top\s+(\d+)\s+([^()]*)\)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private static readonly Regex SubstringNumber = new Regex(@"(\bsubstring\s*\([^()]*\)\s*=\s*)(\d+)\b", RegexOptions.IgnoreCase | RegexOptions.Compiled);
         private static readonly Regex Top = new Regex(@"^(\s*select\s+(?:distinct\s+)?)top\s*\(?\s*(\d+)\s*\)?\s+(.*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.Compiled);
 
         public static SqliteConnection Open(string connectString)
@@ -26,6 +42,10 @@ namespace MyHRDAL
             connection.CreateFunction("getdate", () => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             connection.CreateFunction("len", (string value) => value?.TrimEnd(' ').Length);
             connection.CreateFunction("charindex", (string find, string value) => find == null || value == null ? (int?)null : value.IndexOf(find, StringComparison.OrdinalIgnoreCase) + 1);
+            connection.CreateFunction("stuff", (string value, int start, int length, string insert) => value == null || start < 1 || start > value.Length ? null : value.Remove(start - 1, Math.Min(length, value.Length - start + 1)).Insert(start - 1, insert ?? ""));
+            connection.CreateFunction("right", (string value, int length) => value == null ? null : value.Substring(Math.Max(0, value.Length - Math.Max(0, length))));
+            connection.CreateFunction("dateadd", (string part, int n, string date) => date == null ? null : (part.ToLowerInvariant() == "year" ? DateTime.Parse(date, CultureInfo.InvariantCulture).AddYears(n) : part.ToLowerInvariant() == "month" ? DateTime.Parse(date, CultureInfo.InvariantCulture).AddMonths(n) : DateTime.Parse(date, CultureInfo.InvariantCulture).AddDays(n)).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
+            connection.CreateFunction("datediff", (string part, string start, string end) => start == null || end == null ? (int?)null : (int)(DateTime.Parse(end == "" ? "1900-01-01" : end, CultureInfo.InvariantCulture).Date - DateTime.Parse(start == "" ? "1900-01-01" : start, CultureInfo.InvariantCulture).Date).TotalDays);
             return connection;
         }
 
@@ -35,6 +55,14 @@ namespace MyHRDAL
             sql = Identity.Replace(sql, "last_insert_rowid()");
             sql = Dbo.Replace(sql, "");
             sql = IsNull.Replace(sql, "ifnull(");
+            sql = PlusConcat.Replace(DeleteFrom.Replace(sql, "delete from "), "||");
+            sql = DateAdd.Replace(sql, "dateadd('$1',");
+            sql = DateDiff.Replace(sql, "datediff('day',");
+            sql = InsertInto.Replace(sql, "insert into ");
+            sql = Batch.Replace(sql, ";$1");
+            sql = SetColumns.Replace(sql, m => m.Groups[1].Value + Regex.Replace(m.Groups[3].Value, @"\b" + m.Groups[2].Value + @"\.", "", RegexOptions.IgnoreCase));
+            sql = InsertColumn.Replace(InsertSelect.Replace(sql, "$1$2"), "");
+            sql = SubstringNumber.Replace(SubTop.Replace(sql, "(select $2 limit $1)"), "$1'$2'");
             return Top.Replace(sql, "$1$3 limit $2");
         }
 
@@ -47,7 +75,9 @@ namespace MyHRDAL
                 object value = parameter.Value;
                 if (value is decimal number) value = (double)number;
                 else if (value is Guid || value is char) value = value.ToString();
-                command.Parameters.AddWithValue(parameter.ParameterName, value ?? DBNull.Value);
+                // SQL Server 的参数名不分大小写：按 SQL 中的写法传给 SQLite
+                Match spelled = Regex.Match(command.CommandText, Regex.Escape(parameter.ParameterName) + @"(?!\w)", RegexOptions.IgnoreCase);
+                command.Parameters.AddWithValue(spelled.Success ? spelled.Value : parameter.ParameterName, value ?? DBNull.Value);
             }
             return command;
         }

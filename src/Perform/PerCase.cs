@@ -356,10 +356,9 @@ namespace TelleLia.Perform
         /// <returns></returns>
         public CaseStateEnum GetStateEnum(string sortCode, PerPropertyEnum pId)
         {
-            // The digits are refreshed from the data before every read, so each call also writes
-            // h12. The refresh always works on this instance's code, even when a different
-            // sortCode is passed in.
-            if (DataToLogicState())
+            // The digits of sortCode's case are refreshed from the data before every read, so each
+            // call also writes h12.
+            if ((sortCode == _sortCode ? this : new PerCase(sortCode)).DataToLogicState())
             {
                 // The position comes from the enum mapping, never from caller text. Each character
                 // is one digit, so int.Parse fails if it is not a digit.

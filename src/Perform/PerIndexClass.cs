@@ -120,13 +120,11 @@ namespace TelleLia.Perform
             tStrSql = "";
             if (uend == 0)//如果间接非末级指标个数为0(末级) 根据保单左边长度，从上级指标到本指标逐级更新
             {
-                // Here tStrSql is assigned rather than appended, so only the last prefix, one
-                // level above parentBM, gets the update.
                 for (int i = 0; i < parentBM.Length / 2 - 1; i++)
                 {
                     /*将父节点的直接非末级和间接非末级设置成末级*/
                     //由于是末级,所以其上级如是末级则下级也一定是末级
-                    tStrSql = "update " + TableName + " set " + TableName + "02='01' where bm0000 ='" +
+                    tStrSql += "update " + TableName + " set " + TableName + "02='01' where bm0000 ='" +
                         SqlText(parentBM.Substring(0, i * 2 + 4)) + "' \n and " + SqlFilter + "\n";
                 }
                 tDal.ExecuteNonQuery(tStrSql);

@@ -68,7 +68,7 @@ namespace TelleLia.Perform
 					strExeSql =string.Format(@"if not exists(select 1 from H22 where H2101={0} and H12id={1}) begin    Insert into H22 (H2101,H12id,H2202,H2203) Values ({0},{1},'01','01' )    Update H12 set Used = Used + 1 where id={1} end" ,PlanId,ProjIdList[i]);
 				} else
 				{					
-					strExeSql = string.Format(@"Insert into H22 (H2101,H12id,H2202,H2203) SELECT {0},{1},'01','01' where not exists(select 1 from H22 where H2101={0} and H12id={1});Update H12 set Used = Used + 1 where id={1} and not exists(select 1 from H22 where H2101={0} and H12id={1});",PlanId,ProjIdList[i]);
+					strExeSql = string.Format(@"Update H12 set Used = Used + 1 where id={1} and not exists(select 1 from H22 where H2101={0} and H12id={1});Insert into H22 (H2101,H12id,H2202,H2203) SELECT {0},{1},'01','01' where not exists(select 1 from H22 where H2101={0} and H12id={1});",PlanId,ProjIdList[i]);
 				}
 				if(!tDAL.ExecuteNonQuery(strExeSql))
 					Result=false;

@@ -123,7 +123,7 @@ and h1702 ='01' )
 
       string.Format(
 
-      @" insert into H26 (H2101,H12id,A0188,A0188_2,H0402,State)    select '{0}','{2}',a01.a0188,c.ASID,c.H0402,'0'  from  a01,h08 c where a01.a0188=c.mainid  and c.h0402 in (select h0402 from H09Dept where bm0000='{3}') and {1}  
+      @" insert into H26 (H2101,H12id,A0188,A0188_2,H0402,State)    select '{0}','{2}',a01.a0188,c.ASID,c.H0402,'0'  from  a01,h08 c where a01.a0188=c.mainid  and c.h0402 in (select h0402 from H13Dept where bm0000='{3}') and {1}  
 ", H2101, condition, H12id, BM0000
 
           ) +

@@ -432,7 +432,7 @@ namespace TelleLia.PerformDept
 		{
 			// Refreshes every step digit first. If any refresh fails, or the digit is outside 0-3,
 			// the result is unknown.
-			if (DataToLogicState())
+			if ((sortCode == _sortCode ? this : new PerCase(sortCode)).DataToLogicState())
 			{
 				string strSql = "select substring(state,"
 								+ EnumConvertToInt(pId)

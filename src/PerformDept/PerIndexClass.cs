@@ -75,7 +75,7 @@ namespace TelleLia.PerformDept
             {
                 for (int i = 0; i < parentBM.Length / 2 - 1; i++)
                 {
-                    sql = "update " + TableName + " set " + TableName + "02='01' where bm0000 ='" + SqlText(parentBM.Substring(0, i * 2 + 4)) + "' \n and " + SqlFilter + "\n";
+                    sql = sql + "update " + TableName + " set " + TableName + "02='01' where bm0000 ='" + SqlText(parentBM.Substring(0, i * 2 + 4)) + "' \n and " + SqlFilter + "\n";
                 }
                 dalHr.ExecuteNonQuery(sql);
             }

@@ -47,9 +47,9 @@ namespace TelleLia.Pub
 					this.MessageID=dr["MessageID"].ToString();
 					this.Title=dr["Title"].ToString();
 					this.Content=dr["Content"].ToString();
-					this.Sender=System.Convert.ToInt32(dr["Sender"]);
+					this.Sender=System.Convert.ToInt32(dr["A0188"]);
 					this.SendTime=System.Convert.ToDateTime(dr["SendTime"]);
-					this.Reciever=dr["Reciever"].ToString();
+					this.Reciever=dr["Receiver"].ToString();
 				}
 			dr.Close();
 			DataAccess.Close();
@@ -59,7 +59,7 @@ namespace TelleLia.Pub
 		{
 			string strSQL;
 			// The id is an int, so quoting it only makes the server convert the literal back.
-			strSQL="delete from WebShortMessageMap where Map = '"+MapId.ToString()+"'";
+			strSQL="delete from WebMessageMap where Mapid = '"+MapId.ToString()+"'";
 			DataAccess.ExecuteNonQuery(strSQL);
 		}
 		

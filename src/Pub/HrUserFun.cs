@@ -260,7 +260,7 @@ namespace TelleLia.Pub
         /// </summary>
         /// <param name="funCode">功能代码</param>
         /// <returns>机构权限过滤条件</returns>
-        public string GetDeptPermission(string funCode)
+        public string GetDeptPermission(string funCode = "")
         {
             if (_userId == -99)
                 return "(1=1)";
@@ -606,7 +606,7 @@ namespace TelleLia.Pub
         /// 人员权限，20090204 变更 子类不需要处理 
         /// </summary>
         /// <param name="funCode">功能代码</param>
-        public string GetEmployeePermission(string funCode)
+        public string GetEmployeePermission(string funCode = "")
         {
             if (_userId == -99)
                 return "1=1";
@@ -1039,7 +1039,7 @@ namespace TelleLia.Pub
         /// <param name="tableName"></param>
         /// <param name="funcCode"></param>
         /// <returns></returns>
-        public string GetTableFilterSql(string tableName, string funcCode)
+        public string GetTableFilterSql(string tableName, string funcCode = "")
         {
             return GetTableFilterSql(tableName, funcCode, true);
         }

@@ -13,8 +13,7 @@ namespace TelleLia.Pub
     public static class WebLangDetail
     {
         /// <summary>
-        /// Clears the "BLL-Lan" cache, while GetWebLang stores into "HrBLLCache-WebModuleList", so
-        /// this call does not drop those label entries.
+        /// Clears the "BLL-Lan" cache, where GetWebLang stores the labels.
         /// </summary>
         public static void ClearDictionary()
         {
@@ -37,7 +36,7 @@ namespace TelleLia.Pub
             // Upper-casing before building the cache key makes "abc" and "ABC" share one entry and
             // one query.
             keyName = keyName.ToUpper();
-            var cacher = CacheFactory.GetCacheManager().GetCache("HrBLLCache-WebModuleList");
+            var cacher = CacheFactory.GetCacheManager().GetCache("BLL-Lan");
             var wls = cacher.Get("dicWebLang-" + keyName, () =>
             {
                 // A key with no row still yields empty strings, and that empty result is cached

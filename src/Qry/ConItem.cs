@@ -94,8 +94,8 @@ namespace TelleLia.Qry
             var thrdal = new THRDAL();
 
             //删除schemaname.WebConditionItem 表中
-            //Condition属性等于变量ConditonID所指定的记录
-            var strSql = " delete from WebConditionItem where ConditionID =" + ConditionID;
+            //ItemID等于变量ConditonID所指定的记录
+            var strSql = " delete from WebConditionItem where ItemID =" + ConditionID;
 
             var R = thrdal.ExecuteNonQuery(strSql);
 

@@ -255,6 +255,9 @@ namespace TelleLia.Qry
                 foreach (string key in dic.Keys)
                 {
                     var m = exp.LastIndexOf(key, i);
+                    //标签须完整匹配：前后不能紧接数字（"1" 不能匹配 "11" 的一部分）
+                    while (m >= 0 && ((m > 0 && char.IsDigit(exp[m - 1])) || (m + key.Length <= i && char.IsDigit(exp[m + key.Length]))))
+                        m = m > 0 ? exp.LastIndexOf(key, m - 1) : -1;
                     if (m >= n)
                     {
                         n = m;
@@ -380,7 +383,8 @@ namespace TelleLia.Qry
             {
                 //如果没有记录则添加
                 var cmd = new THRCommand();
-                strSql = "INSERT INTO WebConditionSet(LogicalExpression, SQLExpression) VALUES (@LogicalExpression, @SQLExpression)";
+                strSql = "INSERT INTO WebConditionSet(SetCaption, LogicalExpression, SQLExpression) VALUES (@SetCaption, @LogicalExpression, @SQLExpression)";
+                cmd.Parameters.Add("@SetCaption", SqlDbType.VarChar, 255).Value = Caption;
                 cmd.Parameters.Add("@LogicalExpression", SqlDbType.VarChar, 255).Value = ConditionExpression;
                 cmd.Parameters.Add("@SQLExpression", SqlDbType.Text).Value = SQLExpression;
                 if (THRDAL.DBType == DBType.Oracle)
@@ -400,7 +404,7 @@ namespace TelleLia.Qry
             {
                 //如果存在则更新
                 strSql = "UPDATE WebConditionSet " +
-                         "SET LogicalExpression ='" + CommonFun.Soften4Sql(ConditionExpression) + "', SQLExpression ='" + CommonFun.Soften4Sql(SQLExpression) + "' " +
+                         "SET SetCaption ='" + CommonFun.Soften4Sql(Caption) + "', LogicalExpression ='" + CommonFun.Soften4Sql(ConditionExpression) + "', SQLExpression ='" + CommonFun.Soften4Sql(SQLExpression) + "' " +
                          "WHERE SetId =" + SetId;
 
                 //通过更新的结果

@@ -413,7 +413,7 @@ namespace TelleLia.Qry
             cmd.Parameters.AddWithValue("@GroupCode", _groupCode ?? string.Empty);
             cmd.Parameters.AddWithValue("@TableList", _tableList ?? string.Empty);
             cmd.Parameters.AddWithValue("@ConExp", conExp);
-            cmd.Parameters.AddWithValue("@Caption", ConditionSet.Caption ?? string.Empty);
+            cmd.Parameters.AddWithValue("@Caption", Caption ?? string.Empty);
 
             if (SaverID == 0)
             {

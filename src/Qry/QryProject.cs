@@ -349,7 +349,7 @@ namespace TelleLia.Qry
                 qryField.ColumnID = (int)dr["ColumnID"];
                 qryField.RecordID = (int)dr["FieldID"];
                 qryField.OrderNo = (int)dr["OrderNo"];
-                qryField.DisplayLabel = dr["Caption"].ToString();
+                qryField.Caption = dr["Caption"].ToString();
                 qryField.ExtraAl = dr["ExtraAl"].ToString();
                 qryField.StatFun = (StatFunEnum)int.Parse(dr["StatType"].ToString());
                 _colSelectHrFields.Add(qryField);

@@ -25,6 +25,14 @@ namespace TelleLia.Resume
         private string BuYuUserName = string.Empty;//布鱼账户
         private string BuYuPassword = string.Empty;//布鱼密码
 
+        /// <summary>
+        /// 布鱼简历解析服务地址
+        /// </summary>
+        public static string BuYuApiUrl { get; set; } = "https://www.cv-parser.com/buyu-api/parse";
+
+        //GB2312 等代码页在 .NET 上要先注册代码页编码
+        static BuYuResumeAnaly() { Encoding.RegisterProvider(CodePagesEncodingProvider.Instance); }
+
         public BuYuResumeAnaly(string buYuUserName, string buYuPassword)
         {
             BuYuUserName = buYuUserName;
@@ -332,7 +340,7 @@ namespace TelleLia.Resume
             var hc = new HttpClient();
             // Blocking on .Result makes this call synchronous. Network failures come out as
             // AggregateException, and this method does not catch them.
-            var result = hc.PostAsync("https://www.cv-parser.com/buyu-api/parse", all).Result;
+            var result = hc.PostAsync(BuYuApiUrl, all).Result;
             // The body is read whatever the HTTP status is, so an error page is handed to the JSON
             // parser as if it were a result.
             return result.Content.ReadAsStringAsync().Result;

@@ -650,7 +650,7 @@ namespace TelleLia.Resume
 
             StringBuilder name = new StringBuilder(200);
 
-            foreach (MesoorResumeLanguage item in resume.languages)
+            foreach (MesoorResumeSkill item in resume.skills)
             {
                 if (name.Length > 0)
                 {

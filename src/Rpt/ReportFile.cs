@@ -366,6 +366,7 @@ namespace TelleLia.Rpt
                 _readOnly = objReader.IsDBNull(1) ? "0" : objReader[1].ToString();
                 _noOutPut = objReader.IsDBNull(2) ? "0" : objReader[2].ToString();
             }
+            objReader.Close();
         }
 
         /// <summary>

@@ -356,7 +356,7 @@ namespace TelleLia.ThirdPart
                     var sp = ServiceParas.Get();
                     sp.ICCMenJinBeginTime = DateTime.Now.ToString("yyyy-MM-dd 00:00:00");
                     
-                    THRCommand cmd1 = new THRCommand("Update ServiceParas Set ICCMenJinBeginTime=@ICCMenJinBeginTime Where ParamID=1");
+                    THRCommand cmd1 = new THRCommand("Update ServiceParas Set ICCMenJinBeginTime=@ICCMenJinBeginTime Where ParaName='默认'");
                     cmd1.Parameters.Add("@ICCMenJinBeginTime", SqlDbType.VarChar, 500).Value = sp.ICCMenJinBeginTime;
                     dal.ExecuteNonQuery(cmd1);
                     if (dal.LastException != null)

@@ -80,12 +80,11 @@ namespace TelleLia.WorkFlow
                     string memoOfPass = string.Empty;
                     string[] RDealers = RDealer.Split(',');
                     // The argument order differs from the DoMApprove parameter names: TaskMsg
-                    // fills PreActionType, TaskAction fills TaskMsg, and TagOfMApp fills
-                    // MemoOfPass.
+                    // fills PreActionType and TaskAction fills TaskMsg.
                     DoMApprove(eWorkFlow2, RDealers, PreA0101, TaskMsg, TaskAction, ExeID, NodeCode, PreA0188, StartNodeCode, preApprove,
                         NoticeMsg, ApplyA0188, PastDealer, SamePrevDealerPass, SameBefDealerPass, RecordDealer,
-                        FlowTable, KeyField, KeyFieldValue, access, ref TagOfMApp, out ReFindNodeTag, out Result,
-                        ref memoOfPass, out rNodeCode, out rSelByHandNodeCount);
+                        FlowTable, KeyField, KeyFieldValue, access, ref memoOfPass, out ReFindNodeTag, out Result,
+                        ref RDealer, out rNodeCode, out rSelByHandNodeCount);
                     // Pending manual-selection rows for this step are marked handled (DataState 2)
                     // so they are not offered again.
                     foreach (FlowWaitSelDealer eFlowWaitSelDealer in eWorkFlow2.GetFlowWaitSelDealers(ExeID, NodeCode, PreA0188))
@@ -304,8 +303,8 @@ namespace TelleLia.WorkFlow
                             string rMemoOfPass = string.Empty;
                             DoMApprove(eWorkFlow2, mDealer, PreA0101, TaskMsg, TaskAction, ExeID, NodeCode, PreA0188, StartNodeCode, preApprove,
                                 NoticeMsg, ApplyA0188, PastDealer, SamePrevDealerPass, SameBefDealerPass, RecordDealer,
-                                FlowTable, KeyField, KeyFieldValue, access, ref TagOfMApp, out ReFindNodeTag, out Result,
-                                ref rMemoOfPass, out rNodeCode, out rSelByHandNodeCount);
+                                FlowTable, KeyField, KeyFieldValue, access, ref rMemoOfPass, out ReFindNodeTag, out Result,
+                                ref RDealer, out rNodeCode, out rSelByHandNodeCount);
                             return;
                         }
                         //非会签

@@ -61,7 +61,7 @@ namespace TelleLia.WorkFlow
             // nothing more happens.
             if (((val != 0) && !string.IsNullOrEmpty(parentNodeCode)) && (id != 0))
             {
-                var flowExeMainByParentExeId = eWorkFlow2.GetFlowExeMainByParentExeId(val);
+                var flowExeMainByParentExeId = eWorkFlow2.GetFlowExeMain(val);
                 // Only a synchronous sub-flow (SubFlowAsync == 0) pushes the parent forward; an
                 // asynchronous parent moved on when the sub-flow started.
                 if (eWorkFlow2.GetFlowNode(flowExeMainByParentExeId.FlowId, parentNodeCode).SubFlowAsync == 0)

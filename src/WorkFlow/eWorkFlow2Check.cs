@@ -254,10 +254,6 @@ namespace TelleLia.WorkFlow
                 ExeId = exeIdInt;
                 exeId = exeIdInt.ToString();
                 flowId = intFlowId.ToString();
-                // These overwrite the node code and dealer just returned by the procedure with the
-                // empty strings set above, so callers always receive empty values here.
-                nodeCode = strNodeCode;
-                dealer = strDealer;
                 string tmpStr = tmpRSelByHandNodeCount.ToString();
                 // An int's string form is never empty, so this addition always runs.
                 if (!string.IsNullOrEmpty(tmpStr))

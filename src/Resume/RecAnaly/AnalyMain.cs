@@ -130,7 +130,7 @@ namespace TelleLia.Resume.RecAnaly
 
             if (intFindResult == 0)
             {
-                intFindResult = CheckFromWhereUTF8(FilePath);
+                intFindResult = CheckFromWhereUTF8(tmpStr);
             }
 
 
@@ -247,6 +247,9 @@ namespace TelleLia.Resume.RecAnaly
 
 
         public AnalyMain() { }
+
+        //GB2312 等代码页在 .NET 上要先注册代码页编码
+        static AnalyMain() { Encoding.RegisterProvider(CodePagesEncodingProvider.Instance); }
 
         #region 来源参数配置
         /// <summary>

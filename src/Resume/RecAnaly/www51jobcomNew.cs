@@ -509,7 +509,7 @@ namespace TelleLia.Resume.RecAnaly
                 string A0101 = "";
                 if (!String.IsNullOrEmpty(strA0101))
                 {
-                    A0101 = strA0101;
+                    A0101 = Regex.Replace(strA0101, "\\(ID:[0-9]+\\)", "");
                 }
                 // Name between "姓名" and the nearest later label. 1000000 stands for "no later
                 // label". Example: "姓名" at 10 and the next label at 17 give Substring(12, 5).

@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using HrBLL.Tests.Services;
+using TelleLia.AD;
+using TelleLia.ALDD.Class;
+using TelleLia.ThirdPart;
+using TelleLia.WxQy.Class;
+using Xunit;
+
+namespace HrBLL.Tests
+{
+    /// <summary>
+    /// Jobs I3, I5-I10 (issue 10) on a SQLite database from db/; the directory is Debian's slapd on 127.0.0.1:389,
+    /// started by tests/ldap/start-slapd.sh; the IDM and door-access services are the stand-ins in stubs/Services.
+    /// </summary>
+    public class IntegrationTests
+    {
+        private const string Svc = "cn=svc,dc=example,dc=test";
+
+        public IntegrationTests()
+        {
+            TestDb.Create();
+        }
+
+        private static void StartSlapd()
+        {
+            Process p = Process.Start(new ProcessStartInfo("sh", Path.Combine(TestDb.Root, "tests", "ldap", "start-slapd.sh")) { RedirectStandardError = true });
+            string error = p.StandardError.ReadToEnd();
+            p.WaitForExit();
+            Assert.True(p.ExitCode == 0, "slapd: " + error);
+        }
+
+        private static void DirectoryRow(string adName, string adPath)
+        {
+            TestDb.Exec("insert into WebLastUpdateLog(ADName,UpdateTime,ADPath,Username,Password,OffLineA0191,HrADNameField) values ('"
+                + adName + "','1999-01-01','" + adPath + "','" + Svc + "','svc-pass','离职','A0101')");
+        }
+
+        // I3: the service account finds the user by sAMAccountName under the ADPath's DC= parts, then the user binds
+        [Theory]
+        [InlineData("LDAP://127.0.0.1/DC=example,DC=test")]
+        [InlineData("LDAP://127.0.0.1/OU=Staff,DC=example,DC=test")]
+        public void Login2_RightPasswordOnly(string adPath)
+        {
+            StartSlapd();
+            DirectoryRow("AD", adPath);
+            Assert.True(ADHelper.ADHelper.Login2("127.0.0.1", "zhangsan", "right-pass"));
+            Assert.False(ADHelper.ADHelper.Login2("127.0.0.1", "zhangsan", "wrong-pass"));
+            Assert.False(ADHelper.ADHelper.Login2("127.0.0.1", "lisi", "right-pass"));
+            Assert.False(ADHelper.ADHelper.Login2("127.0.0.1", "zhangsan*", "right-pass"));
+        }
+
+        [Fact]
+        public void Login2_LdapsPathUsesPort636()
+        {
+            DirectoryRow("AD", "LDAPS://127.0.0.1/DC=example,DC=test");
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 636);
+            listener.Start();
+            try
+            {
+                var accepted = listener.AcceptTcpClientAsync();
+                // the stand-in speaks no TLS, so the log-in fails after connecting
+                Assert.False(ADHelper.ADHelper.Login2("127.0.0.1", "zhangsan", "right-pass"));
+                Assert.True(accepted.Wait(5000));
+                accepted.Result.Dispose();
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        // I1 for a BELBELIX row: a new person is written to the directory and can then log in through it
+        [Fact]
+        public void UpdateDA_BelbelixRowWritesPeople()
+        {
+            StartSlapd();
+            DirectoryRow("BELBELIX", "LDAP://127.0.0.1/ou=Staff,dc=example,dc=test");
+            string account = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            TestDb.Exec("insert into A01(A0188,A0101,A0191,Deleted,OPDate,ADAccountName,ADPassword) values (7,'王五','在职',0,'2026-01-01','" + account + "','p7')");
+            Assert.Equal("更新成功！", ADHelper.ADHelper.UpdateDA(1));
+            Assert.True(ADHelper.ADHelper.Login2("127.0.0.1", account, "p7"));
+            Assert.Equal("没有数据需要更新！", ADHelper.ADHelper.UpdateDA(1));
+
+            TestDb.Exec("update A01 set A0191='离职', OPDate=datetime('now','+1 day')");
+            Assert.Equal("更新成功！", ADHelper.ADHelper.UpdateDA(1));
+            Assert.False(ADHelper.ADHelper.Login2("127.0.0.1", account, "p7"));
+        }
+
+        // I5: the IDM service checks the signed headers and the user's password
+        [Fact]
+        public void IdmLogin_SignedRequestAndPassword()
+        {
+            using (IdmService idm = new IdmService("hr", "idm-key", new Dictionary<string, string> { { "zhangsan", "pa\"ss" } }))
+            {
+                TestDb.Exec("insert into MIVIVAN_IFParas(ParaName,IP,UserID,PassW) values ('IDMAUTH','" + idm.Url + "/login','hr','idm-key')");
+                Assert.True(new LandedorLogin().QueryUser("zhangsan", "pa\"ss"));
+                Assert.False(new LandedorLogin().QueryUser("zhangsan", "other"));
+                TestDb.Exec("update MIVIVAN_IFParas set PassW='wrong-key'");
+                Assert.False(new LandedorLogin().QueryUser("zhangsan", "pa\"ss"));
+            }
+        }
+
+        // I6: a token is 20 bytes, the user name, then SHA-1 of the token with its last 20 bytes set to the key
+        [Fact]
+        public void KKLogin_TokenLayoutAndKey()
+        {
+            byte[] key = Enumerable.Range(50, 20).Select(i => (byte)i).ToArray();
+            byte[] body = Enumerable.Range(1, 20).Select(i => (byte)i).Concat(Encoding.UTF8.GetBytes("zhangsan")).ToArray();
+            string token = Convert.ToBase64String(body.Concat(SHA1.HashData(body.Concat(key).ToArray())).ToArray());
+
+            Assert.Equal("zhangsan", KKLogin.GetLogicName(token));
+            Assert.True(KKLogin.CompareKey(token, Convert.ToBase64String(key)));
+            key[0]++;
+            Assert.False(KKLogin.CompareKey(token, Convert.ToBase64String(key)));
+        }
+
+        // I7: settings from the 默认 row; Content-MD5 and the HMAC-SHA256 signature of a known body and key
+        [Fact]
+        public void ESign_SettingsMd5AndSignature()
+        {
+            TestDb.Exec("insert into ESignParas(ParaName,EnableESign,Url,AppId,AppKey,PsnAccount,HcmPCUrl) values ('默认',1,'http://127.0.0.1','app-1','test-app-key','','')");
+            Assert.True(ESignParas.Get().EnableESign);
+
+            string md5 = ESignHelper.GetBodyContentMD5("{\"docs\":[{\"fileId\":\"f1\"}]}");
+            Assert.Equal("4JkDgnGhdwoc10b4IIu4OQ==", md5);
+            string signature = ESignHelper.GetSignature("/v3/sign-flow/create-by-file", md5);
+            Assert.Equal("8h2rvU19TfL6ZbWV7V3Hfh+egv8ctUpo6q0emMqIRI0=", signature);
+            Dictionary<string, string> headers = ESignHelper.GetHeaders(signature, md5);
+            Assert.Equal("app-1", headers["X-Tsign-Open-App-Id"]);
+            Assert.Equal(md5, headers["Content-MD5"]);
+        }
+
+        private static DoorAccessService DoorAccess(int records)
+        {
+            DoorAccessService door = new DoorAccessService("admin", "door-pass", "cid", "csecret", records);
+            TestDb.Exec("insert into ServiceParas(ParamID,ParaName,ICCMenJinUrl,ICCMenJinUserName,ICCMenJinPassWord,ICCMenJinClientId,ICCMenJinClientSecret,ICCMenJinService,ICCMenJinBeginTime) values (1,'旧',NULL,'','','','','',''),"
+                + "(2,'默认','" + door.Url + "','admin','door-pass','cid','csecret','evo-brm','2026-12-01 00:00:00')");
+            return door;
+        }
+
+        // I8: the token is fetched with the RSA-encrypted password; the data to send comes from stored procedures (SQL Server)
+        [Fact]
+        public void DoorAccess_TokenThenStoredProcedures()
+        {
+            using (DoorAccessService door = DoorAccess(0))
+            {
+                Assert.ThrowsAny<Exception>(() => ICCMenJin.SendData(new ICCMenJinOpt { SyncOrgAdd = true }));
+                Assert.Empty(door.Calls);
+                MethodInfo getToken = typeof(ICCMenJin).GetMethod("GetToken", BindingFlags.NonPublic | BindingFlags.Static);
+                Assert.Equal(door.Token, getToken.Invoke(null, null));
+            }
+        }
+
+        // I8: swipe records are read page by page until totalPage; then the 默认 row's begin time moves to today
+        [Fact]
+        public void DoorAccess_SwipeRecordPages()
+        {
+            using (DoorAccessService door = DoorAccess(45))
+            {
+                MethodInfo getCard = typeof(ICCMenJin).GetMethod("GetCard", BindingFlags.NonPublic | BindingFlags.Static);
+                getCard.Invoke(null, new object[] { door.Token, new ICCMenJinOpt { GetCardData = true } });
+                Assert.Equal(new[] { 1, 2, 3 }, door.PagesAsked);
+                Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd 00:00:00"), TestDb.Scalar("select ICCMenJinBeginTime from ServiceParas where ParaName='默认'"));
+            }
+        }
+
+        // I9: DingTalk settings and the punch log (Dd_Card's IF NOT EXISTS and SP_DDReciveData need SQL Server)
+        [Fact]
+        public void DingDing_SettingsAndLog()
+        {
+            TestDb.Exec("insert into DdAttCardBasic(ID,AppKey,AppSecret,CheckDateFrom,EnableAytoSync) values (1,'dk','ds','2026-12-01 08:30:00',1)");
+            DingDingClass dd = new DingDingClass();
+            var basic = dd.GetDdAttCardBasic();
+            Assert.Equal("dk", basic.AppKey);
+            Assert.Equal("2026-12-01 08:30:00", basic.CheckDateFrom);
+            Assert.Equal("", basic.CheckDateTo);
+            Assert.Equal("1", basic.SyncTimeType);
+
+            dd.WriteLog("u1,u2", "0", "ok", "2026-12-01", "7", "手动");
+            Assert.Equal("userList:u1,u2,time:2026-12-01,Msg:ok", TestDb.Scalar("select ErrMsg from DdAttCardlog where OpName='7' and AcquisitionType='手动'"));
+        }
+
+        // I10: WeChat Work settings (defaults for empty fields) and the check-in log
+        [Fact]
+        public void WeiXin_SettingsAndLog()
+        {
+            TestDb.Exec("insert into WxAttCardBasic(ID,CorpId,Secret,StartTime,EndTime) values (1,'corp1','s1','2026-12-01','2026-12-31')");
+            WeiXinClass wx = new WeiXinClass();
+            var basic = wx.GetWxAttCardBasic();
+            Assert.Equal("corp1", basic.CorpId);
+            Assert.Equal(3, basic.OpenCheckinDataType);
+            Assert.Equal("0", basic.ToDaySyncTime1);
+
+            wx.WriteLog("u1", "999", "数据写入出错", "1764547200", "7", "1", "corp1");
+            Assert.Equal("corp1", TestDb.Scalar("select CorpId from WxAttCardlog where ErrCode='999'"));
+            Assert.False(wx.CompareDate("2020-01-31", "2020-02-29"));
+            Assert.True(wx.CompareDate("2020-01-31", "2020-03-01"));
+        }
+    }
+}
