@@ -67,7 +67,7 @@ insert into WebTableTemplate (TableTypeID, ColName, ColOrder, ColType, ColWidth,
             Assert.Equal(t + "2", TestDb.Scalar("select c.ColName from RYTransFields f, WebColumns c where f.ColumnID = c.ColumnId and f.FieldType = 2 and f.SourceColumnID = 3 and f.TargetColumnID = 5"));
             Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar("select count(*) from RYTransFields where FieldType = 6")));
             TestDb.Exec("insert into " + t + " (TransactionID, " + t + "1, " + t + "2, " + t + "3, " + t + "4) values (0, '01', '02', 1, 2)");
-            Assert.Equal("insert into " + t + " (" + t + "1, " + t + "3, TransactionID) values('@" + t + "1', @" + t + "3, '@TransactionID')", saved.InsertSql);
+            Assert.Equal("insert into " + t + " (" + t + "1, " + t + "3, TransactionID) values('@" + t + "1', @" + t + "3, '@TransactionID')", new ChangeTemplateClass(saved.TemplateID, ChangeFieldTypeEnum.None).InsertSql);
             Assert.Equal("030403:" + saved.TemplateID + ":2", TestDb.Scalar("select max(Func_Code) from WebFuncFrame where Func_Code like '030403:%'"));
             Assert.Equal(new string('1', 30), saved.NoticeCode);
         }

@@ -33,7 +33,7 @@ namespace HrBLL.Tests
             Assert.Equal(name + "|" + sex + "|" + phone + "|" + email + "|" + education, Col("A0101||'|'||A0102||'|'||A0118||'|'||A0122||'|'||A0124"));
             Assert.Equal(Col("ID"), TestDb.Scalar("select ResumeID from ZPResumeInfo_3"));
         }
-    
+
         [Fact]
         public void C1_ImportFile_ASiteThatIsNotRecognisedIsNotImported()
         {
@@ -42,7 +42,7 @@ namespace HrBLL.Tests
             Assert.False(main.ResumeAnalyMain(Path.Combine(Data, "notes.txt"), "hr"));
             Assert.Equal(0, Convert.ToInt32(TestDb.Scalar("select count(*) from ZPResumeInfo")));
         }
-    
+
         [Fact]
         public void C2_ImportMailBody_TheNewerChinaHrLayoutIsStoredWithTheMailsIdAndDate()
         {
@@ -144,6 +144,17 @@ namespace HrBLL.Tests
 
             Assert.Equal("陈晨|13312345678|chen.chen@example.com|hr|m2|form.html|求职登记", Col("A0101||'|'||A0118||'|'||A0122||'|'||OPName||'|'||MessageID||'|'||A0123||'|'||Subject"));
             Assert.False(new ResumeAnaly().ResumeParseMainSource("<p>无关内容</p>", "hr"));
+        }
+
+        [Fact]
+        public void C7_TemplateParse_WithNoTemplateMatching_TheGeneralTemplateTakesTheFieldsInWhateverOrderTheyCome()
+        {
+            TestDb.Exec("insert into ZPResumeSourceSet (ID, Name, Flag, IsUsed) values (1, '通用模板', '', 1)");
+            TestDb.Exec("insert into ZPReSrcSetItem (ZPResumeSourceSetID, ItemNo, ColName, Flag1) values (1, 1, 'A0101', '姓名：'), (1, 2, 'A0118', '手机：')");
+
+            Assert.True(new ResumeAnaly().ResumeParseMainSource("<p>简历</p><p>手机：13312345678</p><p>姓名：陈晨</p>", "hr"));
+
+            Assert.Equal("陈晨|13312345678", Col("A0101||'|'||A0118"));
         }
 
         [Fact]

@@ -980,7 +980,6 @@ namespace TelleLia.Change
                 }
 
                 dr.Close();
-                cn.Close();
                 sqlStr = "select distinct A0188 from WebActorAssign where ActorID in (select ActorID from WebFunAssign where Func_Code = '" + ActiveStage + "')";
 
                 foreach (DataRowView dr1 in cn.ExecuteWithQuery(sqlStr).Tables[0].DefaultView)

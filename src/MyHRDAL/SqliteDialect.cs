@@ -33,12 +33,16 @@ namespace MyHRDAL
         // 子查询中的 (select top n …)；substring(…)=1 比较数字时（SQL Server 隐式转换）改为与文本比较
         private static readonly Regex SubTop = new Regex(@"\(\s*select\s+top\s+(\d+)\s+([^()]*)\)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
         private static readonly Regex SubstringNumber = new Regex(@"(\bsubstring\s*\([^()]*\)\s*=\s*)(\d+)\b", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        // SQL Server 比较 substring(...) 与数字时把文字转成数字；SQLite 里文字总大于数字
+        private static readonly Regex SubstringCompare = new Regex(@"\b(substring\([^()]*\))\s*([<>]=?)\s*(\d+)\b", RegexOptions.IgnoreCase | RegexOptions.Compiled);
         private static readonly Regex Top = new Regex(@"^(\s*select\s+(?:distinct\s+)?)top\s*\(?\s*(\d+)\s*\)?\s+(.*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.Compiled);
 
         public static SqliteConnection Open(string connectString)
         {
             SqliteConnection connection = new SqliteConnection(connectString);
             connection.Open();
+            // SQL Server 允许一个连接读着时另一个连接写入（作业常这样做）；SQLite 要 WAL 日志模式才行
+            using (SqliteCommand wal = connection.CreateCommand()) { wal.CommandText = "PRAGMA journal_mode=WAL"; wal.ExecuteNonQuery(); }
             connection.CreateFunction("getdate", () => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             connection.CreateFunction("len", (string value) => value?.TrimEnd(' ').Length);
             connection.CreateFunction("charindex", (string find, string value) => find == null || value == null ? (int?)null : value.IndexOf(find, StringComparison.OrdinalIgnoreCase) + 1);
@@ -59,6 +63,7 @@ namespace MyHRDAL
             sql = DateAdd.Replace(sql, "dateadd('$1',");
             sql = DateDiff.Replace(sql, "datediff('day',");
             sql = InsertInto.Replace(sql, "insert into ");
+            sql = SubstringCompare.Replace(sql, "cast($1 as integer) $2 $3");
             sql = Batch.Replace(sql, ";$1");
             sql = SetColumns.Replace(sql, m => m.Groups[1].Value + Regex.Replace(m.Groups[3].Value, @"\b" + m.Groups[2].Value + @"\.", "", RegexOptions.IgnoreCase));
             sql = InsertColumn.Replace(InsertSelect.Replace(sql, "$1$2"), "");

@@ -76,7 +76,7 @@ namespace TelleLia.Resume
 			{
 				MutiResume = new string[] { SourceHtml };
 			}
-			if (row["Name"].ToString() == " 通用模板")
+			if (row["Name"].ToString() == "通用模板")
 			{
 				for (int i = 0; i < MutiResume.Length; i++)
 				{
