@@ -18,9 +18,9 @@ namespace HrBLL.Tests
             TestDb.Create();
             TestDb.Exec(@"insert into A01 (A0188, A0101, A0190, A0191, Dept_Code, Deleted, Signed) values (1, '张三', 'E001', '1', '01', 0, 1), (2, '李四', 'E002', '1', '01', 0, 1);
 insert into BM_KK (BM0000, MC0000, TableName) values ('1', '在职', 'K1');
-insert into WebTables (TableName, TableLabel, TableTypeID, ModuleId) values ('A01', '员工', 1, '03'), ('A15', '调动记录', 2, '03');
+insert into WebTables (TableName, TableLabel, TableTypeID, ModuleId, TableVisible, TableOrder, Grades) values ('A01', '员工', 1, '03', 1, 1, 1), ('A15', '调动记录', 2, '03', 1, 15, 1);
 insert into WebColumns (TableName, ColName, DisplayLabel, ColType, ColWidth, ColPrecision, ColNull, ColOrder, ColProperty, ColVisible, DisplayWidth) values
- ('A01', 'A0188', '编号', 'INT', 4, 0, 0, 1, 1, 1, 10), ('A01', 'A0101', '姓名', 'NVARCHAR', 50, 0, 1, 2, 0, 1, 10), ('A01', 'Dept_Code', '部门', 'NVARCHAR', 50, 0, 1, 3, 0, 1, 10),
+ ('A01', 'A0188', '编号', 'INT', 4, 0, 0, 1, 1, 1, 10), ('A01', 'A0101', '姓名', 'NVARCHAR', 50, 0, 1, 2, 0, 1, 10), ('A01', 'DEPT_CODE', '部门', 'NVARCHAR', 50, 0, 1, 3, 0, 1, 10),
  ('A01', 'E0101', '岗位', 'INT', 4, 0, 1, 4, 0, 1, 10), ('A15', 'A1502', '调后部门', 'NVARCHAR', 50, 0, 1, 2, 0, 1, 10);
 create table A15 (RecordID INTEGER PRIMARY KEY AUTOINCREMENT, A0188 INT, A_ID INT, A1502 NVARCHAR(50), A1503 NVARCHAR(50), Signed INT);
 insert into WebTableType (TableTypeID, TableTypeDes, TableVisible, AcessModule, ModuleId, TablePreFix) values (9, '业务表', 1, '03', '03', 'A4');

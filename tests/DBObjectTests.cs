@@ -130,6 +130,18 @@ insert into BM_KK (BM0000, MC0000, PARENTBM, ENDMARK, enus) values ('01', '正�
         }
 
         [Fact]
+        public void D6_DepartmentPickListHoldsTheGrantedDepartmentsAndTheirParents()
+        {
+            TestDb.Exec(@"insert into B01 (Dept_Code, Content, ParentCode, EndMark, Grade, Dept_Id, Signed) values ('00', '集团', 'ROOT', '0', 1, 1, 1), ('01', '总部', '00', '0', 2, 2, 1), ('0101', '人事部', '01', '1', 3, 3, 1), ('02', '分部', '00', '1', 2, 4, 1);
+insert into WebActorAssign (A0188, ActorID) values (5, 2); insert into WebDeptAssign (ActorID, Dept_Code, RightType) values (2, '0101', 1)");
+            BmItemList items = new HrTable { UserID = 5 }.GetCodesByLookString("B01", "DEPT_CODE", "CONTENT", "", "", true);
+            Assert.Equal(new[] { "00", "01", "0101" }, new[] { ((BmItemStruct)items[0]).CodeID, ((BmItemStruct)items[1]).CodeID, ((BmItemStruct)items[2]).CodeID });
+            Assert.Equal(3, items.Count);
+            Assert.Equal(3, BMTableFunc.GetHasRightDept("B01", 5).Count);
+            Assert.Equal(4, BMTableFunc.GetBmList("B01", -99).Length);
+        }
+
+        [Fact]
         public void D7_TableTypeAndModuleCatalogues()
         {
             TestDb.Exec(@"insert into WebModuleInfo (ModuleId, ModuleName, MainTable, KeyFields, AnnexKeys) values ('03', '人事', 'A01', 'A0188,Dept_Code', null);

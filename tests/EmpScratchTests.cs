@@ -28,7 +28,9 @@ namespace HrBLL.Tests
             var ci = new TelleLia.Change.ChangeInstanceClass();
             _out.WriteLine("submit " + ci.SubmitTrans(int.Parse(ids.Split(',')[0]), 9) + " " + ci.LastException);
             _out.WriteLine("ap " + ci.ApproveTrans(1, 7, false) + ci.LastException);
-            _out.WriteLine("ap " + ci.ApproveTrans(1, 8, false) + ci.LastException);
+            var tc = new TelleLia.Change.ChangeTemplateClass(); tc.GetTemplateByTransaction(1);
+            var ci2 = new TelleLia.Change.ChangeInstanceClass();
+            _out.WriteLine("upd " + ci2.UpdateTransAndInsLog(new THRDAL(), new TelleLia.Change.ChangeInstanceClass(1), tc) + ci2.LastException);
             TestDb.Exec("insert into WebColumns (TableName, ColName, DisplayLabel, ColType, ColWidth, ColPrecision, ColNull, ColOrder, ColProperty, ColVisible, DisplayWidth) values ('A15', 'A1503', '调动原因', 'NVARCHAR', 50, 0, 0, 3, 0, 1, 10)");
             TelleLia.DBObject.HrWebColumns.ClearDictionary();
             _out.WriteLine("submit2 " + ci.SubmitTrans(2, 9) + " " + ci.LastException);
