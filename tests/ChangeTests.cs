@@ -184,7 +184,9 @@ insert into FlowAction (FlowId, ""Begin"", ""End"", ConditionType, Condition) va
             TestDb.Exec("insert into WebActorAssign (A0188, ActorID) values (7, 1); insert into WebFunAssign (ActorID, Func_Code) values (1, '030403:" + template.TemplateID + ":1'), (1, '030403:" + template.TemplateID + ":2')");
             int id = int.Parse(Start(template, "03")[0]);
             ChangeInstanceClass instance = new ChangeInstanceClass();
-            instance.SubmitTrans(id, 9);
+            Assert.Equal(0, instance.SubmitTrans(id, 9));
+            Assert.Null(instance.LastException);
+            Assert.Equal("调动[业务审批]1级审批", TestDb.Scalar("select Title from OAInfoService where Signer = 7"));
 
             Assert.True(instance.Approve1(id, 7, false));
             Assert.Equal(ApproveResultTypeEnum.Approved1, new ChangeInstanceClass(id).Result);

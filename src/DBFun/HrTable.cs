@@ -222,14 +222,14 @@ namespace TelleLia.DBFun
                 DataSet SourceDataSet, OutputDataSet;
                 if (FPage == null)
                 {
-                    strSql = "select DEPT_CODE,CONTENT,PARENTCODE from B01";
-                    var SourceAllDeptList = thr.ExecuteWithQuery(strSql);
+                    var deptSql = "select DEPT_CODE,CONTENT,PARENTCODE from B01";
+                    var SourceAllDeptList = thr.ExecuteWithQuery(deptSql);
                     SourceAllDeptList.Tables[0].PrimaryKey = new[] {SourceAllDeptList.Tables[0].Columns["DEPT_CODE"]};
 
                     var userFun = new HrUserFun(UserID, conStr);
-                    strSql = "select DEPT_CODE,CONTENT,PARENTCODE  from " + TableName + " where " +
+                    deptSql = "select DEPT_CODE,CONTENT,PARENTCODE  from " + TableName + " where " +
                              userFun.GetDeptPermission();
-                    SourceDataSet = thr.ExecuteWithQuery(strSql);
+                    SourceDataSet = thr.ExecuteWithQuery(deptSql);
                     SourceDataSet.Tables[0].PrimaryKey = new[] {SourceDataSet.Tables[0].Columns["DEPT_CODE"]};
                     OutputDataSet = SourceDataSet.Copy();
 
