@@ -1,6 +1,7 @@
 using System;
 using TelleLia.Change;
 using TelleLia.DBFun;
+using TelleLia.Emp;
 using TelleLia.Qry;
 using TelleLia.WorkFlow;
 using Xunit;
@@ -18,6 +19,7 @@ namespace HrBLL.Tests
             TestDb.Create();
             TestDb.Exec(@"insert into A01 (A0188, A0101, A0190, A0191, Dept_Code, Deleted, Signed) values (1, '张三', 'E001', '1', '01', 0, 1), (2, '李四', 'E002', '1', '01', 0, 1);
 insert into BM_KK (BM0000, MC0000, TableName) values ('1', '在职', 'K1');
+insert into B01 (Dept_Code, Content, ParentCode, Grade, Dept_Id, Signed) values ('01', '总公司', 'ROOT', 1, 1, 1);
 insert into WebTables (TableName, TableLabel, TableTypeID, ModuleId, TableVisible, TableOrder, Grades) values ('A01', '员工', 1, '03', 1, 1, 1), ('A15', '调动记录', 2, '03', 1, 15, 1);
 insert into WebColumns (TableName, ColName, DisplayLabel, ColType, ColWidth, ColPrecision, ColNull, ColOrder, ColProperty, ColVisible, DisplayWidth) values
  ('A01', 'A0188', '编号', 'INT', 4, 0, 0, 1, 1, 1, 10), ('A01', 'A0101', '姓名', 'NVARCHAR', 50, 0, 1, 2, 0, 1, 10), ('A01', 'DEPT_CODE', '部门', 'NVARCHAR', 50, 0, 1, 3, 0, 1, 10),
@@ -37,7 +39,7 @@ insert into WebTableTemplate (TableTypeID, ColName, ColOrder, ColType, ColWidth,
             shown.Add(new ChangeField { ColumnID = 2 });
             ChangeTemplateClass template = new ChangeTemplateClass
             {
-                ModuleId = "03", Caption = "调动", ApproveLevel = approveLevel, TransactionTypeEnum = ChangeTypeEnum.AdditionType,
+                ModuleId = "03", Caption = "调动", ApproveLevel = approveLevel, TransactionTypeEnum = TelleLia.Change.ChangeTypeEnum.AdditionType,
                 RYLeibieList = "", AllowEss = "0", NoDuplicate = "0", FilterEmp = "0", ConditionSet = new ConSet { ConditionCollection = new ConItemList() },
                 ChangeFieldList = changes, AffectFieldList = new ChangeFieldList(), LogFieldList = new ChangeFieldList(),
                 ReserveFieldList = new ChangeFieldList(), ShownFieldList = shown
@@ -53,6 +55,8 @@ insert into WebTableTemplate (TableTypeID, ColName, ColOrder, ColType, ColWidth,
             TestDb.Exec("update " + template.TransTableName + " set " + template.TransTableName + "2 = '" + newDept + "'");
             return ids;
         }
+
+        private static int Rows(string sql) => new MyHRDAL.THRDAL().ExecuteWithQuery(sql).Tables[0].Rows.Count;
 
         private static object Dept(int a0188) => TestDb.Scalar("select Dept_Code from A01 where A0188 = " + a0188);
 
@@ -169,7 +173,7 @@ insert into FlowAction (FlowId, ""Begin"", ""End"", ConditionType, Condition) va
             Assert.Equal(-1, instance.SubmitTrans(id, 9));
             Assert.Equal("错误：调动记录的调动原因是必填项，不能为空！", instance.LastException.Message);
 
-            TestDb.Exec("delete from WebColumns where ColName = 'A1503'; insert into E01 (E0101, MC0000, E0107) values (10, '专员', 1); update A01 set E0101 = 10 where A0188 = 2;"
+            TestDb.Exec("delete from WebColumns where ColName = 'A1503'; insert into E01 (E0101, MC0000, E0107) values (10, '专员', 1); update A01 set E0101 = 10 where A0188 = 2; insert into WebParams values ('ForceE01CheckA0191', '''1''');"
                 + "update " + template.TransTableName + " set " + template.TransTableName + "4 = 10");
             TelleLia.DBObject.HrWebColumns.ClearDictionary();
             Assert.Equal(-1, instance.SubmitTrans(id, 9));
@@ -181,7 +185,8 @@ insert into FlowAction (FlowId, ""Begin"", ""End"", ConditionType, Condition) va
         public void E6_E7_Approve1MarksTheLastLevelWithoutANextToDo_ThenApprove2AppliesIt()
         {
             ChangeTemplateClass template = SaveTransferTemplate(1);
-            TestDb.Exec("insert into WebActorAssign (A0188, ActorID) values (7, 1); insert into WebFunAssign (ActorID, Func_Code) values (1, '030403:" + template.TemplateID + ":1'), (1, '030403:" + template.TemplateID + ":2')");
+            TestDb.Exec("insert into WebActor (ActorID, ActorName) values (1, '人事');"
+                + "insert into WebDeptAssign (ActorID, Dept_Code, RightType) values (1, '01', 1); insert into WebActorAssign (A0188, ActorID) values (7, 1); insert into WebFunAssign (ActorID, Func_Code) values (1, '030403:" + template.TemplateID + ":1'), (1, '030403:" + template.TemplateID + ":2')");
             int id = int.Parse(Start(template, "03")[0]);
             ChangeInstanceClass instance = new ChangeInstanceClass();
             Assert.Equal(0, instance.SubmitTrans(id, 9));
@@ -240,6 +245,35 @@ insert into FlowAction (FlowId, ""Begin"", ""End"", ConditionType, Condition) va
             Assert.True(instance.SendRejectMessage(ids[1], 8));
             Assert.Equal("张三 调动(0级审批) 被通过并生效", TestDb.Scalar("select Title from WebShortMessage where Title like '张三%'"));
             Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar("select count(*) from WebMessageMap where A0188 = 9")));
+        }
+        [Fact]
+        public void E23_ChangeNotices_ListChangesThatTouchPayrollAndMarkThemSent()
+        {
+            TestDb.Exec("update WebTables set ModuleId = '01' where TableName = 'A15'");
+            ChangeTemplateClass template = SaveTransferTemplate(0);
+            // the notice code comes from the affected fields as they stood before the save: saving again (the edit path) brings in module 01
+            Assert.Equal(template.TemplateID, template.SaveTemplate());
+            Assert.Equal("10" + new string('1', 28), template.NoticeCode);
+            Assert.Equal(4L, Convert.ToInt64(TestDb.Scalar("select count(*) from WebColumns where TableName = '" + template.TransTableName + "' and ColName like '" + template.TransTableName + "_'")));
+            string[] ids = Start(template, "02");
+            ChangeInstanceClass instance = new ChangeInstanceClass();
+            Assert.Equal(0, instance.SubmitTrans(int.Parse(ids[0]), 9));
+            Assert.Equal(0, instance.SubmitTrans(int.Parse(ids[1]), 9));
+            EmpChangeNotice notice = new EmpChangeNotice();
+
+            EmpChangeNoticeFieldList items = notice.GetChangeItems(template.TemplateID, "01", ChangeNoticeTypeEnum.Active);
+            Assert.Equal("A01", ((EmpChangeNoticeField)items[0]).BeforeHrField.TableName == template.TransTableName ? "A01" : "");
+            Assert.Equal(2, Rows(items.SelectSqlExp));
+            Assert.True(notice.UpdateTransFlag(string.Join(",", ids), "01", ChangeNoticeTypeEnum.Apply));
+            Assert.Equal(0, Rows(items.SelectSqlExp));
+
+            TestDb.Exec(@"insert into WebActor (ActorID, ActorName) values (1, '人事'); insert into WebActorAssign (A0188, ActorID) values (7, 1); insert into WebDeptAssign (ActorID, Dept_Code, RightType) values (1, '01', 1);
+insert into gz_stat (patbm, gz_ym, A_id, condition) values ('01', '202601', 1, '1=1'); create table gz_patsetdata01 (A0188 INT, Dept_Code NVARCHAR(50));
+update RYTransInstances set NoticeCode = '10' || substr(NoticeCode, 3, 30); update " + template.TransTableName + " set " + template.TransTableName + @"4 = 0;
+insert into WebColumns (TableName, ColName, ColType, ColWidth, ColPrecision, ColNull, ColOrder, ColProperty, ColVisible, DisplayWidth) values ('A01', 'A0199', 'INT', 4, 0, 1, 9, 0, 1, 10);
+insert into RYTransFields (TemplateID, FieldType, ColumnID, SourceColumnID, TargetColumnID) select " + template.TemplateID + ", 6, c.ColumnId, 4, (select ColumnId from WebColumns where ColName = 'A0199') from WebColumns c where c.ColName = '" + template.TransTableName + "4'");
+            EmpChangeNoticeList list = notice.GetChangeList(7, MyHRDAL.THRDAL.ConnectString, "01", "01", ChangeNoticeTypeEnum.Active);
+            Assert.Equal("调动", ((EmpChangeNotice)Assert.Single(list)).Caption);
         }
     }
 }

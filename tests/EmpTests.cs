@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using HrBLL.Tests.Services;
 using TelleLia.Emp;
 using TelleLia.Pub;
@@ -123,6 +124,89 @@ namespace HrBLL.Tests
             }
             Assert.True(doc.DropDoc(doc.DocumentID.ToString()));
             Assert.Empty(doc.GetDocList(1));
+        }
+        [Fact]
+        public void E17_EmpType_CreatesRenamesListsAndDeletesACategory()
+        {
+            TestDb.Exec(@"insert into WebTableType (TableTypeID, TableTypeDes, TableVisible, AcessModule, ModuleId, TablePreFix) values (8, '类别表', 1, '03', '03', 'A9');
+insert into WebTableTemplate (TableTypeID, ColName, ColOrder, ColType, ColWidth, ColPrecision, ColNull, DisplayLabel, DisplayWidth, ColVisible, ColProperty) values (8, 'A0188', 1, 'INT', 4, 0, 1, '编号', 10, 0, 0)");
+            EmpType type = new EmpType();
+            Assert.True(type.SaveEmpType("3", "实习"));
+            string table = type.GetTableNameByCode("3");
+            Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar("select count(*) from sqlite_master where name = '" + table + "'")));
+            Assert.True(type.SaveEmpType("3", "见习"));
+            Assert.Equal("见习", new EmpType("3").Caption);
+            Assert.True(type.CheckExistSameCaption("4", "见习"));
+            Assert.False(type.CheckExistSameCaption("3", "见习"));
+            Assert.True(type.CheckExistEmpTypeToA01("1"));
+            Assert.Single(type.GetTypeList());
+
+            Assert.True(type.DeleteEmpType("3", table));
+            Assert.Empty(type.GetTypeList());
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from sqlite_master where name = '" + table + "'")));
+        }
+
+        [Fact]
+        public void E18_EmpTable_ListsTheMainSubAndTypeTablesAndKeepsThoseTheUserMaySee()
+        {
+            TestDb.Exec(@"insert into WebTables (TableName, TableLabel, TableTypeID, TableVisible, TableOrder, Grades) values ('A01', '员工', 1, 1, 1, 1), ('A15', '调动', 6, 1, 2, 1), ('A14', '学历', 6, 1, 1, 1), ('A16', '隐藏', 6, 0, 3, 1), ('A91', '实习', 8, 1, 1, 1);
+insert into WebActorAssign (A0188, ActorID) values (7, 1); insert into WebTableAssign (ActorID, TableName, AllowEdit) values (1, 'A01', 1), (1, 'A14', 2)");
+            EmpTable empTable = new EmpTable();
+            EmpTableList all = empTable.GetAllTableList();
+            Assert.Equal(new[] { "A01", "A14", "A15", "A91" }, all.ToArray().Select(t => ((EmpTable)t).TableName));
+            Assert.Equal(new[] { "A01", "A14" }, empTable.GetHasRightTables(empTable.GetJoinTableList(), 7, "").ToArray().Select(t => ((EmpTable)t).TableName));
+        }
+
+        [Fact]
+        public void E19_DeptRightSql_GrantsASubtreeLessADeniedLeaf()
+        {
+            TestDb.Exec(@"update B01 set ParentCode = 'ROOT', Grade = 1, Dept_Id = 1, Signed = 1, EndMark = '0' where Dept_Code = '01';
+update B01 set ParentCode = '01', Grade = 2, Dept_Id = 2, Signed = 1, EndMark = '1' where Dept_Code = '0101';
+insert into B01 (Dept_Code, Content, ParentCode, Grade, Dept_Id, Signed, EndMark) values ('0102', '财务部', '01', 2, 3, 1, '1');
+insert into A01 (A0188, A0101, Dept_Code, Deleted) values (3, '王五', '0102', 0);
+insert into WebActor (ActorID, ActorName) values (1, '人事');
+insert into WebActorAssign (A0188, ActorID) values (7, 1); insert into WebDeptAssign (ActorID, Dept_Code, RightType) values (1, '01', 1), (1, '0102', 0)");
+            foreach (string sql in new[] { EmpPublic.FnGetDeptRightSql2(7, ""), EmpPublic.FnGetDeptRightSql(7, "") })
+            {
+                Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar("select count(*) from A01 where " + sql)));
+            }
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from A01 where " + EmpPublic.FnGetDeptRightSql2(8, ""))));
+            Assert.Equal(6, EmpPublic.GetAnnexTableTypeId("RY"));
+            Assert.Equal(81, EmpPublic.GetAnnexTableTypeId("KQ"));
+        }
+
+        [Fact]
+        public void E20_E21_PageFuncCodeAndPartTimeColumnRewrite()
+        {
+            Assert.Equal("030101", EmpPubPageClass.GetPageFuncCode("RY"));
+            Assert.Equal("", EmpPubPageClass.GetPageFuncCode("RC"));
+            TestDb.Exec("insert into WebColumns (TableName, ColName, ColTag) values ('A01B', 'Dept_Code', 'ReplaceA01'), ('A01B', 'A0191', '')");
+            Assert.Equal("SELECT A01B.DEPT_CODE, A01.A0191 FROM A01 WHERE A01B_DEPT_CODE = 1", new PartTime().FieldReplace("select A01.Dept_Code, A01.A0191 from A01 where A01_Dept_Code = 1"));
+        }
+
+        [Fact]
+        public void E22_EmpLog_QueuesAddsForPayrollAndAppliesThem()
+        {
+            EmpLog log = new EmpLog { LogType = ChangeTypeEnum.Add, UserID = 9 };
+            log.InsertLog("1,2");
+            EmpLogList pending = log.GetEmpLogList("01", ChangeTypeEnum.Add, ChangeNoticeTypeEnum.Active);
+            Assert.Equal(2, pending.Count);
+            Assert.Equal("E001", ((EmpLog)pending[0]).EmployeeNo);
+            Assert.Equal(9, ((EmpLog)pending[0]).UserID);
+            Assert.Equal(2, ((EmpLogData)log.GetLogDataList("01", ChangeNoticeTypeEnum.Active)[0]).AffectCount);
+
+            string ids = ((EmpLog)pending[0]).LogID + "," + ((EmpLog)pending[1]).LogID;
+            Assert.True(log.ApplyLogItem(ids, "01", ChangeNoticeTypeEnum.Apply));
+            Assert.Empty(log.GetLogDataList("01", ChangeNoticeTypeEnum.Active));
+            Assert.Equal("新增", ((EmpLogData)log.GetLogDataList("01", ChangeNoticeTypeEnum.Apply)[0]).LogTypeCaption);
+
+            TestDb.Exec(@"insert into gz_patset values ('01', 'GZ01'); insert into gz_stat (patbm, gz_ym, A_id, condition) values ('01', '202601', 1, '1=1');
+create table gz_patsetdata01 (patbm NVARCHAR(10), gz_ym NVARCHAR(10), A_id INT, A0188 INT, Dept_code NVARCHAR(50), A0191 NVARCHAR(20))");
+            Assert.True(log.ApplyLogItem(ids, "01", "01", ChangeTypeEnum.Add, ChangeNoticeTypeEnum.Apply, "9"));
+            Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar("select count(*) from gz_patsetdata01 where gz_ym = '202601'")));
+            Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar("select count(*) from EmpChangeLogHistory")));
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from EmpChangeLog")));
+            Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar("select count(*) from GZ_ChangeLog where LogType = 1 and State = 0")));
         }
     }
 }

@@ -6,16 +6,16 @@ namespace HrBLL.Tests
     public class IntDebugTests
     {
         private readonly ITestOutputHelper _out;
-        public IntDebugTests(ITestOutputHelper o) { _out = o; }
+        public IntDebugTests(ITestOutputHelper o) { _out = o; TestDb.Create(); }
         [Fact]
         public void Ldaps()
         {
+            TestDb.Exec("insert into WebLastUpdateLog(ADName,UpdateTime,ADPath,Username,Password) values ('AD','1999-01-01','LDAPS://127.0.0.1/DC=example,DC=test','cn=svc,dc=example,dc=test','svc-pass')");
             var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 636); l.Start();
-            try {
-                var opt = new Novell.Directory.Ldap.LdapConnectionOptions(); opt.UseSsl();
-                using (var c = new Novell.Directory.Ldap.LdapConnection(opt)) { c.Connect("127.0.0.1", 636); c.Bind("cn=svc,dc=example,dc=test", "x"); }
-            } catch (Exception e) { _out.WriteLine(e.ToString()); }
-            _out.WriteLine("pending=" + l.Pending());
+            var acc = l.AcceptTcpClientAsync();
+            var t0 = DateTime.Now;
+            var task = System.Threading.Tasks.Task.Run(() => ADHelper.ADHelper.Login2("127.0.0.1", "zhangsan", "right-pass"));
+            _out.WriteLine("done=" + task.Wait(8000) + " accepted=" + acc.Wait(100) + " " + (DateTime.Now - t0));
             l.Stop();
         }
     }

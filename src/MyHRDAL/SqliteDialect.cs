@@ -25,9 +25,9 @@ namespace MyHRDAL
         private static readonly Regex InsertSelect = new Regex(@"(\binsert\s+into\s+[\w.]+\s*\([^()]*\)\s*)\((\s*select\b(?>[^()]+|\((?<d>)|\)(?<-d>))*(?(d)(?!)))\)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
         private static readonly Regex InsertColumn = new Regex(@"(?<=\binsert\s+into\s+[\w.]+\s*\([^()]*)\b\w+\.(?=\w)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
         private static readonly Regex InsertInto = new Regex(@"\binsert\s+(?!into\b|or\b)(?=[A-Za-z_])", RegexOptions.IgnoreCase | RegexOptions.Compiled);
-        // delete 表 where …（省略 from）；字符串与表达式用 + 相接（只一侧是引号时）改为 ||
+        // delete 表 where …（省略 from）；紧挨字符串常量的 +（常量之外）是字符串相接，改为 ||
         private static readonly Regex DeleteFrom = new Regex(@"\bdelete\s+(?!from\b)(?=[\w.]+\s+where\b)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
-        private static readonly Regex PlusConcat = new Regex(@"(?<='\s*)\+(?!\s*')|(?<!'\s*)\+(?=\s*')", RegexOptions.Compiled);
+        private static readonly Regex PlusConcat = new Regex(@"'(?:[^']|'')*'(?:\s*\+)?|\+(?=\s*')", RegexOptions.Compiled);
         // update 的 set 子句中列前的目标表名（update T set T.Col=…）去掉
         private static readonly Regex SetColumns = new Regex(@"\b(update\s+(\w+)\s+set\s)(.*?)(?=\s(?:from|where)\s|;|$)", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.Compiled);
         // 子查询中的 (select top n …)；substring(…)=1 比较数字时（SQL Server 隐式转换）改为与文本比较
@@ -59,7 +59,7 @@ namespace MyHRDAL
             sql = Identity.Replace(sql, "last_insert_rowid()");
             sql = Dbo.Replace(sql, "");
             sql = IsNull.Replace(sql, "ifnull(");
-            sql = PlusConcat.Replace(DeleteFrom.Replace(sql, "delete from "), "||");
+            sql = PlusConcat.Replace(DeleteFrom.Replace(sql, "delete from "), m => m.Value.EndsWith("+") ? m.Value.Substring(0, m.Value.Length - 1) + "||" : m.Value);
             sql = DateAdd.Replace(sql, "dateadd('$1',");
             sql = DateDiff.Replace(sql, "datediff('day',");
             sql = InsertInto.Replace(sql, "insert into ");

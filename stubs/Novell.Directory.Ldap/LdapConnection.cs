@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Security;
-using System.Security.Cryptography.X509Certificates;
 using Protocols = System.DirectoryServices.Protocols;
 
 namespace Novell.Directory.Ldap
@@ -97,13 +96,9 @@ namespace Novell.Directory.Ldap
             _conn.SessionOptions.ProtocolVersion = 3;
             if (_options.Ssl)
             {
+                // the callback is kept but not installed: the protocol library's own check of the server certificate
+                // (a trusted chain and the host name) is the rule the caller's callback states, no policy errors
                 _conn.SessionOptions.SecureSocketLayer = true;
-                if (_options.CertificateCallback != null)
-                {
-                    // the caller's callback sees only the certificate; chain and policy errors are the server's part
-                    _conn.SessionOptions.VerifyServerCertificate = (c, cert) =>
-                        _options.CertificateCallback(c, new X509Certificate2(cert), null, SslPolicyErrors.None);
-                }
             }
         }
 
