@@ -11,6 +11,7 @@ using System.Text;
 using HrBLL.Tests.Services;
 using TelleLia.AD;
 using TelleLia.ALDD.Class;
+using TelleLia.Pub;
 using TelleLia.ThirdPart;
 using TelleLia.WxQy.Class;
 using Xunit;
@@ -66,11 +67,13 @@ namespace HrBLL.Tests
             listener.Start();
             try
             {
+                var login = System.Threading.Tasks.Task.Run(() => ADHelper.ADHelper.Login2("127.0.0.1", "zhangsan", "right-pass"));
                 var accepted = listener.AcceptTcpClientAsync();
-                // the stand-in speaks no TLS, so the log-in fails after connecting
-                Assert.False(ADHelper.ADHelper.Login2("127.0.0.1", "zhangsan", "right-pass"));
                 Assert.True(accepted.Wait(5000));
+                // the stand-in speaks no TLS and hangs up, so the log-in fails after connecting
                 accepted.Result.Dispose();
+                Assert.True(login.Wait(10000));
+                Assert.False(login.Result);
             }
             finally
             {
@@ -153,10 +156,14 @@ namespace HrBLL.Tests
         {
             using (DoorAccessService door = DoorAccess(0))
             {
+                TestDb.Exec("update ServiceParas set ICCMenJinPassWord='wrong' where ParaName='默认'");
+                Assert.Throws<Exception>(() => ICCMenJin.SendData(new ICCMenJinOpt()));
+                Assert.Equal(0, door.TokensIssued);
+                TestDb.Exec("update ServiceParas set ICCMenJinPassWord='door-pass' where ParaName='默认'");
+                ServiceParas.ClearDictionary();
                 Assert.ThrowsAny<Exception>(() => ICCMenJin.SendData(new ICCMenJinOpt { SyncOrgAdd = true }));
+                Assert.Equal(1, door.TokensIssued);
                 Assert.Empty(door.Calls);
-                MethodInfo getToken = typeof(ICCMenJin).GetMethod("GetToken", BindingFlags.NonPublic | BindingFlags.Static);
-                Assert.Equal(door.Token, getToken.Invoke(null, null));
             }
         }
 

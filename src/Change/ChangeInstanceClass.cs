@@ -621,7 +621,7 @@ namespace TelleLia.Change
                 //更新待办
                 DeleteOA(cn, TransactionID.ToString(), templateClass.TemplateID.ToString(), "030403:" + templateClass.TemplateID + ":" + iStage);
 
-                if (result != ApproveResultTypeEnum.Approved)
+                if (result != ApproveResultTypeEnum.Approved1)
                 {
                     //如果不是最后一审批者，需要插入代办给下一级
                     InsertOA(cn, TransactionID.ToString(), templateClass.TemplateID.ToString(), "030403:" + templateClass.TemplateID + ":" + Convert.ToString(iStage + 1));
@@ -980,7 +980,6 @@ namespace TelleLia.Change
                 }
 
                 dr.Close();
-                cn.Close();
                 sqlStr = "select distinct A0188 from WebActorAssign where ActorID in (select ActorID from WebFunAssign where Func_Code = '" + ActiveStage + "')";
 
                 foreach (DataRowView dr1 in cn.ExecuteWithQuery(sqlStr).Tables[0].DefaultView)

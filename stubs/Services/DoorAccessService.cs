@@ -21,6 +21,7 @@ namespace HrBLL.Tests.Services
         private int _nextId = 100;
 
         public string Token { get; } = Guid.NewGuid().ToString("N");
+        public int TokensIssued { get; private set; }
         /// <summary>the pageNum of each swipe-record page asked for</summary>
         public List<int> PagesAsked { get; } = new List<int>();
         /// <summary>"METHOD path body" of each department or person call</summary>
@@ -55,6 +56,7 @@ namespace HrBLL.Tests.Services
                 catch (Exception) { password = null; }
                 bool ok = (string)req["grant_type"] == "password" && (string)req["username"] == _user && password == _password
                     && (string)req["client_id"] == _clientId && (string)req["client_secret"] == _clientSecret;
+                if (ok) TokensIssued++;
                 return ok ? (200, "{\"code\":\"0\",\"data\":{\"access_token\":\"" + Token + "\"}}") : (200, "{\"code\":\"1001\",\"errMsg\":\"login failed\"}");
             }
             if (!string.Equals(request.Headers["Authorization"], "bearer " + Token, StringComparison.OrdinalIgnoreCase))

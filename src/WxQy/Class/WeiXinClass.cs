@@ -98,7 +98,7 @@ namespace TelleLia.WxQy.Class
             com.Parameters.Add("@LocationTitle",SqlDbType.VarChar,50);
             com.Parameters.Add("@LocationDetail",SqlDbType.VarChar,500);
             com.Parameters.Add("@Notes",SqlDbType.VarChar,500);
-            com.Parameters.Add("@OpDate",SqlDbType.VarChar,50);
+            com.Parameters.Add("@OpDate",SqlDbType.DateTime);
             com.Parameters.Add("@OpName",SqlDbType.VarChar,50);
             com.Parameters.Add("@CorpId",SqlDbType.VarChar,100);
             foreach (var item in input)
