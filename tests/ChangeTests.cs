@@ -266,6 +266,10 @@ insert into FlowAction (FlowId, ""Begin"", ""End"", ConditionType, Condition) va
             Assert.Equal(2, Rows(items.SelectSqlExp));
             Assert.True(notice.UpdateTransFlag(string.Join(",", ids), "01", ChangeNoticeTypeEnum.Apply));
             Assert.Equal(0, Rows(items.SelectSqlExp));
+            Assert.True(notice.UpdateTransFlag(ids[0], "01", ChangeNoticeTypeEnum.Suspend));
+            Assert.Equal(1, Rows(notice.GetChangeItems(template.TemplateID, "01", ChangeNoticeTypeEnum.Suspend).SelectSqlExp));
+            Assert.True(notice.UpdateTransFlag(string.Join(",", ids), "01", ChangeNoticeTypeEnum.NotExec));
+            Assert.Equal(2, Rows(notice.GetChangeItems(template.TemplateID, "01", ChangeNoticeTypeEnum.NotExec).SelectSqlExp));
 
             TestDb.Exec(@"insert into WebActor (ActorID, ActorName) values (1, '人事'); insert into WebActorAssign (A0188, ActorID) values (7, 1); insert into WebDeptAssign (ActorID, Dept_Code, RightType) values (1, '01', 1);
 insert into gz_stat (patbm, gz_ym, A_id, condition) values ('01', '202601', 1, '1=1'); create table gz_patsetdata01 (A0188 INT, Dept_Code NVARCHAR(50));
@@ -274,6 +278,19 @@ insert into WebColumns (TableName, ColName, ColType, ColWidth, ColPrecision, Col
 insert into RYTransFields (TemplateID, FieldType, ColumnID, SourceColumnID, TargetColumnID) select " + template.TemplateID + ", 6, c.ColumnId, 4, (select ColumnId from WebColumns where ColName = 'A0199') from WebColumns c where c.ColName = '" + template.TransTableName + "4'");
             EmpChangeNoticeList list = notice.GetChangeList(7, MyHRDAL.THRDAL.ConnectString, "01", "01", ChangeNoticeTypeEnum.Active);
             Assert.Equal("调动", ((EmpChangeNotice)Assert.Single(list)).Caption);
+
+            // Suspend writes log rows with State 1, which the Suspend list then shows (A0199Flag 0; the A0199 part lists unlogged
+            // rows whatever the type); NotExec (undo) deletes them
+            string conn = MyHRDAL.THRDAL.ConnectString;
+            Func<int> suspended = () => ((EmpChangeNotice)Assert.Single(notice.GetChangeList(7, conn, "01", "01", ChangeNoticeTypeEnum.Suspend))).A0199Flag;
+            Assert.Equal(1, suspended());
+            Assert.Equal("", notice.UpdateTransFlag(7, conn, template.TemplateID, string.Join(",", ids), "01", "01", ChangeNoticeTypeEnum.Suspend, "", "", "", ""));
+            Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar("select count(*) from GZ_ChangeLog where LogType = 2 and Patbm = '01' and State = 1")));
+            Assert.Equal(0, suspended());
+            Assert.Empty(notice.GetChangeList(7, conn, "01", "01", ChangeNoticeTypeEnum.Active));
+            Assert.Equal("", notice.UpdateTransFlag(7, conn, template.TemplateID, string.Join(",", ids), "01", "01", ChangeNoticeTypeEnum.NotExec, "", "", "", ""));
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from GZ_ChangeLog")));
+            Assert.Equal(1, suspended());
         }
     }
 }

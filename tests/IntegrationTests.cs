@@ -59,6 +59,22 @@ namespace HrBLL.Tests
             Assert.False(ADHelper.ADHelper.Login2("127.0.0.1", "zhangsan*", "right-pass"));
         }
 
+        // P1's directory form: the account's WebADServer row names a host without LDAP://, so HrUserFun.Login checks it through Login2
+        [Fact]
+        public void P1_AdLogIn_ChecksThePasswordInTheDirectory()
+        {
+            StartSlapd();
+            DirectoryRow("AD", "LDAP://127.0.0.1/DC=example,DC=test");
+            TestDb.Exec("insert into WebADServer (ADNo, ADServer, DefaultServer) values ('AD1', '127.0.0.1', 1)");
+            TestDb.Exec("insert into A01 (A0188, A0101, A0190, A0191, Deleted, ADAccountName, ADNo) values (8, '张三', 'E008', '01', 0, 'zhangsan', 'AD1')");
+            TestDb.Exec("insert into WebParams (ParamName, ParamValue) values ('SelfHelpRange', '01,')");
+            string name = "zhangsan";
+            Assert.Equal(8, new HrUserFun(0).Login("1", "", ref name, "right-pass", false));
+            Assert.Equal("E008", name);
+            name = "zhangsan";
+            Assert.Equal(-1, new HrUserFun(0).Login("1", "", ref name, "wrong-pass", false));
+        }
+
         [Fact]
         public void Login2_LdapsPathUsesPort636()
         {
