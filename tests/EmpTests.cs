@@ -114,7 +114,7 @@ namespace HrBLL.Tests
             Assert.True(read.GetFileById(doc.DocumentID, "", ""));
             Assert.Equal(new byte[] { 7, 8 }, read.FileStream);
 
-            using (FileService files = new FileService("证书内容"))
+            using (FileService files = new FileService("/r.txt", "证书内容"))
             {
                 TestDb.Exec("insert into HDocuments (A0188, DName, DFileName, Url1) values (1, '任免', 'r.txt', '" + files.Url + "/r.txt')");
                 string dir = Path.Combine(Path.GetTempPath(), "empdoc-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
