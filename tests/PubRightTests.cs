@@ -149,7 +149,7 @@ namespace HrBLL.Tests
             TestDb.Exec("insert into WebDeptAssign (ActorID, Dept_Code, RightType) values (1, '0101', 1)");
             TestDb.Exec("insert into WebWorkerAssign (ActorID, BM, RightType) values (1, '01', 1)");
             TestDb.Exec("insert into WebTableAssign (TableName, ActorID, AllowEdit) values ('A01', 1, 1)");
-            TestDb.Exec("insert into WebRecordRight (ActorID, TableName, ConText) values (1, 'A01', 'A01.A0188 <> :UserID')");
+            TestDb.Exec("insert into WebRecordRight (ActorID, TableName, ConText) values (1, 'A01', 'A01.A0188 <> $UserID')");
             HrUserFun fun = new HrUserFun(5);
             string filter = fun.GetTableFilterSql("A01");
             Assert.Contains("A01.A0188 <> 5", filter);
@@ -161,11 +161,11 @@ namespace HrBLL.Tests
         [Fact]
         public void P8_HandleParamSql_FillsTheUsersParametersAndLeavesOthers()
         {
-            Assert.Equal("A0188=5 or x=5 and y=:A01880 and t='08:00' and z=:Other", HrSqlFun.HandleParamSql("A0188=:UserID or x=:a0188 and y=:A01880 and t='08:00' and z=:Other", "5"));
+            Assert.Equal("A0188=5 or x=5 and y=$A01880 and t='08:00' and z=:A0188", HrSqlFun.HandleParamSql("A0188=$UserID or x=$a0188 and y=$A01880 and t='08:00' and z=:A0188", "5"));
             TestDb.Exec("update A01 set A0101 = 'O''Neil' where A0188 = 5");
-            Assert.Equal("A0190='U005' and A0101='O''Neil' and A0191='01'", HrSqlFun.HandleParamSql("A0190=:A0190 and A0101=:a0101 and A0191=:A0191", "5"));
-            Assert.Equal("Dept_Code='0101'", HrSqlFun.HandleParamSql("Dept_Code=:Dept_Code", "5"));
-            Assert.Equal("A0190=''", HrSqlFun.HandleParamSql("A0190=:A0190", "-99"));
+            Assert.Equal("A0190='U005' and A0101='O''Neil' and A0191='01'", HrSqlFun.HandleParamSql("A0190=$A0190 and A0101=$a0101 and A0191=$A0191", "5"));
+            Assert.Equal("Dept_Code='0101'", HrSqlFun.HandleParamSql("Dept_Code=$Dept_Code", "5"));
+            Assert.Equal("A0190=''", HrSqlFun.HandleParamSql("A0190=$A0190", "-99"));
             Assert.Equal("", HrSqlFun.HandleParamSql("", "5"));
         }
 
@@ -283,7 +283,7 @@ namespace HrBLL.Tests
         public void P21_AutoCalculation_InsertedRunWithParametersListedTimedAndDeleted()
         {
             TestDb.Exec("insert into WebFuncFrame (Func_Code, ModuleID, Func_Name) values ('0399', '03', '自动计算')");
-            HrCal cal = new HrCal { CalName = "工龄", ModuleId = "03", BaseTable = "A01", Expression = "update A01 set TeamCount = :UserID where A0188 = 1", RightControl = 0 };
+            HrCal cal = new HrCal { CalName = "工龄", ModuleId = "03", BaseTable = "A01", Expression = "update A01 set TeamCount = $UserID where A0188 = 1", RightControl = 0 };
             Assert.True(cal.InsertCal());
             HrCal saved = Assert.Single(HrCal.GetCalList("03"));
             string message = null;

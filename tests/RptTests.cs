@@ -84,7 +84,7 @@ namespace HrBLL.Tests
         {
             TestDb.Exec("insert into A01 (A0188, A0101, Dept_Code) values (5, '张三', '01')");
             ReportClassBase report = new ReportClassBase(5);
-            string sql = "select A0101 from A01 where A0188=:A0188 and Dept_Code=:Dept and A0101<>:Name";
+            string sql = "select A0101 from A01 where A0188=$UserID and Dept_Code=:Dept and A0101<>:Name";
             SqlPama[] pamas = { new SqlPama { ParamName = "Dept", ParamValue = "'01'" }, new SqlPama { ParamName = "Name", ParamValue = "" } };
             Assert.True(report.HandleParamSql(ref sql, pamas, null));
             Assert.Equal("select A0101 from A01 where A0188=5 and Dept_Code='01' and A0101<>''", sql);

@@ -53,16 +53,16 @@ namespace TelleLia.Pub
         }
 
         /// <summary>
-        /// 替换语句中当前用户的系统参数（不区分大小写）：:UserID、:A0188为用户的A0188；
-        /// :A0190(工号)、:A0101(姓名)、:A0191(人员类别)、:Dept_Code(部门)取自该用户的A01记录，无记录时为''。
-        /// 其他以:开头的参数原样保留，由报表参数替换。
+        /// 替换语句中当前用户的系统参数（以$开头，不区分大小写）：$UserID、$A0188为用户的A0188；
+        /// $A0190(工号)、$A0101(姓名)、$A0191(人员类别)、$Dept_Code(部门)取自该用户的A01记录，无记录时为''。
+        /// 以:开头的报表参数原样保留，由报表参数替换（ReportClassBase.HandleParamSql）。
         /// </summary>
         public static string HandleParamSql(string sql, string userId)
         {
             if (string.IsNullOrEmpty(sql)) return sql;
             DataRow a01 = null;
             bool read = false;
-            return Regex.Replace(sql, @"(?<![\w:]):(UserID|A0188|A0190|A0101|A0191|Dept_Code)\b", m =>
+            return Regex.Replace(sql, @"(?<![\w$])\$(UserID|A0188|A0190|A0101|A0191|Dept_Code)\b", m =>
             {
                 string name = m.Groups[1].Value.ToUpper();
                 if (name == "USERID" || name == "A0188") return userId;
