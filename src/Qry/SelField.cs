@@ -44,7 +44,7 @@ namespace TelleLia.Qry
             return retValue;
         }
 
-        private static string ToIdList(string idList)
+        internal static string ToIdList(string idList)
         {
             if (idList == null)
                 return null;

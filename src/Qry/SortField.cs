@@ -1,5 +1,4 @@
 using System.Data;
-using System.Globalization;
 using MyHRDAL;
 using TelleLia.DBFun;
 
@@ -27,7 +26,7 @@ namespace TelleLia.Qry
         /// <returns></returns>
         public bool DeleteItems(int SuiteId, string IDList, IncludeEnum Include)
         {
-            string idList = ToIdList(IDList);
+            string idList = SelField.ToIdList(IDList);
             if (idList == null)
                 return false;
             string sqlWhere = (Include == IncludeEnum.Exclude) ? " not in " : " in ";
@@ -47,21 +46,6 @@ namespace TelleLia.Qry
             bool retValue = objDAL.ExecuteNonQuery(" delete from RYQuerySorts where SuiteId=" + SuiteId);
             objDAL.Close();
             return retValue;
-        }
-
-        private static string ToIdList(string idList)
-        {
-            if (idList == null)
-                return null;
-            string[] parts = idList.Split(',');
-            for (int i = 0; i < parts.Length; i++)
-            {
-                int id;
-                if (!int.TryParse(parts[i].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
-                    return null;
-                parts[i] = id.ToString(CultureInfo.InvariantCulture);
-            }
-            return string.Join(",", parts);
         }
 
         /// <summary>
