@@ -3,10 +3,15 @@
 
 -- SQL Server's catalogue, as the SQLite branches query it
 CREATE VIEW sysobjects AS
-SELECT name,
+SELECT name COLLATE NOCASE AS name,
        CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE type END AS xtype,
        CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE type END AS type
 FROM sqlite_master;
+-- its columns: id is object_id(table name) as the connection registers object_id (the name in lower case)
+CREATE VIEW syscolumns AS
+SELECT lower(m.name) AS id, p.name COLLATE NOCASE AS name, p.cid + 1 AS colid
+FROM sqlite_master m, pragma_table_info(m.name) p
+WHERE m.type IN ('table', 'view');
 
 CREATE TABLE WebParams (ParamName NVARCHAR(100) PRIMARY KEY, ParamValue NVARCHAR(4000));
 
@@ -16,8 +21,8 @@ CREATE TABLE WebGridFrozenColumnsCount (Func_Code NVARCHAR(50), A0188 INT, Froze
 
 
 -- employees, departments and the web column metadata
-CREATE TABLE A01 (A0188 INTEGER PRIMARY KEY, A0101 NVARCHAR(50), A0190 NVARCHAR(50), A0191 NVARCHAR(20), Dept_Code NVARCHAR(50), Deleted INT, OPDate DATETIME, Email NVARCHAR(100), ADAccountName NVARCHAR(50), ADTitle NVARCHAR(100), ADPassword NVARCHAR(100), E0101 INT, CellPhone NVARCHAR(40), CorpId NVARCHAR(50), PasswordString NVARCHAR(100), PasswordForSelf NVARCHAR(100), Signed INT, KqPatSet NVARCHAR(20), A0107 NVARCHAR(10), A0111 DATETIME, A0141 DATETIME, WeiXinID NVARCHAR(100), AbnormalAtt INT, JoinDays INT, TeamCount INT, A0152 NVARCHAR(20), A0177 NVARCHAR(18), CardNo NVARCHAR(50), ADNo NVARCHAR(20));
-CREATE TABLE B01 (Dept_Code NVARCHAR(50) PRIMARY KEY, Content NVARCHAR(100), ParentCode NVARCHAR(50), EndMark NVARCHAR(1), Grade INT, Kind NVARCHAR(20), B0110 NVARCHAR(50), ContentEnus NVARCHAR(100), ContentZhtw NVARCHAR(100), ContentOtherLanguage NVARCHAR(100), HeadCount INT, Disable INT, Dept_Id INT, DeptDummy INT, Signed INT, BossE0101 INT, BossA0188 INT);
+CREATE TABLE A01 (A0188 INTEGER PRIMARY KEY, A0101 NVARCHAR(50), A0190 NVARCHAR(50), A0191 NVARCHAR(20), Dept_Code NVARCHAR(50), Deleted INT, OPDate DATETIME, Email NVARCHAR(100), ADAccountName NVARCHAR(50), ADTitle NVARCHAR(100), ADPassword NVARCHAR(100), E0101 INT, CellPhone NVARCHAR(40), CorpId NVARCHAR(50), PasswordString NVARCHAR(100), PasswordForSelf NVARCHAR(100), Signed INT, KqPatSet NVARCHAR(20), A0107 NVARCHAR(10), A0111 DATETIME, A0141 DATETIME, WeiXinID NVARCHAR(100), AbnormalAtt INT, JoinDays INT, TeamCount INT, A0152 NVARCHAR(20), A0177 NVARCHAR(18), CardNo NVARCHAR(50), ADNo NVARCHAR(20), ADPrincipalName NVARCHAR(100));
+CREATE TABLE B01 (Dept_Code NVARCHAR(50) PRIMARY KEY, Content NVARCHAR(100), ParentCode NVARCHAR(50), EndMark NVARCHAR(1), Grade INT, Kind NVARCHAR(20), B0110 NVARCHAR(50), ContentEnus NVARCHAR(100), ContentZhtw NVARCHAR(100), ContentOtherLanguage NVARCHAR(100), HeadCount INT, Disable INT, Dept_Id INT, DeptDummy INT, Signed INT, BossE0101 INT, BossA0188 INT, OPDate DATETIME);
 CREATE TABLE WebColumns (ColumnId INTEGER PRIMARY KEY AUTOINCREMENT, TableName NVARCHAR(50), ColName NVARCHAR(50), DisplayLabel NVARCHAR(100), ColTag NVARCHAR(200), ColProperty INT, ColOrder INT, ColType NVARCHAR(15), ColWidth INT, ColPrecision INT, ColNull INT, ColDefault NVARCHAR(60), DisplayWidth INT, DisplayFormat NVARCHAR(80), EditFormat NVARCHAR(1000), ColVarify NVARCHAR(255), VarifyMsg NVARCHAR(255), ColVisible INT, ColGroup NVARCHAR(200), ColGroupEnus NVARCHAR(200), ColGroupZhtw NVARCHAR(200), EnUs NVARCHAR(50), ZhTw NVARCHAR(50), OtherLanguage NVARCHAR(50), PopupWindow CHAR(1), ColSaveChanged CHAR(1), MinValue NVARCHAR(30), MaxValue NVARCHAR(30), Encrypt INT, GridShowMaxLen INT, QuerySql NVARCHAR(500), QuerySqlTarget NVARCHAR(200), QuerySqlRight INT, NewRow INT, MultiSel INT, AppScope NVARCHAR(50), NavigateUrl NVARCHAR(1000), Sorting NVARCHAR(1), PlaceHolder NVARCHAR(100), PlaceHolderEnus NVARCHAR(200), PlaceHolderZhtw NVARCHAR(200), GridColumnAlign NVARCHAR(20), Tip NVARCHAR(500));
 
 -- table, form and module metadata, code tables (DBObject, DBFun, Qry, Rpt and others)

@@ -61,7 +61,7 @@ namespace TelleLia.DBObject
             var item = cacheManager.GetCache("BLL-Col").Get($"3-{tableDotColumn}", (() =>
             {
                 var access = new THRDAL();
-                var command = new THRCommand("select c.*,t.TableTypeID from WebColumns c,WebTables t WHERE c.TableName=t.TableName And concat(c.TableName,'.',c.ColName)=@TableDotColumn");
+                var command = new THRCommand("select c.*,t.TableTypeID from WebColumns c,WebTables t WHERE c.TableName=t.TableName And upper(concat(c.TableName,'.',c.ColName))=upper(@TableDotColumn)");
                 command.Parameters.Add("@TableDotColumn", SqlDbType.VarChar, 200).Value = tableDotColumn;
                 var dt = access.ExecuteWithQuery(command).Tables[0];
                 foreach (DataRowView drv in dt.DefaultView)
@@ -96,7 +96,7 @@ namespace TelleLia.DBObject
             var item = cacheManager.GetCache("BLL-Col").Get($"4-{tableName_ColName}", (() =>
             {
                 var access = new THRDAL();
-                var command = new THRCommand("select c.*,t.TableTypeID from WebColumns c,WebTables t WHERE c.TableName=t.TableName And concat(c.TableName,'_',c.ColName)=@TableName_ColName");
+                var command = new THRCommand("select c.*,t.TableTypeID from WebColumns c,WebTables t WHERE c.TableName=t.TableName And upper(concat(c.TableName,'_',c.ColName))=upper(@TableName_ColName)");
                 // Values longer than 50 characters do not fit this parameter size.
                 command.Parameters.Add("@TableName_ColName", SqlDbType.VarChar, 50).Value = tableName_ColName;
                 var dt = access.ExecuteWithQuery(command).Tables[0];

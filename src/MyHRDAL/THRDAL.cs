@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
@@ -166,15 +168,23 @@ namespace MyHRDAL
                     do
                     {
                         DataTable table = new DataTable(ds.Tables.Count == 0 ? "Table" : "Table" + ds.Tables.Count);
-                        for (int i = 0; i < reader.FieldCount; i++)
-                        {
-                            string name = reader.GetName(i);
-                            table.Columns.Add(string.IsNullOrEmpty(name) || table.Columns.Contains(name) ? "Column" + (i + 1) : name, reader.GetFieldType(i));
-                        }
+                        List<object[]> rows = new List<object[]>();
                         while (reader.Read())
                         {
                             object[] values = new object[reader.FieldCount];
                             reader.GetValues(values);
+                            rows.Add(values);
+                        }
+                        for (int i = 0; i < reader.FieldCount; i++)
+                        {
+                            string name = reader.GetName(i);
+                            // 表达式列没有声明类型，各行的值可为不同类型（100 与 79.5）：取各行共同的类型，数字不同时取 decimal，如 SQL Server
+                            Type[] types = rows.Select(r => r[i]).Where(v => !(v is DBNull)).Select(v => v.GetType()).Distinct().ToArray();
+                            Type type = types.Length == 0 ? reader.GetFieldType(i) : types.Length == 1 ? types[0] : types.All(t => t == typeof(int) || t == typeof(long) || t == typeof(double) || t == typeof(decimal)) ? typeof(decimal) : typeof(object);
+                            table.Columns.Add(string.IsNullOrEmpty(name) || table.Columns.Contains(name) ? "Column" + (i + 1) : name, type);
+                        }
+                        foreach (object[] values in rows)
+                        {
                             table.Rows.Add(values);
                         }
                         table.AcceptChanges();
