@@ -55,6 +55,15 @@ namespace HrBLL.Tests
         }
 
         [Fact]
+        public void C2_ImportMailBody_ZhaopinsNameInItsOwnElementIsTakenWithoutTheHeadingBeforeIt()
+        {
+            string html = File.ReadAllText(Path.Combine(Data, "zhaopin-mail.html"));
+            Assert.True(new AnalyMain().ResumeAnalyMainSource(html, "hr", "m3", "liuyang.html", "Zhaopin.com 应聘 销售经理", "2026-12-01 10:00:00"));
+
+            Assert.Equal("刘洋", Col("A0101"));
+        }
+
+        [Fact]
         public void C3_RecommendationReport_UpdatesTheResumeItBelongsTo_KeepingWhatTheReportLacks()
         {
             TestDb.Exec("insert into ZPResumeInfo (A0101, A0102, A0103, A0118, A0122) values ('李娜', '女', '1992年8月', '13000000000', 'old@example.com')");

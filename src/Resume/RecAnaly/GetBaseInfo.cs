@@ -37,8 +37,8 @@ namespace TelleLia.Resume.RecAnaly
             }
             if (name == "")
             {
-                //张三男|未婚|1990年5月生
-                name = Regex.Match(getTxt, @"([\u4e00-\u9fa5·]{2,4}?)(男|女)\|").Groups[1].Value;
+                //张三男|未婚|1990年5月生：姓名在 HTML 中取，从元素开头起，免得连上前一元素的文字（如 应聘职位：销售经理）
+                name = Regex.Match(sourceHtml, @">(\s|&nbsp;)*([\u4e00-\u9fa5·]{2,4}?)(\s|&nbsp;|<[^>]*>)*(男|女)(\s|&nbsp;)*\|").Groups[2].Value;
             }
             return name;
         }
