@@ -78,6 +78,18 @@ namespace HrBLL.Tests
         }
 
         [Fact]
+        public void C3_RecommendationReport_TheEmailEndsWhereTheAddressEnds()
+        {
+            TestDb.Exec("insert into ZPResumeInfo (A0101, A0122) values ('王芳', 'old@example.com')");
+            string report = "<html><body><div>智联招聘 推荐报告</div><div>姓名：王芳</div><div>E-mail: wang.fang@newmail.cn</div>"
+                + "<div>教育经历</div><div>2008.09-2012.06 武汉大学 本科</div></body></html>";
+
+            new AnalyMain().CheckFromWhereForTJReport(report, Col("ID").ToString());
+
+            Assert.Equal("wang.fang@newmail.cn", Col("A0122"));
+        }
+
+        [Fact]
         public void C4_BuYu_TheServicesResultIsStored_AndARefusedAccountIsLogged()
         {
             using (BuYuService service = new BuYuService("buyu", "secret"))

@@ -1727,7 +1727,7 @@ namespace TelleLia.Resume.RecAnaly
         {
 
 
-            Regex r = new Regex(@"E-mail:[ ]{0,1}([\w-\.]+)@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([\w-]+\.)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)");
+            Regex r = new Regex(@"E-mail:[ ]{0,1}([\w-\.]+)@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([A-Za-z0-9-]+\.)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)");
 
             return Regex.Replace(r.Match(html).Groups[0].Value, "E-mail:", "").Trim();
         }
