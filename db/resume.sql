@@ -22,10 +22,12 @@ CREATE TABLE training_experience_chi (ResumeId INT, training_experience_start_ti
 CREATE TABLE training_experience_eng (ResumeId INT, training_experience_start_time NVARCHAR(1000), training_experience_end_time NVARCHAR(1000), training_name NVARCHAR(1000), organization_name NVARCHAR(1000), certificate_name NVARCHAR(1000), training_description NVARCHAR(1000));
 CREATE TABLE chi_skills_detail (ResumeId INT, skill_name NVARCHAR(1000), skill_level NVARCHAR(1000));
 CREATE TABLE chi_current_address_detail (ResumeId INT, address NVARCHAR(1000), country NVARCHAR(1000), province NVARCHAR(1000), city NVARCHAR(1000), district NVARCHAR(1000));
+CREATE TABLE chi_expected_address_detail (ResumeId INT, address NVARCHAR(1000), country NVARCHAR(1000), province NVARCHAR(1000), city NVARCHAR(1000), district NVARCHAR(1000));
 CREATE TABLE chi_standard_job_industry_detail (ResumeId INT, standard_job_industry NVARCHAR(1000), confidence_score DECIMAL(18,2));
 CREATE TABLE chi_standard_job_function_detail (ResumeId INT, standard_job_function NVARCHAR(1000), confidence_score DECIMAL(18,2));
 CREATE TABLE eng_skills_detail (ResumeId INT, skill_name NVARCHAR(1000), skill_level NVARCHAR(1000));
 CREATE TABLE eng_current_address_detail (ResumeId INT, address NVARCHAR(1000), country NVARCHAR(1000), province NVARCHAR(1000), city NVARCHAR(1000), district NVARCHAR(1000));
+CREATE TABLE eng_expected_address_detail (ResumeId INT, address NVARCHAR(1000), country NVARCHAR(1000), province NVARCHAR(1000), city NVARCHAR(1000), district NVARCHAR(1000));
 CREATE TABLE eng_standard_job_industry_detail (ResumeId INT, standard_job_industry NVARCHAR(1000), confidence_score DECIMAL(18,2));
 CREATE TABLE eng_standard_job_function_detail (ResumeId INT, standard_job_function NVARCHAR(1000), confidence_score DECIMAL(18,2));
 CREATE TABLE ZPBuYuLog (ID INTEGER PRIMARY KEY AUTOINCREMENT, FileName NVARCHAR(500), Message NVARCHAR(4000), AddTime DATETIME);

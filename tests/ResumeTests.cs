@@ -109,6 +109,19 @@ namespace HrBLL.Tests
         }
 
         [Fact]
+        public void C4_BuYu_TheExpectedAddressIsStoredAsExpected_AndTheCurrentOneOnce()
+        {
+            using (BuYuService service = new BuYuService("buyu", "secret"))
+            {
+                BuYuResumeAnaly.BuYuApiUrl = service.Url + "/buyu-api/parse";
+                Assert.True(new BuYuResumeAnaly("buyu", "secret").ResumeAnalyMain(Path.Combine(Data, "buyu.txt"), "hr", "周杰的简历"));
+
+                Assert.Equal("上海市浦东新区", TestDb.Scalar("select group_concat(address) from chi_current_address_detail"));
+                Assert.Equal("北京市海淀区", TestDb.Scalar("select group_concat(address) from chi_expected_address_detail"));
+            }
+        }
+
+        [Fact]
         public void C5_Mesoor_TheCloudServiceIsCalledWithItsTokenAndItsResultIsStored()
         {
             using (MesoorService service = new MesoorService())

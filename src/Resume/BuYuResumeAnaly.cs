@@ -776,10 +776,8 @@ namespace TelleLia.Resume
             cmd.Parameters.Add("@city", SqlDbType.VarChar, 1000);
             cmd.Parameters.Add("@district", SqlDbType.VarChar, 1000);
 
-            // This section writes to the same current-address tables and reads the same
-            // current-address lists as SaveAttachCurrentAddressDetail.
-            cmd.CommandText = string.Format(strCommand, "chi_current_address_detail");
-            foreach (Chi_Current_Address_Detail model in resume.chi_current_address_detail)
+            cmd.CommandText = string.Format(strCommand, "chi_expected_address_detail");
+            foreach (Chi_Expected_Address_Detail model in resume.chi_expected_address_detail)
             {
                 cmd.Parameters["@ResumeId"].Value = resumeId;
                 cmd.Parameters["@address"].Value = model.address;
@@ -790,8 +788,8 @@ namespace TelleLia.Resume
                 access.ExecuteNonQuery(cmd);
             }
 
-            cmd.CommandText = string.Format(strCommand, "eng_current_address_detail");
-            foreach (Eng_Current_Address_Detail model in resume.eng_current_address_detail)
+            cmd.CommandText = string.Format(strCommand, "eng_expected_address_detail");
+            foreach (Eng_Expected_Address_Detail model in resume.eng_expected_address_detail)
             {
                 cmd.Parameters["@ResumeId"].Value = resumeId;
                 cmd.Parameters["@address"].Value = model.address;

@@ -155,7 +155,7 @@ namespace TelleLia.Resume
         public List<Eng_Skills_Detail> eng_skills_detail;
         public List<Chi_Current_Address_Detail> chi_current_address_detail;
         public List<Eng_Current_Address_Detail> eng_current_address_detail;
-        public List<Chi_Expected_Address_Detail> dhi_expected_address_detail;
+        public List<Chi_Expected_Address_Detail> chi_expected_address_detail;
         public List<Eng_Expected_Address_Detail> eng_expected_address_detail;
         public List<Chi_Standard_Job_Industry_Detail> chi_standard_job_industry_detail;
         public List<Eng_Standard_Job_Industry_Detail> eng_standard_job_industry_detail;

@@ -1,7 +1,8 @@
 // Stand-in for the BuYu CV-parsing service that TelleLia.Resume.BuYuResumeAnaly posts to (job C4). It parses
 // nothing: it checks the account sent, then answers in the BuYuResumeResult shape built from what was sent. The
-// file's "key=value" lines become the fields of data (digits as numbers), its text becomes original_text, and
-// every list is empty.
+// file's "key=value" lines become the fields of data (digits as numbers), its text becomes original_text, an
+// address the file names (chi_current_address=…, chi_expected_address=…, eng_…) becomes the one entry of its
+// *_address_detail list, and every other list is empty.
 using System;
 using System.Net;
 using System.Text;
@@ -47,7 +48,8 @@ namespace HrBLL.Tests.Services
             {
                 foreach (string list in new[] { "skills", "current_address", "expected_address", "standard_job_industry", "standard_job_function" })
                 {
-                    data[lang + "_" + list + "_detail"] = new JArray();
+                    JToken address = list.EndsWith("_address") ? data[lang + "_" + list] : null;
+                    data[lang + "_" + list + "_detail"] = address == null ? new JArray() : new JArray(new JObject { ["address"] = address });
                 }
             }
             return (200, new JObject { ["error_code"] = 1, ["original_text"] = text, ["data"] = data }.ToString(Formatting.None));
