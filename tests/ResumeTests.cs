@@ -55,6 +55,15 @@ namespace HrBLL.Tests
         }
 
         [Fact]
+        public void C2_ImportMailBody_ZhaopinsNameInItsOwnElementIsTakenWithoutTheHeadingBeforeIt()
+        {
+            string html = File.ReadAllText(Path.Combine(Data, "zhaopin-mail.html"));
+            Assert.True(new AnalyMain().ResumeAnalyMainSource(html, "hr", "m3", "liuyang.html", "Zhaopin.com 应聘 销售经理", "2026-12-01 10:00:00"));
+
+            Assert.Equal("刘洋", Col("A0101"));
+        }
+
+        [Fact]
         public void C3_RecommendationReport_UpdatesTheResumeItBelongsTo_KeepingWhatTheReportLacks()
         {
             TestDb.Exec("insert into ZPResumeInfo (A0101, A0102, A0103, A0118, A0122) values ('李娜', '女', '1992年8月', '13000000000', 'old@example.com')");
@@ -66,6 +75,18 @@ namespace HrBLL.Tests
 
             Assert.Equal("李娜|女|1992年8月|13612345678|li.na@example.com|本科", Col("A0101||'|'||A0102||'|'||A0103||'|'||A0118||'|'||A0122||'|'||A0124", "A0101='李娜'"));
             Assert.Equal("13812345678", Col("A0118", "A0101='赵强'"));
+        }
+
+        [Fact]
+        public void C3_RecommendationReport_TheEmailEndsWhereTheAddressEnds()
+        {
+            TestDb.Exec("insert into ZPResumeInfo (A0101, A0122) values ('王芳', 'old@example.com')");
+            string report = "<html><body><div>智联招聘 推荐报告</div><div>姓名：王芳</div><div>E-mail: wang.fang@newmail.cn</div>"
+                + "<div>教育经历</div><div>2008.09-2012.06 武汉大学 本科</div></body></html>";
+
+            new AnalyMain().CheckFromWhereForTJReport(report, Col("ID").ToString());
+
+            Assert.Equal("wang.fang@newmail.cn", Col("A0122"));
         }
 
         [Fact]
@@ -84,6 +105,19 @@ namespace HrBLL.Tests
                 Assert.False(new BuYuResumeAnaly("buyu", "wrong").ResumeAnalyMain(Path.Combine(Data, "buyu.txt"), "hr", "周杰的简历"));
                 Assert.Equal("密码错误", TestDb.Scalar("select Message from ZPBuYuLog where FileName='周杰的简历'"));
                 Assert.Equal(1, Convert.ToInt32(TestDb.Scalar("select count(*) from ZPResumeInfo")));
+            }
+        }
+
+        [Fact]
+        public void C4_BuYu_TheExpectedAddressIsStoredAsExpected_AndTheCurrentOneOnce()
+        {
+            using (BuYuService service = new BuYuService("buyu", "secret"))
+            {
+                BuYuResumeAnaly.BuYuApiUrl = service.Url + "/buyu-api/parse";
+                Assert.True(new BuYuResumeAnaly("buyu", "secret").ResumeAnalyMain(Path.Combine(Data, "buyu.txt"), "hr", "周杰的简历"));
+
+                Assert.Equal("上海市浦东新区", TestDb.Scalar("select group_concat(address) from chi_current_address_detail"));
+                Assert.Equal("北京市海淀区", TestDb.Scalar("select group_concat(address) from chi_expected_address_detail"));
             }
         }
 
