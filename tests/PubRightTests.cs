@@ -54,6 +54,15 @@ namespace HrBLL.Tests
         }
 
         [Fact]
+        public void P1_StaffLogsInThroughCheckIn_WithTheirPasswordOnly()
+        {
+            TestDb.Exec("insert into WebFunAssign (ActorID, Func_Code) values (1, '0301')");
+            Assert.True(new HrUserFun(5).ChangePwd("n3w"));
+            Assert.Equal(5, new TSysUser(0).Login("U005", "n3w"));
+            Assert.Equal(-1, new HrUserFun(0).Login("U005", "wrong"));
+        }
+
+        [Fact]
         public void P2_UserIdsAndLogInNames_AreResolved()
         {
             TestDb.Exec("update A01 set Deleted = 1 where A0188 = 4");

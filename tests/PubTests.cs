@@ -143,6 +143,15 @@ namespace HrBLL.Tests
         }
 
         [Fact]
+        public void P25_GridPageSize_IsSetThenReadBack()
+        {
+            GridClass.SetPageSize("F01", "7", 30);
+            Assert.Equal(30, GridClass.GetPageSize("F01", "7"));
+            GridClass.SetPageSize("F01", "7", 40);
+            Assert.Equal(40, GridClass.GetPageSize("F01", "7"));
+        }
+
+        [Fact]
         public void P26_AttendanceParameters_AreReadById_AndOnlyEnabledByName()
         {
             TestDb.Exec("insert into K_Paras (ParamId, Param_Name, Date_Start, StartAtLastMonth, LeaveMode) values (1, '默认', 26, 1, 2)");

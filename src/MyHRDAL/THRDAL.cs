@@ -2,7 +2,9 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using log4net;
 using Microsoft.Data.Sqlite;
 
@@ -64,7 +66,7 @@ namespace MyHRDAL
             DbCommand command;
             if (DBType == DBType.SQLite)
             {
-                command = SqliteDialect.CreateCommand((SqliteConnection)connection, source);
+                command = SqliteDialect.CreateCommand((SqliteConnection)connection, Procedure((SqliteConnection)connection, source));
             }
             else
             {
@@ -73,6 +75,39 @@ namespace MyHRDAL
             }
             command.Transaction = _transaction;
             return command;
+        }
+
+        // SQLite 没有存储过程：EXEC[UTE] 名称 参数… 的名称在 sysprocedures（db/procedures.sql）中时，
+        // 改为执行其 body（SQLite 语句），参数（@参数、'文字'、数字）按位置绑定到 params 所列的名称上
+        private static readonly Regex ExecProc = new Regex(@"^\s*exec(?:ute)?\s+(?:dbo\.)?(\w+)\s*(.*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex ExecArg = new Regex(@"@\w+|N?'(?:[^']|'')*'|[-+]?\d+(?:\.\d+)?");
+
+        private SqlCommand Procedure(SqliteConnection connection, SqlCommand source)
+        {
+            Match exec = ExecProc.Match(source.CommandText);
+            if (!exec.Success) return source;
+            using (SqliteCommand find = connection.CreateCommand())
+            {
+                find.CommandText = "select params, body from sysprocedures where name = @name collate nocase";
+                find.Parameters.AddWithValue("@name", exec.Groups[1].Value);
+                find.Transaction = (SqliteTransaction)_transaction;
+                using (SqliteDataReader reader = find.ExecuteReader())
+                {
+                    if (!reader.Read()) return source;
+                    SqlCommand body = new SqlCommand(reader.GetString(1));
+                    string[] names = reader.GetString(0).Split(',');
+                    MatchCollection args = ExecArg.Matches(exec.Groups[2].Value);
+                    for (int i = 0; i < names.Length && i < args.Count; i++)
+                    {
+                        string arg = args[i].Value;
+                        object value = arg.StartsWith("@") ? source.Parameters[arg].Value
+                            : arg.EndsWith("'") ? arg.Substring(arg.IndexOf('\'') + 1, arg.Length - arg.IndexOf('\'') - 2).Replace("''", "'")
+                            : arg.Contains(".") ? double.Parse(arg, CultureInfo.InvariantCulture) : (object)long.Parse(arg, CultureInfo.InvariantCulture);
+                        body.Parameters.AddWithValue(names[i].Trim(), value ?? DBNull.Value);
+                    }
+                    return body;
+                }
+            }
         }
 
         private T Run<T>(SqlCommand source, Func<DbCommand, T> action, T failed)
