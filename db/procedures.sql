@@ -3,7 +3,7 @@
 -- command, 'literals' or numbers) are bound by position to the names in params, then the body's
 -- statements run; what its last select returns is what ExecuteScalar and ExecuteReader give.
 -- The tables the bodies use are in 00-base.sql (A01, WebGrid*) and perform.sql (WebSequences).
-CREATE TABLE sysprocedures (name NVARCHAR(100) PRIMARY KEY, params NVARCHAR(400), body NVARCHAR(4000));
+CREATE TABLE sysprocedures (name NVARCHAR(100) COLLATE NOCASE PRIMARY KEY, params NVARCHAR(400) COLLATE NOCASE, body NVARCHAR(4000) COLLATE NOCASE);
 
 INSERT INTO sysprocedures (name, params, body) VALUES
 -- P1 staff log-in: the user's A0188 when the user name and the stored password (EncryptCommonPassword) match
