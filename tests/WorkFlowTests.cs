@@ -137,6 +137,21 @@ insert into WebColumns (TableName, ColName, ColType, ColWidth, ColOrder, ColNull
         }
 
         [Fact]
+        public void W03_Approve_ALinkTakenLeavesTheEndLinkAsTheFallback()
+        {
+            TestDb.Exec("update LV01 set Days = 10");
+            Node("n3", "4");
+            Action("n2", "n3", "Days>=9"); Action("n3", "end");
+            Apply();
+            Approve("n1", 2);
+
+            Assert.Equal(0, Approve("n2", 3));
+            Assert.Equal(("审批中", "审批中", "草稿"), (TestDb.Scalar("select Flag from FlowExeMain"), Stat("n3", 4), TestDb.Scalar("select State from LV01")));
+            Assert.Equal((int)WorkFlowResult.FlowOver, Approve("n3", 4));
+            Assert.Equal(1, TestDb.Scalar("select count(*) from FlowOnApprove where NodeCode = 'end'"));
+        }
+
+        [Fact]
         public void W04_Refuse_SendsTheStepBackToTheChosenNode()
         {
             Apply();

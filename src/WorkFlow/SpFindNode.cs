@@ -230,7 +230,7 @@ namespace TelleLia.WorkFlow
 							}
 						}
 					}
-					if (Expain)
+					if (Expain && (aNodeCondition != "end" || tNodeRelation != "普通" || noExplain))
 					{
 						ExplainTerminated = true;
 						if (aNodeCondition == "end")
