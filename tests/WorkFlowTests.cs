@@ -184,6 +184,14 @@ insert into WebColumns (TableName, ColName, ColType, ColWidth, ColOrder, ColNull
         }
 
         [Fact]
+        public void W05_Cancel_ABadApproveIdReportsAnErrorAndWritesNothing()
+        {
+            Assert.Equal((int)WorkFlowResult.OpError, wf.FlowCancle(999, "不请了", 1, false));
+            Assert.Equal("eWorkFlow2.FlowCancle", TestDb.Scalar("select OpToken from WorkFlowErrorLog"));
+            Assert.Equal((0, 0), (TestDb.Scalar("select count(*) from FlowExeMain"), TestDb.Scalar("select count(*) from FlowOnApprove")));
+        }
+
+        [Fact]
         public void W06_ChangeDealer_CancelsTheOpenStepAndHandsItToTheNewDealer()
         {
             Apply();
@@ -192,6 +200,14 @@ insert into WebColumns (TableName, ColName, ColType, ColWidth, ColOrder, ColNull
             Assert.Equal("被取消", Stat("n1", 2));
             Assert.Equal("审批中", Stat("n1", 4));
             Assert.Equal("由钱七进行异常处理，流转到您这里", TestDb.Scalar("select PreMessage from FlowOnApprove where Dealer = '4'"));
+        }
+
+        [Fact]
+        public void W06_ChangeDealer_ABadExeIdReportsAnErrorAndWritesNothing()
+        {
+            wf.FlowChangeDealer(999, "n1", "4", 5);
+            Assert.Equal("eWorkFlow2.FlowChangeDealer", TestDb.Scalar("select OpToken from WorkFlowErrorLog"));
+            Assert.Equal((0, 0), (TestDb.Scalar("select count(*) from FlowExeMain"), TestDb.Scalar("select count(*) from FlowOnApprove")));
         }
 
         [Fact]

@@ -29,6 +29,7 @@ namespace TelleLia.WorkFlow
                 }
             }
             var flowExeMain = eWorkFlow2.GetFlowExeMain(ExeID);
+            if (flowExeMain.ExeId == 0) throw new Exception("不存在ExeID为" + ExeID + "的流程！");
             // Multi-approver nodes (MApprove == 1) are sequential: the first dealer is set to
             // in-approval and the rest wait, all sharing one MApproveId and ordered by MOrder from
             // 1.

@@ -174,6 +174,7 @@ namespace TelleLia.WorkFlow
         {
             try
             {
+                GetExistingFlowOnApprove(approveId);
                 SpFlowCancle.Sp_FlowCancle(this, approveId, comment, dealer, cancelByApply, browseDevice);
                 Save();
                 return 1;
@@ -273,7 +274,7 @@ namespace TelleLia.WorkFlow
             }
         }
 
-        /// 审批、驳回的审批记录须已存在
+        /// 审批、驳回、撤销的审批记录须已存在
         private FlowOnApprove GetExistingFlowOnApprove(int approveId)
         {
             FlowOnApprove approve = GetFlowOnApprove(approveId);
