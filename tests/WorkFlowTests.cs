@@ -260,10 +260,19 @@ insert into WebColumns (TableName, ColName, ColType, ColWidth, ColOrder, ColNull
             var nothing = new Dictionary<string, string>();
             wf.initFlowType(nothing, "3", "1", "en-us");
             Assert.Equal(new[] { "" }, nothing.Keys);
+        }
 
+        [Fact]
+        public void W10_InboxFilter_FillsTheCallersFlowGroupAndTypeLists()
+        {
+            Apply();
             var mains = new List<FlowMain>();
-            wf.initFlowType(mains, new Dictionary<string, string>(), new Dictionary<string, string>(), "1", "4");
+            var groups = new Dictionary<string, string>();
+            var types = new Dictionary<string, string>();
+            wf.initFlowType(mains, groups, types, "1", "4");
             Assert.Equal("假勤", Assert.Single(mains).FlowGroup);
+            Assert.Equal(new[] { "", "假勤" }, groups.Keys);
+            Assert.Equal(new[] { "", "1" }, types.Keys);
         }
 
         [Fact]

@@ -736,8 +736,8 @@ Select @Result,@rDealer");
 
         public void initFlowType(List<FlowMain> flowMains, Dictionary<string, string> ddlFlowGroup, Dictionary<string, string> ddlFlowType, string userId, string sType, string flowExeMainFlag = "审批中")
         {
-            ddlFlowGroup = new Dictionary<string, string>();
-            ddlFlowType = new Dictionary<string, string>();
+            ddlFlowGroup.Clear();
+            ddlFlowType.Clear();
             THRDAL thr = new THRDAL();
             string strSql = "";
             if (sType == "5")
