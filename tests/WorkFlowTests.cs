@@ -137,6 +137,21 @@ insert into WebColumns (TableName, ColName, ColType, ColWidth, ColOrder, ColNull
         }
 
         [Fact]
+        public void W03_Approve_ALinkTakenLeavesTheEndLinkAsTheFallback()
+        {
+            TestDb.Exec("update LV01 set Days = 10");
+            Node("n3", "4");
+            Action("n2", "n3", "Days>=9"); Action("n3", "end");
+            Apply();
+            Approve("n1", 2);
+
+            Assert.Equal(0, Approve("n2", 3));
+            Assert.Equal(("审批中", "审批中", "草稿"), (TestDb.Scalar("select Flag from FlowExeMain"), Stat("n3", 4), TestDb.Scalar("select State from LV01")));
+            Assert.Equal((int)WorkFlowResult.FlowOver, Approve("n3", 4));
+            Assert.Equal(1, TestDb.Scalar("select count(*) from FlowOnApprove where NodeCode = 'end'"));
+        }
+
+        [Fact]
         public void W04_Refuse_SendsTheStepBackToTheChosenNode()
         {
             Apply();
@@ -169,6 +184,14 @@ insert into WebColumns (TableName, ColName, ColType, ColWidth, ColOrder, ColNull
         }
 
         [Fact]
+        public void W05_Cancel_ABadApproveIdReportsAnErrorAndWritesNothing()
+        {
+            Assert.Equal((int)WorkFlowResult.OpError, wf.FlowCancle(999, "不请了", 1, false));
+            Assert.Equal("eWorkFlow2.FlowCancle", TestDb.Scalar("select OpToken from WorkFlowErrorLog"));
+            Assert.Equal((0, 0), (TestDb.Scalar("select count(*) from FlowExeMain"), TestDb.Scalar("select count(*) from FlowOnApprove")));
+        }
+
+        [Fact]
         public void W06_ChangeDealer_CancelsTheOpenStepAndHandsItToTheNewDealer()
         {
             Apply();
@@ -177,6 +200,14 @@ insert into WebColumns (TableName, ColName, ColType, ColWidth, ColOrder, ColNull
             Assert.Equal("被取消", Stat("n1", 2));
             Assert.Equal("审批中", Stat("n1", 4));
             Assert.Equal("由钱七进行异常处理，流转到您这里", TestDb.Scalar("select PreMessage from FlowOnApprove where Dealer = '4'"));
+        }
+
+        [Fact]
+        public void W06_ChangeDealer_ABadExeIdReportsAnErrorAndWritesNothing()
+        {
+            wf.FlowChangeDealer(999, "n1", "4", 5);
+            Assert.Equal("eWorkFlow2.FlowChangeDealer", TestDb.Scalar("select OpToken from WorkFlowErrorLog"));
+            Assert.Equal((0, 0), (TestDb.Scalar("select count(*) from FlowExeMain"), TestDb.Scalar("select count(*) from FlowOnApprove")));
         }
 
         [Fact]
@@ -229,10 +260,19 @@ insert into WebColumns (TableName, ColName, ColType, ColWidth, ColOrder, ColNull
             var nothing = new Dictionary<string, string>();
             wf.initFlowType(nothing, "3", "1", "en-us");
             Assert.Equal(new[] { "" }, nothing.Keys);
+        }
 
+        [Fact]
+        public void W10_InboxFilter_FillsTheCallersFlowGroupAndTypeLists()
+        {
+            Apply();
             var mains = new List<FlowMain>();
-            wf.initFlowType(mains, new Dictionary<string, string>(), new Dictionary<string, string>(), "1", "4");
+            var groups = new Dictionary<string, string>();
+            var types = new Dictionary<string, string>();
+            wf.initFlowType(mains, groups, types, "1", "4");
             Assert.Equal("假勤", Assert.Single(mains).FlowGroup);
+            Assert.Equal(new[] { "", "假勤" }, groups.Keys);
+            Assert.Equal(new[] { "", "1" }, types.Keys);
         }
 
         [Fact]
