@@ -82,6 +82,23 @@ namespace HrBLL.Tests
         }
 
         [Fact]
+        public void A12_PerIndexClass_UpdateEndMarkWithoutFilter()
+        {
+            TestDb.Exec("insert into H17 (BM0000,ParentBM,EndMark) values ('0101','',0),('010102','0101',0)");
+            new PerIndexClass("H17").UpdateEndMark("010102");
+            Assert.Equal(1, TestDb.Scalar("select EndMark from H17 where BM0000='010102'"));
+        }
+
+        [Fact]
+        public void A12_PerIndex_CopyIndexChangesOnlyTheLeadingCode()
+        {
+            TestDb.Exec("insert into H17 (BM0000,ParentBM,Grade,EndMark) values ('0103','01',1,1);"
+                + "insert into H02 (BM0000,ParentBM,Grade,EndMark) values ('01','',0,0),('0101','01',1,1)");
+            Assert.True(new PerIndex("0103") { AddNewMode = "ADDNEXT", SaleChild = "01" }.CopyIndex());
+            Assert.Equal("010301", TestDb.Scalar("select ParentBM from H17 where BM0000='01030101'"));
+        }
+
+        [Fact]
         public void A12_PerStandAndPerTarget()
         {
             TestDb.Exec("insert into H12Dept (id,BM0000,GradeType,ObjectType) values (5,'0101','02','01'); insert into B01 (Dept_Code) values ('D1'),('D2')");

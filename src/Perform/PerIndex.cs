@@ -90,10 +90,10 @@ namespace TelleLia.Perform
             string strInsertTreeId = GetInsertId();//被复制的编码， 如：030201
             string iGrade = grade.ToString();
             string oWhere = _saleChild; //参照的来源编码，如:03
-            // Every occurrence of the source code inside BM0000 is rewritten to the new code, so
-            // for source 03 and new code 030201 the source 0301 becomes 03020101.
-            string tOwhere = "replace(BM0000,'" + SqlText(oWhere.Trim()) + "','" + SqlText(strInsertTreeId.Trim()) + "')";
-            string tPwhere = "replace(parentbm,'" + SqlText(oWhere.Trim()) + "','" + SqlText(strInsertTreeId.Trim()) + "')";
+            // Only the leading source code is rewritten to the new code, so for source 03 and new
+            // code 030201 the source 0301 becomes 03020101.
+            string tOwhere = "stuff(BM0000,1,len('" + SqlText(oWhere.Trim()) + "'),'" + SqlText(strInsertTreeId.Trim()) + "')";
+            string tPwhere = "stuff(parentbm,1,len('" + SqlText(oWhere.Trim()) + "'),'" + SqlText(strInsertTreeId.Trim()) + "')";
             // The steps run in order: insert the copies marked 复制中, link grading rules, recode and
             // regrade, then attach to the current node. If any step fails, every row still marked
             // 复制中 is deleted.

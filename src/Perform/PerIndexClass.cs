@@ -11,16 +11,16 @@ namespace TelleLia.Perform
     {
         /// <summary>
         /// TableName is also the prefix of the type column, e.g. H17 uses H1702. SqlFilter is
-        /// appended raw to every query.
+        /// appended raw to every query; without one it is (1=1).
         /// </summary>
         public string TableName;
-        public string SqlFilter = "";
+        public string SqlFilter = " (1=1) ";
 
         #region "构造函数"
         public PerIndexClass(string tableName, params string[] sqlFilter)
         {
             TableName = tableName;
-            if (sqlFilter != null && sqlFilter.Length > 0)
+            if (sqlFilter != null && sqlFilter.Length > 0 && sqlFilter[0].Trim() != "")
                 SqlFilter = sqlFilter[0];
         }
         #endregion

@@ -102,10 +102,10 @@ namespace TelleLia.PerformDept
 
 			string tNewGrade = this.grade.ToString();
 			string tOldBM0000 = _saleChild;
-			// SQL replace() swaps every occurrence, not only the prefix, e.g. old "B01" and new
-			// "A0103" turn "B0102" into "A010302".
-			string tOwhere = "replace(BM0000,'" + SqlValue(tOldBM0000.Trim()) + "','" + SqlValue(tNewP.Trim()) + "')";
-			string tPwhere = "replace(parentbm,'" + SqlValue(tOldBM0000.Trim()) + "','" + SqlValue(tNewP.Trim()) + "')";
+			// Only the leading code is swapped, e.g. old "B01" and new "A0103" turn "B0102" into
+			// "A010302".
+			string tOwhere = "stuff(BM0000,1,len('" + SqlValue(tOldBM0000.Trim()) + "'),'" + SqlValue(tNewP.Trim()) + "')";
+			string tPwhere = "stuff(parentbm,1,len('" + SqlValue(tOldBM0000.Trim()) + "'),'" + SqlValue(tNewP.Trim()) + "')";
 
 			bool result = Insert();
 			if (result)

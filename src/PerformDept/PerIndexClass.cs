@@ -5,11 +5,11 @@ namespace TelleLia.PerformDept
     public class PerIndexClass
     {
         public string TableName;
-        public string SqlFilter = "";
+        public string SqlFilter = " (1=1) ";
         public PerIndexClass(string tableName, params string[] sqlFilter)
         {
             this.TableName = tableName;
-            if (sqlFilter != null && sqlFilter.Length > 0)
+            if (sqlFilter != null && sqlFilter.Length > 0 && sqlFilter[0].Trim() != "")
             {
                 this.SqlFilter = sqlFilter[0];
             }
