@@ -77,6 +77,25 @@ insert into WebTableTemplate (TableTypeID, ColName, ColOrder, ColType, ColWidth,
         }
 
         [Fact]
+        public void E1_SaveTemplate_LoadedAndSavedAgainKeepsItsLogTargetsAndFixedValues()
+        {
+            int id = SaveTransferTemplate(2).TemplateID;
+            TestDb.Exec("update RYTransFields set ColumnValue = '7' where FieldType in (2, 6) and SourceColumnID = 4");
+            new ChangeTemplateClass(id, ChangeFieldTypeEnum.Reserve).SaveTemplate();
+            ChangeTemplateClass read = new ChangeTemplateClass(id, ChangeFieldTypeEnum.None);
+            Assert.Contains("A15_A1502", read.SelectUpdateLogSql);
+            Assert.Contains("'7'", read.InsertSql);
+        }
+
+        [Fact]
+        public void E1_SaveTemplate_ANewTemplateOfPayrollFieldsIsNoticedToPayroll()
+        {
+            TestDb.Exec("update WebTables set ModuleId = '01' where TableName = 'A15'");
+            int id = SaveTransferTemplate(0).TemplateID;
+            Assert.Equal("10" + new string('1', 28), TestDb.Scalar("select NoticeCode from RYTransTemplates where TemplateID = " + id));
+        }
+
+        [Fact]
         public void E2_ReadAndListTemplates()
         {
             int id = SaveTransferTemplate(1).TemplateID;
@@ -251,8 +270,6 @@ insert into FlowAction (FlowId, ""Begin"", ""End"", ConditionType, Condition) va
         {
             TestDb.Exec("update WebTables set ModuleId = '01' where TableName = 'A15'");
             ChangeTemplateClass template = SaveTransferTemplate(0);
-            // the notice code comes from the affected fields as they stood before the save: saving again (the edit path) brings in module 01
-            Assert.Equal(template.TemplateID, template.SaveTemplate());
             Assert.Equal("10" + new string('1', 28), template.NoticeCode);
             Assert.Equal(4L, Convert.ToInt64(TestDb.Scalar("select count(*) from WebColumns where TableName = '" + template.TransTableName + "' and ColName like '" + template.TransTableName + "_'")));
             string[] ids = Start(template, "02");

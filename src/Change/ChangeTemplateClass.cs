@@ -256,8 +256,7 @@ namespace TelleLia.Change
             ChangeFieldList objFieldList = new ChangeFieldList();
 
             #region 拼写字段列表
-            // AffectFieldList must already be loaded, for example through GetFields with Affect or
-            // Reserve. Otherwise this enumeration has no list to read.
+            // SaveTemplate fills AffectFieldList from ChangeFieldList before calling this.
             foreach (ChangeField objChangeField in this.AffectFieldList)
             {
                 objColumnIDList.Append(",");
@@ -340,14 +339,14 @@ namespace TelleLia.Change
                     this._colAfterFields = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.TargetAfter);
                     this._colRYTypeFieldList = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.RYType);
                     this._colBeforeFields = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.TargetBefore);
-                    this.ChangeFieldList = this.BeforFieldList;
+                    this.ChangeFieldList = this.AfterFieldList;
                     break;
                 case ChangeFieldTypeEnum.Log://读取字段对应信息表(日志)
                     this.LogFieldList = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.Log);
                     this._colAfterFields = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.TargetAfter);
                     this._colRYTypeFieldList = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.RYType);
                     this._colBeforeFields = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.TargetBefore);
-                    this.ChangeFieldList = this.BeforFieldList;
+                    this.ChangeFieldList = this.AfterFieldList;
                     break;
                 case ChangeFieldTypeEnum.Show://读取字段对应信息表(显示)
                     this.ShownFieldList = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.Show);
@@ -355,7 +354,7 @@ namespace TelleLia.Change
                     this._colAfterFields = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.TargetAfter);
                     this._colRYTypeFieldList = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.RYType);
                     this._colBeforeFields = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.TargetBefore);
-                    this.ChangeFieldList = this.BeforFieldList;
+                    this.ChangeFieldList = this.AfterFieldList;
                     break;
                 case ChangeFieldTypeEnum.Affect://读取字段对应信息表(影响)
                     this.AffectFieldList = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.Affect);
@@ -364,7 +363,7 @@ namespace TelleLia.Change
                     this._colAfterFields = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.TargetAfter);
                     this._colRYTypeFieldList = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.RYType);
                     this._colBeforeFields = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.TargetBefore);
-                    this.ChangeFieldList = this.BeforFieldList;
+                    this.ChangeFieldList = this.AfterFieldList;
                     break;
                 case ChangeFieldTypeEnum.Reserve://读取字段对应信息表(保留)
                     {
@@ -375,7 +374,7 @@ namespace TelleLia.Change
                         this._colAfterFields = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.TargetAfter);
                         this._colRYTypeFieldList = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.RYType);
                         this._colBeforeFields = objChanageField.GetFieldLists(TemplateID, ChangeFieldTypeEnum.TargetBefore);
-                        this.ChangeFieldList = this.BeforFieldList;
+                        this.ChangeFieldList = this.AfterFieldList;
                         break;
                     }
                 case ChangeFieldTypeEnum.Flow://读取字段对应信息表(流程)
@@ -592,6 +591,8 @@ namespace TelleLia.Change
             string sConditionSetId = ConditionSet.SetId.ToString();
             //保存Template
             THRDAL da = new THRDAL();
+            //体现修改后的几个影响到的字段 它加载出来的字段是从数据库取的字段 但是你的调整其实是发生在该类里面的相应的变量里的 前台页面现在是从这个变量里取值的 菜所以去更新了该类的变量后 再保存数据库 
+            this.AffectFieldList.ChangFields = this.ChangeFieldList.ChangFields;      
             NoticeCode = GetModuleCode();
             if (this.TemplateID == 0)
             {
@@ -717,10 +718,8 @@ namespace TelleLia.Change
             string sTableName = this.TransTableName;
             int iTemplateID = this.TemplateID;
             // The edited changes live in ChangeFieldList, which GetFields points at
-            // BeforFieldList, but they are saved under the TargetAfter type.
+            // AfterFieldList, and they are saved under the TargetAfter type.
             this.ChangeFieldList.Save(iTemplateID, sTableName, ChangeFieldTypeEnum.TargetAfter);
-            //体现修改后的几个影响到的字段 它加载出来的字段是从数据库取的字段 但是你的调整其实是发生在该类里面的相应的变量里的 前台页面现在是从这个变量里取值的 菜所以去更新了该类的变量后 再保存数据库 
-            this.AffectFieldList.ChangFields = this.ChangeFieldList.ChangFields;      
             this.AffectFieldList.Save(iTemplateID, sTableName, ChangeFieldTypeEnum.Affect);
             this.LogFieldList.Save(iTemplateID, sTableName, ChangeFieldTypeEnum.Log);
             this.ReserveFieldList.Save(iTemplateID, sTableName, ChangeFieldTypeEnum.Reserve);
