@@ -9,9 +9,10 @@ INSERT INTO sysprocedures (name, params, body) VALUES
 -- P1 staff log-in: the user's A0188 when the user name and the stored password (EncryptCommonPassword) match
 ('CheckIn', '@UserName,@PassWord',
  'select A0188 from A01 where A0190 = @UserName and PasswordString = @PassWord and Deleted = 0'),
--- P14 sequence numbers
+-- P14 sequence numbers: a sequence not yet in WebSequences starts at 1
 ('GetNextSeqValue', '@SeqName',
- 'update WebSequences set CurrentValue = CurrentValue + 1 where SeqName = @SeqName;
+ 'insert into WebSequences (SeqName, CurrentValue) select @SeqName, 0 where not exists (select 1 from WebSequences where SeqName = @SeqName);
+  update WebSequences set CurrentValue = CurrentValue + 1 where SeqName = @SeqName;
   select CurrentValue from WebSequences where SeqName = @SeqName'),
 ('GetSeqValue', '@SeqName',
  'select CurrentValue from WebSequences where SeqName = @SeqName'),

@@ -79,7 +79,6 @@ insert into WebTableTemplate (TableTypeID, ColName, ColOrder, ColType, ColWidth,
         [Fact]
         public void E1_TwoNewTemplates_GetTwoBusinessTables()
         {
-            TestDb.Exec("insert into WebSequences (SeqName, CurrentValue) values ('A4', 0)");
             Assert.Equal(("A41", "A42"), (SaveTransferTemplate(1).TransTableName, SaveTransferTemplate(1).TransTableName));
         }
 
