@@ -186,6 +186,15 @@ namespace HrBLL.Tests
         }
 
         [Fact]
+        public void P9_MenusWithSelfService_LeaveTheCachedManagerMenusAsTheyWere()
+        {
+            TestDb.Exec("insert into WebFunAssign (ActorID, Func_Code) values (1, '2102'), (-1, '2101'), (-1, '210101')");
+            TestDb.Exec("insert into WebFuncFrame (Func_Code, ModuleID, Func_Name, Disable, FOrder) values ('2101', '21', '自助', 0, '1'), ('210101', '21', '查询', 0, '2'), ('2102', '21', '审批', 0, '3')");
+            Assert.Equal(new[] { "2102", "2101", "210101" }, WebRightAssign.GetFuncViewWithEss(5, "21").Select(f => f.Func_Code));
+            Assert.Equal(new[] { "2102" }, WebRightAssign.GetFuncViewForMgr(5, "21").Select(f => f.Func_Code));
+        }
+
+        [Fact]
         public void P10_ColumnTableAndReportRights_TakeTheStrongestGrant()
         {
             int name = Column("A01", "A0101");
@@ -262,6 +271,16 @@ namespace HrBLL.Tests
             Column("BM_ZWTX", "INDEPENDENT");
             TestDb.Exec("insert into BM_ZWTX (BM0000, MC0000, Grade, Independent) values ('01', '管理', 1, 1)");
             Assert.Equal(1, Assert.Single(RightCode.GetRightCodes("BM_ZWTX")).Independent);
+        }
+
+        [Fact]
+        public void P17_MulOrgRoot_IsReadAgainAfterClearDictionary()
+        {
+            TestDb.Exec("insert into MulOrg (OrgCode, OrgName, ParentCode, Endmark, Grade) values ('A', '集团', 'ROOT', '1', 1)");
+            Assert.Equal("A", MulOrg.GetRoot("MulOrg").OrgCode);
+            TestDb.Exec("update MulOrg set OrgCode = 'B'");
+            MulOrg.ClearDictionary("MulOrg");
+            Assert.Equal("B", MulOrg.GetRoot("MulOrg").OrgCode);
         }
 
         [Fact]

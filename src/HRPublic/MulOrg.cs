@@ -169,7 +169,7 @@ namespace TelleLia.HRPublic
 
         public static MulOrg GetRoot(string tableName)
         {
-            ICache cache = CacheFactory.GetCacheManager().GetCache("BLL-Dept-" + tableName);
+            ICache cache = CacheFactory.GetCacheManager().GetCache("BLL-MulOrg-" + tableName);
             return cache.Get("5", () =>
             {
                 return GetMulOrgs(tableName).FirstOrDefault(t => t.ParentCode == "ROOT");

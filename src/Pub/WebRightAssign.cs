@@ -351,16 +351,13 @@ namespace TelleLia.Pub
             // Merges the user's menus under funcCode with the shared ones. Duplicates are removed
             // by Func_Code, and the user's own entries come first.
             var funcViewWithEss = GetFuncViewForEss(funcCode);
-            var funcViews = GetFuncViewForMgr(A0188, funcCode);
+            var funcViews = new List<WebFuncFrame>(GetFuncViewForMgr(A0188, funcCode));
             var funcCodes = new List<string>();
             funcViews.ForEach(t => funcCodes.Add(t.Func_Code));
             funcViewWithEss.ForEach(t =>
             {
                 if (!funcCodes.Contains(t.Func_Code))
                 {
-                    // funcViews is the cached list returned by GetFuncViewForMgr, so adding to it
-                    // here also changes what the cache holds for key "14-A0188-funcCode". Later
-                    // calls see the added items too.
                     funcViews.Add(t);
                 }
             });
