@@ -246,6 +246,15 @@ insert into FlowAction (FlowId, ""Begin"", ""End"", ConditionType, Condition) va
             Assert.Equal("张三 调动(0级审批) 被通过并生效", TestDb.Scalar("select Title from WebShortMessage where Title like '张三%'"));
             Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar("select count(*) from WebMessageMap where A0188 = 9")));
         }
+
+        [Fact]
+        public void E10_RejectingTwoInstancesAtOnce_SendsTwoMessages()
+        {
+            TestDb.Exec("insert into A01 (A0188, A0101, A0190, Deleted) values (9, '申请人', 'E009', 0)");
+            string[] ids = Start(SaveTransferTemplate(1), "02");
+            Assert.True(new ChangeInstanceClass().SendRejectMessage(string.Join(",", ids), 8));
+            Assert.Equal("张三 调动 被拒绝,李四 调动 被拒绝", TestDb.Scalar("select group_concat(Title) from (select Title from WebShortMessage order by Title)"));
+        }
         [Fact]
         public void E23_ChangeNotices_ListChangesThatTouchPayrollAndMarkThemSent()
         {

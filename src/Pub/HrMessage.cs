@@ -79,10 +79,8 @@ namespace TelleLia.Pub
 		public bool SendMsg(int Sender,string Receiver,string Title,string Message)
 		{
 			string strSQL="";
-            // Id is the sender number followed by the local time with a 12-hour clock, e.g. sender
-            // 12 at 02:05:09 yields "12" plus date plus "020509". Two sends by one sender within
-            // the same second share an id.
-            string MessageID = (Sender.ToString() + System.DateTime.Now.ToString("yyyyMMddhhmmss"));
+            // 每条消息一个唯一的ID，同一发送者在同一秒内发出的消息也不相同
+            string MessageID = Guid.NewGuid().ToString("N");
             strSQL = string.Format(@"Insert into WebShortMessage(MessageID,A0188,Receiver,Title,Content)
    values('{0}',{1},'{2}','{3}','{4}');
 ", new object[] { MessageID, Sender, Receiver == null ? null : Receiver.Replace("'", "''"), Title.Replace("'", "''"), Message.Replace("'", "''") });
