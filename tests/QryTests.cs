@@ -128,6 +128,14 @@ insert into C01 values (1, '本科'), (2, '硕士'), (3, '本科');");
         }
 
         [Fact]
+        public void Q2_SuiteList_ListsOnlySuitesWhoseNameHoldsTheGivenName()
+        {
+            TestDb.Exec("insert into RYQuerySuites (Caption, Description, ModuleId, GroupCode, QueryType) values ('学历查询', '', '03', 'RYA01', 1), ('工资查询', '', '03', 'RYA01', 1)");
+            QryProjectList list = new QryProject().GetQueryCaseList("03", "RYA01", "学历", QryEnum.None, 0, 0);
+            Assert.Equal((1, "学历查询"), (list.RecordCount, ((QryProject)Assert.Single(list)).Caption));
+        }
+
+        [Fact]
         public void Q3_QryProjectType_ListsFindsUseAndDeletesClasses()
         {
             TestDb.Exec("insert into RYQuerySuiteClass (ClassID, Caption, Description, ModuleId, GroupCode) values (7, '常用', null, '03', 'RYA01'), (8, '其他', '', '03', 'RYA01'); insert into RYQuerySuites (Caption, ClassID, ModuleId) values ('s', 7, '03')");
@@ -161,6 +169,18 @@ insert into C01 values (1, '本科'), (2, '硕士'), (3, '本科');");
             Assert.Empty(new QryCase().GetCaseList("03", "RYA01", 6));
             Assert.True(new QryCase().Delete(saverId.ToString(), 5));
             Assert.Equal(0, Count("select count(*) from RYQuerySavers"));
+        }
+
+        [Fact]
+        public void Q4_QryCase_DeleteByAnotherUserLeavesTheOwnersFilter()
+        {
+            QryCase qryCase = new QryCase { Caption = "本科人员", UserID = 5, ModuleId = "03", GroupCode = "RYA01", PrimaryTable = "A01", JoinKeys = new ArrayList { "A0188" }, IsShare = QryCaseShareEnum.No };
+            qryCase.ConditionSet = Set("1", Item(1, 4, OperationType.Equal, "本科"));
+            int saverId = qryCase.Save();
+            new QryCase().Delete(saverId.ToString(), 6);
+            QryCase loaded = new QryCase();
+            Assert.True(loaded.LoadCase(saverId, 1));
+            Assert.Equal("1", loaded.ConditionSet.ConditionExpression);
         }
     }
 }

@@ -229,9 +229,10 @@ namespace TelleLia.Qry
         public bool Delete(string IDList, int UserID)
         {
             var ids = ToIdList(IDList);
-            var sql = "delete from WebConditionSet where setid in (select Setid from ryQuerySavers where saverid in (" + ids + ")) " +
-                      "\r\n delete from ryquerysavers where saverid in (" + ids + ") and A0188 =" + UserID;
-            return new THRDAL().ExecuteNonQuery(sql);
+            var cmd = new THRCommand("delete from WebConditionSet where setid in (select Setid from ryQuerySavers where saverid in (" + ids + ") and A0188 = @A0188) " +
+                      "\r\n delete from ryquerysavers where saverid in (" + ids + ") and A0188 =" + UserID);
+            cmd.Parameters.AddWithValue("@A0188", UserID);
+            return new THRDAL().ExecuteNonQuery(cmd);
         }
 
         private static string ToIdList(string idList)

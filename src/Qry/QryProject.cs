@@ -300,16 +300,22 @@ namespace TelleLia.Qry
             else
                 SqlWhere += " and QueryType <> 3";//暂不显示统计报表的查询
 
+            MyHRDAL.THRCommand objCMD = new THRCommand();
             if (SuiteName.Length > 0)
-                SqlWhere += " and Caption like '%%' ";
+            {
+                SqlWhere += " and Caption like @SuiteName ";
+                objCMD.Parameters.AddWithValue("@SuiteName", "%" + SuiteName + "%");
+            }
             sqlExp = " select Count(suiteID) from RYQuerySuites " + SqlWhere;
             QueryCaseList.PageSize = PageSize;
-            QueryCaseList.RecordCount = (int)objDAL.ExecuteScalar(sqlExp);
+            objCMD.CommandText = sqlExp;
+            QueryCaseList.RecordCount = (int)objDAL.ExecuteScalar(objCMD);
             string sqlExpTop = "";
             if (PageSize > 0)
                 sqlExpTop = " top " + (PageSize * (PageIndex + 1)).ToString();
             sqlExp = " select " + sqlExpTop + " SuiteId, Caption, Description, QueryType, ClassID from RYQuerySuites  " + SqlWhere;
-            System.Data.Common.DbDataReader dr = objDAL.ExecuteReader(sqlExp);
+            objCMD.CommandText = sqlExp;
+            System.Data.Common.DbDataReader dr = objDAL.ExecuteReader(objCMD);
             int StartIndex = (PageSize * PageIndex);
             int i = 1;
             while (dr.Read())
