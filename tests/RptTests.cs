@@ -64,7 +64,17 @@ namespace HrBLL.Tests
             Assert.False(old);
             Assert.Equal(1, Count("select count(*) from WebReportResult"));
             ReportFile.GetResultFileName(7, "Dept='01'", false, ref old, ref time, 5, null);
-            Assert.Equal("Dept=''01''", TestDb.Scalar("select Params from WebReportResult where ReportLanguage=''"));
+            Assert.Equal("Dept='01'", TestDb.Scalar("select Params from WebReportResult where ReportLanguage=''"));
+        }
+
+        [Fact]
+        public void R2_ResultWithLanguage_IsFoundAgainByItsQuotedParams()
+        {
+            bool old = false;
+            string time = null;
+            string file = ReportFile.GetResultFileName(7, "Dept='0101'", false, ref old, ref time, 5, "zh-cn");
+            Assert.Equal(file, ReportFile.GetResultFileName(7, "Dept='0101'", false, ref old, ref time, 5));
+            Assert.True(old);
         }
 
         [Fact]
@@ -95,8 +105,20 @@ namespace HrBLL.Tests
 
             string query = "select a.A0101 from A01 a where a.A0188 in (select A0188 from C01 where C0102='WHERE') order by a.A0101";
             string filtered = report.HandleSqlAddTableFilter(query, new HrSqlFun(query));
-            Assert.Equal("select a.A0101 from A01 a where  a.SIGNED=1  and 1=1 and  a.A0188 in (select A0188 from C01 where C0102='WHERE') order by a.A0101", filtered);
+            Assert.Equal("select a.A0101 from A01 a where  a.SIGNED=1  and 1=1 and ( a.A0188 in (select A0188 from C01 where C0102='WHERE')) order by a.A0101", filtered);
             Assert.Equal(query, new ReportClassBase(-99).HandleSqlAddTableFilter(query, new HrSqlFun(query)));
+        }
+
+        [Fact]
+        public void R4_ReportConditionWithOr_StaysInsideTheUsersDepartments()
+        {
+            TestDb.Exec(@"insert into B01 (Dept_Code, Content, ParentCode, EndMark, Grade, Dept_Id, Signed) values ('01', '总部', 'ROOT', '0', 1, 1, 1), ('0101', '人事部', '01', '1', 2, 2, 1), ('0102', '财务部', '01', '1', 2, 3, 1);
+insert into WebTables (TableName, TableTypeID, TableVisible) values ('A01', 2, 1);
+insert into WebColumns (TableName, ColName, ColType, ColNull, ColOrder, ColPrecision, ColProperty, ColVisible, ColWidth, DisplayWidth) values ('A01', 'DEPT_CODE', 'VARCHAR', 1, 1, 0, 0, 1, 20, 20);
+insert into WebActorAssign (A0188, ActorID) values (5, 1); insert into WebDeptAssign (ActorID, Dept_Code, RightType) values (1, '0101', 1);
+insert into A01 (A0188, A0101, Dept_Code, Signed) values (1, '张三', '0101', 1), (2, '李四', '0102', 1)");
+            string query = "select A0101 from A01 where A0188=1 or A0188=2 order by A0101";
+            Assert.Equal("张三", TestDb.Scalar("select group_concat(A0101) from (" + new ReportClassBase(5).HandleSqlAddTableFilter(query, new HrSqlFun(query)) + ")"));
         }
 
         [Fact]

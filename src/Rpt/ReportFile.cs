@@ -528,9 +528,7 @@ namespace TelleLia.Rpt
             string strFileName = "T" + iRptId.ToString() + DateTime.Now.ToString("yyyyMMddHHmmss.cll");
             THRCommand objCommand = new THRCommand("insert into WebReportResult(Rpt_ID,Params,ReportFile,A0188,HostName,ReportLanguage) values (@Rpt_ID,@Params,@ReportFile,@A0188,@HostName,@ReportLanguage)");
             objCommand.Parameters.AddWithValue("@Rpt_ID", iRptId);
-            // Quotes are doubled before the value is bound, so a parameter string with quotes is
-            // stored differently from the one the other overload stores and looks up.
-            objCommand.Parameters.AddWithValue("@Params", Params.Replace("'", "''"));
+            objCommand.Parameters.AddWithValue("@Params", Params);
             objCommand.Parameters.AddWithValue("@ReportFile", strFileName);
             objCommand.Parameters.AddWithValue("@A0188", AUserId);
             objCommand.Parameters.AddWithValue("@HostName", System.Net.Dns.GetHostName());
