@@ -235,6 +235,12 @@ namespace HrBLL.Tests
         }
 
         [Fact]
+        public void P30_QuotedPrintable_DecodesCodePageText()
+        {
+            Assert.Equal("中文", DecodeQP.ConvertHexContent("=D6=D0=CE=C4", "gb2312"));
+        }
+
+        [Fact]
         public void P31_RegexHelpers_MatchWholeNamesOnly()
         {
             Assert.Equal(" A01.DEPT_CODE ='01' and B01.DEPT_CODE='0' and DEPT_CODE2=1", HrRegex.TransDept_code("dept_code='01' and B01.DEPT_CODE='0' and DEPT_CODE2=1"));
@@ -255,6 +261,24 @@ namespace HrBLL.Tests
             Assert.Contains("HrTest:w" + tag, log);
             Assert.Contains("HrMailLog:m" + tag, log);
             Assert.Contains("HrEvent:EventType：2 ModuleId：03 LogMessage：e" + tag, log);
+        }
+
+        [Fact]
+        public void P32_AttackLog_GoesIntoTheHrLogAttackFolder()
+        {
+            string root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            string current = Directory.GetCurrentDirectory();
+            Directory.CreateDirectory(Path.Combine(root, "web"));
+            Directory.SetCurrentDirectory(Path.Combine(root, "web"));
+            try
+            {
+                HrEvent.LogAttack2File("select 1");
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(current);
+            }
+            Assert.Contains("select 1", File.ReadAllText(Path.Combine(root, "HRLOG", "Attack", DateTime.Now.ToString("yyyyMMdd") + "_Attacklog.txt")));
         }
 
         [Fact]

@@ -137,8 +137,8 @@ namespace TelleLia.Pub
                 string userName = string.Empty;
                 string filename = DateTime.Now.ToString("yyyyMMdd") + "_Attacklog.txt";
                 string time = DateTime.Now.ToString();
-                DirectoryInfo dirInfo = new DirectoryInfo("..\\HRLOG\\Attack\\");
-                FileInfo fileInfo = new FileInfo("..\\HRLOG\\Attack\\" + filename);
+                DirectoryInfo dirInfo = new DirectoryInfo(Path.Combine("..", "HRLOG", "Attack"));
+                FileInfo fileInfo = new FileInfo(Path.Combine(dirInfo.FullName, filename));
                 if (!dirInfo.Exists)
                 {
                     dirInfo.Create();
@@ -146,11 +146,11 @@ namespace TelleLia.Pub
                 FileStream fs;
                 if (!fileInfo.Exists)
                 {
-                    fs = new FileStream("..\\HRLOG\\Attack\\" + filename, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read);
+                    fs = new FileStream(fileInfo.FullName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read);
                 }
                 else
                 {
-                    fs = new FileStream("..\\HRLOG\\Attack\\" + filename, FileMode.Append, FileAccess.Write, FileShare.Read);
+                    fs = new FileStream(fileInfo.FullName, FileMode.Append, FileAccess.Write, FileShare.Read);
                 }
                 StreamWriter sw = new StreamWriter(fs);
                 sw.WriteLine(time);

@@ -6,6 +6,9 @@ namespace TelleLia.Email.Mail
 {
     public class DecodeQP
     {
+        //GB2312 等代码页在 .NET 上要先注册代码页编码
+        static DecodeQP() { Encoding.RegisterProvider(CodePagesEncodingProvider.Instance); }
+
         public static string ConvertHexContent(string Hexstring)
         {
             if (Hexstring != null && !Hexstring.Equals(""))
