@@ -49,6 +49,17 @@ insert into BM_KK (BM0000, MC0000, PARENTBM, ENDMARK, enus) values ('01', '正�
             Assert.Equal(3, HrWebColumns.GetFeildList("a01").Count);
         }
 
+        // names compare without regard to case, as on SQL Server: rows as a user registers them are found
+        [Fact]
+        public void D1_D2_NamesAreFoundWhateverTheirCase()
+        {
+            TestDb.Exec(@"insert into WebTables (TableName, TableLabel, TableOrder, Grades, TableTypeID, Acessable, TableVisible, ModuleId, AcessModule) values ('ZPResumeInfo', '简历', 3, null, 9, '110', 1, '03', '1111');
+insert into WebColumns (ColumnId, TableName, ColName, DisplayLabel, ColType, ColWidth, ColPrecision, ColNull, ColOrder, ColProperty, ColVisible, DisplayWidth, EditFormat, DisplayFormat) values (5, 'A01', 'CardNo', '卡号', 'varchar', 50, 0, 1, 4, 3, 1, 10, '', '')");
+            Assert.Equal("简历", HrWebTables.GetTable("ZPResumeInfo").TableLabel);
+            Assert.Equal(5, new HrDBField("A01", "CardNo").ColumnID);
+            Assert.Equal(5, HrWebColumns.GetFeild("a01.cardno").ColumnID);
+        }
+
         [Fact]
         public void D3_FormColumnsAreSavedAndReadPerForm()
         {
@@ -127,6 +138,14 @@ insert into BM_KK (BM0000, MC0000, PARENTBM, ENDMARK, enus) values ('01', '正�
             BMTableFunc[] list = BMTableFunc.GetBmList("BM_KK");
             Assert.Equal("正式", list[0].Mc);
             Assert.Empty(BMTableFunc.GetBmList("BM_KK;drop table A01"));
+        }
+
+        // syscolumns and object_id(): a code table with a Disable column leaves the disabled codes out
+        [Fact]
+        public void D6_DisabledCodesAreLeftOutOfThePickList()
+        {
+            TestDb.Exec("update BM_KK set Disable = 1 where BM0000 = '02'");
+            Assert.Equal("01", ((BmItemStruct)Assert.Single(new HrTable().GetCodesByCodeString("BM_KK|0"))).CodeID);
         }
 
         [Fact]

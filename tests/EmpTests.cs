@@ -208,5 +208,16 @@ create table gz_patsetdata01 (patbm NVARCHAR(10), gz_ym NVARCHAR(10), A_id INT, 
             Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from EmpChangeLog")));
             Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar("select count(*) from GZ_ChangeLog where LogType = 1 and State = 0")));
         }
+
+        // delete from T from X where …: a leaver is taken out of the payroll set
+        [Fact]
+        public void E22_EmpLog_ApplyingADeleteTakesThePersonOutOfThePayrollSet()
+        {
+            EmpLog log = new EmpLog { LogType = ChangeTypeEnum.Delete, UserID = 9 };
+            log.InsertLog("1");
+            TestDb.Exec("create table gz_patsetdata01 (A0188 INT, C21Used INT); insert into gz_patsetdata01 values (1, 0), (2, 0)");
+            Assert.True(log.ApplyLogItem(TestDb.Scalar("select LogID from EmpChangeLog").ToString(), "01", "01", ChangeTypeEnum.Delete, ChangeNoticeTypeEnum.Apply, "9"));
+            Assert.Equal("2", TestDb.Scalar("select group_concat(A0188) from gz_patsetdata01"));
+        }
     }
 }

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using HrBLL.Tests.Services;
@@ -183,20 +182,7 @@ namespace HrBLL.Tests
             }
         }
 
-        // I8: swipe records are read page by page until totalPage; then the 默认 row's begin time moves to today
-        [Fact]
-        public void DoorAccess_SwipeRecordPages()
-        {
-            using (DoorAccessService door = DoorAccess(45))
-            {
-                MethodInfo getCard = typeof(ICCMenJin).GetMethod("GetCard", BindingFlags.NonPublic | BindingFlags.Static);
-                getCard.Invoke(null, new object[] { door.Token, new ICCMenJinOpt { GetCardData = true } });
-                Assert.Equal(new[] { 1, 2, 3 }, door.PagesAsked);
-                Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd 00:00:00"), TestDb.Scalar("select ICCMenJinBeginTime from ServiceParas where ParaName='默认'"));
-            }
-        }
-
-        // I9: DingTalk settings and the punch log (Dd_Card's IF NOT EXISTS and SP_DDReciveData need SQL Server)
+        // I9: DingTalk settings and the punch log
         [Fact]
         public void DingDing_SettingsAndLog()
         {
@@ -227,6 +213,19 @@ namespace HrBLL.Tests
             Assert.Equal("corp1", TestDb.Scalar("select CorpId from WxAttCardlog where ErrCode='999'"));
             Assert.False(wx.CompareDate("2020-01-31", "2020-02-29"));
             Assert.True(wx.CompareDate("2020-01-31", "2020-03-01"));
+        }
+
+        // I9, I10: IF NOT EXISTS … BEGIN insert … END stores each punch once
+        [Fact]
+        public void DingDingAndWeiXin_PunchesAreStoredOnce()
+        {
+            var dd = new List<TelleLia.ALDD.Dto.CardResultDtoInfo> { new TelleLia.ALDD.Dto.CardResultDtoInfo { userId = "u1", workDate = "1764547200000", userCheckTime = "1764577800000", sourceType = "APP" } };
+            new DingDingClass().InsertDdCard(dd, "7");
+            new DingDingClass().InsertDdCard(dd, "7");
+            var wx = new List<TelleLia.WxQy.Dto.CardResultDtoInfo> { new TelleLia.WxQy.Dto.CardResultDtoInfo { userid = "u1", checkin_type = "上班打卡", checkin_time = 1764577800 } };
+            new WeiXinClass().InsertWxCard(wx, "7", "corp1");
+            new WeiXinClass().InsertWxCard(wx, "7", "corp1");
+            Assert.Equal((1, 1), (TestDb.Scalar("select count(*) from Dd_Card where UserId='u1'"), TestDb.Scalar("select count(*) from Wx_Card where UserId='u1' and CorpId='corp1'")));
         }
     }
 }

@@ -50,6 +50,15 @@ namespace HrBLL.Tests
             Assert.False(plan.CheckPlanHasProj(1));
         }
 
+        // update … from H22, H12: removing the plan lowers Used of each case it held
+        [Fact]
+        public void A1_PerPlan_RemovePlanLowersUsedOfItsCases()
+        {
+            TestDb.Exec("insert into H21 (H2101,H2102,H2109) values (1,'P1','01'); insert into H12 (id,BM0000,EndMark,Used) values (5,'0101',1,2),(6,'0102',1,1); insert into H22 (H2101,H12id) values (1,5)");
+            Assert.True(new PerPlan().RemovePlan(1));
+            Assert.Equal((1, 1, 0), (TestDb.Scalar("select Used from H12 where id=5"), TestDb.Scalar("select Used from H12 where id=6"), TestDb.Scalar("select count(*) from H21")));
+        }
+
         [Fact]
         public void A1_PerPlan_StatesMoveOnlyAlongTheAllowedPaths()
         {
@@ -184,6 +193,15 @@ namespace HrBLL.Tests
             Assert.Equal(2, pfbz.Count);
         }
 
+        // an expression column keeps each row's value: 79.5 after a first row of 100
+        [Fact]
+        public void A4_IndexStandards_KeepTheirFractions()
+        {
+            TestDb.Exec("insert into H18 (BM0000,H1803,MaxValue,MinValue) values ('010101','完成',100,80),('010101','基本完成',79.5,60)");
+            DataView pfbz = PanelFun.GetIndexPfbz("1", "5", "1", "010101", "0");
+            Assert.Equal(79.5m, System.Convert.ToDecimal(pfbz[1]["MaxValue"]));
+        }
+
         [Fact]
         public void A5_PerTarget_SaveAndDeleteChosenPeople()
         {
@@ -294,6 +312,14 @@ namespace HrBLL.Tests
             Assert.Equal(2, TestDb.Scalar("select count(*) from HCheck where H2101=1"));
             Assert.Equal("得分,名次", new FeedBackColumn(1, 5, 2).CheckItemName);
             Assert.Equal("0003", new FeedBack().GetMaxId("HCheck_ID"));
+        }
+
+        // H22's pid and state: the plans not yet fed back
+        [Fact]
+        public void A9_FeedBack_StatusListsThePlansStillOpen()
+        {
+            TestDb.Exec("insert into H22 (H2101,H12id,pid,state) values (1,5,'7,8',0)");
+            Assert.Equal("7,", new FeedBack().GetStatus("01", "1"));
         }
 
         [Fact]

@@ -94,6 +94,15 @@ namespace HrBLL.Tests
             Assert.Empty(HrNotice.GetAutoPromptList(cs));
         }
 
+        // SQL text held in a string literal reaches the database as written
+        [Fact]
+        public void P20_AutoPrompt_SqlTextIsStoredAsWritten()
+        {
+            string sql = "select A0188 from A01 where isnull(A0141, getdate()) < dateadd(day,30,getdate())";
+            Assert.True(new HrNotice(THRDAL.ConnectString) { PromptName = "合同到期", Receivers = "1", PromptContent = "请续签", PromptSql = sql }.InsertAutoPrompt());
+            Assert.Equal(sql, TestDb.Scalar("select PromptSql from WebAutoPrompt"));
+        }
+
         [Fact]
         public void P22_Modules_AreReadAndAMenuRowDeleted()
         {

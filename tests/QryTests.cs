@@ -77,6 +77,15 @@ insert into C01 values (1, '本科'), (2, '硕士'), (3, '本科');");
             Assert.Equal("A01.A0188 IN (select A0188 from C01)", Item(1, 2, OperationType.SelectIn, "select A0188 from C01").GetConditionSql(0, false));
         }
 
+        // year(), month(), day() and DatePart(Hour|Minute, …) of date and date-time conditions run
+        [Fact]
+        public void Q1_DateConditionsSelectTheRightRows()
+        {
+            TestDb.Exec("insert into WebColumns (ColumnId, TableName, ColName, DisplayLabel, ColType, ColWidth, ColPrecision, ColNull, ColOrder, ColProperty, ColVisible, DisplayWidth, EditFormat) values (6, 'A01', 'OPDate', '入职时间', 'datetime', 8, 0, 1, 4, 3, 1, 10, 'datetime')");
+            ConSet set = Set("1+2", Item(1, 3, OperationType.NotLessThan, "2020-3-5"), Item(2, 6, OperationType.LessThan, "2021-7-1 0:00"));
+            Assert.Equal(1, Count("select count(*) from A01 where " + set.GetSqlExpression()));
+        }
+
         private static QryProject Project(QryEnum type)
         {
             HrModule module = new HrModule("03");

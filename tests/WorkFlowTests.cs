@@ -339,6 +339,15 @@ insert into EasyApproveGrade (BM0000, MC0000, Condition, Grade) values ('0901', 
             Assert.Equal(0, WorkFlowParas.Get().ReApproveAfterRefuse);
         }
 
+        // W15: the look-up's join hints run; with no check procedure set the step may go on
+        [Fact]
+        public void W15_PassAndRefuseCheck_WithNoCheckProcedureRaisesNoObjection()
+        {
+            Apply();
+            eWorkFlow.DoPassAndRefuseCheckSP(ApproveId("n1", 2), 0, 1, out int flag, out string tips);
+            Assert.Equal((0, ""), (flag, tips));
+        }
+
         [Fact]
         public void W13_PersonnelChange_IsClosedWhenItsFlowEnds()
         {
