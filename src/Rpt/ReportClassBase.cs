@@ -313,9 +313,10 @@ namespace TelleLia.Rpt
                 string sTmp1 = strTmpSql.Substring(0, iWhere + 6);
                 strRest = strTmpSql.Remove(0, iWhere + 6);
                 //报表自身的条件（到最外层的group、order为止）加括号，其中的or不越过权限条件
-                int iEnd = HrString.GetCauseIndex(strSqlTmp.Remove(0, iWhere + 6), " GROUP ");
+                string sRestUpper = strSqlTmp.Remove(0, iWhere + 6);
+                int iEnd = HrString.GetCauseIndex(sRestUpper, " GROUP ");
                 if (iEnd < 0)
-                    iEnd = HrString.GetCauseIndex(strSqlTmp.Remove(0, iWhere + 6), " ORDER ");
+                    iEnd = HrString.GetCauseIndex(sRestUpper, " ORDER ");
                 if (iEnd < 0)
                     iEnd = strRest.Length;
                 strSqlTmp = sTmp1 + " " + tableFilter + " and (" + strRest.Substring(0, iEnd) + ")" + strRest.Substring(iEnd);
