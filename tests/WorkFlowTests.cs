@@ -453,15 +453,41 @@ insert into EasyApproveGrade (BM0000, MC0000, Condition, Grade) values ('0901', 
             Assert.Contains("4", nextDealer);
         }
 
-        [Fact]
-        public void Rule_AsyncSubFlow_WhenItEndsTheParentIsNotMovedAgain()
+        /// <summary>Makes the node start a hand-over sub-flow (LV02, flow 2: begin → s1 (dealer 5) → end).</summary>
+        private static void SubFlow(string node, int async)
         {
             TestDb.Exec(@"create table LV02 (ID INTEGER PRIMARY KEY AUTOINCREMENT, A0188 INT, Days INT);
 insert into FlowType (BM0000, PrimaryTable, ForeignTable, JoinKey, PrimaryKey, FormCode, ApproveUpdateSql, ApproveSp, RefuseUpdateSql, RefuseSp, KeyValueType) values ('0102', 'LV02', '', '', 'LV02.ID', '', '', '', '', '', 0);
 insert into FlowMain (PatSetId, FlowType, FlowName, FlowEnable, FlowGrade, FlowCondition) values (1, '0102', '交接', '1', '1', '');");
-            TestDb.Exec("update FlowNode set SubFlowType = '0102', SubFlowAsync = 1, SubFlowTitle = '[主题]-交接', SubFlowFieldMap = 'A0188,Days|||A0188,Days' where NodeCode = 'n1' and FlowID = 1");
+            TestDb.Exec($"update FlowNode set SubFlowType = '0102', SubFlowAsync = {async}, SubFlowTitle = '[主题]-交接', SubFlowFieldMap = 'A0188,Days|||A0188,Days' where NodeCode = '{node}' and FlowID = 1");
             Node("begin", "", null, 2); Node("s1", "5", null, 2);
             Action("begin", "s1", "", 0, 2); Action("s1", "end", "", 0, 2);
+        }
+
+        [Fact]
+        public void Rule_SyncSubFlow_ReachedByALink_TheParentWaitsForItThenForTheStepsDealer()
+        {
+            SubFlow("n2", 0);
+            TestDb.Exec("update FlowAction set Condition = 'Days>=2' where \"Begin\" = 'n1'");
+            Action("n1", "end");
+            Apply();
+
+            Assert.Equal(0, Approve("n1", 2));
+            Assert.Equal(("审批中", "审批中", "草稿"), (Stat("s1", 5), TestDb.Scalar("select Flag from FlowExeMain where ExeID = 1"), TestDb.Scalar("select State from LV01")));
+            Assert.Equal(0, TestDb.Scalar("select count(*) from FlowOnApprove where ExeID = 1 and NodeCode = 'end'"));
+
+            Approve("s1", 5);
+            Assert.Equal("审批中", Stat("n2", 3));
+            string node = "", dealer = "";
+            Assert.Equal((int)WorkFlowResult.FlowOver, wf.FindNode(1, "n2", "同意", ApproveId("n2", 3), "3", ref node, ref dealer));
+            Assert.Equal(("通过", "通过"), (TestDb.Scalar("select Flag from FlowExeMain where ExeID = 1"), TestDb.Scalar("select State from LV01")));
+            Assert.Equal(1, TestDb.Scalar("select count(*) from FlowOnApprove where ExeID = 1 and NodeCode = 'end'"));
+        }
+
+        [Fact]
+        public void Rule_AsyncSubFlow_WhenItEndsTheParentIsNotMovedAgain()
+        {
+            SubFlow("n1", 1);
             Apply();
             Assert.Equal(5, TestDb.Scalar("select Days from LV02"));
             Assert.Equal("请假-交接", TestDb.Scalar("select FlowTitle from FlowExeMain where ParentExeId = 1"));

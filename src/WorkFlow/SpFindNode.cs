@@ -409,6 +409,12 @@ namespace TelleLia.WorkFlow
 									}
 								}
                             }
+							else
+							{
+								//同步子流程：主流程等子流程结束，此连线已走
+								Result = 0;
+								noExplain = false;
+							}
 						}
 					}
 					Expain = false;
