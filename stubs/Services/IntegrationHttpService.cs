@@ -12,6 +12,7 @@ namespace HrBLL.Tests.Services
     public abstract class IntegrationHttpService : IDisposable
     {
         private readonly HttpListener _listener = new HttpListener();
+        private volatile bool _closed;
 
         /// <summary>http://127.0.0.1:port, without a trailing slash</summary>
         public string Url { get; }
@@ -35,20 +36,25 @@ namespace HrBLL.Tests.Services
         {
             while (_listener.IsListening)
             {
-                HttpListenerContext context;
-                try { context = _listener.GetContext(); } catch (Exception) { return; }
-                string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                (int status, string json) = Handle(context.Request, body);
-                byte[] bytes = Encoding.UTF8.GetBytes(json);
-                context.Response.StatusCode = status;
-                context.Response.ContentType = "application/json; charset=utf-8";
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
+                try
+                {
+                    HttpListenerContext context = _listener.GetContext();
+                    string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                    (int status, string json) = Handle(context.Request, body);
+                    byte[] bytes = Encoding.UTF8.GetBytes(json);
+                    context.Response.StatusCode = status;
+                    context.Response.ContentType = "application/json; charset=utf-8";
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
+                // Closed under the thread (Dispose), even while a response is written: end quietly.
+                catch (Exception) when (_closed) { return; }
             }
         }
 
         public void Dispose()
         {
+            _closed = true;
             _listener.Close();
         }
     }
