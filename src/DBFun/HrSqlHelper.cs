@@ -75,7 +75,9 @@ namespace TelleLia.DBFun
         /// <returns></returns>
         public static object ExecuteScalar(string SqlExp)
         {
-            object value = new MyHRDAL.THRDAL().ExecuteScalar(SqlExp);
+            MyHRDAL.THRDAL _objTHRDAL = new MyHRDAL.THRDAL();
+            object value = _objTHRDAL.ExecuteScalar(SqlExp);
+            _objTHRDAL.Close();
             if (Convert.IsDBNull(value))
                 value = null;
             return value;
