@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 using MyHRDAL;
 
@@ -89,7 +90,7 @@ namespace TelleLia.DBFun
 			StringBuilder strSql = new StringBuilder(" select ModuleId from WebTableType where TableTypeID=");
 			strSql.Append(TableTypeID.ToString());
 
-			return HrSqlHelper.ExecuteScalar(strSql.ToString()).ToString();
+			return Convert.ToString(HrSqlHelper.ExecuteScalar(strSql.ToString()));
 		}
 
 		public HrTableList GetTablesByTableType(int TypeID)
