@@ -294,7 +294,7 @@ namespace TelleLia.DBObject
             }
             if (field.ColType.ToUpper().IndexOf("CHAR") >= 0 || field.ColType.ToUpper().IndexOf("DATE") >= 0 || field.ColType.ToUpper().IndexOf("TEXT") >= 0)
             {//是否缺省字符类型-精度 
-                return fieldString + " Default '" + field.ColDefault + "' ";
+                return fieldString + " Default '" + field.ColDefault.Replace("'", "''") + "' ";
             }
             else
             {//是否缺省数字类型-实型             
