@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using MyHRDAL;
 
@@ -56,7 +57,7 @@ namespace TelleLia.DBObject
             command.Parameters.Add("@ColSpan", SqlDbType.Int).Value = ColSpan;
             command.Parameters.Add("@RowHeight", SqlDbType.Int).Value = RowHeight;
             // SysTag longer than 20 characters does not fit this parameter size.
-            command.Parameters.Add("@SysTag", SqlDbType.VarChar, 20).Value = SysTag;
+            command.Parameters.Add("@SysTag", SqlDbType.VarChar, 20).Value = (object)SysTag ?? DBNull.Value;
             return command;
         }
     }
