@@ -143,7 +143,7 @@ namespace TelleLia.Eln
             THRDAL thrdal1 = new THRDAL();
             THRCommand thrCommand1 = new THRCommand("EXEC ElnGetGrades @e3801");
             thrCommand1.Parameters.AddWithValue("@e3801", e3801);
-            DbDataReader reader1 = thrdal.ExecuteReader(thrCommand1);
+            DbDataReader reader1 = thrdal1.ExecuteReader(thrCommand1);
             while (reader1.Read())
             {
                 // If the average arrives as a decimal, Convert.ToInt32 rounds half to even. For
