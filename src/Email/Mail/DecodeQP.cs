@@ -51,7 +51,7 @@ namespace TelleLia.Email.Mail
                 while (startIndex < Hexstring.Length)
                 {
                     string str = Hexstring.Substring(startIndex, 1);
-                    if (str.StartsWith("="))
+                    if (str.StartsWith("=") && (startIndex + 3) <= Hexstring.Length)
                     {
                         // "=" plus the next two characters; "=\r\n" is a soft line break and adds
                         // nothing to the output.
