@@ -159,7 +159,7 @@ namespace TelleLia.Emp
                 DbDataReader dataReader = thrdal.ExecuteReader(sqlstr);
                 if (dataReader.Read())
                 {
-                    if (dataReader["DFile"] != null && dataReader["Url1"].ToString() == "")
+                    if (!(dataReader["DFile"] is DBNull) && dataReader["Url1"].ToString() == "")
                     {
                         bResult = true;
                         FileStream = (byte[])dataReader["DFile"];
@@ -176,13 +176,16 @@ namespace TelleLia.Emp
                         }
                         Filepath = Filepath + dataReader["DFileName"];
                         //下载
-                        Download(dataReader["Url1"].ToString(), Filepath);
-                        //读文件
-                        System.IO.FileStream ioFStream = new System.IO.FileStream(Filepath,
-                        System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
-                        FileStream = new byte[ioFStream.Length];
-                        ioFStream.Read(FileStream, 0, FileStream.Length);
-                        ioFStream.Close();
+                        bResult = Download(dataReader["Url1"].ToString(), Filepath);
+                        if (bResult)
+                        {
+                            //读文件
+                            System.IO.FileStream ioFStream = new System.IO.FileStream(Filepath,
+                            System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
+                            FileStream = new byte[ioFStream.Length];
+                            ioFStream.Read(FileStream, 0, FileStream.Length);
+                            ioFStream.Close();
+                        }
                     }
                 }
                 dataReader.Close();
@@ -192,7 +195,7 @@ namespace TelleLia.Emp
             {
                 sqlstr = "select DFile,DFileName from " + this.TableName + " where " + this.KeyFieldName + " =" + RecordID;
                 DbDataReader dataReader = thrdal.ExecuteReader(sqlstr);
-                if (dataReader.Read() && dataReader["DFile"] != null)
+                if (dataReader.Read() && !(dataReader["DFile"] is DBNull))
                 {
                     bResult = true;
                     FileStream = (byte[])dataReader["DFile"];
@@ -220,10 +223,10 @@ namespace TelleLia.Emp
             objCmd.Parameters.Add("@file", System.Data.SqlDbType.Image).Value = this.FileStream;
             bool result = thrdal.ExecuteNonQuery(objCmd);
             //如果没有附件ID，说明上面执行的是添加操作，那么得到最新纪录的ID重新赋值给附件ID
-            if (this.DocumentID == 0)
+            if (this.DocumentID == 0 && result)
             {
                 //取RecordID为最大的
-                strSql = " select max(" + this.KeyFieldName + ") from " + this.TableName + " ";
+                strSql = " select max(" + this.KeyFieldName + ") from " + this.TableName + " where " + this.OwnerFieldName + " = " + this.EmployeeID + " and DName = '" + CommonFun.Soften4Sql(this.Caption) + "' ";
                 this.DocumentID = (int)thrdal.ExecuteScalar(strSql);
             }
             thrdal.Close();
@@ -255,7 +258,7 @@ namespace TelleLia.Emp
                 if (startPosition >= newLength)
                 {
                     writeStream.Close();
-                    return false;
+                    return newLength > 0 && startPosition == newLength;
                 }
                 else
                 {
