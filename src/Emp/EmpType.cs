@@ -258,7 +258,7 @@ namespace TelleLia.Emp
             THRCommand myTHRCommand = new THRCommand(strSql);
             myTHRCommand.Parameters.AddWithValue("@BM0000", strCode ?? string.Empty);
             object obj = myTHRDAL.ExecuteScalar(myTHRCommand);
-            return obj.ToString();
+            return obj == null ? string.Empty : obj.ToString();
 
         }
 
