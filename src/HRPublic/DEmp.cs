@@ -88,7 +88,7 @@ namespace TelleLia.HRPublic
                     var wxObj = dal.ExecuteScalar(sqlc);
                     // With no weixin_paras value, A0188 is used as WeiXinId, so GetEmpByWeiXinId
                     // then matches the internal id as text.
-                    string weixinIdField = (wxObj == null) ? "a0188" : wxObj.ToString();
+                    string weixinIdField = (wxObj == null || wxObj == DBNull.Value) ? "a0188" : wxObj.ToString();
                     // The column names come from the parameter and from weixin_paras and are
                     // concatenated into the SQL as they are.
                     string sql = "Select A0191,A0188,A0101,A0190,E0101,Dept_Code," + mobileField + " As CellPhone," + weixinIdField + " As WeiXinId,CorpId" + nocas + " From A01";
