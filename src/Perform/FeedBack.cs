@@ -131,8 +131,15 @@ namespace TelleLia.Perform
                 // Call Read before accessing data.
                 if (myReader.Read())
                 {
-                    string[] sPid = myReader.GetString(0).Split(',');
-                    string[] sH2201State = myReader.GetString(1).Split(',');
+                    string sPidList = myReader.GetString(0);
+                    string sStateList = myReader.GetString(1);
+                    while (myReader.Read())
+                    {
+                        sPidList += "," + myReader.GetString(0);
+                        sStateList += "," + myReader.GetString(1);
+                    }
+                    string[] sPid = sPidList.Split(',');
+                    string[] sH2201State = sStateList.Split(',');
                     if (tState == "01")
                     {
                         for (int i = 0; i < sPid.Length; i++)
@@ -146,7 +153,7 @@ namespace TelleLia.Perform
                             }
                             else
                             {
-                                if (sPid[i] != sPid[i - 1] && sH2201State[i].Trim() == "0")
+                                if ((i == 0 || sPid[i] != sPid[i - 1]) && sH2201State[i].Trim() == "0")
                                 {
                                     sResult = sResult + sPid[i];
                                 }
