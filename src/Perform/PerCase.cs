@@ -203,19 +203,18 @@ namespace TelleLia.Perform
             myDal.Close();
             return true;
         }
-        /// <summary>
-        /// This DAL is never closed here.
-        /// </summary>
         public object GetDataBySql(string strSql)
         {
             THRDAL myDal = new MyHRDAL.THRDAL();
-            return myDal.ExecuteScalar(strSql);
+            object value = myDal.ExecuteScalar(strSql);
+            myDal.Close();
+            return value;
         }
         public string GetInitType(string A0188)
         {
-            // AND binds tighter than OR, so every shared row (share null or '1') matches whatever
-            // its endmark or owner.
-            THRCommand cmd = new THRCommand("select min(bm0000) from H12 where endmark=1 and A0188=@A0188 or isnull(share,1)='1'");
+            // Only live rows (endmark=1) count; among them, the owner's rows and every shared row
+            // (share null or '1') match.
+            THRCommand cmd = new THRCommand("select min(bm0000) from H12 where endmark=1 and (A0188=@A0188 or isnull(share,1)='1')");
             cmd.Parameters.AddWithValue("@A0188", A0188 ?? "");
             // min() over no rows gives DBNull, which is not null, so its empty ToString() is
             // returned.
@@ -474,10 +473,9 @@ namespace TelleLia.Perform
             cmd.Parameters.AddWithValue("@Id", id);
             THRDAL myDal = new THRDAL();
             object value = myDal.ExecuteScalar(cmd);
-            // A DBNull value is rejected before the cast. The (int) unbox throws if the column
-            // holds any other numeric type, and a missing row gives null, which also fails the
-            // cast.
-            return value != DBNull.Value && (int)value==1;
+            // A DBNull value or a missing row (null) is rejected before the cast. The (int) unbox
+            // throws if the column holds any other numeric type.
+            return value != null && value != DBNull.Value && (int)value==1;
         }
     }
 }
