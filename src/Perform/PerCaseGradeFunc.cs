@@ -11,19 +11,24 @@ namespace TelleLia.Perform
 		}
         /// <summary>
         /// True only when the query returns a non-null first value; any exception also gives false.
-        /// The DAL is not closed here.
+        /// The DAL is closed before returning.
         /// </summary>
         private bool ExecuteSql(THRCommand cmd) 
 		{
+			THRDAL myDal = null;
 			try
 			{
-		        THRDAL myDal = new MyHRDAL.THRDAL();
+		        myDal = new MyHRDAL.THRDAL();
                 if (myDal.ExecuteScalar(cmd) == null) return false;
 			}
             catch(System.Exception)
             {
                 return false;
             }
+			finally
+			{
+				if (myDal != null) myDal.Close();
+			}
 			return true;
 		}
 		/// <summary>
