@@ -44,9 +44,8 @@ namespace TelleLia.Perform
             {
                 this.treeId = dr.GetValue(0).ToString();
                 this._parentId = dr.GetValue(1).ToString();
-                // A DBNull grade is not null here, so it reaches int.Parse on an empty string and
-                // throws.
-                this.grade = dr.GetValue(2)==null?0:int.Parse(dr.GetValue(2).ToString());
+                // A DBNull grade is read as 0.
+                this.grade = (dr.GetValue(2)==null || dr.IsDBNull(2))?0:int.Parse(dr.GetValue(2).ToString());
                 this.endmark = dr.GetValue(3).ToString();
             }
             else
@@ -63,7 +62,9 @@ namespace TelleLia.Perform
         public bool ExecuteSql(string tSql)
         {
             THRDAL myDal = new THRDAL();
-            return myDal.ExecuteNonQuery(tSql);
+            bool res = myDal.ExecuteNonQuery(tSql);
+            myDal.Close();
+            return res;
         }
 
         /// <summary>基于条件获取新ID号码
@@ -101,6 +102,10 @@ namespace TelleLia.Perform
         {
             if (addNewWay.ToUpper().Trim() == "ADDSAME")
             {
+                PerCaseGradeFunc cn = new PerCaseGradeFunc();
+                cn.KhSortBM0000 = treeId;
+                if (cn.IsEndMark) //C节点是指标
+                    return "";
                 return _parentId;
             }
             else if (addNewWay.ToUpper().Trim() == "ADDNEXT")
