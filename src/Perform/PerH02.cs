@@ -69,11 +69,11 @@ namespace TelleLia.Perform
                CacheExtensions.Get(CacheFactory.GetCacheManager().GetCache("BLL-H02"), key, () =>
                {
                    List<PerH02> result = new List<PerH02>();
-                   var dv = GetH02DV(a0188);
+                   var dv = new DataView(GetH02DV(a0188).Table);
                    if (pa.KHDWEnable && paramId != "-1")
                    {
-                       // This filter is set on the shared cached DataView, so it stays in place
-                       // for later callers of GetH02DV.
+                       // This filter is set on a local view over the cached table, so the cached
+                       // DataView stays unfiltered for later callers of GetH02DV.
                        dv.RowFilter = "KHDWID=" + paramId;
                    }
                    foreach (System.Data.DataRowView dr in dv)
@@ -107,7 +107,7 @@ namespace TelleLia.Perform
         public static PerH02 GetPerH02(string bm0000, string a0188, string paramId)
         {
             return
-               CacheExtensions.Get(CacheFactory.GetCacheManager().GetCache("BLL-H02"), "2-" + bm0000, () =>
+               CacheExtensions.Get(CacheFactory.GetCacheManager().GetCache("BLL-H02"), "2-" + bm0000 + "-" + a0188 + "-" + paramId, () =>
                {
                    var h02 = GetPerH02s(a0188, paramId).FirstOrDefault(t => t.BM0000 == bm0000);
                    return h02;
