@@ -40,6 +40,10 @@ namespace TelleLia.Perform
         /// <param name="BM0000">当前根节点编码</param>
         public void CheckByCode(string BM0000)
         {
+            if (SqlFilter.Trim()=="")
+            {
+                SqlFilter = " (1=1) ";
+            }
             //建立连接对象
             THRDAL tDal = new THRDAL();
             //根据树型编码获得以该树型编码为起始字符且末级、直接非末级和间接非末级为1
@@ -173,8 +177,13 @@ namespace TelleLia.Perform
                 if (tPBM == "")
                     tDal.Close();
                 else
+                {
+                    tDal.Close();
                     CheckForUnendedToEnded(tPBM);    //从本节点的父节点开始，检查其父从非末级到末级
+                }
             }
+            else
+                tDal.Close();
         }
         /// <summary>
         /// 检查树型编码为BM0000的同级其它节点及下级所有节点只能是从末级到非末级
