@@ -58,13 +58,14 @@ namespace TelleLia.PerformDept
 			string sqlstring="select min(H2101) from H21Dept where A0188='"+(A0188??"").Replace("'","''")+"' or isnull(shared,1)='1'";
 			THRDAL MyDataObj=new THRDAL();
 			System.Data.Common.DbDataReader myReader=MyDataObj.ExecuteReader(sqlstring);
+			string minId="";
 			if(myReader.Read())
 			{
-				return myReader.GetValue(0).ToString();
+				minId=myReader.GetValue(0).ToString();
 			}
 			
 			myReader.Close();MyDataObj.Close();
-			return "";
+			return minId;
 		}
 
 		public void GetListBySql(string ASql,System.Collections.Generic.Dictionary<string,string> ATarget)
@@ -117,8 +118,15 @@ namespace TelleLia.PerformDept
 				myReader = thrdal.ExecuteReader(strsql);				
 				if(myReader.Read())
 				{
-					string [] ttstr=myReader.GetString(0).Split(',');					
-					string [] ttstate=myReader.GetString(1).Split(',');
+					string ids=myReader.GetValue(0).ToString();
+					string sts=myReader.GetValue(1).ToString();
+					while(myReader.Read())
+					{
+						ids=ids+","+myReader.GetValue(0).ToString();
+						sts=sts+","+myReader.GetValue(1).ToString();
+					}
+					string [] ttstr=ids.Split(',');					
+					string [] ttstate=sts.Split(',');
 					if(tState=="01"){						
 						
 						for(int i=0;i<ttstr.Length;i++)
@@ -130,7 +138,7 @@ namespace TelleLia.PerformDept
 							}
 							else
 							{
-								if (ttstr[i]!=ttstr[i-1] && ttstate[i].Trim()== "0")
+								if ((i==0 || ttstr[i]!=ttstr[i-1]) && ttstate[i].Trim()== "0")
 								strId=strId+ttstr[i];
 							}
 						}
