@@ -260,7 +260,14 @@ namespace TelleLia.PerformDept
 		{
 			// Returns the first column of the first row, or null when there is no row.
 			THRDAL hrdal = new THRDAL();
-			return hrdal.ExecuteScalar(strSql);
+			try
+			{
+				return hrdal.ExecuteScalar(strSql);
+			}
+			finally
+			{
+				hrdal.Close();
+			}
 		}
 
 		/// <summary>
@@ -269,9 +276,9 @@ namespace TelleLia.PerformDept
 		/// <param name="A0188">用户的id</param>
 		public string GetInitType(string A0188)
 		{
-			// SQL evaluates AND before OR, so shared rows are included whatever their owner or
-			// endmark.
-			string minBM0000sql = "select min(bm0000) from H12Dept where endmark=1 and A0188='" + SqlValue(A0188) + "' or isnull(share,1)='1'";
+			// Only live rows (endmark=1) count; among them, the owner's rows and every shared row
+			// (share null or '1') match.
+			string minBM0000sql = "select min(bm0000) from H12Dept where endmark=1 and (A0188='" + SqlValue(A0188) + "' or isnull(share,1)='1')";
 			object result = GetDataBySql(minBM0000sql);
 			if (result != null)
 			{
