@@ -28,7 +28,16 @@ namespace TelleLia.PerformDept
 			try
 			{
 				THRDAL hrDal = new THRDAL();
-				if (hrDal.ExecuteScalar(tSql) == null)
+				object o;
+				try
+				{
+					o = hrDal.ExecuteScalar(tSql);
+				}
+				finally
+				{
+					hrDal.Close();
+				}
+				if (o == null)
 				{
 					return false;
 				}
