@@ -68,7 +68,9 @@ namespace TelleLia.PerformDept
 		public bool ExecuteSql(string tSql)
 		{
 			THRDAL hrDal = new THRDAL();
-			return hrDal.ExecuteNonQuery(tSql);
+			bool res = hrDal.ExecuteNonQuery(tSql);
+			hrDal.Close();
+			return res;
 		}
 
 		/// <summary>
@@ -110,6 +112,12 @@ namespace TelleLia.PerformDept
 
 			if (addNewWay.ToUpper().Trim() == "ADDSAME")
 			{
+				PerCaseGradeFunc pS = new PerCaseGradeFunc();
+				pS.KhSortBM0000 = treeId;
+				if (pS.IsEndMark)
+				{
+					return "";
+				}
 				return _parentId;
 			}
 			else if (addNewWay.ToUpper().Trim() == "ADDNEXT")
