@@ -134,10 +134,12 @@ namespace TelleLia.PerformDept
 		private bool Update(string tNewP, string tOwhere)
 		{
 			var tmpNew = tNewP;
-			// Runs after UpdateHome, so the new code already exists in H17. Clearing the H18 tag
-			// here ends the copy.
+			// Runs after UpdateHome, so the new code already exists in H17. Clearing the H17, H18
+			// and H20 tags here ends the copy.
 			string strSql = "update H17 set parentbm='" + SqlValue(treeId.Trim()) + "' where bm0000='" + SqlValue(tmpNew.Trim()) + "'"
-							 + " \n update H18 set BM0000=" + tOwhere + ",h1804='' where h1804='复制中'";
+							 + " \n update H18 set BM0000=" + tOwhere + ",h1804='' where h1804='复制中'"
+							 + " \n update H17 set H1704=(select H0204 from H02 where H17.H1705=H02.BM0000 and H02.BM0000 like '" + SqlValue(_saleChild) + "%') where h1704='复制中'"
+							 + " \n update H20 set H2010='' where H2010='复制中'";
 			return ExecuteSql(strSql);
 		}
 
@@ -566,9 +568,8 @@ namespace TelleLia.PerformDept
 			// The first statement sets null grades to 1 across the whole table. Tagged rows are
 			// then renamed, re-parented and shifted by the target node's grade.
 			string strSql = "update H17 set grade=isnull(grade,1)"
-				 + " \n update H17 set BM0000=" + tOgrade + ",parentbm=" + tOparenid + ",grade=grade+" + grade + ",H1704=(select H0204 from H02 where H17.BM0000=H02.BM0000 and H02.BM0000 like '" + SqlValue(tOcode) + "%') where h1704='复制中'"
-				 + " \n update H20 set BM0000=" + tOgrade + " where H2010='复制中' "
-				 + "\nupdate H20 set H2010='' where H2010='复制中'";
+				 + " \n update H17 set BM0000=" + tOgrade + ",parentbm=" + tOparenid + ",grade=grade+" + grade + " where h1704='复制中'"
+				 + " \n update H20 set BM0000=" + tOgrade + " where H2010='复制中' ";
 			return ExecuteSql(strSql);
 		}
 
@@ -608,8 +609,8 @@ namespace TelleLia.PerformDept
 			{
 				return true;
 			}
-			// Copies the bounds back from the linked grade, for every H18 row.
-			return ExecuteSql("update H18 set maxvalue=( select grademax from H15Dept where H15Dept.id=h18.H15id),minvalue=( select grademin from H15Dept where H15Dept.id=h18.H15id)");
+			// Copies the bounds back from the linked grade, for every H18 row linked to a grade.
+			return ExecuteSql("update H18 set maxvalue=( select grademax from H15Dept where H15Dept.id=h18.H15id),minvalue=( select grademin from H15Dept where H15Dept.id=h18.H15id) where H15id is not null");
 		}
 
 		/// <summary>
