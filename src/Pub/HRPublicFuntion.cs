@@ -68,8 +68,8 @@ namespace TelleLia.Pub
             if (HrWebColumns.GetFeild(tableName.ToUpper(), "ApproveName") != null && HrWebColumns.GetFeild(tableName.ToUpper(), "ApproveDate") != null)
             {
                 // The approver's name and date are written only when both columns exist. This
-                // second statement has no SIGNED condition.
-                strSql += "\r\n update " + tableName + " set ApproveName='" + (user == null ? null : user.Replace("'", "''")) + "',ApproveDate=getdate() where " + idField + " in (" + idList + ")";
+                // statement runs first and touches only rows not yet approved.
+                strSql = " update " + tableName + " set ApproveName='" + (user == null ? null : user.Replace("'", "''")) + "',ApproveDate=getdate() where " + idField + " in (" + idList + ") AND (SIGNED<>1 or SIGNED is null )\r\n" + strSql;
             }
             return DA.ExecuteNonQuery(strSql);
 
