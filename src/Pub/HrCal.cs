@@ -130,9 +130,18 @@ namespace TelleLia.Pub
 			if (this.RightControl > 0 && this.BaseTable != String.Empty)
 			{
 				string strFilterSql = hr_fun.GetTableFilterSql(this.BaseTable, obDBFunID.ToString()+this.CalId.ToString());
-				if (sqlText.ToUpper().IndexOf(" WHERE ") > 0)
+				// the statement's own WHERE: the last one outside brackets
+				string upperSql = sqlText.ToUpper();
+				int whereIndex = -1;
+				for (int i = 0, depth = 0; i < upperSql.Length; i++)
 				{
-					sqlText = sqlText + " and (" + strFilterSql + ")";
+					if (upperSql[i] == '(') depth++;
+					else if (upperSql[i] == ')') depth--;
+					else if (depth == 0 && string.CompareOrdinal(upperSql, i, " WHERE ", 0, 7) == 0) whereIndex = i;
+				}
+				if (whereIndex > 0)
+				{
+					sqlText = sqlText.Substring(0, whereIndex + 7) + "(" + sqlText.Substring(whereIndex + 7) + ") and (" + strFilterSql + ")";
 				}
 				else
 				{
@@ -150,8 +159,8 @@ namespace TelleLia.Pub
         public bool ExecuteCal(int userId,string sqlParamValues,ref string message)
         {
             SqlPama[] pamas = GetSqlPamasBy(this.CalId);
-            string[] values = sqlParamValues.Split(new string[]{"|||"},StringSplitOptions.RemoveEmptyEntries);
-            for(int i = 0;i<values.Length;i++)
+            string[] values = sqlParamValues.Split(new string[]{"|||"},StringSplitOptions.None);
+            for(int i = 0;i<values.Length && i<pamas.Length;i++)
                 pamas[i].ParamValue = values[i];
             string expression = this.Expression;
             if(!new TelleLia.Rpt.ReportClassBase().HandleParamSql(ref expression,pamas,null,userId.ToString()))
