@@ -179,11 +179,18 @@ namespace TelleLia.Pub
             MyHRDAL.THRDAL MyDAL = new MyHRDAL.THRDAL(FConnectString);
             MyHRDAL.THRCommand cmd = new MyHRDAL.THRCommand("Exec GetSeqValue @SeqName");
             cmd.Parameters.AddWithValue("@SeqName", SeqName);
-            object obj = MyDAL.ExecuteScalar(cmd);
-            if (obj == null)
-                return 0;
-            else
-                return System.Convert.ToInt32(obj);
+            try
+            {
+                object obj = MyDAL.ExecuteScalar(cmd);
+                if (obj == null)
+                    return 0;
+                else
+                    return System.Convert.ToInt32(obj);
+            }
+            finally
+            {
+                MyDAL.Close();
+            }
         }
         /// <summary>
         /// 获得公用编号 临时编号
@@ -249,10 +256,17 @@ namespace TelleLia.Pub
 				MyHRDAL.THRDAL MyDAL = new MyHRDAL.THRDAL(FConnectString);
 				MyHRDAL.THRCommand cmd = new MyHRDAL.THRCommand("select TableTypeId from Webtables where tableName = @TableName");
 				cmd.Parameters.AddWithValue("@TableName", SysField.TableName);
-				object obj = MyDAL.ExecuteScalar(cmd);
-				if (obj != null)
+				try
 				{
-					SysField.TableTypeID = (int)obj;
+					object obj = MyDAL.ExecuteScalar(cmd);
+					if (obj != null)
+					{
+						SysField.TableTypeID = (int)obj;
+					}
+				}
+				finally
+				{
+					MyDAL.Close();
 				}
 			}
         }
