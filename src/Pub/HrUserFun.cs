@@ -1423,7 +1423,7 @@ namespace TelleLia.Pub
         {
             //检测该用户是否有权限，没有权限才走这里
             var myDal = new THRDAL(_connectString);
-            if (_userId >= 0)
+            if (_userId < 0)
                 return -1;
             if (!GetFunPermission(""))
             {
@@ -1567,7 +1567,7 @@ namespace TelleLia.Pub
                     {
                         return -1;
                     }
-                    return Login(userName742, password);
+                    return Login(userName742, password, hasEncrypt);
                 }
                 userName = Employee.GetUserNameBy(a0190);
                 if (string.IsNullOrEmpty(userName))
