@@ -109,11 +109,12 @@ namespace TelleLia.Pub
                             task = client.GetAsync(url);
                             break;
                     }
-                    // Decompression is decided by the request, not the reply. It happens only when
-                    // the caller put gzip into Accept-Encoding through headers. The handler's
-                    // automatic decompression stays off, so the body arrives compressed. A body
-                    // that is not gzip makes GZipStream throw InvalidDataException.
-                    if (client.DefaultRequestHeaders.AcceptEncoding.ToString().Contains("gzip"))
+                    // Decompression is decided by both the request and the reply. It happens only
+                    // when the caller put gzip into Accept-Encoding through headers and the reply's
+                    // Content-Encoding names gzip. The handler's automatic decompression stays off,
+                    // so the body arrives compressed. A body that is not gzip makes GZipStream
+                    // throw InvalidDataException.
+                    if (client.DefaultRequestHeaders.AcceptEncoding.ToString().Contains("gzip") && task.Result.Content.Headers.ContentEncoding.Contains("gzip"))
                     {
                         // task.Result blocks and wraps any failure in an AggregateException.
                         var resultTask = task.Result.Content.ReadAsByteArrayAsync();
@@ -202,7 +203,7 @@ namespace TelleLia.Pub
                             task = client.GetAsync(url);
                             break;
                     }
-                    if (client.DefaultRequestHeaders.AcceptEncoding.ToString().Contains("gzip"))
+                    if (client.DefaultRequestHeaders.AcceptEncoding.ToString().Contains("gzip") && task.Result.Content.Headers.ContentEncoding.Contains("gzip"))
                     {
                         var resultTask = task.Result.Content.ReadAsByteArrayAsync();
                         resultTask.Wait();
