@@ -185,7 +185,7 @@ namespace TelleLia.Resume.RecAnaly
             //出现了截断字符
             if (charByteCounter > 1)
             {
-                throw new Exception("非预期的byte格式");
+                return false;
             }
             return true;
         }
