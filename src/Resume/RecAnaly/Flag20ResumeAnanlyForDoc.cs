@@ -1538,7 +1538,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                     }
                 }
-                else
+                else if (intFlagInfo_性别 - intPos - strFlag_个人信息.Length - strFlag_性别.Length >= 0)
                 {
                     func_姓名 = getTxt.Substring(intPos + strFlag_个人信息.Length, intFlagInfo_性别 - intPos - strFlag_个人信息.Length - strFlag_性别.Length).Trim().Replace("姓", "").Trim().Replace("名", "").Trim().Replace("性", "").Trim().Replace("别", "").Trim().Replace("：", "").Trim().Replace(":", "");
                 }
@@ -1947,7 +1947,7 @@ namespace TelleLia.Resume.RecAnaly
                             }
                         }
                         if (Min_联系电话F == 1000000 || Min_联系电话F - intFlagInfo_联系电话 - strFlag_联系电话.Length > getTxt.Length)
-                            func_手机 = getTxt.Substring(intFlagInfo_联系电话 + strFlag_联系电话.Length, 11).Replace("：", "").Replace(":", "");
+                            func_手机 = getTxt.Substring(intFlagInfo_联系电话 + strFlag_联系电话.Length, Math.Min(11, getTxt.Length - intFlagInfo_联系电话 - strFlag_联系电话.Length)).Replace("：", "").Replace(":", "");
                         else
                             func_手机 = getTxt.Substring(intFlagInfo_联系电话 + strFlag_联系电话.Length, Min_联系电话F - intFlagInfo_联系电话 - strFlag_联系电话.Length).Replace("：", "").Replace(":", "");
                     }
