@@ -2183,7 +2183,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (i1 == 1000000 || i1 - intA0107_4 - strA0107_4.Length > getTxt.Length)
                     {
-                        strA0107_H = getTxt.Substring(intA0107_4 + strA0107_4.Length, 8).Replace("：", "").Replace(":", "");
+                        strA0107_H = getTxt.Substring(intA0107_4 + strA0107_4.Length, Math.Min(8, getTxt.Length - intA0107_4 - strA0107_4.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2226,7 +2226,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (i1 == 1000000 || i1 - intA0107_B - strA0107_B.Length > getTxt.Length)
                     {
-                        strA0107_H = getTxt.Substring(intA0107_B + strA0107_B.Length, 11).Replace("：", "").Replace(":", "");
+                        strA0107_H = getTxt.Substring(intA0107_B + strA0107_B.Length, Math.Min(11, getTxt.Length - intA0107_B - strA0107_B.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
