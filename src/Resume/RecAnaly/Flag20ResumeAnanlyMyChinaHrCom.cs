@@ -1099,10 +1099,9 @@ namespace TelleLia.Resume.RecAnaly
 
 
                 resume1 = "insert into ZPResumeInfo(" + resume1 + ")values(" + resume + ")";
-                if (da.ExecuteNonQuery(resume1))
+                object objID = da.ExecuteScalar(resume1 + "; select CAST(SCOPE_IDENTITY() AS int)");
+                if (objID != null && objID != DBNull.Value)
                 {
-                    resume1 = "select max(ID) from ZPResumeInfo";
-                    object objID = da.ExecuteScalar(resume1);
                     if (objID != null)
                     {
                         // Delete and insert are sent as one batch, so re-running for the same ID
@@ -2167,7 +2166,8 @@ namespace TelleLia.Resume.RecAnaly
                 // subject, then Date twice for OPDate and RKDate. Date must parse, or
                 // Convert.ToDateTime throws and the outer catch returns false.
                 resume1 = "insert into ZPResumeInfo(" + resume1 + ")values(" + resume + ",'" + SqlText(MessageID) + "','" + SqlText(ResumeName) + "','" + SqlText(subject) + "','" + (Convert.ToDateTime(Date)).ToString("yyyy-MM-dd HH:mm:ss") + "','" + (Convert.ToDateTime(Date)).ToString("yyyy-MM-dd HH:mm:ss") + "')";
-                if (da.ExecuteNonQuery(resume1))
+                object newID = da.ExecuteScalar(resume1 + "; select CAST(SCOPE_IDENTITY() AS int)");
+                if (newID != null && newID != DBNull.Value)
                 {
                     // Once the insert has succeeded, the method returns true even if the update or
                     // content steps below fail, because the inner catch swallows their errors.
@@ -2175,8 +2175,7 @@ namespace TelleLia.Resume.RecAnaly
                     try
                     {
                         resume1 = "";
-                        resume1 = "select max(ID) from ZPResumeInfo";
-                        object objID = da.ExecuteScalar(resume1);
+                        object objID = newID;
                         if (objID == null)
                         {
                             return ActAdd;
