@@ -305,16 +305,15 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                     // A name with a bracketed note before the gender and age bracket. Only an
-                     // ASCII "(" is searched for when cutting. If none is present, IndexOf returns
-                     // -1 and Substring throws, which is caught by no handler here.
+                     // A name with a bracketed note before the gender and age bracket. The name
+                     // is cut at the first bracket, ASCII or full-width.
                      Regex _shouji9 = new Regex(@"[\u4e00-\u9fa5]{2,3}[\(（]{1}.*[\)）]{1}[\(（]{1}[男女]{1}[,]{0,1}[0-9]{2}岁[\)）]{1}");
                      //不规则匹配值 处理名字后带括号说明的格式
                      A0101_0= _shouji9.Match(getTxt).Groups[0].Value;
                         if (A0101_0.Trim() != "")
                         {
                             A0101_ = A0101_0;
-                            A0101_0=A0101_0.Substring(0, A0101_0.IndexOf("("));
+                            A0101_0=A0101_0.Substring(0, A0101_0.IndexOfAny(new char[] { '(', '（' }));
                             // The greedy ".*" can swallow a long run. If the cut is over 40
                             // characters, only its last 3 are kept as the name.
                             if (A0101_0.Length > 40)
@@ -1508,7 +1507,7 @@ namespace TelleLia.Resume.RecAnaly
                         if (A0101_0.Trim() != "")
                         {
                             A0101_ = A0101_0;
-                            A0101_0=A0101_0.Substring(0, A0101_0.IndexOf("("));
+                            A0101_0=A0101_0.Substring(0, A0101_0.IndexOfAny(new char[] { '(', '（' }));
                             if (A0101_0.Length > 40)
                             {
                                 A0101_0 = A0101_0.Substring(A0101_0.Length - 3, 3);
