@@ -781,12 +781,11 @@ namespace TelleLia.Resume.RecAnaly
                             num21 = item.Index;
                         }
                     }
-                    // With no later label, the post is taken as the 11 characters after 职位：. Fewer
-                    // than 11 remaining characters makes Substring throw, which ends the whole
-                    // parse with false.
+                    // With no later label, the post is taken as up to 11 characters after 职位：,
+                    // fewer when the text ends sooner.
                     if ((num21 == 1000000) || ((num21 - zhiweiIndexNameIndex) - zhiweiIndexName.Length > getTxt.Length))
                     {
-                        a0206 = getTxt.Substring(zhiweiIndexNameIndex + zhiweiIndexName.Length, 11).Replace("：", "").Replace(":", "").Replace("'", "''");
+                        a0206 = getTxt.Substring(zhiweiIndexNameIndex + zhiweiIndexName.Length, Math.Min(11, getTxt.Length - (zhiweiIndexNameIndex + zhiweiIndexName.Length))).Replace("：", "").Replace(":", "").Replace("'", "''");
                     }
                     else
                     {
@@ -3980,7 +3979,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if ((num29 == 1000000) || ((num29 - zhiweiIndexNameIndex) - zhiweiIndexName.Length > getTxt.Length))
                     {
-                        a0206 = getTxt.Substring(zhiweiIndexNameIndex + zhiweiIndexName.Length, 11).Replace("：", "").Replace(":", "");
+                        a0206 = getTxt.Substring(zhiweiIndexNameIndex + zhiweiIndexName.Length, Math.Min(11, getTxt.Length - (zhiweiIndexNameIndex + zhiweiIndexName.Length))).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -4468,13 +4467,13 @@ namespace TelleLia.Resume.RecAnaly
         }
 
         /// <summary>
-        /// Returns the text of the first &lt;strong&gt;…&lt;/strong&gt; span. The greedy .* can
-        /// stretch the match across several tags on one line. Groups.Count is always 2 for this
+        /// Returns the text of the first &lt;strong&gt;…&lt;/strong&gt; span. The lazy .*? stops
+        /// at the first closing tag, even with several tags on one line. Groups.Count is always 2 for this
         /// pattern, so no match yields an empty string rather than the early return.
         /// </summary>
         private string GetA0101(string sourceHtml)
         {
-            var regex = new Regex("<strong.*>(.*)</strong>");
+            var regex = new Regex("<strong[^>]*>(.*?)</strong>");
             var groups = regex.Match(sourceHtml).Groups;
             if (groups.Count < 2)
             {
