@@ -1113,7 +1113,7 @@ namespace TelleLia.Resume.RecAnaly
                     int indexTemp = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b58Flag && a.Index < indexTemp)
+                        if (a.Index >= b58Flag + b58.Length && a.Index < indexTemp)
                         {
                             indexTemp = a.Index;
                         }
@@ -1211,7 +1211,7 @@ namespace TelleLia.Resume.RecAnaly
                     int indexTemp = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b20Flag && a.Index < indexTemp)
+                        if (a.Index >= b20Flag + b20.Length && a.Index < indexTemp)
                         {
                             indexTemp = a.Index;
                             string i = a.Value;
@@ -2664,7 +2664,7 @@ namespace TelleLia.Resume.RecAnaly
         /// <returns></returns>
         private string GetA0101(string sourceHtml)
         {
-            Regex rg = new Regex("<strong.*>(.*)</strong>");
+            Regex rg = new Regex("<strong[^>]*>(.*?)</strong>");
             var match = rg.Match(sourceHtml);
             if (match.Groups.Count < 2)
                 return string.Empty;
