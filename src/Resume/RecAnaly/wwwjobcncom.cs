@@ -766,14 +766,12 @@ namespace TelleLia.Resume.RecAnaly
                     ColNames_19 = "A0201,A0202,A0203,A0204,A0205,A0101,A0102,A0103";
                     ColNames_19 = ColNames_19 + ",A0112,A0109,A0110,A0122,A0116,A0117,A0118,A0104,A0111,A0125,A0124,OPName,RKName,subject,OPDate,RKDate,A0105";
 
-                    string strSQL = "insert into ZPResumeInfo(" + ColNames_19 + ")values(" + ColValues + ")";
-                    if (DbHelper.ExecuteNonQuery(strSQL) == true) {
+                    string strSQL = "insert into ZPResumeInfo(" + ColNames_19 + ")values(" + ColValues + "); select SCOPE_IDENTITY()";
+                    object idObj = DbHelper.ExecuteScalar(strSQL);
+                    if (idObj != null && idObj != DBNull.Value) {
                         AnalyFlag = true;
                         try {
                             string SQLid = "";
-                            SQLid = "select max(ID) from ZPResumeInfo";
-
-                            object idObj = DbHelper.ExecuteScalar(SQLid);
 
                             if (idObj != null) {
                                 string f1 = "";
@@ -1655,16 +1653,14 @@ namespace TelleLia.Resume.RecAnaly
                 ColNames = "A0201,A0202,A0203,A0204,A0205,A0101,A0102,A0103";
                 ColNames = ColNames + ",A0112,A0109,A0110,A0122,A0116,A0117,A0118,A0104,A0111,A0125,A0124,OPName,RKName,MessageID,A0123,subject,OPDate,RKDate,A0105 ";
 
-                string strSQL = "insert into ZPResumeInfo(" + ColNames + ")values(" + ColValues + ",'" + SqlText(MessageID) + "','" + SqlText(ResumeName) + "','" + SqlText(subject) + "','" + Convert.ToDateTime(Date).ToString("yyyy-MM-dd HH:mm:ss") + "','" + Convert.ToDateTime(Date).ToString("yyyy-MM-dd HH:mm:ss") + "','" + A0127 + "')";
-                if (DbHelper.ExecuteNonQuery(strSQL) == true)
+                string strSQL = "insert into ZPResumeInfo(" + ColNames + ")values(" + ColValues + ",'" + SqlText(MessageID) + "','" + SqlText(ResumeName) + "','" + SqlText(subject) + "','" + Convert.ToDateTime(Date).ToString("yyyy-MM-dd HH:mm:ss") + "','" + Convert.ToDateTime(Date).ToString("yyyy-MM-dd HH:mm:ss") + "','" + A0127 + "'); select SCOPE_IDENTITY()";
+                object idObj = DbHelper.ExecuteScalar(strSQL);
+                if (idObj != null && idObj != DBNull.Value)
                 {
                     bool AnalyFlag = true;
                     try
                     {
                         string SQLid = "";
-                        SQLid = "select max(ID) from ZPResumeInfo";
-
-                        object idObj = DbHelper.ExecuteScalar(SQLid);
 
                         if (idObj == null)
                         {
