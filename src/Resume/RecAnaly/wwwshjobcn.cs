@@ -358,7 +358,7 @@ namespace TelleLia.Resume.RecAnaly
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > addressNum && myItem.Index < indexbase)
+                        if (myItem.Index > addressNum && myItem.Index < indexbase && myItem.Value != "地址")
                         {
                             indexbase = myItem.Index;
                             string tK = myItem.Value;
@@ -666,7 +666,7 @@ namespace TelleLia.Resume.RecAnaly
 
                         if (indexbase == 1000000 || indexbase - telNum - tel.Length > getTxt.Length)
                         {
-                            wantWageStr = getTxt.Substring(telNum + tel.Length, 11).Replace("：", "").Replace(":", "");
+                            wantWageStr = getTxt.Substring(telNum + tel.Length, Math.Min(11, getTxt.Length - telNum - tel.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -742,7 +742,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (indexbase == 1000000 || indexbase - residenceNum - residence.Length > getTxt.Length)
                     {
-                        wntWorkArea2Str = getTxt.Substring(residenceNum + residence.Length, 4).Replace("：", "").Replace(":", "");
+                        wntWorkArea2Str = getTxt.Substring(residenceNum + residence.Length, Math.Min(4, getTxt.Length - residenceNum - residence.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -1590,7 +1590,7 @@ namespace TelleLia.Resume.RecAnaly
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > addressNum && myItem.Index < indexbase)
+                    if (myItem.Index > addressNum && myItem.Index < indexbase && myItem.Value != "地址")
                     {
                         indexbase = myItem.Index;
                         string tK = myItem.Value;
@@ -1894,7 +1894,7 @@ namespace TelleLia.Resume.RecAnaly
 
                     if (indexbase == 1000000 || indexbase - telNum - tel.Length > getTxt.Length)
                     {
-                        wantWageStr = getTxt.Substring(telNum + tel.Length, 11).Replace("：", "").Replace(":", "");
+                        wantWageStr = getTxt.Substring(telNum + tel.Length, Math.Min(11, getTxt.Length - telNum - tel.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -1917,7 +1917,7 @@ namespace TelleLia.Resume.RecAnaly
 
                     if (indexbase == 1000000 || indexbase - homePhoneNum - homePhone.Length > getTxt.Length)
                     {
-                        wantWageStr = getTxt.Substring(homePhoneNum + homePhone.Length, 11).Replace("：", "").Replace(":", "");
+                        wantWageStr = getTxt.Substring(homePhoneNum + homePhone.Length, Math.Min(11, getTxt.Length - homePhoneNum - homePhone.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -1940,7 +1940,7 @@ namespace TelleLia.Resume.RecAnaly
 
                     if (indexbase == 1000000 || indexbase - cellPhoneNum - cellPhone.Length > getTxt.Length)
                     {
-                        wantWageStr = getTxt.Substring(cellPhoneNum + cellPhone.Length, 11).Replace("：", "").Replace(":", "");
+                        wantWageStr = getTxt.Substring(cellPhoneNum + cellPhone.Length, Math.Min(11, getTxt.Length - cellPhoneNum - cellPhone.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -1969,7 +1969,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (indexbase == 1000000 || indexbase - residenceNum - residence.Length > getTxt.Length)
                 {
-                    wntWorkArea2Str = getTxt.Substring(residenceNum + residence.Length, 4).Replace("：", "").Replace(":", "");
+                    wntWorkArea2Str = getTxt.Substring(residenceNum + residence.Length, Math.Min(4, getTxt.Length - residenceNum - residence.Length)).Replace("：", "").Replace(":", "");
                 }
                 else
                 {
