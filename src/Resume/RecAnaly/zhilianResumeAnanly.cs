@@ -784,12 +784,14 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else if (getInclToIndex == 1000000)
                             {
-                                strSQLUpite = getTxt.Substring(getInclFrom5 + getContent5.Length, getTxt.Length - getInclFrom5 - getContent5.Length).Replace("'", "''");
+                                strSQLUpite = getTxt.Substring(getInclFrom5 + getContent5.Length, getTxt.Length - getInclFrom5 - getContent5.Length);
 
                                 if (strSQLUpite.Length > 400)
                                 {
                                     strSQLUpite = strSQLUpite.Substring(0, 400);
                                 }
+
+                                strSQLUpite = strSQLUpite.Replace("'", "''");
                             }
                         }
 
@@ -836,7 +838,8 @@ namespace TelleLia.Resume.RecAnaly
 
                                     if (A0314.Length > 90)
                                     {
-                                        A0314 = A0314.Substring(0, 90);
+                                        A0314 = A0314.Replace("''", "'");
+                                        A0314 = A0314.Substring(0, Math.Min(90, A0314.Length)).Replace("'", "''");
                                     }
 
                                     getTemp = getTemp.Substring(myIndex + 1, getTemp.Length - myIndex - 1);
@@ -914,12 +917,14 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else if (getInclToIndex == 1000000)
                             {
-                                strSQLUpite2 = getTxt.Substring(getInclFrom7 + getContent7.Length, getTxt.Length - getInclFrom7 - getContent7.Length).Replace("'", "''");
+                                strSQLUpite2 = getTxt.Substring(getInclFrom7 + getContent7.Length, getTxt.Length - getInclFrom7 - getContent7.Length);
 
                                 if (strSQLUpite2.Length > 200)
                                 {
                                     strSQLUpite2 = strSQLUpite2.Substring(0, 200);
                                 }
+
+                                strSQLUpite2 = strSQLUpite2.Replace("'", "''");
                             }
                         }
 
@@ -1510,12 +1515,14 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else if (getInclToIndex == 1000000)
                             {
-                                strSQLUpite = getTxt.Substring(getInclFrom5 + getContent5.Length, getTxt.Length - getInclFrom5 - getContent5.Length).Replace("'", "''");
+                                strSQLUpite = getTxt.Substring(getInclFrom5 + getContent5.Length, getTxt.Length - getInclFrom5 - getContent5.Length);
 
                                 if (strSQLUpite.Length > 400)
                                 {
                                     strSQLUpite = strSQLUpite.Substring(0, 400);
                                 }
+
+                                strSQLUpite = strSQLUpite.Replace("'", "''");
                             }
                         }
 
@@ -1562,7 +1569,8 @@ namespace TelleLia.Resume.RecAnaly
 
                                     if (A0314.Length > 90)
                                     {
-                                        A0314 = A0314.Substring(0, 90);
+                                        A0314 = A0314.Replace("''", "'");
+                                        A0314 = A0314.Substring(0, Math.Min(90, A0314.Length)).Replace("'", "''");
                                     }
 
                                     getTemp = getTemp.Substring(myIndex + 1, getTemp.Length - myIndex - 1);
@@ -1633,12 +1641,14 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else if (getInclToIndex == 1000000)
                             {
-                                strSQLUpite2 = getTxt.Substring(getInclFrom7 + getContent7.Length, getTxt.Length - getInclFrom7 - getContent7.Length).Replace("'", "''");
+                                strSQLUpite2 = getTxt.Substring(getInclFrom7 + getContent7.Length, getTxt.Length - getInclFrom7 - getContent7.Length);
 
                                 if (strSQLUpite2.Length > 200)
                                 {
                                     strSQLUpite2 = strSQLUpite2.Substring(0, 200);
                                 }
+
+                                strSQLUpite2 = strSQLUpite2.Replace("'", "''");
                             }
                         }
 
