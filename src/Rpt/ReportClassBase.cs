@@ -124,7 +124,7 @@ namespace TelleLia.Rpt
 						{
 							if ((dsMain.Table.Columns[param_name].DataType == typeof(System.Char)) || (dsMain.Table.Columns[param_name].DataType == typeof(System.String)) || (dsMain.Table.Columns[param_name].DataType == typeof(System.DateTime)))
 							{
-                                param_value = "'" + dsMain[this.CurrentMark][param_name].ToString().Trim() + "'";
+                                param_value = "'" + dsMain[this.CurrentMark][param_name].ToString().Trim().Replace("'", "''") + "'";
 							}
 							else
 							{
@@ -171,7 +171,7 @@ namespace TelleLia.Rpt
                         {
                             if ((dsMain.Table.Columns[strParam].DataType == typeof(System.Char)) || (dsMain.Table.Columns[strParam].DataType == typeof(System.String)) || (dsMain.Table.Columns[strParam].DataType == typeof(System.DateTime)))
                             {
-                                param_value = "'" + dsMain[this.CurrentMark][strParam].ToString().Trim() + "'";
+                                param_value = "'" + dsMain[this.CurrentMark][strParam].ToString().Trim().Replace("'", "''") + "'";
                             }
                             else
                             {
