@@ -367,6 +367,7 @@ namespace TelleLia.Rpt
                 _noOutPut = objReader.IsDBNull(2) ? "0" : objReader[2].ToString();
             }
             objReader.Close();
+            dalTHR.Close();
         }
 
         /// <summary>
