@@ -8,6 +8,8 @@ namespace TelleLia.Rpt
         /// </summary>
         public static System.Collections.Generic.Dictionary<string, string> RunInstance = new System.Collections.Generic.Dictionary<string, string>();
 
+        private static readonly object RunInstanceLock = new object();
+
         /// <summary>
         /// 添加instance
         /// </summary>
@@ -15,11 +17,14 @@ namespace TelleLia.Rpt
         /// <param name="insValue"></param>
         public static void AddIntance(string insGuid, string insValue)
         {
-            if (RptInstance.RunInstance == null)
-                RptInstance.RunInstance = new System.Collections.Generic.Dictionary<string, string>();
-            // Dictionary.Add throws ArgumentException if insGuid is already present, and
-            // ArgumentNullException for a null key.
-            RptInstance.RunInstance.Add(insGuid, insValue);
+            lock (RunInstanceLock)
+            {
+                if (RptInstance.RunInstance == null)
+                    RptInstance.RunInstance = new System.Collections.Generic.Dictionary<string, string>();
+                // Dictionary.Add throws ArgumentException if insGuid is already present, and
+                // ArgumentNullException for a null key.
+                RptInstance.RunInstance.Add(insGuid, insValue);
+            }
         }
         /// <summary>
         /// 删除指定的Instance
@@ -28,9 +33,12 @@ namespace TelleLia.Rpt
         public static void DeleteIntance(string insGuid)
         {
             // Removing an unknown guid does nothing.
-            if (RptInstance.RunInstance.ContainsKey(insGuid))
+            lock (RunInstanceLock)
             {
-                RptInstance.RunInstance.Remove(insGuid);
+                if (RptInstance.RunInstance.ContainsKey(insGuid))
+                {
+                    RptInstance.RunInstance.Remove(insGuid);
+                }
             }
         }
         /// <summary>
@@ -40,15 +48,18 @@ namespace TelleLia.Rpt
         /// <returns></returns>
         public static string GetIntance(string insGuid)
         {
-            if (RptInstance.RunInstance.ContainsKey(insGuid))
+            lock (RunInstanceLock)
             {
-                return RptInstance.RunInstance[insGuid];
-            }
-            else
-            {
-                // An unknown guid gives an empty string, not null, so it reads the same as an
-                // empty stored value.
-                return "";
+                if (RptInstance.RunInstance.ContainsKey(insGuid))
+                {
+                    return RptInstance.RunInstance[insGuid];
+                }
+                else
+                {
+                    // An unknown guid gives an empty string, not null, so it reads the same as an
+                    // empty stored value.
+                    return "";
+                }
             }
         }
     }
