@@ -214,6 +214,15 @@ namespace TelleLia.ThirdPart
         {
             HttpWebResponse response = (HttpWebRequest.Create(url) as HttpWebRequest).GetResponse() as HttpWebResponse;
             Stream stream = response.GetResponseStream();
+            if (response.ContentLength < 0)
+            {
+                using (var ms = new MemoryStream())
+                {
+                    stream.CopyTo(ms);
+                    response.Close();
+                    return ms.ToArray();
+                }
+            }
             byte[] buffer = new byte[(long)response.ContentLength];
             int thisTime = 0;
             int totalTime = 0;
