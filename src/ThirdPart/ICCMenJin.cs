@@ -96,8 +96,8 @@ namespace TelleLia.ThirdPart
                 foreach (DataRow row in dt.Rows)
                 {
                     var parentId = row["parentId"] == DBNull.Value ? "null" : row["parentId"].ToString();
-                    var data = "{" + string.Format("\"parentId\":{0},\"name\":\"{1}\",", parentId, row["name"])
-                             + string.Format("\"memo\":\"{0}\",", row["memo"])
+                    var data = "{" + string.Format("\"parentId\":{0},\"name\":\"{1}\",", parentId, Esc(row["name"]))
+                             + string.Format("\"memo\":\"{0}\",", Esc(row["memo"]))
                              + "\"depOperateLock\":{\"add\":0,\"delete\":0,\"update\":0,\"addPerson\":0},\"service\":\"evo-event\"}";
                     DoSendData("POST", data, url, "CCIMenJin_Org_Add_OK", row["id"].ToString(), token);
                 }
@@ -109,8 +109,9 @@ namespace TelleLia.ThirdPart
                 var dt = GetData("CCIMenJin_Org_Edit").Tables[0];
                 foreach (DataRow row in dt.Rows)
                 {
-                    var data = "{" + string.Format("\"id\":{0},\"parentId\":{1},\"name\":\"{2}\",", row["id"], row["parentId"], row["name"])
-                             + string.Format("\"memo\":\"{0}\",", row["memo"])
+                    var parentId = row["parentId"] == DBNull.Value ? "null" : row["parentId"].ToString();
+                    var data = "{" + string.Format("\"id\":{0},\"parentId\":{1},\"name\":\"{2}\",", row["id"], parentId, Esc(row["name"]))
+                             + string.Format("\"memo\":\"{0}\",", Esc(row["memo"]))
                              + "\"depOperateLock\":{\"add\":0,\"delete\":0,\"update\":0,\"addPerson\":0},\"service\":\"evo-event\"}";
                     DoSendData("PUT", data, url, "CCIMenJin_Org_Edit_OK", row["id"].ToString(), token);
                 }
@@ -143,11 +144,11 @@ namespace TelleLia.ThirdPart
                 {
                     var dtCards = GetData("CCIMenJin_Emp_Add_Cards", row["id"].ToString()).Tables[0];
                     var dtCars = GetData("CCIMenJin_Emp_Add_Cars", row["id"].ToString()).Tables[0];
-                    var data = "{" + string.Format("\"id\":\"{0}\",", row["id"])
-                             + string.Format("\"name\":\"{0}\",\"code\":\"{1}\",", row["name"], row["code"])
-                             + string.Format("\"paperType\":{0},\"paperNumber\":\"{1}\",", row["paperType"], row["paperNumber"])
-                             + string.Format("\"paperAddress\":\"{0}\",\"personType\":{1},", row["paperAddress"], row["personType"])
-                             + string.Format("\"phone\":\"{0}\",\"sex\":{1},", row["phone"], row["sex"])
+                    var data = "{" + string.Format("\"id\":\"{0}\",", Esc(row["id"]))
+                             + string.Format("\"name\":\"{0}\",\"code\":\"{1}\",", Esc(row["name"]), Esc(row["code"]))
+                             + string.Format("\"paperType\":{0},\"paperNumber\":\"{1}\",", row["paperType"], Esc(row["paperNumber"]))
+                             + string.Format("\"paperAddress\":\"{0}\",\"personType\":{1},", Esc(row["paperAddress"]), row["personType"])
+                             + string.Format("\"phone\":\"{0}\",\"sex\":{1},", Esc(row["phone"]), row["sex"])
                              + string.Format("\"departmentList\":[{{\"departmentId\":{0},\"departmentType\":{1}}}],", row["departmentId"], row["departmentType"])
                              + "\"service\":\"" + sp.ICCMenJinService + "\",\"cards\":" + JsonConvert.SerializeObject(dtCards) + ",\"cars\":" + JsonConvert.SerializeObject(dtCars) + "}";
                     DoSendData("POST", data, url, "CCIMenJin_Emp_Add_OK", row["id"].ToString(), token);
@@ -160,11 +161,11 @@ namespace TelleLia.ThirdPart
                 var dt = GetData("CCIMenJin_Emp_Edit").Tables[0];
                 foreach (DataRow row in dt.Rows)
                 {
-                    var data = "{" + string.Format("\"id\":\"{0}\",", row["id"])
-                             + string.Format("\"name\":\"{0}\",\"code\":\"{1}\",", row["name"], row["code"])
-                             + string.Format("\"paperType\":{0},\"paperNumber\":\"{1}\",", row["paperType"], row["paperNumber"])
-                             + string.Format("\"paperAddress\":\"{0}\",\"personType\":{1},", row["paperAddress"], row["personType"])
-                             + string.Format("\"phone\":\"{0}\",\"sex\":{1},", row["phone"], row["sex"])
+                    var data = "{" + string.Format("\"id\":\"{0}\",", Esc(row["id"]))
+                             + string.Format("\"name\":\"{0}\",\"code\":\"{1}\",", Esc(row["name"]), Esc(row["code"]))
+                             + string.Format("\"paperType\":{0},\"paperNumber\":\"{1}\",", row["paperType"], Esc(row["paperNumber"]))
+                             + string.Format("\"paperAddress\":\"{0}\",\"personType\":{1},", Esc(row["paperAddress"]), row["personType"])
+                             + string.Format("\"phone\":\"{0}\",\"sex\":{1},", Esc(row["phone"]), row["sex"])
                              + string.Format("\"departmentList\":[{{\"departmentId\":{0},\"departmentType\":{1}}}],", row["departmentId"], row["departmentType"])
                              + "\"service\":\"" + sp.ICCMenJinService + "\"}";
                     DoSendData("PUT", data, url, "CCIMenJin_Emp_Edit_OK", row["id"].ToString(), token);
@@ -374,6 +375,12 @@ namespace TelleLia.ThirdPart
 
         }
 
+
+        private static string Esc(object value)
+        {
+            var s = JsonConvert.ToString(Convert.ToString(value));
+            return s.Substring(1, s.Length - 2);
+        }
 
         private static void WriteLog(string strLog)
         {
