@@ -169,7 +169,7 @@ namespace TelleLia.WorkFlow
             // this insert.
             command.CommandText = "Insert Into WebConditionItem(SetID,ColumnID,IsPre,Operator,ItemValue,Caption,LabelNo,FunExp)" +
                 "Select @NewConditionSetID,ColumnID,IsPre,Operator,ItemValue,Caption,LabelNo,FunExp From WebConditionItem Where SetID=@ConditionSetID";
-            command.Parameters.Add("@NewConditionSetID", SqlDbType.Int).Value = Convert.ToInt32(scalar);
+            command.Parameters.Add("@NewConditionSetID", SqlDbType.Int).Value = (scalar == null || scalar == DBNull.Value) ? 0 : Convert.ToInt32(scalar);
             access.ExecuteScalar(command);
             if (access.LastException != null)
             {
