@@ -126,19 +126,27 @@ namespace TelleLia.WorkFlow
                 return new List<string>();
             }
             List<string> preNodeCodes = new List<string>();
+            CollectPreNodeCodes(flowId, nodeCode, preNodeCodes);
+            return preNodeCodes;
+        }
+
+        private static void CollectPreNodeCodes(int flowId, string nodeCode, List<string> preNodeCodes)
+        {
+            if (nodeCode == "begin")
+            {
+                return;
+            }
             FlowAction.GetFlowActionsByEnd(flowId, nodeCode).ForEach(delegate (FlowAction t)
             {
                 // Skipping codes already collected stops the recursion from looping on cyclic
-                // transitions, for a return path within one call chain. Separate branches each
-                // keep their own list, so a shared ancestor can still show up more than once in
+                // transitions. All branches share one list, so each ancestor appears once in
                 // the result.
                 if (!preNodeCodes.Contains(t.Begin))
                 {
                     preNodeCodes.Add(t.Begin);
-                    preNodeCodes.AddRange(GetPreNodeCodes(flowId, t.Begin));
+                    CollectPreNodeCodes(flowId, t.Begin, preNodeCodes);
                 }
             });
-            return preNodeCodes;
         }
     }
 
