@@ -224,6 +224,7 @@ namespace TelleLia.WorkFlow
 
       THRDAL da = new THRDAL();
       Object objRslt = da.ExecuteScalar(cmd);
+      da.Close();
       if (objRslt == DBNull.Value)
       {
         return 1;
