@@ -31,7 +31,8 @@ namespace TelleLia.WorkFlow
                 var cmd = new MyHRDAL.THRCommand("Select A0188 From " + flowTableName + " Where " + keyField + "=@KeyFieldValue");
                 cmd.Parameters.Add("@KeyFieldValue", System.Data.SqlDbType.VarChar, 100).Value = str3;
                 // A null or DBNull owner converts to 0, so the notice would then go to dealer "0".
-                var obj2 = Convert.ToInt32(readAccess.ExecuteScalar(cmd));
+                var scalar = readAccess.ExecuteScalar(cmd);
+                var obj2 = scalar is DBNull ? 0 : Convert.ToInt32(scalar);
                 var flowOnApprove2 = eWorkFlow2.NewFlowOnApprove(Guid.NewGuid().ToString(), ExeID, "end", obj2.ToString(), DateTime.Now, "通知", (PassType + "，请您查阅"), PreNodeCode);
                 eWorkFlow2.FlowOnApproves.Add(flowOnApprove2);
             }
