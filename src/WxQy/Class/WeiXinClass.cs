@@ -200,7 +200,18 @@ namespace TelleLia.WxQy.Class
             com.Parameters.AddWithValue("@begin_time", beginTime);
             com.Parameters.AddWithValue("@end_time", endTime);
             THRDAL hhr = new THRDAL();
-            hhr.ExecuteNonQuery(com);
+            try
+            {
+                if (!hhr.ExecuteNonQuery(com))
+                {
+                    hhr.RollBack();
+                    throw hhr.LastException;
+                }
+            }
+            finally
+            {
+                hhr.Close();
+            }
         }
 
         /// <summary>
