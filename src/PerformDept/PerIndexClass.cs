@@ -126,9 +126,12 @@ namespace TelleLia.PerformDept
                 }
                 else
                 {
+                    dalHr.Close();
                     this.CheckForUnendedToEnded(strParent);
                 }
             }
+            else
+                dalHr.Close();
         }
 
         public void CheckForUnendedToEnded(string BM0000)
