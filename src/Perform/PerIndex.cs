@@ -124,10 +124,12 @@ namespace TelleLia.Perform
         {
             string partNewbm = tNewP;
             // The root of the copied subtree is re-parented to the current node after recoding.
-            // The H18 rows are recoded here and their marker is cleared, so they count as
-            // finished.
+            // The H18 rows are recoded here and the H17, H18 and H20 markers are cleared, so they
+            // count as finished.
             string updateSql = "update H17 set parentbm='" + SqlText(treeId.Trim()) + "' where bm0000='" + SqlText(partNewbm.Trim()) +
-                "'; \n update H18 set BM0000=" + tOwhere + ",h1804='' where h1804='复制中';";
+                "'; \n update H18 set BM0000=" + tOwhere + ",h1804='' where h1804='复制中';" +
+                " \n update H17 set H1704=(select H0204 from H02 where H17.H1705=H02.BM0000 and H02.BM0000 like '" + SqlLikeText(_saleChild) + "%') where h1704='复制中';" +
+                " \n update H20 set H2010='' where H2010='复制中';";
             return ExecuteSql(updateSql);
         }
 
@@ -533,9 +535,8 @@ namespace TelleLia.Perform
             // Null grades are first set to 1, so the offset added after them has a base. Copied
             // rows then move down by the grade of the current node.
             string tSql = "update H17 set grade=isnull(grade,1); \n " +
-                "update H17 set BM0000=" + tOwhere1 + ",parentbm=" + tPwhere1 + ",grade=grade+" + grade + ",H1704=(select H0204 from H02 where H17.BM0000=H02.BM0000 and H02.BM0000 like '" + SqlLikeText(oWhere) + "%') where h1704='复制中'; \n " +
-                "update H20 set BM0000=" + tOwhere1 + " where H2010='复制中'; \n" +
-                "update H20 set H2010='' where H2010='复制中';";
+                "update H17 set BM0000=" + tOwhere1 + ",parentbm=" + tPwhere1 + ",grade=grade+" + grade + " where h1704='复制中'; \n " +
+                "update H20 set BM0000=" + tOwhere1 + " where H2010='复制中';";
 
             return ExecuteSql(tSql);
         }
@@ -568,9 +569,9 @@ namespace TelleLia.Perform
             }
             else
             {
-                // This runs over every H18 row, not just this node, copying bounds back from each
-                // linked H15 grade.
-                return ExecuteSql("update H18 set maxvalue=( select grademax from H15 where H15.id=h18.H15id),minvalue=( select grademin from H15 where H15.id=h18.H15id)");
+                // Copies the bounds back from the linked H15 grade, for every H18 row linked to a
+                // grade.
+                return ExecuteSql("update H18 set maxvalue=( select grademax from H15 where H15.id=h18.H15id),minvalue=( select grademin from H15 where H15.id=h18.H15id) where H15id is not null");
             }
         }
         /// <summary>
