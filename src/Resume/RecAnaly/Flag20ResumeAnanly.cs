@@ -956,7 +956,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (p2nps == 1000000 || p2nps - posDWPhone - strDWPhone.Length > getTxt.Length)
                         {
-                            SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, 8).Replace("：", "").Replace(":", "");
+                            SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, Math.Min(8, getTxt.Length - posDWPhone - strDWPhone.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -975,7 +975,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (p2nps == 1000000 || p2nps - posA0197 - strA0197.Length > getTxt.Length)
                         {
-                            SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, 8).Replace("：", "").Replace(":", "");
+                            SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, Math.Min(8, getTxt.Length - posA0197 - strA0197.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -994,7 +994,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (p2nps == 1000000 || p2nps - posMobilePhone - strMobilePhone.Length > getTxt.Length)
                         {
-                            SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, 11).Replace("：", "").Replace(":", "");
+                            SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, Math.Min(11, getTxt.Length - posMobilePhone - strMobilePhone.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -1027,7 +1027,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (p2nps == 1000000 || p2nps - posHukouDi - strHukouDi.Length > getTxt.Length || p2nps - posHukouDi - strHukouDi.Length < 0)
                     {
-                        A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, 4).Replace("：", "").Replace(":", "");
+                        A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, Math.Min(4, getTxt.Length - posHukouDi - strHukouDi.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2283,7 +2283,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (p2nps == 1000000 || (p2nps - posDWPhone - strDWPhone.Length) > getTxt.Length)
                     {
-                        SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, 8).Replace("：", "").Replace(":", "");
+                        SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, Math.Min(8, getTxt.Length - posDWPhone - strDWPhone.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2302,7 +2302,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (p2nps == 1000000 || (p2nps - posA0197 - strA0197.Length) > getTxt.Length)
                     {
-                        SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, 8).Replace("：", "").Replace(":", "");
+                        SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, Math.Min(8, getTxt.Length - posA0197 - strA0197.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2321,7 +2321,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (p2nps == 1000000 || (p2nps - posMobilePhone - strMobilePhone.Length) > getTxt.Length)
                     {
-                        SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, 11).Replace("：", "").Replace(":", "");
+                        SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, Math.Min(11, getTxt.Length - posMobilePhone - strMobilePhone.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2347,7 +2347,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (p2nps == 1000000 || (p2nps - posHukouDi - strHukouDi.Length) > getTxt.Length || (p2nps - posHukouDi - strHukouDi.Length) < 0)
                 {
-                    A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, 4).Replace("：", "").Replace(":", "");
+                    A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, Math.Min(4, getTxt.Length - posHukouDi - strHukouDi.Length)).Replace("：", "").Replace(":", "");
                 }
                 else
                 {
@@ -3622,7 +3622,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (p2nps == 1000000 || (p2nps - posDWPhone - strDWPhone.Length) > getTxt.Length)
                         {
-                            SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, 8).Replace("：", "").Replace(":", "");
+                            SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, Math.Min(8, getTxt.Length - posDWPhone - strDWPhone.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -3641,7 +3641,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (p2nps == 1000000 || (p2nps - posA0197 - strA0197.Length) > getTxt.Length)
                         {
-                            SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, 8).Replace("：", "").Replace(":", "");
+                            SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, Math.Min(8, getTxt.Length - posA0197 - strA0197.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -3660,7 +3660,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (p2nps == 1000000 || (p2nps - posMobilePhone - strMobilePhone.Length) > getTxt.Length)
                         {
-                            SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, 11).Replace("：", "").Replace(":", "");
+                            SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, Math.Min(11, getTxt.Length - posMobilePhone - strMobilePhone.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -3693,7 +3693,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (p2nps == 1000000 || (p2nps - posHukouDi - strHukouDi.Length) > getTxt.Length || (p2nps - posHukouDi - strHukouDi.Length) < 0)
                     {
-                        A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, 4).Replace("：", "").Replace(":", "");
+                        A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, Math.Min(4, getTxt.Length - posHukouDi - strHukouDi.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {

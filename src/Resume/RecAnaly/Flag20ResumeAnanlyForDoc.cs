@@ -692,7 +692,7 @@ namespace TelleLia.Resume.RecAnaly
                             }
                         }
                         if (Min_联系电话F == 1000000 || Min_联系电话F - intFlagInfo_联系电话 - strFlag_联系电话.Length > getTxt.Length)
-                            func_手机 = getTxt.Substring(intFlagInfo_联系电话 + strFlag_联系电话.Length, 11).Replace("：", "").Replace(":", "");
+                            func_手机 = getTxt.Substring(intFlagInfo_联系电话 + strFlag_联系电话.Length, Math.Min(11, getTxt.Length - intFlagInfo_联系电话 - strFlag_联系电话.Length)).Replace("：", "").Replace(":", "");
                         else
                             func_手机 = getTxt.Substring(intFlagInfo_联系电话 + strFlag_联系电话.Length, Min_联系电话F - intFlagInfo_联系电话 - strFlag_联系电话.Length).Replace("：", "").Replace(":", "");
                     }
@@ -707,7 +707,7 @@ namespace TelleLia.Resume.RecAnaly
                             }
                         }
                         if (Min_电话F == 1000000 || Min_电话F - intFlagInfo_电话 - strFlag_电话.Length > getTxt.Length)
-                            func_手机 = getTxt.Substring(intFlagInfo_电话 + strFlag_电话.Length, 11).Replace("：", "").Replace(":", "");
+                            func_手机 = getTxt.Substring(intFlagInfo_电话 + strFlag_电话.Length, Math.Min(11, getTxt.Length - intFlagInfo_电话 - strFlag_电话.Length)).Replace("：", "").Replace(":", "");
                         else
                             func_手机 = getTxt.Substring(intFlagInfo_电话 + strFlag_电话.Length, Min_电话F - intFlagInfo_电话 - strFlag_电话.Length).Replace("：", "").Replace(":", "");
                     }
@@ -722,7 +722,7 @@ namespace TelleLia.Resume.RecAnaly
                             }
                         }
                         if (Min_手机F == 1000000 || Min_手机F - intFlagInfo_手机 - strFlag_手机.Length > getTxt.Length)
-                            func_手机 = getTxt.Substring(intFlagInfo_手机 + strFlag_手机.Length, 11).Replace("：", "").Replace(":", "");
+                            func_手机 = getTxt.Substring(intFlagInfo_手机 + strFlag_手机.Length, Math.Min(11, getTxt.Length - intFlagInfo_手机 - strFlag_手机.Length)).Replace("：", "").Replace(":", "");
                         else
                             func_手机 = getTxt.Substring(intFlagInfo_手机 + strFlag_手机.Length, Min_手机F - intFlagInfo_手机 - strFlag_手机.Length).Replace("：", "").Replace(":", "");
                     }
@@ -746,7 +746,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                     }
                     if (Min_户口所在地F == 1000000 || Min_户口所在地F - intFlagInfo_户口所在地 - strFlag_户口所在地.Length > getTxt.Length)
-                        func_户口 = getTxt.Substring(intFlagInfo_户口所在地 + strFlag_户口所在地.Length, 4).Replace("：", "").Replace(":", "");
+                        func_户口 = getTxt.Substring(intFlagInfo_户口所在地 + strFlag_户口所在地.Length, Math.Min(4, getTxt.Length - intFlagInfo_户口所在地 - strFlag_户口所在地.Length)).Replace("：", "").Replace(":", "");
                     else
                         func_户口 = getTxt.Substring(intFlagInfo_户口所在地 + strFlag_户口所在地.Length, Min_户口所在地F - intFlagInfo_户口所在地 - strFlag_户口所在地.Length).Replace("：", "").Replace(":", "");
                 }
@@ -1821,7 +1821,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                     }
                     if (Min_户口所在地F == 1000000 || Min_户口所在地F - intFlagInfo_户口所在地 - strFlag_户口所在地.Length > getTxt.Length)
-                        func_户口 = getTxt.Substring(intFlagInfo_户口所在地 + strFlag_户口所在地.Length, 4).Replace("：", "").Replace(":", "");
+                        func_户口 = getTxt.Substring(intFlagInfo_户口所在地 + strFlag_户口所在地.Length, Math.Min(4, getTxt.Length - intFlagInfo_户口所在地 - strFlag_户口所在地.Length)).Replace("：", "").Replace(":", "");
                     else
                         func_户口 = getTxt.Substring(intFlagInfo_户口所在地 + strFlag_户口所在地.Length, Min_户口所在地F - intFlagInfo_户口所在地 - strFlag_户口所在地.Length).Replace("：", "").Replace(":", "");
 
@@ -1964,7 +1964,7 @@ namespace TelleLia.Resume.RecAnaly
                             }
                         }
                         if (Min_电话F == 1000000 || Min_电话F - intFlagInfo_电话 - strFlag_电话.Length > getTxt.Length)
-                            func_手机 = getTxt.Substring(intFlagInfo_电话 + strFlag_电话.Length, 11).Replace("：", "").Replace(":", "");
+                            func_手机 = getTxt.Substring(intFlagInfo_电话 + strFlag_电话.Length, Math.Min(11, getTxt.Length - intFlagInfo_电话 - strFlag_电话.Length)).Replace("：", "").Replace(":", "");
                         else
                             func_手机 = getTxt.Substring(intFlagInfo_电话 + strFlag_电话.Length, Min_电话F - intFlagInfo_电话 - strFlag_电话.Length).Replace("：", "").Replace(":", "");
                     }
@@ -1981,7 +1981,7 @@ namespace TelleLia.Resume.RecAnaly
                             }
                         }
                         if (Min_手机F == 1000000 || Min_手机F - intFlagInfo_手机 - strFlag_手机.Length > getTxt.Length)
-                            func_手机 = getTxt.Substring(intFlagInfo_手机 + strFlag_手机.Length, 11).Replace("：", "").Replace(":", "");
+                            func_手机 = getTxt.Substring(intFlagInfo_手机 + strFlag_手机.Length, Math.Min(11, getTxt.Length - intFlagInfo_手机 - strFlag_手机.Length)).Replace("：", "").Replace(":", "");
                         else
                             func_手机 = getTxt.Substring(intFlagInfo_手机 + strFlag_手机.Length, Min_手机F - intFlagInfo_手机 - strFlag_手机.Length).Replace("：", "").Replace(":", "");
                     }

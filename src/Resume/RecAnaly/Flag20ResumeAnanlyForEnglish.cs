@@ -307,7 +307,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     else
                     {
-                        fullName = getOldTxt.Substring(nameIndex + nameFlag.Length, 20).Replace("：", "").Replace(":", "");
+                        fullName = getOldTxt.Substring(nameIndex + nameFlag.Length, Math.Min(20, getOldTxt.Length - nameIndex - nameFlag.Length)).Replace("：", "").Replace(":", "");
                     }
 
                     if (fullName.Length > 20)
@@ -1227,7 +1227,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    fullName = getTxt.Substring(nameIndex + nameFlag.Length, 20).Replace("：", "").Replace(":", "");
+                    fullName = getTxt.Substring(nameIndex + nameFlag.Length, Math.Min(20, getTxt.Length - nameIndex - nameFlag.Length)).Replace("：", "").Replace(":", "");
                 }
 
                 if (fullName.Length > 20)

@@ -843,7 +843,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (i1 == 1000000 || i1 - intA0107_4 - strA0107_4.Length > getTxt.Length)
                         {
-                            strA0107_H = getTxt.Substring(intA0107_4 + strA0107_4.Length, 8).Replace("：", "").Replace(":", "");
+                            strA0107_H = getTxt.Substring(intA0107_4 + strA0107_4.Length, Math.Min(8, getTxt.Length - intA0107_4 - strA0107_4.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -864,7 +864,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (i1 == 1000000 || i1 - intA0107_7 - strA0107_7.Length > getTxt.Length)
                         {
-                            strA0107_H = getTxt.Substring(intA0107_7 + strA0107_7.Length, 8).Replace("：", "").Replace(":", "");
+                            strA0107_H = getTxt.Substring(intA0107_7 + strA0107_7.Length, Math.Min(8, getTxt.Length - intA0107_7 - strA0107_7.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -885,7 +885,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (i1 == 1000000 || i1 - intA0107_B - strA0107_B.Length > getTxt.Length)
                         {
-                            strA0107_H = getTxt.Substring(intA0107_B + strA0107_B.Length, 11).Replace("：", "").Replace(":", "");
+                            strA0107_H = getTxt.Substring(intA0107_B + strA0107_B.Length, Math.Min(11, getTxt.Length - intA0107_B - strA0107_B.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -925,7 +925,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (i1 == 1000000 || i1 - intA0125_9 - strA0125_9.Length > getTxt.Length)
                     {
-                        strA0101_H = getTxt.Substring(intA0125_9 + strA0125_9.Length, 4).Replace("：", "").Replace(":", "");
+                        strA0101_H = getTxt.Substring(intA0125_9 + strA0125_9.Length, Math.Min(4, getTxt.Length - intA0125_9 - strA0125_9.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2205,7 +2205,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (i1 == 1000000 || i1 - intA0107_7 - strA0107_7.Length > getTxt.Length)
                     {
-                        strA0107_H = getTxt.Substring(intA0107_7 + strA0107_7.Length, 8).Replace("：", "").Replace(":", "");
+                        strA0107_H = getTxt.Substring(intA0107_7 + strA0107_7.Length, Math.Min(8, getTxt.Length - intA0107_7 - strA0107_7.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2260,7 +2260,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (i1 == 1000000 || i1 - intA0125_9 - strA0125_9.Length > getTxt.Length)
                 {
-                    strA0101_H = getTxt.Substring(intA0125_9 + strA0125_9.Length, 4).Replace("：", "").Replace(":", "");
+                    strA0101_H = getTxt.Substring(intA0125_9 + strA0125_9.Length, Math.Min(4, getTxt.Length - intA0125_9 - strA0125_9.Length)).Replace("：", "").Replace(":", "");
                 }
                 else
                 {

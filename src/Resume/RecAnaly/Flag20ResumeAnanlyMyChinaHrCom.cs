@@ -705,7 +705,7 @@ namespace TelleLia.Resume.RecAnaly
                     // is the length of a mainland mobile number.
                     if (iLastIndex == 1000000 || iLastIndex - iTelMob - key21.Length > getTxt.Length)
                     {
-                        getMob = getTxt.Substring(iTelMob + key21.Length, 11).Replace("：", "").Replace(":", "");
+                        getMob = getTxt.Substring(iTelMob + key21.Length, Math.Min(11, getTxt.Length - iTelMob - key21.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -726,7 +726,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (iLastIndex == 1000000 || iLastIndex - iTel1 - key31.Length > getTxt.Length)
                     {
-                        getMob = getTxt.Substring(iTel1 + key31.Length, 11).Replace("：", "").Replace(":", "");
+                        getMob = getTxt.Substring(iTel1 + key31.Length, Math.Min(11, getTxt.Length - iTel1 - key31.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -747,7 +747,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (iLastIndex == 1000000 || iLastIndex - iMob - key52.Length > getTxt.Length)
                     {
-                        getMob = getTxt.Substring(iMob + key52.Length, 11).Replace("：", "").Replace(":", "");
+                        getMob = getTxt.Substring(iMob + key52.Length, Math.Min(11, getTxt.Length - iMob - key52.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -1774,7 +1774,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (iLastIndex == 1000000 || iLastIndex - iTelMob - key28.Length > getTxt.Length)
                     {
-                        getMob = getTxt.Substring(iTelMob + key28.Length, 11).Replace("：", "").Replace(":", "");
+                        getMob = getTxt.Substring(iTelMob + key28.Length, Math.Min(11, getTxt.Length - iTelMob - key28.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -1795,7 +1795,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (iLastIndex == 1000000 || iLastIndex - iTel1 - key38.Length > getTxt.Length)
                     {
-                        getMob = getTxt.Substring(iTel1 + key38.Length, 11).Replace("：", "").Replace(":", "");
+                        getMob = getTxt.Substring(iTel1 + key38.Length, Math.Min(11, getTxt.Length - iTel1 - key38.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -1816,7 +1816,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (iLastIndex == 1000000 || iLastIndex - iMob - key59.Length > getTxt.Length)
                     {
-                        getMob = getTxt.Substring(iMob + key59.Length, 11).Replace("：", "").Replace(":", "");
+                        getMob = getTxt.Substring(iMob + key59.Length, Math.Min(11, getTxt.Length - iMob - key59.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {

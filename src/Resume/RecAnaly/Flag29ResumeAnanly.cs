@@ -1034,7 +1034,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0115PhoneIndex - A0115PhoneStr.Length) > getTxt.Length)
                         {
-                            getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, 8).Replace("：", "").Replace(":", "");
+                            getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, Math.Min(8, getTxt.Length - A0115PhoneIndex - A0115PhoneStr.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -1055,7 +1055,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0187PhoneIndex - A0187PhoneStr.Length) > getTxt.Length)
                         {
-                            getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, 8).Replace("：", "").Replace(":", "");
+                            getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, Math.Min(8, getTxt.Length - A0187PhoneIndex - A0187PhoneStr.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -1076,7 +1076,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - shoujihaoIndex - shoujihaoStr.Length) > getTxt.Length)
                         {
-                            getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, 11).Replace("：", "").Replace(":", "");
+                            getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, Math.Min(11, getTxt.Length - shoujihaoIndex - shoujihaoStr.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -1116,7 +1116,7 @@ namespace TelleLia.Resume.RecAnaly
 
                     if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length) > getTxt.Length || (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length) < 0)
                     {
-                        B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, 4).Replace("：", "").Replace(":", "");
+                        B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, Math.Min(4, getTxt.Length - hukouDidanIndex - hukouDidanStr.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2497,7 +2497,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0115PhoneIndex - A0115PhoneStr.Length) > getTxt.Length)
                     {
-                        getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, 8).Replace("：", "").Replace(":", "");
+                        getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, Math.Min(8, getTxt.Length - A0115PhoneIndex - A0115PhoneStr.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2518,7 +2518,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0187PhoneIndex - A0187PhoneStr.Length) > getTxt.Length)
                     {
-                        getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, 8).Replace("：", "").Replace(":", "");
+                        getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, Math.Min(8, getTxt.Length - A0187PhoneIndex - A0187PhoneStr.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2539,7 +2539,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - shoujihaoIndex - shoujihaoStr.Length) > getTxt.Length)
                     {
-                        getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, 11).Replace("：", "").Replace(":", "");
+                        getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, Math.Min(11, getTxt.Length - shoujihaoIndex - shoujihaoStr.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2571,7 +2571,7 @@ namespace TelleLia.Resume.RecAnaly
 
                 if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length) > getTxt.Length || (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length) < 0)
                 {
-                    B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, 4).Replace("：", "").Replace(":", "");
+                    B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, Math.Min(4, getTxt.Length - hukouDidanIndex - hukouDidanStr.Length)).Replace("：", "").Replace(":", "");
                 }
                 else
                 {
@@ -3998,7 +3998,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0115PhoneIndex - A0115PhoneStr.Length) > getTxt.Length)
                         {
-                            getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, 8).Replace("：", "").Replace(":", "");
+                            getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, Math.Min(8, getTxt.Length - A0115PhoneIndex - A0115PhoneStr.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -4019,7 +4019,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0187PhoneIndex - A0187PhoneStr.Length) > getTxt.Length)
                         {
-                            getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, 8).Replace("：", "").Replace(":", "");
+                            getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, Math.Min(8, getTxt.Length - A0187PhoneIndex - A0187PhoneStr.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -4040,7 +4040,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - shoujihaoIndex - shoujihaoStr.Length) > getTxt.Length)
                         {
-                            getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, 11).Replace("：", "").Replace(":", "");
+                            getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, Math.Min(11, getTxt.Length - shoujihaoIndex - shoujihaoStr.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -4080,7 +4080,7 @@ namespace TelleLia.Resume.RecAnaly
 
                     if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length) > getTxt.Length || (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length) < 0)
                     {
-                        B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, 4).Replace("：", "").Replace(":", "");
+                        B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, Math.Min(4, getTxt.Length - hukouDidanIndex - hukouDidanStr.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {

@@ -1011,7 +1011,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (a138Last == 1000000 || a138Last - ly_A0138 - strFlag_A0138.Length > getTxt.Length)
                         {
-                            str_Mobile = getTxt.Substring(ly_A0138 + strFlag_A0138.Length, 8).Replace("：", "").Replace(":", "");
+                            str_Mobile = getTxt.Substring(ly_A0138 + strFlag_A0138.Length, Math.Min(8, getTxt.Length - ly_A0138 - strFlag_A0138.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -1032,7 +1032,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (a139Last == 1000000 || a139Last - ly_A0139 - strFlag_A0139.Length > getTxt.Length)
                         {
-                            str_Mobile = getTxt.Substring(ly_A0139 + strFlag_A0139.Length, 8).Replace("：", "").Replace(":", "");
+                            str_Mobile = getTxt.Substring(ly_A0139 + strFlag_A0139.Length, Math.Min(8, getTxt.Length - ly_A0139 - strFlag_A0139.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -1053,7 +1053,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (a113_1Last == 1000000 || a113_1Last - ly_A0113_1 - strFlag_A0113_1.Length > getTxt.Length)
                         {
-                            str_Mobile = getTxt.Substring(ly_A0113_1 + strFlag_A0113_1.Length, 11).Replace("：", "").Replace(":", "");
+                            str_Mobile = getTxt.Substring(ly_A0113_1 + strFlag_A0113_1.Length, Math.Min(11, getTxt.Length - ly_A0113_1 - strFlag_A0113_1.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -1087,7 +1087,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (a211Last == 1000000 || a211Last - ly_A0211 - strFlag_A0211.Length > getTxt.Length || a211Last - ly_A0211 - strFlag_A0211.Length < 0)
                     {
-                        strworkstart = getTxt.Substring(ly_A0211 + strFlag_A0211.Length, 4).Replace("：", "").Replace(":", "");
+                        strworkstart = getTxt.Substring(ly_A0211 + strFlag_A0211.Length, Math.Min(4, getTxt.Length - ly_A0211 - strFlag_A0211.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2398,7 +2398,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (a138Last == 1000000 || a138Last - ly_A0138 - strFlag_A0138.Length > getTxt.Length)
                     {
-                        str_Mobile = getTxt.Substring(ly_A0138 + strFlag_A0138.Length, 8).Replace("：", "").Replace(":", "");
+                        str_Mobile = getTxt.Substring(ly_A0138 + strFlag_A0138.Length, Math.Min(8, getTxt.Length - ly_A0138 - strFlag_A0138.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2418,7 +2418,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (a139Last == 1000000 || a139Last - ly_A0139 - strFlag_A0139.Length > getTxt.Length)
                     {
-                        str_Mobile = getTxt.Substring(ly_A0139 + strFlag_A0139.Length, 8).Replace("：", "").Replace(":", "");
+                        str_Mobile = getTxt.Substring(ly_A0139 + strFlag_A0139.Length, Math.Min(8, getTxt.Length - ly_A0139 - strFlag_A0139.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2438,7 +2438,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (a113_1Last == 1000000 || a113_1Last - ly_A0113_1 - strFlag_A0113_1.Length > getTxt.Length)
                     {
-                        str_Mobile = getTxt.Substring(ly_A0113_1 + strFlag_A0113_1.Length, 11).Replace("：", "").Replace(":", "");
+                        str_Mobile = getTxt.Substring(ly_A0113_1 + strFlag_A0113_1.Length, Math.Min(11, getTxt.Length - ly_A0113_1 - strFlag_A0113_1.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2465,7 +2465,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (a211Last == 1000000 || a211Last - ly_A0211 - strFlag_A0211.Length > getTxt.Length || a211Last - ly_A0211 - strFlag_A0211.Length < 0)
                 {
-                    strworkstart = getTxt.Substring(ly_A0211 + strFlag_A0211.Length, 4).Replace("：", "").Replace(":", "");
+                    strworkstart = getTxt.Substring(ly_A0211 + strFlag_A0211.Length, Math.Min(4, getTxt.Length - ly_A0211 - strFlag_A0211.Length)).Replace("：", "").Replace(":", "");
                 }
                 else
                 {
@@ -3880,7 +3880,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (a138Last == 1000000 || a138Last - ly_A0138 - strFlag_A0138.Length > getTxt.Length)
                         {
-                            str_Mobile = getTxt.Substring(ly_A0138 + strFlag_A0138.Length, 8).Replace("：", "").Replace(":", "");
+                            str_Mobile = getTxt.Substring(ly_A0138 + strFlag_A0138.Length, Math.Min(8, getTxt.Length - ly_A0138 - strFlag_A0138.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -3901,7 +3901,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (a139Last == 1000000 || a139Last - ly_A0139 - strFlag_A0139.Length > getTxt.Length)
                         {
-                            str_Mobile = getTxt.Substring(ly_A0139 + strFlag_A0139.Length, 8).Replace("：", "").Replace(":", "");
+                            str_Mobile = getTxt.Substring(ly_A0139 + strFlag_A0139.Length, Math.Min(8, getTxt.Length - ly_A0139 - strFlag_A0139.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -3922,7 +3922,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (a113_1Last == 1000000 || a113_1Last - ly_A0113_1 - strFlag_A0113_1.Length > getTxt.Length)
                         {
-                            str_Mobile = getTxt.Substring(ly_A0113_1 + strFlag_A0113_1.Length, 11).Replace("：", "").Replace(":", "");
+                            str_Mobile = getTxt.Substring(ly_A0113_1 + strFlag_A0113_1.Length, Math.Min(11, getTxt.Length - ly_A0113_1 - strFlag_A0113_1.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -3956,7 +3956,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (a211Last == 1000000 || a211Last - ly_A0211 - strFlag_A0211.Length > getTxt.Length || a211Last - ly_A0211 - strFlag_A0211.Length < 0)
                     {
-                        strworkstart = getTxt.Substring(ly_A0211 + strFlag_A0211.Length, 4).Replace("：", "").Replace(":", "");
+                        strworkstart = getTxt.Substring(ly_A0211 + strFlag_A0211.Length, Math.Min(4, getTxt.Length - ly_A0211 - strFlag_A0211.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {

@@ -727,7 +727,7 @@ namespace TelleLia.Resume.RecAnaly
             if (index_A016505 > 0)
             {
                 // Only the first two characters after the label, such as a city name, are kept.
-                A0165_Hope_diqy = getTxt.Substring(index_A016505 + A0165_A016505.Length, 2);
+                A0165_Hope_diqy = getTxt.Substring(index_A016505 + A0165_A016505.Length, Math.Min(2, getTxt.Length - index_A016505 - A0165_A016505.Length));
             }
             // The greedy ".*" reaches to the last "元目" on the same line. "目" is the first
             // character of the following "目前薪水" label.
@@ -1740,7 +1740,7 @@ namespace TelleLia.Resume.RecAnaly
             string A0165_Hope_diqy = "";
             if (index_A016505 > 0)
             {
-                A0165_Hope_diqy = getTxt.Substring(index_A016505 + A0165_A016505.Length, 2);
+                A0165_Hope_diqy = getTxt.Substring(index_A016505 + A0165_A016505.Length, Math.Min(2, getTxt.Length - index_A016505 - A0165_A016505.Length));
             }
             string A0197_Hope_salary_Regex = @"期望薪水.*\d{1,10}元目";
             string A0197_Hope_salary = "期望薪水：";

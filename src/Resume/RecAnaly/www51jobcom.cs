@@ -842,7 +842,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if ((num23 == 1000000) || ((num23 - mark42cellIndex) - mark42cell.Length > getTxt.Length))
                     {
-                        phone = getTxt.Substring(mark42cellIndex + mark42cell.Length, 11).Replace("：", "").Replace(":", "");
+                        phone = getTxt.Substring(mark42cellIndex + mark42cell.Length, Math.Min(11, getTxt.Length - mark42cellIndex - mark42cell.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -1896,7 +1896,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if ((num30 == 1000000) || ((num30 - mark58Index) - mark58cell.Length > getTxt.Length))
                     {
-                        phone = getTxt.Substring(mark58Index + mark58cell.Length, 11).Replace("：", "").Replace(":", "");
+                        phone = getTxt.Substring(mark58Index + mark58cell.Length, Math.Min(11, getTxt.Length - mark58Index - mark58cell.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2889,7 +2889,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if ((num30 == 1000000) || ((num30 - mark58Index) - mark58cell.Length > getTxt.Length))
                     {
-                        phone = getTxt.Substring(mark58Index + mark58cell.Length, 11).Replace("：", "").Replace(":", "");
+                        phone = getTxt.Substring(mark58Index + mark58cell.Length, Math.Min(11, getTxt.Length - mark58Index - mark58cell.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -3797,7 +3797,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if ((num21 == 1000000) || ((num21 - mark42cellIndex) - mark42cell.Length > getTxt.Length))
                     {
-                        phone = getTxt.Substring(mark42cellIndex + mark42cell.Length, 11).Replace("：", "").Replace(":", "");
+                        phone = getTxt.Substring(mark42cellIndex + mark42cell.Length, Math.Min(11, getTxt.Length - mark42cellIndex - mark42cell.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -4005,7 +4005,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if ((num30 == 1000000) || ((num30 - workingnameIndex) - workingname.Length > getTxt.Length))
                     {
-                        f4 = getTxt.Substring(workingnameIndex + workingname.Length, 11).Replace("：", "").Replace(":", "");
+                        f4 = getTxt.Substring(workingnameIndex + workingname.Length, Math.Min(11, getTxt.Length - workingnameIndex - workingname.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {

@@ -1241,7 +1241,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (indexTemp == 1000000 || (indexTemp - b52Flag - b52.Length) > getTxt.Length)
                     {
-                        employeeOffer = (getTxt.Substring(b52Flag + b52.Length, 11)).Replace("：", "").Replace(":", "").Replace("'", "''");
+                        employeeOffer = (getTxt.Substring(b52Flag + b52.Length, Math.Min(11, getTxt.Length - b52Flag - b52.Length))).Replace("：", "").Replace(":", "").Replace("'", "''");
                     }
                     else
                     {

@@ -846,7 +846,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (min == 1000000 || min - i_GzjlJ - labYXK.Length > getTxt.Length)
                         {
-                            dw = getTxt.Substring(i_GzjlJ + labYXK.Length, 11).Replace("：", "").Replace(":", "");
+                            dw = getTxt.Substring(i_GzjlJ + labYXK.Length, Math.Min(11, getTxt.Length - i_GzjlJ - labYXK.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -866,7 +866,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (min == 1000000 || min - i_DZYXW - labDzyXsX.Length > getTxt.Length)
                         {
-                            dw = getTxt.Substring(i_DZYXW + labDzyXsX.Length, 11).Replace("：", "").Replace(":", "");
+                            dw = getTxt.Substring(i_DZYXW + labDzyXsX.Length, Math.Min(11, getTxt.Length - i_DZYXW - labDzyXsX.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -886,7 +886,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (min == 1000000 || min - i_CSNY17 - lbSQYY17.Length > getTxt.Length)
                         {
-                            dw = getTxt.Substring(i_CSNY17 + lbSQYY17.Length, 11).Replace("：", "").Replace(":", "");
+                            dw = getTxt.Substring(i_CSNY17 + lbSQYY17.Length, Math.Min(11, getTxt.Length - i_CSNY17 - lbSQYY17.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -916,7 +916,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (min == 1000000 || min - i_CSNY32 - lbSQYY32.Length > getTxt.Length)
                     {
-                        hj = getTxt.Substring(i_CSNY32 + lbSQYY32.Length, 4).Replace("：", "").Replace(":", "");
+                        hj = getTxt.Substring(i_CSNY32 + lbSQYY32.Length, Math.Min(4, getTxt.Length - i_CSNY32 - lbSQYY32.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2218,7 +2218,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (min == 1000000 || min - i_GzjlJ - labYXK.Length > getTxt.Length)
                     {
-                        dw = getTxt.Substring(i_GzjlJ + labYXK.Length, 11).Replace("：", "").Replace(":", "");
+                        dw = getTxt.Substring(i_GzjlJ + labYXK.Length, Math.Min(11, getTxt.Length - i_GzjlJ - labYXK.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2238,7 +2238,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (min == 1000000 || min - i_DZYXW - labDzyxsx.Length > getTxt.Length)
                     {
-                        dw = getTxt.Substring(i_DZYXW + labDzyxsx.Length, 11).Replace("：", "").Replace(":", "");
+                        dw = getTxt.Substring(i_DZYXW + labDzyxsx.Length, Math.Min(11, getTxt.Length - i_DZYXW - labDzyxsx.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2258,7 +2258,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if (min == 1000000 || min - i_CSNY17 - lbSQYY17.Length > getTxt.Length)
                     {
-                        dw = getTxt.Substring(i_CSNY17 + lbSQYY17.Length, 11).Replace("：", "").Replace(":", "");
+                        dw = getTxt.Substring(i_CSNY17 + lbSQYY17.Length, Math.Min(11, getTxt.Length - i_CSNY17 - lbSQYY17.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -2287,7 +2287,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (min == 1000000 || min - i_CSNY32 - lbSQYY32.Length > getTxt.Length)
                 {
-                    hj = getTxt.Substring(i_CSNY32 + lbSQYY32.Length, 4).Replace("：", "").Replace(":", "");
+                    hj = getTxt.Substring(i_CSNY32 + lbSQYY32.Length, Math.Min(4, getTxt.Length - i_CSNY32 - lbSQYY32.Length)).Replace("：", "").Replace(":", "");
                 }
                 else
                 {

@@ -689,7 +689,7 @@ namespace TelleLia.Resume.RecAnaly
 
                         if (indexbase == 1000000 || indexbase - homePhoneNum - homePhone.Length > getTxt.Length)
                         {
-                            wantWageStr = getTxt.Substring(homePhoneNum + homePhone.Length, 11).Replace("：", "").Replace(":", "");
+                            wantWageStr = getTxt.Substring(homePhoneNum + homePhone.Length, Math.Min(11, getTxt.Length - homePhoneNum - homePhone.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
@@ -712,7 +712,7 @@ namespace TelleLia.Resume.RecAnaly
 
                         if (indexbase == 1000000 || indexbase - cellPhoneNum - cellPhone.Length > getTxt.Length)
                         {
-                            wantWageStr = getTxt.Substring(cellPhoneNum + cellPhone.Length, 11).Replace("：", "").Replace(":", "");
+                            wantWageStr = getTxt.Substring(cellPhoneNum + cellPhone.Length, Math.Min(11, getTxt.Length - cellPhoneNum - cellPhone.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {

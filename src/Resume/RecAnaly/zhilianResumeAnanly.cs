@@ -332,7 +332,7 @@ namespace TelleLia.Resume.RecAnaly
 
             if (intLocation > 0)
             {
-                A0122 = getTxt.Substring(intLocation + getInclLocation.Length, 2).Trim();
+                A0122 = getTxt.Substring(intLocation + getInclLocation.Length, Math.Min(2, getTxt.Length - intLocation - getInclLocation.Length)).Trim();
             }
             else
             {
@@ -341,7 +341,7 @@ namespace TelleLia.Resume.RecAnaly
 
                 if (intLocation > 0)
                 {
-                    A0122 = getTxt.Substring(intLocation + getInclLocation.Length, 2).Trim();
+                    A0122 = getTxt.Substring(intLocation + getInclLocation.Length, Math.Min(2, getTxt.Length - intLocation - getInclLocation.Length)).Trim();
                 }
             }
 
@@ -350,7 +350,7 @@ namespace TelleLia.Resume.RecAnaly
 
             if (intHukou > 0)
             {
-                A0117 = getTxt.Substring(intHukou + getInclHukou.Length, 2).Trim();
+                A0117 = getTxt.Substring(intHukou + getInclHukou.Length, Math.Min(2, getTxt.Length - intHukou - getInclHukou.Length)).Trim();
             }
 
             string F12 = "";
@@ -1115,7 +1115,7 @@ namespace TelleLia.Resume.RecAnaly
 
             if (intLocation > 0)
             {
-                A0122 = getTxt.Substring(intLocation + getInclLocation.Length, 2).Trim();
+                A0122 = getTxt.Substring(intLocation + getInclLocation.Length, Math.Min(2, getTxt.Length - intLocation - getInclLocation.Length)).Trim();
             }
             else
             {
@@ -1124,7 +1124,7 @@ namespace TelleLia.Resume.RecAnaly
 
                 if (intLocation > 0)
                 {
-                    A0122 = getTxt.Substring(intLocation + getInclLocation.Length, 2).Trim();
+                    A0122 = getTxt.Substring(intLocation + getInclLocation.Length, Math.Min(2, getTxt.Length - intLocation - getInclLocation.Length)).Trim();
                 }
             }
 
@@ -1133,7 +1133,7 @@ namespace TelleLia.Resume.RecAnaly
 
             if (intHukou > 0)
             {
-                A0117 = getTxt.Substring(intHukou + getInclHukou.Length, 2).Trim();
+                A0117 = getTxt.Substring(intHukou + getInclHukou.Length, Math.Min(2, getTxt.Length - intHukou - getInclHukou.Length)).Trim();
             }
 
             string F12 = "";
