@@ -147,11 +147,10 @@ namespace TelleLia.Resume
                 }
             }
             // A counter above 1 after the loop means the data ended partway through a multi-byte
-            // character. This case throws, while bad bytes inside the data return false, so
-            // callers of GetEncoding must be ready for an exception on a truncated buffer.
+            // character, which returns false like bad bytes inside the data.
             if (charByteCounter > 1)
             {
-                throw new Exception("非预期的byte格式");
+                return false;
             }
 
             return true;
