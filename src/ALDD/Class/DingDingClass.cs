@@ -180,7 +180,18 @@ namespace TelleLia.ALDD.Class
             }
           
             THRDAL mydb = new THRDAL();
-            mydb.ExecuteNonQuery(cmd);
+            try
+            {
+                if (!mydb.ExecuteNonQuery(cmd))
+                {
+                    mydb.RollBack();
+                    throw mydb.LastException;
+                }
+            }
+            finally
+            {
+                mydb.Close();
+            }
         }
     }
 }
