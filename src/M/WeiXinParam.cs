@@ -19,7 +19,7 @@ namespace TelleLia.M
             try
             {
                 drModuleAtt = thrdal.ExecuteReader(@"select A01WeixinIdField from WeiXin_Paras where ParaName='默认'");
-                if (drModuleAtt.Read())
+                if (drModuleAtt.Read() && !drModuleAtt.IsDBNull(0))
                 {
                     this.A01WeiXinIdFeild = drModuleAtt.GetString(0);
                 }
