@@ -168,6 +168,10 @@ namespace HrBLL.Tests
                 + "insert into H02 (BM0000,ParentBM,Grade,EndMark) values ('01','',0,0),('0101','01',1,1)");
             Assert.True(new PerIndex("0103") { AddNewMode = "ADDNEXT", SaleChild = "01" }.CopyIndex());
             Assert.Equal("010301", TestDb.Scalar("select ParentBM from H17 where BM0000='01030101'"));
+            // the bounds of a grading row linked to no grade stay
+            TestDb.Exec("insert into H12 (id,BM0000) values (5,'0103'); insert into H18 (BM0000,H1803,MaxValue,MinValue) values ('0201','完成',100,60)");
+            Assert.True(new PerIndex("0103").UpdateBedfellow());
+            Assert.Equal(100m, System.Convert.ToDecimal(TestDb.Scalar("select MaxValue from H18 where BM0000='0201'")));
         }
 
         [Fact]
@@ -319,6 +323,9 @@ namespace HrBLL.Tests
         public void A9_FeedBack_StatusListsThePlansStillOpen()
         {
             TestDb.Exec("insert into H22 (H2101,H12id,pid,state) values (1,5,'7,8',0)");
+            Assert.Equal("7,", new FeedBack().GetStatus("01", "1"));
+            // every plan's row is read, the last one too
+            TestDb.Exec("delete from H22; insert into H22 (H2101,H12id,pid,state) values (1,5,'7',0),(2,5,'8',1)");
             Assert.Equal("7,", new FeedBack().GetStatus("01", "1"));
         }
 

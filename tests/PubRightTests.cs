@@ -325,6 +325,12 @@ namespace HrBLL.Tests
             HrCal.CheckTimingCal();
             Assert.Equal(5, TestDb.Scalar("select count(*) from A01 where JoinDays = 7"));
             Assert.Equal(DateTime.Today, new HrCal(saved.CalId).LastTime.Date);
+            // under right control the filter holds for the whole condition of the statement
+            saved.Expression = "update A01 set TeamCount = (select 9 where 1 = 1) where A0188 = 4 or A0188 = 2";
+            saved.RightControl = 1;
+            Assert.True(saved.UpdateCal());
+            Assert.True(new HrCal(saved.CalId).ExecuteCal(5, ref message));
+            Assert.Equal(0, TestDb.Scalar("select count(*) from A01 where A0188 = 4 and TeamCount = 9"));
 
             Assert.True(saved.DeleteCal(saved.CalId));
             Assert.Empty(HrCal.GetCalList(""));
