@@ -1,4 +1,4 @@
--- SQLite schema of the tables and views the jobs read and write (the product's database is SQL Server).
+-- SQLite schema of the tables and views the code reads and writes (the product's database is SQL Server).
 -- Files in db/ are run in name order: this one holds the tables that many areas share.
 
 -- SQL Server's catalogue, as the SQLite branches query it

@@ -6,17 +6,17 @@
 CREATE TABLE sysprocedures (name NVARCHAR(100) COLLATE NOCASE PRIMARY KEY, params NVARCHAR(400) COLLATE NOCASE, body NVARCHAR(4000) COLLATE NOCASE);
 
 INSERT INTO sysprocedures (name, params, body) VALUES
--- P1 staff log-in: the user's A0188 when the user name and the stored password (EncryptCommonPassword) match
+-- staff log-in: the user's A0188 when the user name and the stored password (EncryptCommonPassword) match
 ('CheckIn', '@UserName,@PassWord',
  'select A0188 from A01 where A0190 = @UserName and PasswordString = @PassWord and Deleted = 0'),
--- P14 sequence numbers: a sequence not yet in WebSequences starts at 1
+-- sequence numbers: a sequence not yet in WebSequences starts at 1
 ('GetNextSeqValue', '@SeqName',
  'insert into WebSequences (SeqName, CurrentValue) select @SeqName, 0 where not exists (select 1 from WebSequences where SeqName = @SeqName);
   update WebSequences set CurrentValue = CurrentValue + 1 where SeqName = @SeqName;
   select CurrentValue from WebSequences where SeqName = @SeqName'),
 ('GetSeqValue', '@SeqName',
  'select CurrentValue from WebSequences where SeqName = @SeqName'),
--- P25 grid settings, in the rows GridClass.GetPageSize, GetNumRecord and GetFrozenColumnsCount read
+-- grid settings, in the rows GridClass.GetPageSize, GetNumRecord and GetFrozenColumnsCount read
 ('SetGridPageSize', '@FuncCode,@UserId,@PageSize',
  'update WebGridPageSize set Size = @PageSize where Func_Code = @FuncCode and A0188 = @UserId;
   insert into WebGridPageSize (Func_Code, A0188, Size) select @FuncCode, @UserId, @PageSize

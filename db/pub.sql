@@ -1,4 +1,4 @@
--- Pub, HRPublic, Authorize and the small folders (jobs P1-P36, issue 5): rights, messages, prompts,
+-- Pub, HRPublic, Authorize and the small folders: rights, messages, prompts,
 -- auto-calculation, languages, attendance and self-service settings, outgoing queues.
 
 -- roles and what they grant

@@ -21,8 +21,8 @@ dal.ExecuteNonQuery("insert into DormCode (BM0000, MC0000, EndMark) values ('010
 dal.ExecuteNonQuery("insert into WebGridPageSize (Func_Code, A0188, Size) values ('EmpList', 1, 25)");
 dal.Close();
 
-// E24: look a dormitory up by its code
+// look a dormitory up by its code
 DormClass dorm = new DormClass("0101");
 Console.WriteLine("Dorm " + dorm.BM0000 + ": " + dorm.MC0000);
-// P25: a user's grid page size (read through the cache)
+// a user's grid page size (read through the cache)
 Console.WriteLine("Page size of EmpList for user 1: " + GridClass.GetPageSize("EmpList", "1"));

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace HrBLL.Tests
 {
-    /// <summary>D1–D8: table, field and form metadata, the table designer, code lists, catalogues, condition vocabulary.</summary>
+    /// <summary>Table, field and form metadata, the table designer, code lists, catalogues, condition vocabulary.</summary>
     public class DBObjectTests
     {
         private static int Count(string sql)

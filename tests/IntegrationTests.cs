@@ -18,7 +18,7 @@ using Xunit;
 namespace HrBLL.Tests
 {
     /// <summary>
-    /// Jobs I3, I5-I10 (issue 10) on a SQLite database from db/; the directory is Debian's slapd on 127.0.0.1:389,
+    /// The directory, IDM, e-sign, door-access, DingTalk and WeChat Work links on a SQLite database from db/; the directory is Debian's slapd on 127.0.0.1:389,
     /// started by tests/ldap/start-slapd.sh; the IDM and door-access services are the stand-ins in stubs/Services.
     /// </summary>
     public class IntegrationTests
@@ -44,7 +44,7 @@ namespace HrBLL.Tests
                 + adName + "','1999-01-01','" + adPath + "','" + Svc + "','svc-pass','离职','A0101')");
         }
 
-        // I3: the service account finds the user by sAMAccountName under the ADPath's DC= parts, then the user binds
+        // the service account finds the user by sAMAccountName under the ADPath's DC= parts, then the user binds
         [Theory]
         [InlineData("LDAP://127.0.0.1/DC=example,DC=test")]
         [InlineData("LDAP://127.0.0.1/OU=Staff,DC=example,DC=test")]
@@ -58,7 +58,7 @@ namespace HrBLL.Tests
             Assert.False(ADHelper.ADHelper.Login2("127.0.0.1", "zhangsan*", "right-pass"));
         }
 
-        // P1's directory form: the account's WebADServer row names a host without LDAP://, so HrUserFun.Login checks it through Login2
+        // the directory form of log-in: the account's WebADServer row names a host without LDAP://, so HrUserFun.Login checks it through Login2
         [Fact]
         public void P1_AdLogIn_ChecksThePasswordInTheDirectory()
         {
@@ -96,7 +96,7 @@ namespace HrBLL.Tests
             }
         }
 
-        // I1 for a BELBELIX row: a new person is written to the directory and can then log in through it
+        // a BELBELIX row: a new person is written to the directory and can then log in through it
         [Fact]
         public void UpdateDA_BelbelixRowWritesPeople()
         {
@@ -113,7 +113,7 @@ namespace HrBLL.Tests
             Assert.False(ADHelper.ADHelper.Login2("127.0.0.1", account, "p7"));
         }
 
-        // I5: the IDM service checks the signed headers and the user's password
+        // the IDM service checks the signed headers and the user's password
         [Fact]
         public void IdmLogin_SignedRequestAndPassword()
         {
@@ -127,7 +127,7 @@ namespace HrBLL.Tests
             }
         }
 
-        // I6: a token is 20 bytes, the user name, then SHA-1 of the token with its last 20 bytes set to the key
+        // a token is 20 bytes, the user name, then SHA-1 of the token with its last 20 bytes set to the key
         [Fact]
         public void KKLogin_TokenLayoutAndKey()
         {
@@ -141,7 +141,7 @@ namespace HrBLL.Tests
             Assert.False(KKLogin.CompareKey(token, Convert.ToBase64String(key)));
         }
 
-        // I7: settings from the 默认 row; Content-MD5 and the HMAC-SHA256 signature of a known body and key
+        // e-sign settings from the 默认 row; Content-MD5 and the HMAC-SHA256 signature of a known body and key
         [Fact]
         public void ESign_SettingsMd5AndSignature()
         {
@@ -165,7 +165,7 @@ namespace HrBLL.Tests
             return door;
         }
 
-        // I8: the token is fetched with the RSA-encrypted password; the data to send comes from stored procedures (SQL Server)
+        // door access: the token is fetched with the RSA-encrypted password; the data to send comes from stored procedures (SQL Server)
         [Fact]
         public void DoorAccess_TokenThenStoredProcedures()
         {
@@ -182,7 +182,7 @@ namespace HrBLL.Tests
             }
         }
 
-        // I9: DingTalk settings and the punch log
+        // DingTalk settings and the punch log
         [Fact]
         public void DingDing_SettingsAndLog()
         {
@@ -198,7 +198,7 @@ namespace HrBLL.Tests
             Assert.Equal("userList:u1,u2,time:2026-12-01,Msg:ok", TestDb.Scalar("select ErrMsg from DdAttCardlog where OpName='7' and AcquisitionType='手动'"));
         }
 
-        // I10: WeChat Work settings (defaults for empty fields) and the check-in log
+        // WeChat Work settings (defaults for empty fields) and the check-in log
         [Fact]
         public void WeiXin_SettingsAndLog()
         {
@@ -215,7 +215,7 @@ namespace HrBLL.Tests
             Assert.True(wx.CompareDate("2020-01-31", "2020-03-01"));
         }
 
-        // I9, I10: IF NOT EXISTS … BEGIN insert … END stores each punch once
+        // DingTalk and WeChat Work: IF NOT EXISTS … BEGIN insert … END stores each punch once
         [Fact]
         public void DingDingAndWeiXin_PunchesAreStoredOnce()
         {

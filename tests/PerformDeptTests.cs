@@ -5,7 +5,7 @@ using Xunit;
 
 namespace HrBLL.Tests
 {
-    /// <summary>Job A12: the department-level appraisal module (TelleLia.PerformDept) on SQLite.</summary>
+    /// <summary>The department-level appraisal module (TelleLia.PerformDept) on SQLite.</summary>
     public class PerformDeptTests
     {
         public PerformDeptTests()

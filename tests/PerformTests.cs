@@ -8,7 +8,7 @@ using Xunit;
 
 namespace HrBLL.Tests
 {
-    /// <summary>Appraisal jobs A1–A11 (TelleLia.Perform) on SQLite.</summary>
+    /// <summary>Appraisal (TelleLia.Perform) on SQLite.</summary>
     public class PerformTests
     {
         public PerformTests()

@@ -11,7 +11,7 @@ using Xunit;
 namespace HrBLL.Tests
 {
     /// <summary>
-    /// Jobs P1-P3, P5-P12, P15-P18, P21, P34 of issue 5 and the rules they rest on: the right filters'
+    /// Log-in, rights and the rules they rest on: the right filters'
     /// branches and HrSqlFun.HandleParamSql. User 5 holds role 1; the department tree is 01 (root),
     /// 0101 and 0102 (a leaf).
     /// </summary>

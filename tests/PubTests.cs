@@ -20,7 +20,7 @@ using Xunit;
 
 namespace HrBLL.Tests
 {
-    /// <summary>Jobs P4, P13, P19-P36 of issue 5 on a SQLite database made from db/.</summary>
+    /// <summary>The Pub, HRPublic and small folders' services on a SQLite database made from db/.</summary>
     public class PubTests
     {
         public PubTests()

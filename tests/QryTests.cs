@@ -6,7 +6,7 @@ using Xunit;
 
 namespace HrBLL.Tests
 {
-    /// <summary>Q1–Q4: condition sets, saved query suites, suite classes, personal filters.</summary>
+    /// <summary>Condition sets, saved query suites, suite classes, personal filters.</summary>
     public class QryTests
     {
         private static int Count(string sql)

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace HrBLL.Tests
 {
-    /// <summary>R1–R5: report catalogue, result files, parameters, preparing the SQL, filter trees.</summary>
+    /// <summary>Report catalogue, result files, parameters, preparing the SQL, filter trees.</summary>
     public class RptTests
     {
         private const string Other = "<RptType>1</RptType><PageType>4</PageType><MaxRow>40</MaxRow><RptClass>人事</RptClass><MainSql>select A0101 from A01 where A0188=:A0188</MainSql>"

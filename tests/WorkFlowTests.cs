@@ -7,7 +7,7 @@ using Xunit;
 namespace HrBLL.Tests
 {
     /// <summary>
-    /// The workflow jobs through eWorkFlow with WebParams eWorkFlowVersion=2 (engine 2), on a leave
+    /// The workflow through eWorkFlow with WebParams eWorkFlowVersion=2 (engine 2), on a leave
     /// form LV01: flow 1 is begin → n1 (dealer 2) → n2 (dealer 3) → end; 1 applies, 4 and 5 stand by.
     /// </summary>
     public class WorkFlowTests
@@ -339,7 +339,7 @@ insert into EasyApproveGrade (BM0000, MC0000, Condition, Grade) values ('0901', 
             Assert.Equal(0, WorkFlowParas.Get().ReApproveAfterRefuse);
         }
 
-        // W15: the look-up's join hints run; with no check procedure set the step may go on
+        // the look-up's join hints run; with no check procedure set the step may go on
         [Fact]
         public void W15_PassAndRefuseCheck_WithNoCheckProcedureRaisesNoObjection()
         {

@@ -10,8 +10,8 @@ using Microsoft.Data.Sqlite;
 namespace MyHRDAL
 {
     /// <summary>
-    /// SQLite 代替 SQL Server 时，让作业 SQL 中用到的 SQL Server 写法在 SQLite 上可用：
-    /// 函数注册到连接上（isnull 是 SQLite 的关键字，改写为 ifnull），其余几种写法在执行前改写。只处理作业用到的写法。
+    /// SQLite 代替 SQL Server 时，让本库 SQL 中用到的 SQL Server 写法在 SQLite 上可用：
+    /// 函数注册到连接上（isnull 是 SQLite 的关键字，改写为 ifnull），其余几种写法在执行前改写。只处理本库用到的写法。
     /// </summary>
     internal static class SqliteDialect
     {
@@ -56,7 +56,7 @@ namespace MyHRDAL
         {
             SqliteConnection connection = new SqliteConnection(connectString);
             connection.Open();
-            // SQL Server 允许一个连接读着时另一个连接写入（作业常这样做）；SQLite 要 WAL 日志模式才行
+            // SQL Server 允许一个连接读着时另一个连接写入（本库常这样做）；SQLite 要 WAL 日志模式才行
             using (SqliteCommand wal = connection.CreateCommand()) { wal.CommandText = "PRAGMA journal_mode=WAL"; wal.ExecuteNonQuery(); }
             connection.CreateFunction("getdate", () => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             connection.CreateFunction("len", (string value) => value?.TrimEnd(' ').Length);

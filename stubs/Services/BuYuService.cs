@@ -1,4 +1,4 @@
-// Stand-in for the BuYu CV-parsing service that TelleLia.Resume.BuYuResumeAnaly posts to (job C4). It parses
+// Stand-in for the BuYu CV-parsing service that TelleLia.Resume.BuYuResumeAnaly posts to. It parses
 // nothing: it checks the account sent, then answers in the BuYuResumeResult shape built from what was sent. The
 // file's "key=value" lines become the fields of data (digits as numbers), its text becomes original_text, an
 // address the file names (chi_current_address=…, chi_expected_address=…, eng_…) becomes the one entry of its

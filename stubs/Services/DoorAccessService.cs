@@ -1,4 +1,4 @@
-// Stand-in for the door-access platform that TelleLia.ThirdPart.ICCMenJin talks to (job I8). It hands out an RSA
+// Stand-in for the door-access platform that TelleLia.ThirdPart.ICCMenJin talks to. It hands out an RSA
 // public key, issues a token when the user name, the password (encrypted with that key), client id and secret are
 // right, and then wants "bearer <token>" on every other call: the swipe-record pages are served from the records it
 // holds (pageNum/pageSize as sent); department and person calls are recorded and answered with a new id.

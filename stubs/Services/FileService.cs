@@ -1,4 +1,4 @@
-// Stand-in for a web server holding attachment files (the Url1 links that TelleLia.Emp.EmpDoc downloads, job E16):
+// Stand-in for a web server holding attachment files (the Url1 links that TelleLia.Emp.EmpDoc downloads):
 // it serves the one file it holds at its path, and answers 404 for any other path. Test code only.
 using System.Net;
 

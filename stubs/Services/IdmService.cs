@@ -1,4 +1,4 @@
-// Stand-in for the IDM log-in service that TelleLia.AD.LandedorLogin.QueryUser posts to (job I5). It checks the signed
+// Stand-in for the IDM log-in service that TelleLia.AD.LandedorLogin.QueryUser posts to. It checks the signed
 // headers the way the code makes them (encodekey = SHA-256 hex of appuser + randomcode + timestamp + "{key}",
 // sign = MD5 hex of body + "&" + key) and answers resultCode 1601 for a user and password it holds, 1602 otherwise.
 using System.Collections.Generic;

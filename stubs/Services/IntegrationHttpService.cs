@@ -1,4 +1,4 @@
-// Base of the integration jobs' HTTP stand-ins (IdmService, DoorAccessService): an HttpListener on 127.0.0.1 with a
+// Base of the integration HTTP stand-ins (IdmService, DoorAccessService): an HttpListener on 127.0.0.1 with a
 // free port, answering each request from Handle on a background thread. Test code only.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// Stand-in for the Mesoor CV-parsing service that TelleLia.Resume.MesoorResumeAnaly posts the file to (job C5),
+// Stand-in for the Mesoor CV-parsing service that TelleLia.Resume.MesoorResumeAnaly posts the file to,
 // cloud or local. It parses nothing: it answers in the MesoorResumeModel shape built from what was sent. The
 // file's "key=value" lines become the fields of basic (birthday as {iso}); skill= and language= lines become one
 // entry of skills and languages; every other list is empty.
