@@ -91,40 +91,40 @@ namespace TelleLia.Pub
             THRDAL dh = new THRDAL();
             // Same column order as the single-module constructor; both depend on it.
             DbDataReader dr = dh.ExecuteReader("select ModuleId,ModuleName,MainTable,KeyFields,AnnexKeys,Enus,Zhtw,OtherLanguage  from WebModuleInfo");
-            ArrayList arjob = new ArrayList();
+            ArrayList modules = new ArrayList();
             HrModule[] t;
 
             if (dr != null)
             {
                 while (dr.Read())
                 {
-                    HrModule jobname = new HrModule();
-                    jobname.ModuleId = dr[0].ToString();
-                    jobname.ModuleName = dr[1].ToString();
+                    HrModule module = new HrModule();
+                    module.ModuleId = dr[0].ToString();
+                    module.ModuleName = dr[1].ToString();
                     if (!dr.IsDBNull(2))
                     {
-                        jobname.MainTable = dr[2].ToString();
+                        module.MainTable = dr[2].ToString();
                     }
                     if (!dr.IsDBNull(3))
                     {
-                        jobname.KeyFields = dr[3].ToString();
+                        module.KeyFields = dr[3].ToString();
                     }
                     if (!dr.IsDBNull(4))
                     {
-                        jobname.AnnexFields = dr[4].ToString();
+                        module.AnnexFields = dr[4].ToString();
                     }
-                    jobname.Enus = dr[5].ToString();
-                    jobname.Zhtw = dr[6].ToString();
-                    jobname.OtherLanguage = dr[7].ToString();
-                    arjob.Add(jobname);
+                    module.Enus = dr[5].ToString();
+                    module.Zhtw = dr[6].ToString();
+                    module.OtherLanguage = dr[7].ToString();
+                    modules.Add(module);
                 }
                 dr.Close();
             }
             dh.Close();
-            t = new HrModule[arjob.Count];
-            for (int i = 0; i < arjob.Count; i++)
+            t = new HrModule[modules.Count];
+            for (int i = 0; i < modules.Count; i++)
             {
-                t[i] = (HrModule)arjob[i];
+                t[i] = (HrModule)modules[i];
             }
             return t;
 

@@ -1562,12 +1562,12 @@ namespace TelleLia.Pub
                 HrLogClass.WriteLog(a0190 + "的ADNo:" + adServer, "AD登录");
                 if (string.IsNullOrEmpty(adServer))
                 {
-                    var userName742 = GetA0190ByLoginName(userName);
-                    if (string.IsNullOrEmpty(userName742))
+                    var mappedA0190 = GetA0190ByLoginName(userName);
+                    if (string.IsNullOrEmpty(mappedA0190))
                     {
                         return -1;
                     }
-                    return Login(userName742, password, hasEncrypt);
+                    return Login(mappedA0190, password, hasEncrypt);
                 }
                 userName = Employee.GetUserNameBy(a0190);
                 if (string.IsNullOrEmpty(userName))

@@ -405,12 +405,12 @@ namespace TelleLia.Pub
             {
                 var webDeptAssigns = new List<List<WebDeptAssign>>(); 
 
-                var func1 = GetWebActorAssigns(userId);
-                var func2 = GetWebDeptAssign();
+                var actorAssigns = GetWebActorAssigns(userId);
+                var deptAssigns = GetWebDeptAssign();
 
-                foreach (var actorAssign in func1)
+                foreach (var actorAssign in actorAssigns)
                 {
-                    var deptAssignLists = func2.FindAll(t => t.ActorId == actorAssign.ActorId).OrderBy(t => t.Dept_Code).ToList();
+                    var deptAssignLists = deptAssigns.FindAll(t => t.ActorId == actorAssign.ActorId).OrderBy(t => t.Dept_Code).ToList();
                     webDeptAssigns.Add(deptAssignLists);
                 }
                 return webDeptAssigns;
@@ -472,11 +472,11 @@ namespace TelleLia.Pub
             return CacheFactory.GetCacheManager().GetCache("BLL-Rgt").Get($"20-{userId}-{TableName}", () =>
             {
                 var webDeptAssigns = new List<List<WebMulOrgAssign>>(); 
-                var func1 = GetWebActorAssigns(userId);
-                var func2 = GetWebMulOrgAssign(TableName);
-                foreach (var actorAssign in func1)
+                var actorAssigns = GetWebActorAssigns(userId);
+                var mulOrgAssigns = GetWebMulOrgAssign(TableName);
+                foreach (var actorAssign in actorAssigns)
                 {
-                    var webDeptAssignLists = func2.FindAll(t => t.ActorId == actorAssign.ActorId).OrderBy(t => t.OrgCode).ToList();                   
+                    var webDeptAssignLists = mulOrgAssigns.FindAll(t => t.ActorId == actorAssign.ActorId).OrderBy(t => t.OrgCode).ToList();                   
                     webDeptAssigns.Add(webDeptAssignLists);
                 }
                 return webDeptAssigns;
@@ -539,11 +539,11 @@ namespace TelleLia.Pub
         public static List<Code> GetCodesInRight(string tableName, string funcCode, int userId, int withParentAndChild)
         {
             tableName = tableName.ToUpper();
-            var w0030T0031Codes = RightCode.GetRightCodes(tableName);
+            var rightCodes = RightCode.GetRightCodes(tableName);
             // -99 bypasses every assignment and returns the full code list for the table.
             if (userId == -99)//超级管理员--所有权限
             {
-                return w0030T0031Codes.ToList<Code>();
+                return rightCodes.ToList<Code>();
             }
 
             //拥有的权限
@@ -551,7 +551,7 @@ namespace TelleLia.Pub
             // A right is granted when the function code is funcCode followed by the code's Id as
             // text, and the code has Independent == 1. Example: funcCode "2306", Id 15 matches an
             // assigned code "230615" but not "2306150".
-            var rightCodesAssigns = w0030T0031Codes.FindAll(t => t.Independent == 1 && funcAssigns.Exists(s => s.Func_Code.StartsWith(funcCode) &&
+            var rightCodesAssigns = rightCodes.FindAll(t => t.Independent == 1 && funcAssigns.Exists(s => s.Func_Code.StartsWith(funcCode) &&
             s.Func_Code.Substring(funcCode.Length) == t.Id.ToString()));
 
             switch (withParentAndChild)
@@ -561,12 +561,12 @@ namespace TelleLia.Pub
                     // a grant on "01" also returns "0101" and "010203". Despite the parameter
                     // note, this widens the result downward to the granted codes and everything
                     // under them.
-                    return w0030T0031Codes.FindAll(t => rightCodesAssigns.Exists(s => t.BM0000.StartsWith(s.BM0000))).ToList<Code>();
+                    return rightCodes.FindAll(t => rightCodesAssigns.Exists(s => t.BM0000.StartsWith(s.BM0000))).ToList<Code>();
                 case 2:
                     // Case 2 keeps every code that is a prefix of a granted code's BM0000, so a
                     // grant on "010203" also returns "0102" and "01". This adds the ancestors of
                     // each granted code.
-                    return w0030T0031Codes.FindAll(t => rightCodesAssigns.Exists(s => s.BM0000.StartsWith(t.BM0000))).ToList<Code>();
+                    return rightCodes.FindAll(t => rightCodesAssigns.Exists(s => s.BM0000.StartsWith(t.BM0000))).ToList<Code>();
                 default:
                     return rightCodesAssigns.ToList<Code>();
             }
@@ -614,11 +614,11 @@ namespace TelleLia.Pub
             return CacheFactory.GetCacheManager().GetCache("BLL-Rgt").Get($"23-{userId}", () =>
             {
                 var webRptAssigns = new List<WebRptAssign>();  
-                var func1 = GetWebActorAssigns(userId);
-                var func2 = GetWebRptAssign();
-                foreach (var actorAssign in func1)
+                var actorAssigns = GetWebActorAssigns(userId);
+                var rptAssigns = GetWebRptAssign();
+                foreach (var actorAssign in actorAssigns)
                 {
-                    var assigns = func2.FindAll(t => t.ActorId == actorAssign.ActorId); 
+                    var assigns = rptAssigns.FindAll(t => t.ActorId == actorAssign.ActorId); 
                     webRptAssigns.AddRange(assigns);
                 }
                 return webRptAssigns;
@@ -770,11 +770,11 @@ namespace TelleLia.Pub
             {
                 List<WebTableAssign> webTableAssigns = new List<WebTableAssign>();
 
-                var func0 = GetWebActorAssigns(userId);
-                var func1 = GetWebTableAssign();
-                func0.ForEach(t =>
+                var actorAssigns = GetWebActorAssigns(userId);
+                var tableAssigns = GetWebTableAssign();
+                actorAssigns.ForEach(t =>
                 {
-                    webTableAssigns.AddRange(func1.FindAll(s => s.ActorId == t.ActorId));
+                    webTableAssigns.AddRange(tableAssigns.FindAll(s => s.ActorId == t.ActorId));
                 });
                 return webTableAssigns;
             });
@@ -786,8 +786,8 @@ namespace TelleLia.Pub
         {
             return CacheFactory.GetCacheManager().GetCache("BLL-Rgt").Get($"29-", () =>
             {
-                var func0 = GetWebTableAssign();
-                return func0.FindAll(t => t.ActorId == -1);
+                var tableAssigns = GetWebTableAssign();
+                return tableAssigns.FindAll(t => t.ActorId == -1);
             });
         }
         public static List<WebColumnAssign> GetWebColumnAssignForMgr(int userId)
@@ -796,11 +796,11 @@ namespace TelleLia.Pub
             {
                 List<WebColumnAssign> webColumnAssigns = new List<WebColumnAssign>();
 
-                var func0 = GetWebActorAssigns(userId);
-                var func1 = GetWebColumnAssign();
-                func0.ForEach(t =>
+                var actorAssigns = GetWebActorAssigns(userId);
+                var columnAssigns = GetWebColumnAssign();
+                actorAssigns.ForEach(t =>
                 {
-                    webColumnAssigns.AddRange(func1.FindAll(s => s.ActorId == t.ActorId));
+                    webColumnAssigns.AddRange(columnAssigns.FindAll(s => s.ActorId == t.ActorId));
                 });
                 return webColumnAssigns;
             });
@@ -812,8 +812,8 @@ namespace TelleLia.Pub
         {
             return CacheFactory.GetCacheManager().GetCache("BLL-Rgt").Get($"31-", () =>
             {
-                var func1 = GetWebColumnAssign();
-                return func1.FindAll(s => s.ActorId == -1);
+                var columnAssigns = GetWebColumnAssign();
+                return columnAssigns.FindAll(s => s.ActorId == -1);
             });
         }
         #endregion

@@ -484,10 +484,10 @@ namespace TelleLia.WorkFlow
                         else
                             Update = Update + " Update " + tp.PPriamryTable + " set " + str1 + OtherUpdate + " where " +
                                      tp.PPrimaryKey + "=" + objIns._pSignId;
-                    var tmp22 = tp.PApproveUpdateProcedure.Trim();
-                    if (tmp22.Length > 0) {
-                        ProcUpdate = tmp22.Substring(0, tmp22.IndexOf("("));
-                        if (tmp22.ToUpper().IndexOf("(INT)") > 0)
+                    var approveProcedure = tp.PApproveUpdateProcedure.Trim();
+                    if (approveProcedure.Length > 0) {
+                        ProcUpdate = approveProcedure.Substring(0, approveProcedure.IndexOf("("));
+                        if (approveProcedure.ToUpper().IndexOf("(INT)") > 0)
                             ProcUpdate = ProcUpdate + " " + objIns._pSignId;
                         else
                             ProcUpdate = ProcUpdate + " '" + objIns._pSignId + "'";
