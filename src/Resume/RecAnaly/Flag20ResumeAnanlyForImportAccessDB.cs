@@ -451,7 +451,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0115 && Item.Index < i2)
                         {
                             i2 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -469,7 +468,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0115A && Item.Index < i2)
                         {
                             i2 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -487,7 +485,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0115B && Item.Index < i2)
                         {
                             i2 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -581,7 +578,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0107 && Item.Index < i1 && Item.Value != strA0104_1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
                     }
                     if (getTxt.Length > i1 - intA0107 - strA0107.Length)
@@ -597,7 +593,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0107_8 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
                     }
                     if (getTxt.Length > i1 - intA0107_8 - strA0107_8.Length)
@@ -621,7 +616,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0117 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -653,7 +647,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0122 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -678,7 +671,6 @@ namespace TelleLia.Resume.RecAnaly
                             && Item.Value != strA0111_7)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -705,7 +697,6 @@ namespace TelleLia.Resume.RecAnaly
                                 && Item.Value != strA0111_5)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -732,7 +723,6 @@ namespace TelleLia.Resume.RecAnaly
                                 && Item.Value != strA0111_5)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -771,7 +761,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (Item.Index > intA0111_4 && Item.Index < i1 && Item.Value != strA0111_5)
                             {
                                 i1 = Item.Index;
-                                string strname = Item.Value;
                             }
 
                         }
@@ -788,7 +777,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (Item.Index > intA0111_2 && Item.Index < i1)
                             {
                                 i1 = Item.Index;
-                                string strname = Item.Value;
                             }
                         }
                         if (i1 - intA0111_2 - strA0111_2.Length < getTxt.Length)
@@ -814,7 +802,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0107_3 && Item.Index < i1 && Item.Value != strA0107_7 )
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -837,7 +824,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (Item.Index > intA0107_4 && Item.Index < i1 && Item.Value != strA0107_7)
                             {
                                 i1 = Item.Index;
-                                string strname = Item.Value;
                             }
 
                         }
@@ -858,7 +844,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (Item.Index > intA0107_7 && Item.Index < i1)
                             {
                                 i1 = Item.Index;
-                                string strname = Item.Value;
                             }
 
                         }
@@ -879,7 +864,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (Item.Index > intA0107_B && Item.Index < i1)
                             {
                                 i1 = Item.Index;
-                                string strname = Item.Value;
                             }
 
                         }
@@ -919,7 +903,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0125_9 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -940,7 +923,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0125 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -957,7 +939,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0101_3 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -974,7 +955,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0101_5 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -991,7 +971,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0101_7 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -1028,7 +1007,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0113_1 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
                     }
                     if (i1 != 1000000)
@@ -1044,7 +1022,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0122_5 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
                     }
                     if (i1 != 1000000)
@@ -1061,7 +1038,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0122_6 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
                     }
                     if (i1 != 1000000)
@@ -1083,7 +1059,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0122_7 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
                     }
                     if (i1 - intA0122_7 - strA0122_7.Length < getTxt.Length)
@@ -1105,7 +1080,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0113 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
                     }
                     if (i1 != 1000000)
@@ -1123,7 +1097,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0122_4 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
                     }
                     if (i1 != 1000000)
@@ -1145,7 +1118,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0122_1 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
                     }
                     if (i1 != 1000000)
@@ -1250,7 +1222,6 @@ namespace TelleLia.Resume.RecAnaly
                                             && Item.Value != strA0111_5)
                                         {
                                             i11 = Item.Index;
-                                            string strname = Item.Value;
                                         }
 
                                     }
@@ -1279,7 +1250,6 @@ namespace TelleLia.Resume.RecAnaly
                                             && Item.Value != strA0111_5)
                                         {
                                             i11 = Item.Index;
-                                            string strname = Item.Value;
                                         }
 
                                     }
@@ -1308,7 +1278,6 @@ namespace TelleLia.Resume.RecAnaly
                                             && Item.Value != strA0107)
                                         {
                                             i11 = Item.Index;
-                                            string strname = Item.Value;
                                         }
 
                                     }
@@ -1788,7 +1757,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0107 && Item.Index < i1 && Item.Value != strA0104_1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
                 }
                 if (i1 != 1000000)
@@ -1804,7 +1772,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0107_8 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
                 }
                 if (i1 != 1000000)
@@ -1826,7 +1793,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0115 && Item.Index < i2)
                     {
                         i2 = Item.Index;
-                        string strname = Item.Value;
                     }
 
                 }
@@ -1844,7 +1810,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0115A && Item.Index < i2)
                     {
                         i2 = Item.Index;
-                        string strname = Item.Value;
                     }
 
                 }
@@ -1862,7 +1827,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0115B && Item.Index < i2)
                     {
                         i2 = Item.Index;
-                        string strname = Item.Value;
                     }
 
                 }
@@ -1964,7 +1928,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0117 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
 
                 }
@@ -1996,7 +1959,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0122 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
 
                 }
@@ -2021,7 +1983,6 @@ namespace TelleLia.Resume.RecAnaly
                             && Item.Value != strA0111_7)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
 
                 }
@@ -2048,7 +2009,6 @@ namespace TelleLia.Resume.RecAnaly
                             && Item.Value != strA0111_5)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
 
                 }
@@ -2075,7 +2035,6 @@ namespace TelleLia.Resume.RecAnaly
                             && Item.Value != strA0111_5)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
 
                 }
@@ -2114,7 +2073,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0111_4 && Item.Index < i1 && Item.Value != strA0111_5)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -2131,7 +2089,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0111_2 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
                     }
                     if (i1 - intA0111_2 - strA0111_2.Length < getTxt.Length)
@@ -2157,7 +2114,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0107_3 && Item.Index < i1 && Item.Value != strA0107_7)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
 
                 }
@@ -2177,7 +2133,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0107_4 && Item.Index < i1 && Item.Value != strA0107_7)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -2199,7 +2154,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0107_7 && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -2220,7 +2174,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (Item.Index > intA0107_B && Item.Index < i1)
                         {
                             i1 = Item.Index;
-                            string strname = Item.Value;
                         }
 
                     }
@@ -2254,7 +2207,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0125_9 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
 
                 }
@@ -2275,7 +2227,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0125 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
 
                 }
@@ -2293,7 +2244,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0101_3 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
 
                 }
@@ -2311,7 +2261,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0101_5 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
 
                 }
@@ -2328,7 +2277,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0101_7 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
 
                 }
@@ -2369,7 +2317,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0113_1 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
                 }
                 if (i1 != 1000000)
@@ -2385,7 +2332,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0122_5 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
                 }
                 if (i1 != 1000000)
@@ -2402,7 +2348,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0122_6 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
                 }
                 if (i1 != 1000000)
@@ -2424,7 +2369,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0122_7 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
                 }
                 if (i1 - intA0122_7 - strA0122_7.Length < getTxt.Length)
@@ -2446,7 +2390,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0113 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
                 }
                 if (i1 != 1000000)
@@ -2464,7 +2407,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0122_4 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
                 }
                 if (i1 != 1000000)
@@ -2486,7 +2428,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (Item.Index > intA0122_1 && Item.Index < i1)
                     {
                         i1 = Item.Index;
-                        string strname = Item.Value;
                     }
                 }
                 if (i1 != 1000000)
@@ -2579,7 +2520,6 @@ namespace TelleLia.Resume.RecAnaly
                                         && Item.Value != strA0111_5)
                                     {
                                         i11 = Item.Index;
-                                        string strname = Item.Value;
                                     }
 
                                 }
@@ -2623,7 +2563,6 @@ namespace TelleLia.Resume.RecAnaly
                                             && Item.Value != strA0111_5)
                                         {
                                             i11 = Item.Index;
-                                            string strname = Item.Value;
                                         }
 
                                     }
@@ -2653,7 +2592,6 @@ namespace TelleLia.Resume.RecAnaly
                                         && Item.Value != strA0107)
                                     {
                                         i11 = Item.Index;
-                                        string strname = Item.Value;
                                     }
 
                                 }

@@ -384,7 +384,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iName && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 // This skips the cut when the computed length is not shorter than the whole text,
@@ -408,7 +407,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iCity && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getTagPlace = getTxt.Substring(iCity + key5.Length, iLastIndex - iCity - key5.Length).Replace("：", "").Replace(":", "");
@@ -421,7 +419,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iLiveAddress && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getTagPlace = getTxt.Substring(iLiveAddress + key35.Length, iLastIndex - iLiveAddress - key35.Length).Replace("：", "").Replace(":", "");
@@ -437,7 +434,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iBirth && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getBirth = getTxt.Substring(iBirth + key34.Length, iLastIndex - iBirth - key34.Length).Replace("：", "").Replace(":", "");
@@ -450,7 +446,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iBirth1 && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getBirth = getTxt.Substring(iBirth1 + key37.Length, iLastIndex - iBirth1 - key37.Length).Replace("：", "").Replace(":", "");
@@ -463,7 +458,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iBirth2 && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getBirth = getTxt.Substring(iBirth2 + key38.Length, iLastIndex - iBirth2 - key38.Length).Replace("：", "").Replace(":", "");
@@ -476,7 +470,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iAge && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getBirth = getTxt.Substring(iAge + key22.Length, iLastIndex - iAge - key22.Length).Replace("：", "").Replace(":", "");
@@ -551,7 +544,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > iYear && fi.Index < iLastIndex)
                         {
                             iLastIndex = fi.Index;
-                            string t2 = fi.Value;
                         }
                     }
                     getWorkExp = getTxt.Substring(iYear + key6.Length, iLastIndex - iYear - key6.Length).Replace("：", "").Replace(":", "");
@@ -565,7 +557,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > iWorkExp && fi.Index < iLastIndex)
                         {
                             iLastIndex = fi.Index;
-                            string t2 = fi.Value;
                         }
                     }
                     getWorkExp = getTxt.Substring(iWorkExp + key39.Length, iLastIndex - iWorkExp - key39.Length).Replace("：", "").Replace(":", "");
@@ -608,7 +599,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iNowSalary && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 if (iLastIndex - iNowSalary - key69.Length < getTxt.Length)
@@ -631,7 +621,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iEduBack && fi.Index < iLastIndex && fi.Value != key36)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 if (iLastIndex - iEduBack - key47.Length < getTxt.Length)
@@ -645,7 +634,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iEduTrain && fi.Index < iLastIndex && fi.Value != key36)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 if (iLastIndex - iEduTrain - key48.Length < getTxt.Length)
@@ -659,7 +647,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iEduTraining && fi.Index < iLastIndex && fi.Value != key36)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 if (iLastIndex - iEduTraining - key73.Length < getTxt.Length)
@@ -680,7 +667,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iMobTel && fi.Index < iLastIndex && fi.Value != key31)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getMob = getTxt.Substring(iMobTel + key16.Length, iLastIndex - iMobTel - key16.Length).Replace("：", "").Replace(":", "");
@@ -698,7 +684,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > iTelMob && fi.Index < iLastIndex && fi.Value != key31)
                         {
                             iLastIndex = fi.Index;
-                            string t2 = fi.Value;
                         }
                     }
                     // With no later label, a fixed 11 characters are taken after the label, which
@@ -721,7 +706,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > iTel1 && fi.Index < iLastIndex)
                         {
                             iLastIndex = fi.Index;
-                            string t2 = fi.Value;
                         }
                     }
                     if (iLastIndex == 1000000 || iLastIndex - iTel1 - key31.Length > getTxt.Length)
@@ -742,7 +726,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > iMob && fi.Index < iLastIndex)
                         {
                             iLastIndex = fi.Index;
-                            string t2 = fi.Value;
                         }
                     }
                     if (iLastIndex == 1000000 || iLastIndex - iMob - key52.Length > getTxt.Length)
@@ -769,7 +752,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iHukPlace && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getHkPlace = getTxt.Substring(iHukPlace + key67.Length, iLastIndex - iHukPlace - key67.Length).Replace("：", "").Replace(":", "");
@@ -782,7 +764,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iHuko && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getHkPlace = getTxt.Substring(iHuko + key7.Length, iLastIndex - iHuko - key7.Length).Replace("：", "").Replace(":", "");
@@ -795,7 +776,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iOldPlace && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getHkPlace = getTxt.Substring(iOldPlace + key42.Length, iLastIndex - iOldPlace - key42.Length).Replace("：", "").Replace(":", "");
@@ -808,7 +788,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iOldPalceNew && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getHkPlace = getTxt.Substring(iOldPalceNew + key57.Length, iLastIndex - iOldPalceNew - key57.Length).Replace("：", "").Replace(":", "");
@@ -830,7 +809,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iEdu && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 if (iLastIndex - iEdu - key20.Length < getTxt.Length)
@@ -844,7 +822,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iEduAndSpe && fi.Index < iLastIndex && fi.Value != key36)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getXl = getTxt.Substring(iEduAndSpe + key40.Length, iLastIndex - iEduAndSpe - key40.Length).Replace("：", "").Replace(":", "");
@@ -891,7 +868,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExXyNew && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExIndustry3 = getTxt.Substring(iExXyNew + key58.Length, iLastIndex - iExXyNew - key58.Length).Replace("：", "").Replace(":", "");
@@ -904,7 +880,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExIndustry && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExIndustry3 = getTxt.Substring(iExIndustry + key70.Length, iLastIndex - iExIndustry - key70.Length).Replace("：", "").Replace(":", "");
@@ -918,7 +893,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iTagPlace && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExDius2 = getTxt.Substring(iTagPlace + key59.Length, iLastIndex - iTagPlace - key59.Length).Replace("：", "").Replace(":", "");
@@ -931,7 +905,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExExPlace && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExDius2 = getTxt.Substring(iExExPlace + key72.Length, iLastIndex - iExExPlace - key72.Length).Replace("：", "").Replace(":", "");
@@ -945,7 +918,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iMoney && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExSalary2 = getTxt.Substring(iMoney + key60.Length, iLastIndex - iMoney - key60.Length).Replace("：", "").Replace(":", "");
@@ -958,7 +930,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExHSalary && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExSalary2 = getTxt.Substring(iExHSalary + key68.Length, iLastIndex - iExHSalary - key68.Length).Replace("：", "").Replace(":", "");
@@ -972,7 +943,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iTargetFun && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExJob3 = getTxt.Substring(iTargetFun + key61.Length, iLastIndex - iTargetFun - key61.Length).Replace("：", "").Replace(":", "");
@@ -985,7 +955,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExBus && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExJob3 = getTxt.Substring(iExBus + key71.Length, iLastIndex - iExBus - key71.Length).Replace("：", "").Replace(":", "");
@@ -1000,7 +969,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExXy && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExIndustry3 = getTxt.Substring(iExXy + key28.Length, iLastIndex - iExXy - key28.Length).Replace("：", "").Replace(":", "");
@@ -1014,7 +982,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExPlace && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExDius2 = getTxt.Substring(iExPlace + key27.Length, iLastIndex - iExPlace - key27.Length).Replace("：", "").Replace(":", "");
@@ -1031,7 +998,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > iExSalary && fi.Index < iLastIndex)
                         {
                             iLastIndex = fi.Index;
-                            string t2 = fi.Value;
                         }
                     }
                     getExSalary2 = getTxt.Substring(iExSalary + key26.Length, iLastIndex - iExSalary - key26.Length).Replace("：", "").Replace(":", "");
@@ -1045,7 +1011,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > iHopeMon && fi.Index < iLastIndex)
                         {
                             iLastIndex = fi.Index;
-                            string t2 = fi.Value;
                         }
                     }
                     getExSalary2 = getTxt.Substring(iHopeMon + key62.Length, iLastIndex - iHopeMon - key62.Length).Replace("：", "").Replace(":", "");
@@ -1060,7 +1025,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExJob && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExJob3 = getTxt.Substring(iExJob + key25.Length, iLastIndex - iExJob - key25.Length).Replace("：", "").Replace(":", "");
@@ -1479,7 +1443,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iName && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 // This skips the cut when the computed length is not shorter than the whole text.
@@ -1501,7 +1464,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iCity && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getTagPlace = getTxt.Substring(iCity + key13.Length, iLastIndex - iCity - key13.Length).Replace("：", "").Replace(":", "");
@@ -1514,7 +1476,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iLiveAddress && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getTagPlace = getTxt.Substring(iLiveAddress + key42.Length, iLastIndex - iLiveAddress - key42.Length).Replace("：", "").Replace(":", "");
@@ -1530,7 +1491,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iBirth && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getBirth = getTxt.Substring(iBirth + key41.Length, iLastIndex - iBirth - key41.Length).Replace("：", "").Replace(":", "");
@@ -1543,7 +1503,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iBirth1 && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getBirth = getTxt.Substring(iBirth1 + key44.Length, iLastIndex - iBirth1 - key44.Length).Replace("：", "").Replace(":", "");
@@ -1556,7 +1515,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iBirth2 && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getBirth = getTxt.Substring(iBirth2 + key45.Length, iLastIndex - iBirth2 - key45.Length).Replace("：", "").Replace(":", "");
@@ -1569,7 +1527,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iAge && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getBirth = getTxt.Substring(iAge + key29.Length, iLastIndex - iAge - key29.Length).Replace("：", "").Replace(":", "");
@@ -1644,7 +1601,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > iYear && fi.Index < iLastIndex)
                         {
                             iLastIndex = fi.Index;
-                            string t2 = fi.Value;
                         }
                     }
                     getWorkExp = getTxt.Substring(iYear + key14.Length, iLastIndex - iYear - key14.Length).Replace("：", "").Replace(":", "");
@@ -1658,7 +1614,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > iWorkExp && fi.Index < iLastIndex)
                         {
                             iLastIndex = fi.Index;
-                            string t2 = fi.Value;
                         }
                     }
                     getWorkExp = getTxt.Substring(iWorkExp + key46.Length, iLastIndex - iWorkExp - key46.Length).Replace("：", "").Replace(":", "");
@@ -1706,7 +1661,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iEduBack && fi.Index < iLastIndex && fi.Value != key43)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 if (iLastIndex - iEduBack - key54.Length < getTxt.Length)
@@ -1720,7 +1674,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iEduTrain && fi.Index < iLastIndex && fi.Value != key43)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 if (iLastIndex - iEduTrain - key55.Length < getTxt.Length)
@@ -1734,7 +1687,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iEduTraining && fi.Index < iLastIndex && fi.Value != key43)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 if (iLastIndex - iEduTraining - key80.Length < getTxt.Length)
@@ -1752,7 +1704,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iMobTel && fi.Index < iLastIndex && fi.Value != key38)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getMob = getTxt.Substring(iMobTel + key19.Length, iLastIndex - iMobTel - key19.Length).Replace("：", "").Replace(":", "");
@@ -1769,7 +1720,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > iTelMob && fi.Index < iLastIndex && fi.Value != key38)
                         {
                             iLastIndex = fi.Index;
-                            string t2 = fi.Value;
                         }
                     }
                     if (iLastIndex == 1000000 || iLastIndex - iTelMob - key28.Length > getTxt.Length)
@@ -1790,7 +1740,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > iTel1 && fi.Index < iLastIndex)
                         {
                             iLastIndex = fi.Index;
-                            string t2 = fi.Value;
                         }
                     }
                     if (iLastIndex == 1000000 || iLastIndex - iTel1 - key38.Length > getTxt.Length)
@@ -1811,7 +1760,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > iMob && fi.Index < iLastIndex)
                         {
                             iLastIndex = fi.Index;
-                            string t2 = fi.Value;
                         }
                     }
                     if (iLastIndex == 1000000 || iLastIndex - iMob - key59.Length > getTxt.Length)
@@ -1836,7 +1784,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iHukPlace && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getHkPlace = getTxt.Substring(iHukPlace + key74.Length, iLastIndex - iHukPlace - key74.Length).Replace("：", "").Replace(":", "");
@@ -1849,7 +1796,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iHuko && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getHkPlace = getTxt.Substring(iHuko + key15.Length, iLastIndex - iHuko - key15.Length).Replace("：", "").Replace(":", "");
@@ -1862,7 +1808,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iOldPlace && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getHkPlace = getTxt.Substring(iOldPlace + key49.Length, iLastIndex - iOldPlace - key49.Length).Replace("：", "").Replace(":", "");
@@ -1875,7 +1820,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iOldPalceNew && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getHkPlace = getTxt.Substring(iOldPalceNew + key64.Length, iLastIndex - iOldPalceNew - key64.Length).Replace("：", "").Replace(":", "");
@@ -1905,7 +1849,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iEduAndSpe && fi.Index < iLastIndex && fi.Value != key43)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 if (iLastIndex - iEduAndSpe - key47.Length < getTxt.Length)
@@ -1919,7 +1862,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iEdu && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 if (iLastIndex - iEdu - key27.Length < getTxt.Length)
@@ -1964,7 +1906,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExXyNew && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExIndustry3 = getTxt.Substring(iExXyNew + key65.Length, iLastIndex - iExXyNew - key65.Length).Replace("：", "").Replace(":", "");
@@ -1977,7 +1918,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExIndustry && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExIndustry3 = getTxt.Substring(iExIndustry + key77.Length, iLastIndex - iExIndustry - key77.Length).Replace("：", "").Replace(":", "");
@@ -1991,7 +1931,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iTagPlace && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExDius2 = getTxt.Substring(iTagPlace + key66.Length, iLastIndex - iTagPlace - key66.Length).Replace("：", "").Replace(":", "");
@@ -2004,7 +1943,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExExPlace && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExDius2 = getTxt.Substring(iExExPlace + key79.Length, iLastIndex - iExExPlace - key79.Length).Replace("：", "").Replace(":", "");
@@ -2018,7 +1956,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iMoney && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExSalary2 = getTxt.Substring(iMoney + key67.Length, iLastIndex - iMoney - key67.Length).Replace("：", "").Replace(":", "");
@@ -2031,7 +1968,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExHSalary && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExSalary2 = getTxt.Substring(iExHSalary + key75.Length, iLastIndex - iExHSalary - key75.Length).Replace("：", "").Replace(":", "");
@@ -2045,7 +1981,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iTargetFun && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExJob3 = getTxt.Substring(iTargetFun + key68.Length, iLastIndex - iTargetFun - key68.Length).Replace("：", "").Replace(":", "");
@@ -2058,7 +1993,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExBus && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExJob3 = getTxt.Substring(iExBus + key78.Length, iLastIndex - iExBus - key78.Length).Replace("：", "").Replace(":", "");
@@ -2073,7 +2007,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExXy && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExIndustry3 = getTxt.Substring(iExXy + key35.Length, iLastIndex - iExXy - key35.Length).Replace("：", "").Replace(":", "");
@@ -2087,7 +2020,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExPlace && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExDius2 = getTxt.Substring(iExPlace + key34.Length, iLastIndex - iExPlace - key34.Length).Replace("：", "").Replace(":", "");
@@ -2103,7 +2035,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > iExSalary && fi.Index < iLastIndex)
                         {
                             iLastIndex = fi.Index;
-                            string t2 = fi.Value;
                         }
                     }
                     getExSalary2 = getTxt.Substring(iExSalary + key33.Length, iLastIndex - iExSalary - key33.Length).Replace("：", "").Replace(":", "");
@@ -2117,7 +2048,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > iHopeMon && fi.Index < iLastIndex)
                         {
                             iLastIndex = fi.Index;
-                            string t2 = fi.Value;
                         }
                     }
                     getExSalary2 = getTxt.Substring(iHopeMon + key69.Length, iLastIndex - iHopeMon - key69.Length).Replace("：", "").Replace(":", "");
@@ -2132,7 +2062,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > iExJob && fi.Index < iLastIndex)
                     {
                         iLastIndex = fi.Index;
-                        string t2 = fi.Value;
                     }
                 }
                 getExJob3 = getTxt.Substring(iExJob + key32.Length, iLastIndex - iExJob - key32.Length).Replace("：", "").Replace(":", "");
@@ -2239,7 +2168,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (fi.Index > iGood4 && fi.Index < iLastIndex && fi.Value != key13)
                                 {
                                     iLastIndex = fi.Index;
-                                    string t2 = fi.Value;
                                 }
                             }
                             // The cut happens only when a later heading exists. If the sentinel
@@ -2258,7 +2186,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (fi.Index > iGood2 && fi.Index < iLastIndex && fi.Value != key13)
                                 {
                                     iLastIndex = fi.Index;
-                                    string t2 = fi.Value;
                                 }
                             }
                             if (iLastIndex != 1000000 && iLastIndex - iGood2 - key4.Length < getTxt11.Length)
@@ -2274,7 +2201,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (fi.Index > iGood6 && fi.Index < iLastIndex && fi.Value != key13)
                                 {
                                     iLastIndex = fi.Index;
-                                    string t2 = fi.Value;
                                 }
                             }
                             if (iLastIndex != 1000000 && iLastIndex - iGood6 - key8.Length < getTxt11.Length)

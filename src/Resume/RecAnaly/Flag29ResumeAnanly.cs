@@ -628,7 +628,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > brithDateIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (getTxt.Length > (Flag20_IndexMax - brithDateIndex - brithDate.Length))
@@ -644,7 +643,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > chushengNianyueIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (getTxt.Length > (Flag20_IndexMax - chushengNianyueIndex - chushengNianyue.Length))
@@ -660,7 +658,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > chushenNianyue_02Index && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (getTxt.Length > (Flag20_IndexMax - chushenNianyue_02Index - chushenNianyue_02.Length))
@@ -677,7 +674,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > stBithdayIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (getTxt.Length > (Flag20_IndexMax - stBithdayIndex - stBithdayStr.Length))
@@ -771,7 +767,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0117Index && item.Index < Flag20_IndexMax && item.Value != "地址")
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (getTxt.Length > (Flag20_IndexMax - A0117Index - A0117Str.Length))
@@ -787,7 +782,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > xianzhuzhiIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (getTxt.Length > (Flag20_IndexMax - xianzhuzhiIndex - xianzhuzhi.Length))
@@ -817,7 +811,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (item.Index > A0165Index && item.Index < Flag20_IndexMax)
                             {
                                 Flag20_IndexMax = item.Index;
-                                string Flag20_Value = item.Value;
                             }
                         }
                         if (Flag20_IndexMax != 1000000)
@@ -855,7 +848,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0269Index && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if ((Flag20_IndexMax - A0269Index - A0269Str.Length) < getTxt.Length)
@@ -877,7 +869,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > eduBegStrIndex && item.Index < Flag20_IndexMax && item.Value != "专业" && item.Value != "毕业院校")
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if ((Flag20_IndexMax - eduBegStrIndex - eduBegStr.Length) < getTxt.Length)
@@ -902,7 +893,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > edExpStrIndex && item.Index < Flag20_IndexMax && item.Value != "专业")
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if ((Flag20_IndexMax - edExpStrIndex - edExpStr.Length) < getTxt.Length)
@@ -928,7 +918,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > jyPxIndex && item.Index < Flag20_IndexMax && item.Value != "专业")
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if ((Flag20_IndexMax - jyPxIndex - jyPxStr.Length) < getTxt.Length)
@@ -966,7 +955,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (item.Index > xueweiProjectIndex && item.Index < Flag20_IndexMax && item.Value != zhuanye)
                             {
                                 Flag20_IndexMax = item.Index;
-                                string Flag20_Value = item.Value;
                             }
                         }
                         if (Flag20_IndexMax != 1000000)
@@ -983,7 +971,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (item.Index > A0134Index && item.Index < Flag20_IndexMax)
                             {
                                 Flag20_IndexMax = item.Index;
-                                string Flag20_Value = item.Value;
                             }
                         }
                         if ((Flag20_IndexMax - A0134Index - A0134Str.Length) < getTxt.Length)
@@ -1007,7 +994,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0113Index && item.Index < Flag20_IndexMax && item.Value != "电话")
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if ((Flag20_IndexMax - A0113Index - A0113Str.Length) < getTxt.Length)
@@ -1050,7 +1036,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (item.Index > A0187PhoneIndex && item.Index < Flag20_IndexMax)
                             {
                                 Flag20_IndexMax = item.Index;
-                                string Flag20_Value = item.Value;
                             }
                         }
                         if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0187PhoneIndex - A0187PhoneStr.Length) > getTxt.Length)
@@ -1071,7 +1056,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (item.Index > shoujihaoIndex && item.Index < Flag20_IndexMax)
                             {
                                 Flag20_IndexMax = item.Index;
-                                string Flag20_Value = item.Value;
                             }
                         }
                         if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - shoujihaoIndex - shoujihaoStr.Length) > getTxt.Length)
@@ -1110,7 +1094,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > hukouDidanIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
 
@@ -1131,7 +1114,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0177Index && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -1147,7 +1129,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > Old_ancestralStrIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -1163,7 +1144,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > jiguanIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -1179,7 +1159,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > hukouIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -1219,7 +1198,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > mubiaoDidanIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -1235,7 +1213,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > xiwangGzIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -1255,7 +1232,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > xiwangYxIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -1276,7 +1252,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > mubiaoZhinengIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if ((Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length) > 0 && (Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length) < getTxt.Length)
@@ -1292,7 +1267,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0177EmpIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177EmpIndex - A0177EmpStr.Length) > 0)
@@ -1317,7 +1291,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0177AreaIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177AreaIndex - A0177AreaStr.Length) > 0)
@@ -1337,7 +1310,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0177ExaIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177ExaIndex - A0177ExaStr.Length) > 0)
@@ -1359,7 +1331,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > PositionTitleIndex && item.Index < Flag20_IndexMax && item.Value != companyStr)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - PositionTitleIndex - PositionTitle.Length) > 0)
@@ -1379,7 +1350,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > companyIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - companyIndex - companyStr.Length) > 0)
@@ -1401,7 +1371,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > positionIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -1505,7 +1474,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (item.Index > workExpIndex && item.Index < Flag20_IndexMax && item.Value != A0117Str && item.Value != zhuanye)
                                     {
                                         Flag20_IndexMax = item.Index;
-                                        string Flag20_Value = item.Value;
                                     }
                                 }
                                 if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - workExpIndex - workExpStr.Length) < strHtm.Length)
@@ -1530,7 +1498,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (item.Index > workExpBeginIndex && item.Index < Flag20_IndexMax && item.Value != A0117Str && item.Value != zhuanye)
                                     {
                                         Flag20_IndexMax = item.Index;
-                                        string Flag20_Value = item.Value;
                                     }
                                 }
                                 if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - workExpBeginIndex - workExp.Length) < strHtm.Length)
@@ -1555,7 +1522,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (item.Index > E0104_Index && item.Index < Flag20_IndexMax && item.Value != A0117Str)
                                     {
                                         Flag20_IndexMax = item.Index;
-                                        string Flag20_Value = item.Value;
                                     }
                                 }
                                 if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - E0104_Index - strYyNl.Length) < strHtm.Length)
@@ -2069,7 +2035,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > A0117Index && item.Index < Flag20_IndexMax && item.Value != "地址")
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000)
@@ -2085,7 +2050,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > xianzhuzhiIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000)
@@ -2101,7 +2065,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > muqianSzdIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000)
@@ -2123,7 +2086,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > brithDateIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000)
@@ -2139,7 +2101,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > chushengNianyueIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000)
@@ -2155,7 +2116,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > chushenNianyue_02Index && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000)
@@ -2284,7 +2244,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0165Index && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -2322,7 +2281,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > A0269Index && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if ((Flag20_IndexMax - A0269Index - A0269Str.Length) < getTxt.Length)
@@ -2344,7 +2302,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > eduBegStrIndex && item.Index < Flag20_IndexMax && item.Value != "专业" && item.Value != "毕业院校")
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if ((Flag20_IndexMax - eduBegStrIndex - eduBegStr.Length) < getTxt.Length)
@@ -2370,7 +2327,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > edExpStrIndex && item.Index < Flag20_IndexMax && item.Value != "专业")
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if ((Flag20_IndexMax - edExpStrIndex - edExpStr.Length) < getTxt.Length)
@@ -2396,7 +2352,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > jyPxIndex && item.Index < Flag20_IndexMax && item.Value != "专业")
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if ((Flag20_IndexMax - jyPxIndex - jyPxStr.Length) < getTxt.Length)
@@ -2434,7 +2389,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > xueweiProjectIndex && item.Index < Flag20_IndexMax && item.Value != zhuanye)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if ((Flag20_IndexMax - xueweiProjectIndex - xueweiProject.Length) < getTxt.Length)
@@ -2451,7 +2405,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0134Index && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if ((Flag20_IndexMax - A0134Index - A0134Str.Length) < getTxt.Length)
@@ -2474,7 +2427,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > A0113Index && item.Index < Flag20_IndexMax && item.Value != "电话")
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000)
@@ -2513,7 +2465,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0187PhoneIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0187PhoneIndex - A0187PhoneStr.Length) > getTxt.Length)
@@ -2534,7 +2485,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > shoujihaoIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - shoujihaoIndex - shoujihaoStr.Length) > getTxt.Length)
@@ -2565,7 +2515,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > hukouDidanIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
 
@@ -2586,7 +2535,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > A0177Index && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000)
@@ -2602,7 +2550,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > Old_ancestralStrIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000)
@@ -2618,7 +2565,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > jiguanIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000)
@@ -2634,7 +2580,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > hukouIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000)
@@ -2674,7 +2619,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > xiwangHyIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000)
@@ -2690,7 +2634,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > mubiaoDidanIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000)
@@ -2706,7 +2649,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > xiwangGzIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000)
@@ -2727,7 +2669,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > mubiaoZhinengIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if ((Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length) > 0 && (Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length) < getTxt.Length)
@@ -2743,7 +2684,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > A0177EmpIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177EmpIndex - A0177EmpStr.Length) > 0)
@@ -2768,7 +2708,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > A0177AreaIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177AreaIndex - A0177AreaStr.Length) > 0)
@@ -2788,7 +2727,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > A0177ExaIndex && item.Index < Flag20_IndexMax)
                     {
                         Flag20_IndexMax = item.Index;
-                        string Flag20_Value = item.Value;
                     }
                 }
                 if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177ExaIndex - A0177ExaStr.Length) > 0)
@@ -2884,7 +2822,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (item.Index > workExpIndex && item.Index < Flag20_IndexMax && item.Value != A0117Str && item.Value != zhuanye)
                                 {
                                     Flag20_IndexMax = item.Index;
-                                    string Flag20_Value = item.Value;
                                 }
                             }
                             if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - workExpIndex - workExpStr.Length) < strHtm.Length)
@@ -2924,7 +2861,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (item.Index > workExpBeginIndex && item.Index < Flag20_IndexMax && item.Value != A0117Str && item.Value != zhuanye)
                                     {
                                         Flag20_IndexMax = item.Index;
-                                        string Flag20_Value = item.Value;
                                     }
                                 }
                                 if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - workExpBeginIndex - workExp.Length) < strHtm.Length)
@@ -2951,7 +2887,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (item.Index > E0104_Index && item.Index < Flag20_IndexMax && item.Value != A0117Str)
                                 {
                                     Flag20_IndexMax = item.Index;
-                                    string Flag20_Value = item.Value;
                                 }
                             }
                             if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - E0104_Index - strYyNl.Length) < strHtm.Length)
@@ -3506,7 +3441,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > brithDateIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (getTxt.Length > (Flag20_IndexMax - brithDateIndex - brithDate.Length))
@@ -3522,7 +3456,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > chushengNianyueIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (getTxt.Length > (Flag20_IndexMax - chushengNianyueIndex - chushengNianyue.Length))
@@ -3538,7 +3471,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > chushenNianyue_02Index && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (getTxt.Length > (Flag20_IndexMax - chushenNianyue_02Index - chushenNianyue_02.Length))
@@ -3555,7 +3487,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > stBithdayIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (getTxt.Length > (Flag20_IndexMax - stBithdayIndex - stBithdayStr.Length))
@@ -3739,7 +3670,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0117Index && item.Index < Flag20_IndexMax && item.Value != "地址")
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (getTxt.Length > (Flag20_IndexMax - A0117Index - A0117Str.Length))
@@ -3755,7 +3685,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > xianzhuzhiIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (getTxt.Length > (Flag20_IndexMax - xianzhuzhiIndex - xianzhuzhi.Length))
@@ -3781,7 +3710,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (item.Index > A0165Index && item.Index < Flag20_IndexMax)
                             {
                                 Flag20_IndexMax = item.Index;
-                                string Flag20_Value = item.Value;
                             }
                         }
                         if (Flag20_IndexMax != 1000000)
@@ -3819,7 +3747,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0269Index && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if ((Flag20_IndexMax - A0269Index - A0269Str.Length) < getTxt.Length)
@@ -3841,7 +3768,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > eduBegStrIndex && item.Index < Flag20_IndexMax && item.Value != "专业" && item.Value != "毕业院校")
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if ((Flag20_IndexMax - eduBegStrIndex - eduBegStr.Length) < getTxt.Length)
@@ -3866,7 +3792,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > edExpStrIndex && item.Index < Flag20_IndexMax && item.Value != "专业")
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if ((Flag20_IndexMax - edExpStrIndex - edExpStr.Length) < getTxt.Length)
@@ -3892,7 +3817,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > jyPxIndex && item.Index < Flag20_IndexMax && item.Value != "专业")
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if ((Flag20_IndexMax - jyPxIndex - jyPxStr.Length) < getTxt.Length)
@@ -3930,7 +3854,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (item.Index > xueweiProjectIndex && item.Index < Flag20_IndexMax && item.Value != zhuanye)
                             {
                                 Flag20_IndexMax = item.Index;
-                                string Flag20_Value = item.Value;
                             }
                         }
                         if (Flag20_IndexMax != 1000000)
@@ -3947,7 +3870,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (item.Index > A0134Index && item.Index < Flag20_IndexMax)
                             {
                                 Flag20_IndexMax = item.Index;
-                                string Flag20_Value = item.Value;
                             }
                         }
                         if ((Flag20_IndexMax - A0134Index - A0134Str.Length) < getTxt.Length)
@@ -3971,7 +3893,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0113Index && item.Index < Flag20_IndexMax && item.Value != "电话")
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if ((Flag20_IndexMax - A0113Index - A0113Str.Length) < getTxt.Length)
@@ -4014,7 +3935,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (item.Index > A0187PhoneIndex && item.Index < Flag20_IndexMax)
                             {
                                 Flag20_IndexMax = item.Index;
-                                string Flag20_Value = item.Value;
                             }
                         }
                         if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0187PhoneIndex - A0187PhoneStr.Length) > getTxt.Length)
@@ -4035,7 +3955,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (item.Index > shoujihaoIndex && item.Index < Flag20_IndexMax)
                             {
                                 Flag20_IndexMax = item.Index;
-                                string Flag20_Value = item.Value;
                             }
                         }
                         if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - shoujihaoIndex - shoujihaoStr.Length) > getTxt.Length)
@@ -4074,7 +3993,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > hukouDidanIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
 
@@ -4095,7 +4013,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0177Index && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -4111,7 +4028,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > Old_ancestralStrIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -4127,7 +4043,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > jiguanIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -4143,7 +4058,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > hukouIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -4183,7 +4097,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > mubiaoDidanIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -4199,7 +4112,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > xiwangGzIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -4219,7 +4131,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > xiwangYxIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -4240,7 +4151,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > mubiaoZhinengIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if ((Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length) > 0 && (Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length) < getTxt.Length)
@@ -4256,7 +4166,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0177EmpIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177EmpIndex - A0177EmpStr.Length) > 0)
@@ -4281,7 +4190,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0177AreaIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177AreaIndex - A0177AreaStr.Length) > 0)
@@ -4301,7 +4209,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > A0177ExaIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177ExaIndex - A0177ExaStr.Length) > 0)
@@ -4324,7 +4231,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > companyIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - companyIndex - companyStr.Length) > 0)
@@ -4347,7 +4253,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > positionIndex && item.Index < Flag20_IndexMax)
                         {
                             Flag20_IndexMax = item.Index;
-                            string Flag20_Value = item.Value;
                         }
                     }
                     if (Flag20_IndexMax != 1000000)
@@ -4451,7 +4356,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (item.Index > workExpIndex && item.Index < Flag20_IndexMax && item.Value != A0117Str && item.Value != zhuanye)
                                     {
                                         Flag20_IndexMax = item.Index;
-                                        string Flag20_Value = item.Value;
                                     }
                                 }
                                 if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - workExpIndex - workExpStr.Length) < strHtm.Length)
@@ -4476,7 +4380,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (item.Index > workExpBeginIndex && item.Index < Flag20_IndexMax && item.Value != A0117Str && item.Value != zhuanye)
                                     {
                                         Flag20_IndexMax = item.Index;
-                                        string Flag20_Value = item.Value;
                                     }
                                 }
                                 if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - workExpBeginIndex - workExp.Length) < strHtm.Length)
@@ -4501,7 +4404,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (item.Index > E0104_Index && item.Index < Flag20_IndexMax && item.Value != A0117Str)
                                     {
                                         Flag20_IndexMax = item.Index;
-                                        string Flag20_Value = item.Value;
                                     }
                                 }
                                 if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - E0104_Index - strYyNl.Length) < strHtm.Length)

@@ -377,7 +377,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (it.Index > index_key_birth && it.Index < index_min)
                     {
                         index_min = it.Index;
-                        string tt = it.Value;
                     }
                 }
 
@@ -486,7 +485,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (it.Index > index_key_phone && it.Index < index_min)
                     {
                         index_min = it.Index;
-                        string tt = it.Value;
                     }
                 }
 
@@ -571,7 +569,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (it.Index > index_work_addr && it.Index < index_min)
                     {
                         index_min = it.Index;
-                        string tt = it.Value;
                     }
                 }
 
@@ -592,7 +589,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (it.Index > index_key_curr_live && it.Index < index_min)
                     {
                         index_min = it.Index;
-                        string tt = it.Value;
                     }
                 }
 
@@ -755,7 +751,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (it.Index > index_Expected_salary && it.Index < index_min)
                         {
                             index_min = it.Index;
-                            string tt = it.Value;
                         }
                     }
 
@@ -779,7 +774,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (it.Index > index_salary && it.Index < index_min)
                     {
                         index_min = it.Index;
-                        string tt = it.Value;
                     }
                 }
 
@@ -802,7 +796,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (it.Index > index_industry && it.Index < index_min)
                     {
                         index_min = it.Index;
-                        string tt = it.Value;
                     }
                 }
 
@@ -850,7 +843,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (it.Index > index_pos_cate && it.Index < index_min)
                         {
                             index_min = it.Index;
-                            string tt = it.Value;
                         }
                     }
 
@@ -875,7 +867,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (it.Index > index_Expected_Industry && it.Index < index_min)
                         {
                             index_min = it.Index;
-                            string tt = it.Value;
                         }
                     }
 
@@ -892,7 +883,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (it.Index > index_Expected_profession && it.Index < index_min)
                         {
                             index_min = it.Index;
-                            string tt = it.Value;
                         }
                     }
 
@@ -1054,7 +1044,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (it.Index > index_edu && it.Index < index_min)
                                 {
                                     index_min = it.Index;
-                                    string tt = it.Value;
                                 }
                             }
 
@@ -1083,7 +1072,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (it.Index > index_edu_exper && it.Index < index_min)
                                 {
                                     index_min = it.Index;
-                                    string tt = it.Value;
                                 }
                             }
 
@@ -1114,7 +1102,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (it.Index > index_experienc1e && it.Index < index_min)
                                 {
                                     index_min = it.Index;
-                                    string tt = it.Value;
                                 }
                             }
 
@@ -1136,7 +1123,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (it.Index > index_langExper && it.Index < index_min)
                                 {
                                     index_min = it.Index;
-                                    string tt = it.Value;
                                 }
                             }
 
@@ -1163,7 +1149,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (it.Index > index_language2 && it.Index < index_min)
                                 {
                                     index_min = it.Index;
-                                    string tt = it.Value;
                                 }
                             }
 
@@ -1190,7 +1175,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (it.Index > index_language1 && it.Index < index_min)
                                 {
                                     index_min = it.Index;
-                                    string tt = it.Value;
                                 }
                             }
 
@@ -1217,7 +1201,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (it.Index > index_language3 && it.Index < index_min)
                                 {
                                     index_min = it.Index;
-                                    string tt = it.Value;
                                 }
                             }
 
@@ -1764,7 +1747,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (it.Index > index_yqSalary && it.Index < index_min)
                         {
                             index_min = it.Index;
-                            string tt = it.Value;
                         }
                     }
                     if (index_min != 1000000)
@@ -1788,7 +1770,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (it.Index > index_jwSalary && it.Index < index_min)
                     {
                         index_min = it.Index;
-                        string tt = it.Value;
                     }
                 }
 
@@ -1812,7 +1793,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (it.Index > index_industry && it.Index < index_min)
                     {
                         index_min = it.Index;
-                        string tt = it.Value;
                     }
                 }
 
@@ -1848,7 +1828,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (it.Index > index_pos_cate && it.Index < index_min)
                         {
                             index_min = it.Index;
-                            string tt = it.Value;
                         }
                     }
 
@@ -1880,7 +1859,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (it.Index > index_bus && it.Index < index_min)
                         {
                             index_min = it.Index;
-                            string tt = it.Value;
                         }
                     }
 
@@ -1898,7 +1876,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (it.Index > index_kind && it.Index < index_min)
                         {
                             index_min = it.Index;
-                            string tt = it.Value;
                         }
                     }
 
@@ -2043,7 +2020,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (it.Index > index_edu && it.Index < index_min)
                                 {
                                     index_min = it.Index;
-                                    string tt = it.Value;
                                 }
                             }
 
@@ -2070,7 +2046,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (it.Index > index_edu_exper && it.Index < index_min)
                                 {
                                     index_min = it.Index;
-                                    string tt = it.Value;
                                 }
                             }
 
@@ -2098,7 +2073,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (it.Index > index_experienc1e && it.Index < index_min)
                                 {
                                     index_min = it.Index;
-                                    string tt = it.Value;
                                 }
                             }
 
@@ -2117,7 +2091,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (it.Index > index_langExper && it.Index < index_min)
                                 {
                                     index_min = it.Index;
-                                    string tt = it.Value;
                                 }
                             }
 
@@ -2144,7 +2117,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (it.Index > index_language2 && it.Index < index_min)
                                 {
                                     index_min = it.Index;
-                                    string tt = it.Value;
                                 }
                             }
 
@@ -2171,7 +2143,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (it.Index > index_language1 && it.Index < index_min)
                                 {
                                     index_min = it.Index;
-                                    string tt = it.Value;
                                 }
                             }
 
@@ -2198,7 +2169,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (it.Index > index_language3 && it.Index < index_min)
                                 {
                                     index_min = it.Index;
-                                    string tt = it.Value;
                                 }
                             }
 

@@ -663,7 +663,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b28Flag && a.Index < indexTemp)
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     if (getTxt.Length > indexTemp - b28Flag - b28.Length)
@@ -738,7 +737,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b3Flag && a.Index < indexTemp && a.Value != "地址")
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     // Skipped when no later label exists, because the length would then be near
@@ -772,7 +770,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (a.Index > b4Flag && a.Index < indexTemp)
                             {
                                 indexTemp = a.Index;
-                                string i = a.Value;
                             }
                         }
                         // The work years value is read only when some label follows. A value over
@@ -847,7 +844,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b6Flag && a.Index < indexTemp)
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     // Current salary up to the next label, capped at 9 characters. With no later
@@ -874,7 +870,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b32Flag && a.Index < indexTemp && a.Value != "专业" && a.Value != "毕业院校")
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     if (indexTemp - b32Flag - b32.Length < getTxt.Length)
@@ -899,7 +894,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b33Flag && a.Index < indexTemp && a.Value != "专业")
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     if (indexTemp - b33Flag - b33.Length < getTxt.Length)
@@ -954,7 +948,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b10Flag && a.Index < indexTemp && a.Value != "电话")
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     if (indexTemp - b10Flag - b10.Length < getTxt.Length)
@@ -981,7 +974,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b5Flag && a.Index < indexTemp)
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     if (indexTemp != 1000000)
@@ -1021,7 +1013,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b36Flag && a.Index < indexTemp)
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     if (indexTemp != 1000000)
@@ -1081,7 +1072,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b38Flag && a.Index < indexTemp)
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     // The length check avoids an exception when the next label starts inside this
@@ -1135,7 +1125,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b23Flag && a.Index < indexTemp)
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     if (indexTemp != 1000000 && indexTemp - b23Flag - b23.Length > 0)
@@ -1153,7 +1142,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b22Flag && a.Index < indexTemp)
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     if (indexTemp != 1000000 && indexTemp - b22Flag - b22.Length > 0 && indexTemp - b22Flag - b22.Length < getTxt.Length)
@@ -1178,7 +1166,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (a.Index > b21Flag && a.Index < indexTemp)
                             {
                                 indexTemp = a.Index;
-                                string i = a.Value;
                             }
                         }
                         if (indexTemp - b21Flag - b21.Length > 0 && indexTemp - b21Flag - b21.Length < getTxt.Length)
@@ -1195,7 +1182,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (a.Index > b40Flag && a.Index < indexTemp)
                             {
                                 indexTemp = a.Index;
-                                string i = a.Value;
                             }
                         }
                         if (indexTemp - b40Flag - b40.Length > 0 && indexTemp - b40Flag - b40.Length < getTxt.Length)
@@ -1214,7 +1200,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index >= b20Flag + b20.Length && a.Index < indexTemp)
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     if (indexTemp != 1000000)
@@ -1236,7 +1221,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b52Flag && a.Index < indexTemp)
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     if (indexTemp == 1000000 || (indexTemp - b52Flag - b52.Length) > getTxt.Length)
@@ -1302,7 +1286,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (a.Index > a3Flag && a.Index < indexTemp && a.Value != b3)
                                     {
                                         indexTemp = a.Index;
-                                        string i = a.Value;
                                     }
                                 }
                                 if (indexTemp != 1000000 && indexTemp - a3Flag - a3.Length < getTxt.Length)
@@ -1327,7 +1310,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (a.Index > b42Flag && a.Index < indexTemp && a.Value != b3)
                                     {
                                         indexTemp = a.Index;
-                                        string i = a.Value;
                                     }
                                 }
                                 if (indexTemp != 1000000 && indexTemp - b42Flag - b42.Length < getTxt.Length)
@@ -1360,7 +1342,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (a.Index > a7Flag && a.Index < indexTemp && a.Value != b3)
                                     {
                                         indexTemp = a.Index;
-                                        string i = a.Value;
                                     }
                                 }
                                 if (indexTemp != 1000000 && indexTemp - a7Flag - a7.Length < getTxt.Length)
@@ -2003,7 +1984,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (a.Index > b3Flag && a.Index < indexTemp && a.Value != b7)
                     {
                         indexTemp = a.Index;
-                        string i = a.Value;
                     }
                 }
                 if (getTxt.Length > indexTemp - b3Flag - b3.Length)
@@ -2021,7 +2001,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (a.Index > b28Flag && a.Index < indexTemp)
                     {
                         indexTemp = a.Index;
-                        string i = a.Value;
                     }
                 }
                 if (getTxt.Length > indexTemp - b28Flag - b28.Length)
@@ -2102,7 +2081,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b4Flag && a.Index < indexTemp)
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     if (indexTemp != 1000000)
@@ -2168,7 +2146,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (a.Index > b6Flag && a.Index < indexTemp)
                     {
                         indexTemp = a.Index;
-                        string i = a.Value;
                     }
                 }
                 if (indexTemp - b6Flag - b6.Length < getTxt.Length)
@@ -2191,7 +2168,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (a.Index > b32Flag && a.Index < indexTemp && a.Value != "专业" && a.Value != "毕业院校")
                     {
                         indexTemp = a.Index;
-                        string i = a.Value;
                     }
                 }
                 if (indexTemp - b32Flag - b32.Length < getTxt.Length)
@@ -2216,7 +2192,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (a.Index > b33Flag && a.Index < indexTemp && a.Value != "专业")
                     {
                         indexTemp = a.Index;
-                        string i = a.Value;
                     }
                 }
                 if (indexTemp - b33Flag - b33.Length < getTxt.Length)
@@ -2267,7 +2242,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (a.Index > b10Flag && a.Index < indexTemp && a.Value != "电话")
                     {
                         indexTemp = a.Index;
-                        string i = a.Value;
                     }
                 }
                 if (indexTemp - b10Flag - b10.Length < getTxt.Length)
@@ -2292,7 +2266,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (a.Index > b5Flag && a.Index < indexTemp)
                     {
                         indexTemp = a.Index;
-                        string i = a.Value;
                     }
                 }
                 if (indexTemp != 1000000)
@@ -2328,7 +2301,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (a.Index > b36Flag && a.Index < indexTemp)
                     {
                         indexTemp = a.Index;
-                        string i = a.Value;
                     }
                 }
                 if (indexTemp != 1000000)
@@ -2385,7 +2357,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (a.Index > b38Flag && a.Index < indexTemp)
                     {
                         indexTemp = a.Index;
-                        string i = a.Value;
                     }
                 }
                 if (indexTemp != 1000000)
@@ -2402,7 +2373,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (a.Index > b39Flag && a.Index < indexTemp)
                     {
                         indexTemp = a.Index;
-                        string i = a.Value;
                     }
                 }
                 if (indexTemp - b39Flag - b39.Length > 0 && indexTemp - b39Flag - b39.Length < getTxt.Length)
@@ -2434,7 +2404,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (a.Index > b23Flag && a.Index < indexTemp)
                     {
                         indexTemp = a.Index;
-                        string i = a.Value;
                     }
                 }
                 if (indexTemp != 1000000 && indexTemp - b23Flag - b23.Length > 0)
@@ -2451,7 +2420,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (a.Index > b22Flag && a.Index < indexTemp)
                     {
                         indexTemp = a.Index;
-                        string i = a.Value;
                     }
                 }
                 if (indexTemp != 1000000 && indexTemp - b22Flag - b22.Length > 0)
@@ -2474,7 +2442,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b21Flag && a.Index < indexTemp)
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     if (indexTemp - b21Flag - b21.Length > 0 && indexTemp - b21Flag - b21.Length < getTxt.Length)
@@ -2491,7 +2458,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (a.Index > b40Flag && a.Index < indexTemp)
                         {
                             indexTemp = a.Index;
-                            string i = a.Value;
                         }
                     }
                     if (indexTemp - b40Flag - b40.Length > 0 && indexTemp - b40Flag - b40.Length < getTxt.Length)
@@ -2509,7 +2475,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (a.Index > b20Flag && a.Index < indexTemp)
                     {
                         indexTemp = a.Index;
-                        string i = a.Value;
                     }
                 }
                 if (indexTemp != 1000000 && indexTemp - b20Flag - b20.Length > 0)
@@ -2554,7 +2519,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (a.Index > a3Flag && a.Index < indexTemp && a.Value != b3)
                                 {
                                     indexTemp = a.Index;
-                                    string i = a.Value;
                                 }
                             }
                             if (indexTemp != 1000000 && indexTemp - a3Flag - a3.Length < getTxt.Length)
@@ -2578,7 +2542,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (a.Index > b42Flag && a.Index < indexTemp && a.Value != b3)
                                 {
                                     indexTemp = a.Index;
-                                    string i = a.Value;
                                 }
                             }
                             if (indexTemp != 1000000 && indexTemp - b42Flag - b42.Length < getTxt.Length)
@@ -2609,7 +2572,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (a.Index > a7Flag && a.Index < indexTemp && a.Value != b3)
                                 {
                                     indexTemp = a.Index;
-                                    string i = a.Value;
                                 }
                             }
                             if (indexTemp != 1000000 && indexTemp - a7Flag - a7.Length < getTxt.Length)

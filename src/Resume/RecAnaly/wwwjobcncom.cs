@@ -473,7 +473,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > Flag3IndexNow && item.Index < NameFlag40Index && item.Value != "地址")
                         {
                             NameFlag40Index = item.Index;
-                            string Value40str = item.Value;
                         }
                     }
 
@@ -588,7 +587,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (item.Index > Flag5IndexNX && item.Index < NameFlag100Index)
                         {
                             NameFlag100Index = item.Index;
-                            string Value100str = item.Value;
                         }
                     }
 
@@ -609,7 +607,6 @@ namespace TelleLia.Resume.RecAnaly
                         if ((item.Index > Flag6Index) && (item.Index < NameFlag120Index) && (item.Value != str基本信息4))
                         {
                             NameFlag120Index = item.Index;
-                            string Value120str = item.Value;
                         }
                     }
                     //120的位置
@@ -655,7 +652,6 @@ namespace TelleLia.Resume.RecAnaly
                         if ((item.Index > Flag4IndexJG) && (item.Index < NameFlag42Index))
                         {
                             NameFlag42Index = item.Index;
-                            string Value42str = item.Value;
                         }
                     }
                     if ((NameFlag42Index != 1000000))
@@ -784,7 +780,6 @@ namespace TelleLia.Resume.RecAnaly
                                     foreach (FlagItem item in _list) {
                                         if (item.Index > Flag4Index && item.Index < NameFlag210Index && item.Value != str基本信息4) {
                                             NameFlag210Index = item.Index;
-                                            string Value210str = item.Value;
                                         }
                                     }
                                     if (NameFlag210Index != 1000000 && (NameFlag210Index - Flag4Index - strFlag4.Length < strChangeDetailedList.Length)) {
@@ -804,7 +799,6 @@ namespace TelleLia.Resume.RecAnaly
                                     foreach (FlagItem item in _list) {
                                         if (item.Index > Flag5Index && item.Index < NameFlag220Index && item.Value != str基本信息4) {
                                             NameFlag220Index = item.Index;
-                                            string Value220str = item.Value;
                                         }
                                     }
                                     if (NameFlag220Index != 1000000 && (NameFlag220Index - Flag5Index - strFlag5.Length < strChangeDetailedList.Length)) {
@@ -829,7 +823,6 @@ namespace TelleLia.Resume.RecAnaly
                                     foreach (FlagItem item in _list) {
                                         if (item.Index > Flag8Index && item.Index < NameFlag23Index && item.Value != str基本信息4) {
                                             NameFlag23Index = item.Index;
-                                            string Value23str = item.Value;
                                         }
                                     }
                                     if ((NameFlag23Index != 1000000) && (NameFlag23Index - Flag8Index - strFlag8.Length < strChangeDetailedList.Length)) {
@@ -849,7 +842,6 @@ namespace TelleLia.Resume.RecAnaly
                                     foreach (FlagItem item in _list) {
                                         if (item.Index > Flag1Index && item.Index < NameFlag231Index && item.Value != str基本信息4) {
                                             NameFlag231Index = item.Index;
-                                            string Value231str = item.Value;
                                         }
                                     }
                                     if (NameFlag231Index != 1000000 && NameFlag231Index - Flag1Index - strFlag1.Length < strChangeDetailedList.Length) {
@@ -1357,7 +1349,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > FlagNowIndex && item.Index < NameFlag6Index && item.Value != "地址")
                     {
                         NameFlag6Index = item.Index;
-                        string value = item.Value;
                     }
                 }
                 //获取标记
@@ -1463,7 +1454,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > flag6Index && item.Index < NameFlag10Index)
                     {
                         NameFlag10Index = item.Index;
-                        string value = item.Value;
                     }
                 }
                 if ((NameFlag10Index - flag6Index - flag6.Length) < getTxt.Length)
@@ -1482,7 +1472,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > Flag7Index && item.Index < NameFlag120Index && item.Value != Flag5)
                     {
                         NameFlag120Index = item.Index;
-                        string value = item.Value;
                     }
                 }
                 //120的位置
@@ -1518,7 +1507,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (item.Index > flag5Index && item.Index < NameFlag42Index)
                     {
                         NameFlag42Index = item.Index;
-                        string value = item.Value;
                     }
                 }
                 if ((NameFlag42Index != 1000000))
@@ -1680,7 +1668,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (item.Index > Flag5Index && item.Index < NameFlag210Index && item.Value != Flag5)
                                 {
                                     NameFlag210Index = item.Index;
-                                    string value = item.Value;
                                 }
                             }
 
@@ -1707,7 +1694,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (item.Index > Flag6Index && item.Index < NameFlag220Index && item.Value != Flag5)
                                 {
                                     NameFlag220Index = item.Index;
-                                    string value = item.Value;
                                 }
                             }
 
@@ -1736,7 +1722,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (item.Index > Flag9Index && item.Index < NameFlag23Index && item.Value != Flag5)
                                 {
                                     NameFlag23Index = item.Index;
-                                    string value = item.Value;
                                 }
                             }
                             //23的位置
@@ -1763,7 +1748,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (item.Index > Flag1Index && item.Index < NameFlag231Index && item.Value != Flag5)
                                 {
                                     NameFlag231Index = item.Index;
-                                    string value = item.Value;
                                 }
                             }
 

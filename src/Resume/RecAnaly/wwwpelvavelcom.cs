@@ -517,7 +517,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_XZZ && fi.Index < min && fi.Value != "地址")
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (getTxt.Length > min - i_XZZ - labJlWeb.Length)
@@ -533,7 +532,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_XzZ && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (getTxt.Length > min - i_XzZ - labXzz.Length)
@@ -551,7 +549,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CsNy && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (getTxt.Length > min - i_CsNy - labCsNy.Length)
@@ -567,7 +564,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY2 && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (getTxt.Length > min - i_CSNY2 - lbCSYY2.Length)
@@ -583,7 +579,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY3 && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (getTxt.Length > min - i_CSNY3 - lbCSYY3.Length)
@@ -599,7 +594,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_NL && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (getTxt.Length > min - i_NL - labDH.Length)
@@ -666,7 +660,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (fi.Index > i_Nx && fi.Index < min)
                             {
                                 min = fi.Index;
-                                string sbx = fi.Value;
                             }
                         }
                         if (min != 1000000)
@@ -726,7 +719,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (fi.Index > Flag_GZJL_Index && fi.Index < gzjlmin)
                             {
                                 gzjlmin = fi.Index;
-                                string sbx = fi.Value;
                             }
                         }
                         if (gzjlmin != 1000000)
@@ -747,7 +739,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_MQNX && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min - i_MQNX - labMQNX.Length < getTxt.Length)
@@ -766,7 +757,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY12 && fi.Index < mincur && fi.Value != "专业")
                         {
                             mincur = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (mincur - i_CSNY12 - lbSQYY12.Length < getTxt.Length)
@@ -782,7 +772,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY13 && fi.Index < mincur && fi.Value != "专业")
                         {
                             mincur = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (mincur - i_CSNY13 - lbSQYY13.Length < getTxt.Length)
@@ -798,7 +787,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY34 && fi.Index < mincur && fi.Value != "专业")
                         {
                             mincur = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (mincur - i_CSNY34 - lbSQYY34.Length < getTxt.Length)
@@ -819,7 +807,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_YDDH && fi.Index < min && fi.Value != "电话")
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min - i_YDDH - labYDDH.Length < getTxt.Length)
@@ -841,7 +828,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (fi.Index > i_GzjlJ && fi.Index < min && fi.Value != labDzyXsX)
                             {
                                 min = fi.Index;
-                                string sbx = fi.Value;
                             }
                         }
                         if (min == 1000000 || min - i_GzjlJ - labYXK.Length > getTxt.Length)
@@ -861,7 +847,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (fi.Index > i_DZYXW && fi.Index < min)
                             {
                                 min = fi.Index;
-                                string sbx = fi.Value;
                             }
                         }
                         if (min == 1000000 || min - i_DZYXW - labDzyXsX.Length > getTxt.Length)
@@ -881,7 +866,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (fi.Index > i_CSNY17 && fi.Index < min)
                             {
                                 min = fi.Index;
-                                string sbx = fi.Value;
                             }
                         }
                         if (min == 1000000 || min - i_CSNY17 - lbSQYY17.Length > getTxt.Length)
@@ -911,7 +895,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY32 && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min == 1000000 || min - i_CSNY32 - lbSQYY32.Length > getTxt.Length)
@@ -931,7 +914,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_H_k && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min != 1000000)
@@ -947,7 +929,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY7 && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min != 1000000)
@@ -963,7 +944,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY22 && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min != 1000000)
@@ -979,7 +959,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY37 && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min != 1000000)
@@ -1000,7 +979,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (fi.Index > i_CSNY5 && fi.Index < min && fi.Value != labZY)
                             {
                                 min = fi.Index;
-                                string sbx = fi.Value;
                             }
                         }
                         if (min != 1000000)
@@ -1016,7 +994,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (fi.Index > i_XLG && fi.Index < min)
                             {
                                 min = fi.Index;
-                                string sbx = fi.Value;
                             }
                         }
                         if (min - i_XLG - labXLK.Length < getTxt.Length)
@@ -1066,7 +1043,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY23 && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min != 1000000)
@@ -1082,7 +1058,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY24 && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min != 1000000)
@@ -1098,7 +1073,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY25 && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min != 1000000)
@@ -1114,7 +1088,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY26 && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min - i_CSNY26 - lbSQYY26.Length < getTxt.Length)
@@ -1130,7 +1103,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_QWHY && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min != 1000000)
@@ -1146,7 +1118,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_WGZDD && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min != 1000000)
@@ -1164,7 +1135,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (fi.Index > i_WXZ && fi.Index < min)
                             {
                                 min = fi.Index;
-                                string sbx = fi.Value;
                             }
                         }
                         if (min - i_WXZ - labQWXZ.Length < getTxt.Length)
@@ -1180,7 +1150,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (fi.Index > i_CSNY27 && fi.Index < min)
                             {
                                 min = fi.Index;
-                                string sbx = fi.Value;
                             }
                         }
                         if (min - i_CSNY27 - lbSQYY27.Length < getTxt.Length)
@@ -1197,7 +1166,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_YX && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min != 1000000)
@@ -1314,7 +1282,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (fi.Index > hblta_JYJL_Index && fi.Index < min && fi.Value != labJlWeb)
                                     {
                                         min = fi.Index;
-                                        string sbx = fi.Value;
                                     }
                                 }
                                 if (min != 1000000 && min - hblta_JYJL_Index - JYJLBQ.Length < strhlta.Length)
@@ -1330,7 +1297,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (fi.Index > hblta_GZJL_Index && fi.Index < min && fi.Value != labJlWeb)
                                     {
                                         min = fi.Index;
-                                        string sbx = fi.Value;
                                     }
                                 }
                                 if (min != 1000000 && min - hblta_GZJL_Index - GZJLBQ.Length < strhlta.Length)
@@ -1346,7 +1312,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (fi.Index > hblta_YY_Index && fi.Index < min && fi.Value != labJlWeb)
                                     {
                                         min = fi.Index;
-                                        string sbx = fi.Value;
                                     }
                                 }
                                 if (min != 1000000 && min - hblta_YY_Index - YYBQ.Length < strhlta.Length)
@@ -1894,7 +1859,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_XZZ && fi.Index < min && fi.Value != "地址")
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -1910,7 +1874,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_XzZ && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -1927,7 +1890,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_CsNy && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -1943,7 +1905,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_CSNY2 && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -1959,7 +1920,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_CSNY3 && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -1975,7 +1935,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_NL && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -2042,7 +2001,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_Nx && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min != 1000000)
@@ -2102,7 +2060,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > Flag_GZJL_Index && fi.Index < gzjlmin)
                         {
                             gzjlmin = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (gzjlmin != 1000000)
@@ -2123,7 +2080,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_MQNX && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min - i_MQNX - labMQNX.Length < getTxt.Length)
@@ -2142,7 +2098,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_CSNY12 && fi.Index < mincur && fi.Value != "专业")
                     {
                         mincur = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (mincur - i_CSNY12 - lbSQYY12.Length < getTxt.Length)
@@ -2158,7 +2113,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_CSNY13 && fi.Index < mincur && fi.Value != "专业")
                     {
                         mincur = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (mincur - i_CSNY13 - lbSQYY13.Length < getTxt.Length)
@@ -2174,7 +2128,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_CSNY34 && fi.Index < mincur && fi.Value != "专业")
                     {
                         mincur = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (mincur - i_CSNY34 - lbSQYY34.Length < getTxt.Length)
@@ -2195,7 +2148,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_YDDH && fi.Index < min && fi.Value != "电话")
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -2213,7 +2165,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_GzjlJ && fi.Index < min && fi.Value != labDzyxsx)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min == 1000000 || min - i_GzjlJ - labYXK.Length > getTxt.Length)
@@ -2233,7 +2184,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_DZYXW && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min == 1000000 || min - i_DZYXW - labDzyxsx.Length > getTxt.Length)
@@ -2253,7 +2203,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY17 && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min == 1000000 || min - i_CSNY17 - lbSQYY17.Length > getTxt.Length)
@@ -2282,7 +2231,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_CSNY32 && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min == 1000000 || min - i_CSNY32 - lbSQYY32.Length > getTxt.Length)
@@ -2302,7 +2250,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_H_k && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -2318,7 +2265,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_CSNY7 && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -2334,7 +2280,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_CSNY22 && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -2350,7 +2295,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_CSNY40 && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -2371,7 +2315,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY5 && fi.Index < min && fi.Value != labZy)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min - i_CSNY5 - lbSGYY5.Length < getTxt.Length)
@@ -2387,7 +2330,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_XLG && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min - i_XLG - labXLK.Length < getTxt.Length)
@@ -2437,7 +2379,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_CSNY23 && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -2453,7 +2394,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_CSNY24 && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -2469,7 +2409,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_CSNY25 && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -2485,7 +2424,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_CSNY26 && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min - i_CSNY26 - lbSQYY26.Length < getTxt.Length)
@@ -2501,7 +2439,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_QWHY && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -2517,7 +2454,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_WGZDD && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -2535,7 +2471,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_WXZ && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min != 1000000)
@@ -2551,7 +2486,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (fi.Index > i_CSNY27 && fi.Index < min)
                         {
                             min = fi.Index;
-                            string sbx = fi.Value;
                         }
                     }
                     if (min != 1000000)
@@ -2568,7 +2502,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (fi.Index > i_YX && fi.Index < min)
                     {
                         min = fi.Index;
-                        string sbx = fi.Value;
                     }
                 }
                 if (min != 1000000)
@@ -2676,7 +2609,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (fi.Index > hblta_JYJL_Index && fi.Index < min && fi.Value != labJlWeb)
                                 {
                                     min = fi.Index;
-                                    string sbx = fi.Value;
                                 }
                             }
                             if (min != 1000000 && min - hblta_JYJL_Index - JYJLBQ.Length < strhlta.Length)
@@ -2692,7 +2624,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (fi.Index > hblta_GZJL_Index && fi.Index < min && fi.Value != labJlWeb)
                                 {
                                     min = fi.Index;
-                                    string sbx = fi.Value;
                                 }
                             }
                             if (min != 1000000 && min - hblta_GZJL_Index - GZJLBQ.Length < strhlta.Length)
@@ -2708,7 +2639,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (fi.Index > hblta_YY_Index && fi.Index < min && fi.Value != labJlWeb)
                                 {
                                     min = fi.Index;
-                                    string sbx = fi.Value;
                                 }
                             }
                             if (min != 1000000 && min - hblta_YY_Index - YYBQ.Length < strhlta.Length)

@@ -317,7 +317,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > perNameNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (getTxt.Length > indexbase - perNameNum - perName.Length)
@@ -344,7 +343,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > perHomeNum && myItem.Index < indexbase && myItem.Value != "地址")
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (getTxt.Length > indexbase - perHomeNum - perHome.Length)
@@ -361,7 +359,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > addressNum && myItem.Index < indexbase && myItem.Value != "地址")
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (getTxt.Length > indexbase - addressNum - address.Length)
@@ -382,7 +379,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > birthdayNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (getTxt.Length > indexbase - birthdayNum - birthday.Length)
@@ -399,7 +395,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > birthNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (getTxt.Length > indexbase - birthNum - birth.Length)
@@ -416,7 +411,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > birth2Num && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (getTxt.Length > indexbase - birth2Num - birth2.Length)
@@ -433,7 +427,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > ageNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (getTxt.Length > indexbase - ageNum - age.Length)
@@ -484,7 +477,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > workTimeNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase != 1000000)
@@ -537,7 +529,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > workStrNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase != 1000000)
@@ -559,7 +550,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > watchNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase - watchNum - watch.Length < getTxt.Length)
@@ -580,7 +570,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > eduBackNum && myItem.Index < indexbase && myItem.Value != "专业")
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase - eduBackNum - eduBack.Length < getTxt.Length)
@@ -597,7 +586,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > eduExperNum && myItem.Index < indexbase && myItem.Value != "专业")
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase - eduExperNum - eduExper.Length < getTxt.Length)
@@ -614,7 +602,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > educationNum && myItem.Index < indexbase && myItem.Value != "专业")
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase - educationNum - education.Length < getTxt.Length)
@@ -637,7 +624,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > perMobileNum && myItem.Index < indexbase && myItem.Value != "电话")
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase - perMobileNum - perMobile.Length < getTxt.Length)
@@ -660,7 +646,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (myItem.Index > telNum && myItem.Index < indexbase && myItem.Value != homePhone)
                             {
                                 indexbase = myItem.Index;
-                                string tK = myItem.Value;
                             }
                         }
 
@@ -683,7 +668,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (myItem.Index > homePhoneNum && myItem.Index < indexbase)
                             {
                                 indexbase = myItem.Index;
-                                string tK = myItem.Value;
                             }
                         }
 
@@ -706,7 +690,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (myItem.Index > cellPhoneNum && myItem.Index < indexbase)
                             {
                                 indexbase = myItem.Index;
-                                string tK = myItem.Value;
                             }
                         }
 
@@ -737,7 +720,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > residenceNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase == 1000000 || indexbase - residenceNum - residence.Length > getTxt.Length)
@@ -759,7 +741,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > perRegisterNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase != 1000000)
@@ -776,7 +757,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > origPlaceNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase != 1000000)
@@ -793,7 +773,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > originNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase != 1000000)
@@ -810,7 +789,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > flagresidenceNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase != 1000000)
@@ -834,7 +812,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (myItem.Index > eduStrNum && myItem.Index < indexbase && myItem.Value != job)
                                 {
                                     indexbase = myItem.Index;
-                                    string tK = myItem.Value;
                                 }
                             }
                             if (indexbase != 1000000)
@@ -851,7 +828,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (myItem.Index > schoolCodeNum && myItem.Index < indexbase)
                                 {
                                     indexbase = myItem.Index;
-                                    string tK = myItem.Value;
                                 }
                             }
                             if (indexbase - schoolCodeNum - schoolCode.Length < getTxt.Length)
@@ -901,7 +877,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > expectTypeNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase != 1000000)
@@ -918,7 +893,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > expectWorkAreaNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase != 1000000)
@@ -935,7 +909,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > expectWageNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase != 1000000)
@@ -952,7 +925,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > expectStrTypeNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase - expectStrTypeNum - expectStrType.Length < getTxt.Length)
@@ -969,7 +941,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > wantTypeWorkNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase != 1000000)
@@ -986,7 +957,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > wantAreaNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase != 1000000)
@@ -1005,7 +975,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (myItem.Index > wantWageNum && myItem.Index < indexbase)
                             {
                                 indexbase = myItem.Index;
-                                string tK = myItem.Value;
                             }
                         }
                         if (indexbase - wantWageNum - wantWage.Length < getTxt.Length)
@@ -1022,7 +991,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (myItem.Index > expectWageMonthNum && myItem.Index < indexbase)
                             {
                                 indexbase = myItem.Index;
-                                string tK = myItem.Value;
                             }
                         }
                         if (indexbase - expectWageMonthNum - expectWageMonth.Length < getTxt.Length)
@@ -1040,7 +1008,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > wantJobNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase != 1000000)
@@ -1147,7 +1114,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (myItem.Index > jobMarkNum2 && myItem.Index < indexbase && myItem.Value != perHome)
                                     {
                                         indexbase = myItem.Index;
-                                        string tK = myItem.Value;
                                     }
                                 }
                                 if (indexbase != 1000000 && indexbase - jobMarkNum2 - jobMark.Length < textBack.Length)
@@ -1172,7 +1138,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (myItem.Index > workStrExpNum && myItem.Index < indexbase && myItem.Value != perHome)
                                     {
                                         indexbase = myItem.Index;
-                                        string tK = myItem.Value;
                                     }
                                 }
                                 if (indexbase != 1000000 && indexbase - workStrExpNum - workStrExp.Length < textBack.Length)
@@ -1203,7 +1168,6 @@ namespace TelleLia.Resume.RecAnaly
                                     if (myItem.Index > languageNum2 && myItem.Index < indexbase && myItem.Value != perHome)
                                     {
                                         indexbase = myItem.Index;
-                                        string tK = myItem.Value;
                                     }
                                 }
                                 if (indexbase != 1000000 && indexbase - languageNum2 - language.Length < textBack.Length)
@@ -1549,7 +1513,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > perNameNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (getTxt.Length > indexbase - perNameNum - perName.Length)
@@ -1576,7 +1539,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > perHomeNum && myItem.Index < indexbase && myItem.Value != "地址")
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -1593,7 +1555,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > addressNum && myItem.Index < indexbase && myItem.Value != "地址")
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -1614,7 +1575,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > birthdayNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -1631,7 +1591,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > birthNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -1648,7 +1607,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > birth2Num && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -1665,7 +1623,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > ageNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -1716,7 +1673,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > workTimeNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -1769,7 +1725,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > workStrNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -1791,7 +1746,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > watchNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase - watchNum - watch.Length < getTxt.Length)
@@ -1812,7 +1766,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > eduBackNum && myItem.Index < indexbase && myItem.Value != "专业")
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase - eduBackNum - eduBack.Length < getTxt.Length)
@@ -1829,7 +1782,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > eduExperNum && myItem.Index < indexbase && myItem.Value != "专业")
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase - eduExperNum - eduExper.Length < getTxt.Length)
@@ -1846,7 +1798,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > educationNum && myItem.Index < indexbase && myItem.Value != "专业")
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase - educationNum - education.Length < getTxt.Length)
@@ -1869,7 +1820,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > perMobileNum && myItem.Index < indexbase && myItem.Value != "电话")
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -1888,7 +1838,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > telNum && myItem.Index < indexbase && myItem.Value != homePhone)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
 
@@ -1911,7 +1860,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > homePhoneNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
 
@@ -1934,7 +1882,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > cellPhoneNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
 
@@ -1964,7 +1911,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > residenceNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase == 1000000 || indexbase - residenceNum - residence.Length > getTxt.Length)
@@ -1986,7 +1932,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > perRegisterNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -2003,7 +1948,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > origPlaceNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -2020,7 +1964,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > originNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -2037,7 +1980,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > flagresidenceNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -2061,7 +2003,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (myItem.Index > eduStrNum && myItem.Index < indexbase && myItem.Value != job)
                             {
                                 indexbase = myItem.Index;
-                                string tK = myItem.Value;
                             }
                         }
                         if (indexbase - eduStrNum - eduStr.Length < getTxt.Length)
@@ -2078,7 +2019,6 @@ namespace TelleLia.Resume.RecAnaly
                             if (myItem.Index > schoolCodeNum && myItem.Index < indexbase)
                             {
                                 indexbase = myItem.Index;
-                                string tK = myItem.Value;
                             }
                         }
                         if (indexbase - schoolCodeNum - schoolCode.Length < getTxt.Length)
@@ -2129,7 +2069,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > expectTypeNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -2146,7 +2085,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > expectWorkAreaNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -2163,7 +2101,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > expectWageNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -2180,7 +2117,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > expectStrTypeNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase - expectStrTypeNum - expectStrType.Length < getTxt.Length)
@@ -2197,7 +2133,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > wantTypeWorkNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -2214,7 +2149,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > wantAreaNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -2233,7 +2167,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > wantWageNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase != 1000000)
@@ -2250,7 +2183,6 @@ namespace TelleLia.Resume.RecAnaly
                         if (myItem.Index > expectWageMonthNum && myItem.Index < indexbase)
                         {
                             indexbase = myItem.Index;
-                            string tK = myItem.Value;
                         }
                     }
                     if (indexbase != 1000000)
@@ -2268,7 +2200,6 @@ namespace TelleLia.Resume.RecAnaly
                     if (myItem.Index > wantJobNum && myItem.Index < indexbase)
                     {
                         indexbase = myItem.Index;
-                        string tK = myItem.Value;
                     }
                 }
                 if (indexbase != 1000000)
@@ -2362,7 +2293,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (myItem.Index > jobMarkNum2 && myItem.Index < indexbase && myItem.Value != perHome)
                                 {
                                     indexbase = myItem.Index;
-                                    string tK = myItem.Value;
                                 }
                             }
                             if (indexbase != 1000000 && indexbase - jobMarkNum2 - jobMark.Length < textBack.Length)
@@ -2379,7 +2309,6 @@ namespace TelleLia.Resume.RecAnaly
                                 if (myItem.Index > languageNum2 && myItem.Index < indexbase && myItem.Value != perHome)
                                 {
                                     indexbase = myItem.Index;
-                                    string tK = myItem.Value;
                                 }
                             }
                             if (indexbase != 1000000 && indexbase - languageNum2 - language.Length < textBack.Length)
