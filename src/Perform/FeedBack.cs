@@ -38,20 +38,20 @@ namespace TelleLia.Perform
             {
                 if (reader.GetValue(0).ToString() != "")
                 {
-                    int aa = int.Parse(reader.GetValue(0).ToString()) + 1;
-                    switch (aa.ToString().Length)
+                    int nextId = int.Parse(reader.GetValue(0).ToString()) + 1;
+                    switch (nextId.ToString().Length)
                     {
                         case 1:
-                            MaxId = "000" + aa.ToString();
+                            MaxId = "000" + nextId.ToString();
                             break;
                         case 2:
-                            MaxId = "00" + aa.ToString();
+                            MaxId = "00" + nextId.ToString();
                             break;
                         case 3:
-                            MaxId = "0" + aa.ToString();
+                            MaxId = "0" + nextId.ToString();
                             break;
                         case 4:
-                            MaxId = "" + aa.ToString();
+                            MaxId = "" + nextId.ToString();
                             break;
                     }
                 }

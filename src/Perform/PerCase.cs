@@ -231,11 +231,10 @@ namespace TelleLia.Perform
         /// <returns></returns>
         public CaseStateEnum GetCaseState(string sortCode, PerPropertyEnum pId)
         {
-            string strSql = "";
-            strSql = GetTableNameByProperty(pId);
+            string tableName = GetTableNameByProperty(pId);
             THRCommand cmd;
 
-            switch (strSql)
+            switch (tableName)
             {
                 case "err":
                     return CaseStateEnum.unknown;
@@ -245,11 +244,11 @@ namespace TelleLia.Perform
                 case "h17":
                     // Standard rows belong to the case when their code starts with the case code,
                     // hence the prefix LIKE; the other tables match the code exactly.
-                    cmd = new THRCommand("select top 1 0 from " + strSql + " where bm0000 like @bm0000 and endmark=1");
+                    cmd = new THRCommand("select top 1 0 from " + tableName + " where bm0000 like @bm0000 and endmark=1");
                     cmd.Parameters.AddWithValue("@bm0000", (sortCode ?? "") + "%");
                     break;
                 default:
-                    cmd = new THRCommand("select top 1 bm0000 from " + strSql + " where bm0000=@bm0000");
+                    cmd = new THRCommand("select top 1 bm0000 from " + tableName + " where bm0000=@bm0000");
                     cmd.Parameters.AddWithValue("@bm0000", sortCode ?? "");
                     break;
             }

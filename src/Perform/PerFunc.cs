@@ -20,11 +20,11 @@ namespace TelleLia.Perform
             try
             {
                 string sql = "";
-                if (ObjectType == "02")
+                if (ObjectType == PerResx.resPSEmplObj)
                 {
                     sql = "select H2401,isnull(H2402,0) H2402 from H24 where H2101=@H2101 and H12id=@H12id order by H2402 Desc";
                 }
-                else if (ObjectType == "01")
+                else if (ObjectType == PerResx.resPSDeptObj)
                 {
                     sql = "select H3101 H2401,isnull(H3102,0) H2402 from H31 where H2101=@H2101 and H12id=@H12id order by H3102 Desc";
                 }
@@ -52,12 +52,12 @@ namespace TelleLia.Perform
                         lastColumn = rs["H2402"].ToString();
                     }
                    
-                    if (ObjectType == "02")
+                    if (ObjectType == PerResx.resPSEmplObj)
                     {
                        updateSql = updateSql + " Update H24 set H2405=" + xuhao.ToString() + " where H2401="
                                          + rs["H2401"].ToString();
                     }
-                    else if (ObjectType == "01")
+                    else if (ObjectType == PerResx.resPSDeptObj)
                     {
                         updateSql = updateSql + " Update H31 set H3105=" + xuhao.ToString() + " where H3101="
                                          + rs["H2401"].ToString();

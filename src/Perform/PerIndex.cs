@@ -97,20 +97,20 @@ namespace TelleLia.Perform
             // The steps run in order: insert the copies marked 复制中, link grading rules, recode and
             // regrade, then attach to the current node. If any step fails, every row still marked
             // 复制中 is deleted.
-            bool bha = Insert();
-            if (bha)
+            bool succeeded = Insert();
+            if (succeeded)
             {
-                bha = SeeSameLevel();
+                succeeded = SeeSameLevel();
             }
-            if (bha)
+            if (succeeded)
             {
-                bha = UpdateHome(iGrade, tOwhere, tPwhere);
+                succeeded = UpdateHome(iGrade, tOwhere, tPwhere);
             }
-            if (bha)
+            if (succeeded)
             {
-                bha = Update(strInsertTreeId, tOwhere);
+                succeeded = Update(strInsertTreeId, tOwhere);
             }
-            if (!bha)
+            if (!succeeded)
             {
                 // This rollback deletes by marker rather than by code, so it also removes rows
                 // left marked 复制中 by any other copy that did not finish.

@@ -209,9 +209,9 @@ namespace TelleLia.Qry
             {
                 if (DataType.IsTime(hf.EditFormat))
                 {
-                    var bb = GetValue.LastIndexOf(":");
-                    var hour = int.Parse(GetValue.Substring(0, bb));
-                    var minute = int.Parse(GetValue.Substring(bb + 1));
+                    var colonIndex = GetValue.LastIndexOf(":");
+                    var hour = int.Parse(GetValue.Substring(0, colonIndex));
+                    var minute = int.Parse(GetValue.Substring(colonIndex + 1));
                     var dtime = hour * 100 + minute;
                     if (THRDAL.DBType == DBType.MySQL)
                     {
@@ -225,21 +225,21 @@ namespace TelleLia.Qry
                 }
                 else if (DataType.IsDateTime(hf.EditFormat))
                 {
-                    var xx = 0;
-                    var yy = 0;
+                    var firstSeparatorIndex = 0;
+                    var lastSeparatorIndex = 0;
                     if (GetValue.IndexOf("/") < 0)
                     {
-                        xx = GetValue.IndexOf("-");
-                        yy = GetValue.LastIndexOf("-");
+                        firstSeparatorIndex = GetValue.IndexOf("-");
+                        lastSeparatorIndex = GetValue.LastIndexOf("-");
                     }
                     else
                     {
-                        xx = GetValue.IndexOf("/");
-                        yy = GetValue.LastIndexOf("/");
+                        firstSeparatorIndex = GetValue.IndexOf("/");
+                        lastSeparatorIndex = GetValue.LastIndexOf("/");
                     }
-                    var k = GetValue.LastIndexOf(" ");
-                    var mm = GetValue.LastIndexOf(":");
-                    double dtime = int.Parse(GetValue.Substring(0, 4)) * 10000 + int.Parse(GetValue.Substring(xx + 1, yy - xx - 1)) * 100 + int.Parse(GetValue.Substring(yy + 1, k - yy - 1)) + int.Parse(GetValue.Substring(k + 1, mm - k - 1)) * 0.01 + int.Parse(GetValue.Substring(mm + 1)) * 0.0001;
+                    var spaceIndex = GetValue.LastIndexOf(" ");
+                    var colonIndex = GetValue.LastIndexOf(":");
+                    double dtime = int.Parse(GetValue.Substring(0, 4)) * 10000 + int.Parse(GetValue.Substring(firstSeparatorIndex + 1, lastSeparatorIndex - firstSeparatorIndex - 1)) * 100 + int.Parse(GetValue.Substring(lastSeparatorIndex + 1, spaceIndex - lastSeparatorIndex - 1)) + int.Parse(GetValue.Substring(spaceIndex + 1, colonIndex - spaceIndex - 1)) * 0.01 + int.Parse(GetValue.Substring(colonIndex + 1)) * 0.0001;
                     if (THRDAL.DBType == DBType.MySQL)
                     {
                         FieldName = "year(" + FieldName + ")*10000 + month(" + FieldName + ")*100 + day(" + FieldName + ") + HOUR(" + FieldName + ")*0.01 + MINUTE(" + FieldName + ")*0.0001 ";
@@ -252,19 +252,19 @@ namespace TelleLia.Qry
                 }
                 else
                 {
-                    var x = 0;
-                    var y = 0;
+                    var firstSeparatorIndex = 0;
+                    var lastSeparatorIndex = 0;
                     if (GetValue.IndexOf("/") < 0)
                     {
-                        x = GetValue.IndexOf("-");
-                        y = GetValue.LastIndexOf("-");
+                        firstSeparatorIndex = GetValue.IndexOf("-");
+                        lastSeparatorIndex = GetValue.LastIndexOf("-");
                     }
                     else
                     {
-                        x = GetValue.IndexOf("/");
-                        y = GetValue.LastIndexOf("/");
+                        firstSeparatorIndex = GetValue.IndexOf("/");
+                        lastSeparatorIndex = GetValue.LastIndexOf("/");
                     }
-                    int dtime = int.Parse(GetValue.Substring(0, 4)) * 10000 + int.Parse(GetValue.Substring(x + 1, y - x - 1)) * 100 + int.Parse(GetValue.Substring(y + 1));
+                    int dtime = int.Parse(GetValue.Substring(0, 4)) * 10000 + int.Parse(GetValue.Substring(firstSeparatorIndex + 1, lastSeparatorIndex - firstSeparatorIndex - 1)) * 100 + int.Parse(GetValue.Substring(lastSeparatorIndex + 1));
                     FieldName = "year(" + FieldName + ")*10000 + month(" + FieldName + ")*100 + day(" + FieldName + ") ";
                     GetValue = dtime.ToString();
                 }

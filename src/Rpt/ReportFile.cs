@@ -96,41 +96,41 @@ namespace TelleLia.Rpt
             DataView objView = dalTHR.ExecuteWithQuery(mySqlCommand).Tables[0].DefaultView;
             if (objView != null && objView.Count > 0)
             {
-                DataRowView view2 = objView[0];
-                InitReportFile(view2);
+                DataRowView reportRow = objView[0];
+                InitReportFile(reportRow);
             }
         }
 
-        private void InitReportFile(DataRowView view2)
+        private void InitReportFile(DataRowView reportRow)
         {
-            RptID = (int)view2["Rpt_ID"];
+            RptID = (int)reportRow["Rpt_ID"];
 
-            ModuleId = view2["ModuleId"].ToString();
-            ModuleName = view2["ModuleName"].ToString();
-            RptName = view2["Rpt_Name"].ToString();
-            OutType = view2["OutType"].ToString();
-            RptUrl = view2["RptUrl"].ToString();
-            RptClass = view2["Rpt_Class"].ToString();
-            uguid = view2["uguid"].ToString();
+            ModuleId = reportRow["ModuleId"].ToString();
+            ModuleName = reportRow["ModuleName"].ToString();
+            RptName = reportRow["Rpt_Name"].ToString();
+            OutType = reportRow["OutType"].ToString();
+            RptUrl = reportRow["RptUrl"].ToString();
+            RptClass = reportRow["Rpt_Class"].ToString();
+            uguid = reportRow["uguid"].ToString();
 
-            ExportPdf = view2["ExportPdf"] == DBNull.Value ? 0 : Convert.ToInt32(view2["ExportPdf"]);
-            ExcelToHtml = view2["ExcelToHtml"] == DBNull.Value ? 0 : Convert.ToInt32(view2["ExcelToHtml"]);
-            BackImageSet = view2["BackImageSet"].ToString();
+            ExportPdf = reportRow["ExportPdf"] == DBNull.Value ? 0 : Convert.ToInt32(reportRow["ExportPdf"]);
+            ExcelToHtml = reportRow["ExcelToHtml"] == DBNull.Value ? 0 : Convert.ToInt32(reportRow["ExcelToHtml"]);
+            BackImageSet = reportRow["BackImageSet"].ToString();
 
-            if (view2["ValidLife"] != Convert.DBNull)
+            if (reportRow["ValidLife"] != Convert.DBNull)
             {
-                ValidLife = decimal.Parse(view2["ValidLife"].ToString());
+                ValidLife = decimal.Parse(reportRow["ValidLife"].ToString());
             }
 
-            if (view2["NoFilter"] != Convert.DBNull)
+            if (reportRow["NoFilter"] != Convert.DBNull)
             {
-                _noFilter = view2["NoFilter"].ToString();
+                _noFilter = reportRow["NoFilter"].ToString();
             }
 
             // Rpt_Other holds most of the definition in serialized form; this copy overwrites
             // RptClass and ValidLife read from their own columns above, so the Rpt_Other values
             // win for those two fields.
-            ReportFile rptFile = ReportFun.String2RptFile(view2["Rpt_Other"].ToString());
+            ReportFile rptFile = ReportFun.String2RptFile(reportRow["Rpt_Other"].ToString());
 
             RptType = rptFile.RptType;
             PageType = rptFile.PageType;
@@ -154,9 +154,9 @@ namespace TelleLia.Rpt
             // A non-empty SqlParams column replaces the parameters parsed from Rpt_Other. ParamNum
             // is set again here even though the SqlParams setter already keeps it equal to the
             // array length.
-            if (!string.IsNullOrEmpty(view2["SqlParams"].ToString()))
+            if (!string.IsNullOrEmpty(reportRow["SqlParams"].ToString()))
             {
-                SqlParams = ThirdReportClass.GetSqlPamasFrom(view2["SqlParams"].ToString());
+                SqlParams = ThirdReportClass.GetSqlPamasFrom(reportRow["SqlParams"].ToString());
                 ParamNum = SqlParams.Length;
             }
         }
@@ -176,8 +176,8 @@ namespace TelleLia.Rpt
             DataView objView = dalTHR.ExecuteWithQuery(mySqlCommand).Tables[0].DefaultView;
             if (objView != null && objView.Count > 0)
             {
-                DataRowView view2 = objView[0];
-                InitReportFile(view2);
+                DataRowView reportRow = objView[0];
+                InitReportFile(reportRow);
             }
         }
 

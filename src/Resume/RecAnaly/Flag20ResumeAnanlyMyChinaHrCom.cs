@@ -2210,7 +2210,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
 
                         // A0125 is overwritten with the row's own ID. F2 is inlined, so it relies
-                        // on the quote doubling done at line 2200, while F1 goes through @strF2.
+                        // on the quote doubling done where intro2 is built above, while F1 goes through @strF2.
                         SqlCommand objCmd = new SqlCommand("update ZPResumeInfo set A0125='" + objID.ToString() + "',F1=@strF2,F2='" + intro2 + "' where ID=" + objID.ToString());
 
 
