@@ -1886,8 +1886,8 @@ namespace ADHelper
         private static void SetUserProperties(DirectoryEntry user, DataRowView row, DirectoryEntry dept)
         {
             //镜像7(英文名称映射AD属性:initials)
-            String sss = GetHrADEnNameField();
-            LogToDB("HrADEnNameField:" + sss);
+            String hrADEnNameField = GetHrADEnNameField();
+            LogToDB("HrADEnNameField:" + hrADEnNameField);
             if (!string.IsNullOrEmpty(GetHrADEnNameField()))
             {
                 string HrADEnNameFieldValue = row[GetHrADEnNameField()].ToString();

@@ -37,14 +37,14 @@ namespace TelleLia.Authorize
 
         public static void ClearDictionary()
         {
-            CacheFactory.GetCacheManager().GetCache("BLL-Psc").Remove(String.Format("1"));
+            CacheFactory.GetCacheManager().GetCache("BLL-Psc").Remove("1");
         }
 
 
 
         public static PasswordRule GetPasswordRule()
         {
-               return CacheFactory.GetCacheManager().GetCache("BLL-Psc").Get<string, PasswordRule>(String.Format("1"), () => LoadPasswordRule());
+               return CacheFactory.GetCacheManager().GetCache("BLL-Psc").Get<string, PasswordRule>("1", () => LoadPasswordRule());
         }
 
         public static string CheckPasswordStrength(string p)

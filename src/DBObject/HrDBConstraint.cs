@@ -61,19 +61,19 @@ namespace TelleLia.DBObject
             // Every value passes through EscapeSql, so a null property is written as an empty
             // string rather than SQL NULL.
             sqlStr += "ConstraintType='" + EscapeSql(constraintType) + "', ConstraintName='" + EscapeSql(constraintName) + "', ConstraintDef='" + EscapeSql(constraintDef) + "' where ConstraintName='" + EscapeSql(constraintName) + "';";
-            THRDAL table = new THRDAL();
+            THRDAL dal = new THRDAL();
             try
             {
-                if (!table.ExecuteNonQuery(sqlStr))
+                if (!dal.ExecuteNonQuery(sqlStr))
                 {
-                    this.pException = table.LastException;
+                    this.pException = dal.LastException;
                     return false;
                 }
                 return true;
             }
             finally
             {
-                table.Close();
+                dal.Close();
             }
         }
 

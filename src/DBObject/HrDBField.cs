@@ -1230,10 +1230,10 @@ where TableName=@TableName and ColName=@ColName";
             {
                 return string.Empty;
             }
-            var colTypenew = field.ColType.Trim().ToUpper();
+            var colType = field.ColType.Trim().ToUpper();
             var editformat = field.EditFormat.Trim().ToUpper();
-            var String2 = field.DisplayFormat.Trim().ToUpper();
-            var String3 = field.ColDefault;
+            var displayFormat = field.DisplayFormat.Trim().ToUpper();
+            var displayValue = field.ColDefault;
 
             if (editformat.StartsWith("LOOK("))
             {
@@ -1241,14 +1241,14 @@ where TableName=@TableName and ColName=@ColName";
                 var valtext = field.GetLookDataField();
                 if (keyfield == valtext)
                 {
-                    return String3;
+                    return displayValue;
                 }
 
                 var lookTable = field.GetLookTableName();
                 if (lookTable == "A01")
                 {
                     var dv = TelleLia.Pub.HrShareData.GetA01View();
-                    dv.RowFilter = keyfield + " = '" + EscapeSql(String3) + "'";
+                    dv.RowFilter = keyfield + " = '" + EscapeSql(displayValue) + "'";
                     if ((dv.Count > 0))
                     {
                         return dv[0][valtext].ToString();
@@ -1275,23 +1275,23 @@ where TableName=@TableName and ColName=@ColName";
                     }
 
                     var dv = TelleLia.Pub.HrShareData.GetB01View();
-                    dv.RowFilter = keyfield + " = '" + EscapeSql(String3) + "'";
+                    dv.RowFilter = keyfield + " = '" + EscapeSql(displayValue) + "'";
                     if ((dv.Count > 0))
                     {
                         return dv[0][valtext].ToString();
                     }
                 }
 
-                var processsql = new MyHRDAL.THRDAL();
-                var stemp = "select " + keyfield + "," + valtext + " from " + lookTable + " where " + keyfield + "='" +
-                            EscapeSql(String3) + "'";
-                var ps = processsql.ExecuteWithQuery(stemp).Tables[0].DefaultView;
-                if ((ps.Count > 0))
+                var dal = new MyHRDAL.THRDAL();
+                var sql = "select " + keyfield + "," + valtext + " from " + lookTable + " where " + keyfield + "='" +
+                            EscapeSql(displayValue) + "'";
+                var rows = dal.ExecuteWithQuery(sql).Tables[0].DefaultView;
+                if ((rows.Count > 0))
                 {
-                    return ps[0][valtext].ToString();
+                    return rows[0][valtext].ToString();
                 }
 
-                return String3;
+                return displayValue;
             }
 
             if (editformat.StartsWith("CODE("))
@@ -1313,84 +1313,84 @@ where TableName=@TableName and ColName=@ColName";
                     }
                 }
 
-                var processsql = new MyHRDAL.THRDAL();
-                var stemp = "select BM0000," + valtext + " from " + field.GetCodeTableName() + " where BM0000='" +
-                            EscapeSql(String3) + "'";
-                var ps = processsql.ExecuteWithQuery(stemp).Tables[0].DefaultView;
-                if ((ps.Count > 0))
+                var dal = new MyHRDAL.THRDAL();
+                var sql = "select BM0000," + valtext + " from " + field.GetCodeTableName() + " where BM0000='" +
+                            EscapeSql(displayValue) + "'";
+                var rows = dal.ExecuteWithQuery(sql).Tables[0].DefaultView;
+                if ((rows.Count > 0))
                 {
-                    return ps[0][valtext].ToString();
+                    return rows[0][valtext].ToString();
                 }
 
-                return String3;
+                return displayValue;
             }
 
             if (editformat.Equals("A0188s", StringComparison.OrdinalIgnoreCase))
             {
-                var processsql = new MyHRDAL.THRDAL();
-                var idList = String3.Split(',');
+                var dal = new MyHRDAL.THRDAL();
+                var idList = displayValue.Split(',');
                 for (var i = 0; i < idList.Length; i++)
                 {
                     idList[i] = "'" + EscapeSql(idList[i].Trim()) + "'";
                 }
 
-                var stemp = "select A0188,A0101 from A01 where A0188 in (" + string.Join(",", idList) + ")";
-                var ps = processsql.ExecuteWithQuery(stemp).Tables[0].DefaultView;
+                var sql = "select A0188,A0101 from A01 where A0188 in (" + string.Join(",", idList) + ")";
+                var rows = dal.ExecuteWithQuery(sql).Tables[0].DefaultView;
 
-                var tempbui = new System.Text.StringBuilder(100);
-                foreach (DataRowView drv in ps)
+                var names = new System.Text.StringBuilder(100);
+                foreach (DataRowView drv in rows)
                 {
-                    tempbui.Append(drv["A0101"]).Append(",");
+                    names.Append(drv["A0101"]).Append(",");
                 }
 
-                if (tempbui.Length > 0)
+                if (names.Length > 0)
                 {
-                    tempbui.Length = tempbui.Length - 1;
+                    names.Length = names.Length - 1;
                 }
 
-                String3 = tempbui.ToString();
+                displayValue = names.ToString();
 
-                return String3;
+                return displayValue;
             }
 
 
-            if ((colTypenew.StartsWith("DATE")))
+            if ((colType.StartsWith("DATE")))
             {
                 //日期格式转化
-                var x1 = Convert.ToDateTime(String3);
+                var date = Convert.ToDateTime(displayValue);
                 switch (editformat)
                 {
                     case "TIME":
-                        String3 = x1.ToString("HH:mm");
+                        displayValue = date.ToString("HH:mm");
                         break;
                     case "DATETIME":
-                        String3 = x1.ToString("yyyy-MM-dd HH:mm");
+                        displayValue = date.ToString("yyyy-MM-dd HH:mm");
                         break;
                     default:
-                        String3 = x1.ToString("yyyy-MM-dd");
+                        displayValue = date.ToString("yyyy-MM-dd");
                         break;
                 }
             }
 
-            else if ((colTypenew.StartsWith("INT")))
+            else if ((colType.StartsWith("INT")))
             {
-                if (String2.Length > 0)
+                if (displayFormat.Length > 0)
                 {
-                    String3 = Convert.ToInt32(String3).ToString(String2);
+                    displayValue = Convert.ToInt32(displayValue).ToString(displayFormat);
                 }
             }
-            else if (colTypenew.StartsWith("MONY") || colTypenew.StartsWith("MONEY"))
+            else if (colType.StartsWith("MONY") || colType.StartsWith("MONEY"))
             {
-                String3 = Convert.ToDouble(String3).ToString("c");
+                displayValue = Convert.ToDouble(displayValue).ToString("c");
             }
-            else if ((colTypenew.StartsWith("DECIMAL")) || (colTypenew.StartsWith("NUMERIC")) ||
-                     (colTypenew.StartsWith("FLOAT")))
+            else if ((colType.StartsWith("DECIMAL")) || (colType.StartsWith("NUMERIC")) ||
+                     (colType.StartsWith("FLOAT")))
             {
-                double.TryParse(String3, out var x1);
-                String3 = x1.ToString(String2);
+                double.TryParse(displayValue, out var number);
+                displayValue = number.ToString(displayFormat);
             }
 
-            return String3;
+            return displayValue;
         }
 
         #endregion

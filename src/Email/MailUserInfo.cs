@@ -65,13 +65,10 @@ namespace TelleLia.Email
             get { return _email; }
             set { _email = value; }
         }
-        /// <summary>
-        /// Reads and writes _userID, while UserID reads and writes _messageIDInServerList.
-        /// </summary>
         public string MessageIDInServerList
         {
-            get { return _userID; }
-            set { _userID = value; }
+            get { return _messageIDInServerList; }
+            set { _messageIDInServerList = value; }
         }
         public string NewMessagePath
         {
@@ -127,13 +124,10 @@ namespace TelleLia.Email
             set { _smtpUserName = value; }
         }
 
-        /// <summary>
-        /// Backed by _messageIDInServerList; see MessageIDInServerList.
-        /// </summary>
         public string UserID
         {
-            get { return _messageIDInServerList; }
-            set { _messageIDInServerList = value; }
+            get { return _userID; }
+            set { _userID = value; }
         }
 
         public string UserName

@@ -24,29 +24,29 @@ namespace TelleLia.M
         public WeiXinBasic()
         {
             THRDAL thrdal = new THRDAL();
-            System.Data.Common.DbDataReader drModuleAtt = null;
+            System.Data.Common.DbDataReader reader = null;
             try
             {
-                drModuleAtt = thrdal.ExecuteReader(@"select ServerURL,DeptCondition,UserCondition,GoToWorkTime,AfterWorkTime,CorpID,Secret from WeiXin_Basic");
+                reader = thrdal.ExecuteReader(@"select ServerURL,DeptCondition,UserCondition,GoToWorkTime,AfterWorkTime,CorpID,Secret from WeiXin_Basic");
                 // Every column read here must be non-null, since GetString and GetDateTime do not
                 // accept database nulls.
-                if (drModuleAtt.Read())
+                if (reader.Read())
                 {
-                    this.ServerUrl = drModuleAtt.GetString(0);
-                    this.DeptCondition = drModuleAtt.GetString(1);
-                    this.UserCondition = drModuleAtt.GetString(2);
-                    this.GoToWorkTime = drModuleAtt.GetDateTime(3);
-                    this.AfterWorkTime = drModuleAtt.GetDateTime(4);
-                    this.CorpID = drModuleAtt.GetString(5);
-                    this.Secret = drModuleAtt.GetString(6);
+                    this.ServerUrl = reader.GetString(0);
+                    this.DeptCondition = reader.GetString(1);
+                    this.UserCondition = reader.GetString(2);
+                    this.GoToWorkTime = reader.GetDateTime(3);
+                    this.AfterWorkTime = reader.GetDateTime(4);
+                    this.CorpID = reader.GetString(5);
+                    this.Secret = reader.GetString(6);
                 }
             }
             finally
             {
                 // The reader and connection are closed even when the query or a read throws.
-                if (drModuleAtt != null)
+                if (reader != null)
                 {
-                    drModuleAtt.Close();
+                    reader.Close();
                 }
                 thrdal.Close();
             }

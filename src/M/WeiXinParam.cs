@@ -15,21 +15,21 @@ namespace TelleLia.M
         public WeiXinParam()
         {
             THRDAL thrdal = new THRDAL();
-            System.Data.Common.DbDataReader drModuleAtt = null;
+            System.Data.Common.DbDataReader reader = null;
             try
             {
-                drModuleAtt = thrdal.ExecuteReader(@"select A01WeixinIdField from WeiXin_Paras where ParaName='默认'");
-                if (drModuleAtt.Read() && !drModuleAtt.IsDBNull(0))
+                reader = thrdal.ExecuteReader(@"select A01WeixinIdField from WeiXin_Paras where ParaName='默认'");
+                if (reader.Read() && !reader.IsDBNull(0))
                 {
-                    this.A01WeiXinIdFeild = drModuleAtt.GetString(0);
+                    this.A01WeiXinIdFeild = reader.GetString(0);
                 }
             }
             finally
             {
                 // Closed in finally so the connection is released even if the query throws.
-                if (drModuleAtt != null)
+                if (reader != null)
                 {
-                    drModuleAtt.Close();
+                    reader.Close();
                 }
                 thrdal.Close();
             }

@@ -138,7 +138,7 @@ namespace TelleLia.ThirdPart
             {
                 MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
                 byte[] bodyData_byte = Encoding.UTF8.GetBytes(bodyData);
-                result = Convert.ToBase64String(md5.ComputeHash(bodyData_byte)).ToString();
+                result = Convert.ToBase64String(md5.ComputeHash(bodyData_byte));
                 return result;
             }
             catch (Exception)
@@ -224,15 +224,15 @@ namespace TelleLia.ThirdPart
                 }
             }
             byte[] buffer = new byte[(long)response.ContentLength];
-            int thisTime = 0;
-            int totalTime = 0;
+            int bytesRead = 0;
+            int totalRead = 0;
             do
             {
                 // Reads in a loop because one Read may return fewer bytes than asked. The loop
                 // stops when Read returns 0, which also happens once the buffer is full.
-                thisTime = stream.Read(buffer, totalTime, buffer.Length - totalTime);
-                totalTime += thisTime;
-            } while (thisTime > 0);
+                bytesRead = stream.Read(buffer, totalRead, buffer.Length - totalRead);
+                totalRead += bytesRead;
+            } while (bytesRead > 0);
             response.Close();
             return buffer;
         }

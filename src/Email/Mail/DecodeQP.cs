@@ -36,18 +36,16 @@ namespace TelleLia.Email.Mail
             {
                 return Hexstring;
             }
-            StringBuilder sb = new StringBuilder();
-            sb.Append("");
-            StringBuilder builder2 = new StringBuilder();
-            builder2.Append("");
-            bool flag = false;
+            StringBuilder pendingHex = new StringBuilder();
+            StringBuilder decoded = new StringBuilder();
+            bool inEscapeRun = false;
             int startIndex = (int)nStart;
             while (startIndex < Hexstring.Length)
             {
-                // Breaking out of the inner loop consumes no input; flag and num3 are reset here
-                // and the same character is read again with flag clear.
-                flag = false;
-                int num3 = 0;
+                // Breaking out of the inner loop consumes no input; inEscapeRun and escapeCount are reset here
+                // and the same character is read again with inEscapeRun clear.
+                inEscapeRun = false;
+                int escapeCount = 0;
                 while (startIndex < Hexstring.Length)
                 {
                     string str = Hexstring.Substring(startIndex, 1);
@@ -58,9 +56,9 @@ namespace TelleLia.Email.Mail
                         str = Hexstring.Substring(startIndex, 3);
                         if (str.EndsWith("\r\n"))
                         {
-                            // sb is not flushed here, so a run carries on across a soft break
-                            // whatever the parity; an even count only restarts num3.
-                            if (flag && ((num3 % 2) == 0))
+                            // pendingHex is not flushed here, so a run carries on across a soft break
+                            // whatever the parity; an even count only restarts escapeCount.
+                            if (inEscapeRun && ((escapeCount % 2) == 0))
                             {
                                 break;
                             }
@@ -72,43 +70,43 @@ namespace TelleLia.Email.Mail
                             // The escape keeps its "=", so a run such as "=C3=A9" is later split
                             // on "=" and decoded as one byte array, letting a multi-byte character
                             // span several escapes.
-                            sb.Append(str);
-                            flag = true;
+                            pendingHex.Append(str);
+                            inEscapeRun = true;
                             startIndex += 3;
-                            num3++;
+                            escapeCount++;
                             continue;
                         }
-                        if (flag && ((num3 % 2) == 0))
+                        if (inEscapeRun && ((escapeCount % 2) == 0))
                         {
                             break;
                         }
-                        if (sb.Length > 0)
+                        if (pendingHex.Length > 0)
                         {
-                            builder2.Append(ConvertHexToString(sb.ToString(), encode));
-                            sb.Length = 0;
+                            decoded.Append(ConvertHexToString(pendingHex.ToString(), encode));
+                            pendingHex.Length = 0;
                         }
-                        builder2.Append("=");
+                        decoded.Append("=");
                         startIndex += 3;
                         continue;
                     }
-                    if (flag)
+                    if (inEscapeRun)
                     {
                         break;
                     }
-                    if (sb.Length > 0)
+                    if (pendingHex.Length > 0)
                     {
-                        builder2.Append(ConvertHexToString(sb.ToString(), encode));
-                        sb.Length = 0;
+                        decoded.Append(ConvertHexToString(pendingHex.ToString(), encode));
+                        pendingHex.Length = 0;
                     }
-                    builder2.Append(str);
+                    decoded.Append(str);
                     startIndex++;
                 }
             }
-            if (sb.Length > 0)
+            if (pendingHex.Length > 0)
             {
-                builder2.Append(ConvertHexToString(sb.ToString(), encode));
+                decoded.Append(ConvertHexToString(pendingHex.ToString(), encode));
             }
-            return builder2.ToString();
+            return decoded.ToString();
         }
 
         public static string ConvertHexToString(string Hexstring, string Encoding1)

@@ -55,7 +55,7 @@ namespace HrBLL.WorkFlow
                 string sSql = "Select * From WorkFlowParas Where ParaName='默认'";
                 using (THRDAL objHRDAL = new THRDAL())
                 {
-                    DataSet ds = (DataSet)objHRDAL.ExecuteWithQuery(sSql);
+                    DataSet ds = objHRDAL.ExecuteWithQuery(sSql);
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         DataRow dr = ds.Tables[0].Rows[0];

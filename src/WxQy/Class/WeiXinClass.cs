@@ -23,7 +23,7 @@ namespace TelleLia.WxQy.Class
             }
             THRCommand cmd = new THRCommand(sql);
             THRDAL objHrDal = new THRDAL();
-            DataSet ds = (DataSet)objHrDal.ExecuteWithQuery(sql);
+            DataSet ds = objHrDal.ExecuteWithQuery(sql);
             WxAttCardBasicDto obj=new WxAttCardBasicDto();
             obj.CorpId = ds.Tables[0].Rows[0]["CorpId"].ToString();
             obj.Secret =  ds.Tables[0].Rows[0]["Secret"].ToString();
