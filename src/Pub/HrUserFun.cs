@@ -112,7 +112,7 @@ namespace TelleLia.Pub
         /// <param name="sysField">系统字段对象</param>
         public void GetColumnPermission(HrDBField sysField)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
             {
                 sysField.ColRight = 1;
                 return;
@@ -139,7 +139,7 @@ namespace TelleLia.Pub
         /// <returns></returns>
         public int GetColumnPermission(int columnID)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
             {
                 return 1;
             }
@@ -262,7 +262,7 @@ namespace TelleLia.Pub
         /// <returns>机构权限过滤条件</returns>
         public string GetDeptPermission(string funCode = "")
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "(1=1)";
             if (!DisableCacheRight)
             {
@@ -294,7 +294,7 @@ namespace TelleLia.Pub
         /// <returns>机构权限过滤条件</returns>
         public string GetMulOrgPermission(string tableName, string funCode)
         {
-            if (_userId == -99) return "(1=1)";
+            if (_userId == HrConst.IntSystemAdminCode) return "(1=1)";
             if (!DisableCacheRight)
             {
                 CheckRightExpired();
@@ -335,7 +335,7 @@ namespace TelleLia.Pub
         /// <returns></returns>
         public string GetPreDeptPermission(string funCode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "(1=1)";
             var myCommand = new THRCommand("select dbo.FnGetPerDeptRightSql(@UserId, @FunCode)");
             myCommand.Parameters.AddWithValue("@UserId", _userId);
@@ -359,7 +359,7 @@ namespace TelleLia.Pub
         /// <param name="funCode">功能代码</param>
         public string GetDeptPermissionPostLine(string funCode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "(1=1)";
             var myCommand = new THRCommand("select dbo.FnGetDeptRightSqlPostLine(@UserId, @FunCode)");
             myCommand.Parameters.AddWithValue("@UserId", _userId);
@@ -383,7 +383,7 @@ namespace TelleLia.Pub
         /// <param name="funCode"></param>
         public string GetDeptPermissionSequenceLine(string funCode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "(1=1)";
             var myCommand = new THRCommand("select dbo.FnGetDeptRightSqlSequenceLine(@UserId, @FunCode)");
             myCommand.Parameters.AddWithValue("@UserId", _userId);
@@ -405,7 +405,7 @@ namespace TelleLia.Pub
         /// <param name="funCode">功能代码</param>
         public string GetPosPermission(string funCode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "(1=1)";
 
             var myCommand = new THRCommand("select dbo.FnGetBmgwRightSql(@UserId)");
@@ -430,7 +430,7 @@ namespace TelleLia.Pub
         /// <returns></returns>
         public string GetZWTXPermission(string funCode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "(1=1)";
 
             var myCommand = new THRCommand("select dbo.FnGetzwtxRightSql(@UserId)");
@@ -451,7 +451,7 @@ namespace TelleLia.Pub
 
         public string GetPartyPermission(string funCode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "(1=1)";
 
             var myCommand = new THRCommand("select dbo.FnGetBmPartyRightSql(@UserId)");
@@ -472,7 +472,7 @@ namespace TelleLia.Pub
 
         public string GetPartyBMPermission(string funCode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "(1=1)";
 
             var myCommand = new THRCommand("select dbo.FnGetBmPartyBMRightSql(@UserId)");
@@ -493,7 +493,7 @@ namespace TelleLia.Pub
 
         public string GetCadrePermission(string funCode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "(1=1)";
 
             var myCommand = new THRCommand("select dbo.FnGetBmCadreRightSql(@UserId)");
@@ -514,7 +514,7 @@ namespace TelleLia.Pub
 
         public string GetCadreBMPermission(string funCode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "(1=1)";
 
             var myCommand = new THRCommand("select dbo.FnGetBmCadreBMRightSql(@UserId)");
@@ -539,7 +539,7 @@ namespace TelleLia.Pub
         /// <param name="funCode">功能代码</param>
         public string GetXuLiePermission(string funCode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "(1=1)";
 
             var myCommand = new THRCommand("select dbo.FnGetBmXuLieRightSql(@UserId)");
@@ -560,7 +560,7 @@ namespace TelleLia.Pub
 
         public string GetXuLiePermissionForVue(string funCode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "(1=1)";
 
             var myCommand = new THRCommand("select dbo.FnGetBmXuLieRightSql4Vue(@UserId)");
@@ -584,7 +584,7 @@ namespace TelleLia.Pub
         /// <param name="funCode">功能代码</param>
         public string GetTiaoXianPermission(string funCode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "(1=1)";
 
             var myCommand = new THRCommand("select dbo.FnGetBmTiaoXianRightSql(@UserId)");
@@ -608,7 +608,7 @@ namespace TelleLia.Pub
         /// <param name="funCode">功能代码</param>
         public string GetEmployeePermission(string funCode = "")
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "1=1";
 
             if (!DisableCacheRight)
@@ -691,7 +691,7 @@ namespace TelleLia.Pub
         /// <returns></returns>
         public bool GetFunPermission(string funcCode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
             {
                 if (funcCode.IndexOf("00") == 0 || funcCode.IndexOf("19") == 0 || funcCode.IndexOf("030102") == 0)
                 {
@@ -709,7 +709,7 @@ namespace TelleLia.Pub
         /// <returns></returns>
         public bool GetFunPermissionRigor(string funcCode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
             {
                 if (funcCode.IndexOf("00") == 0 || funcCode.IndexOf("19") == 0 || funcCode.IndexOf("030102") == 0)
                 {
@@ -738,7 +738,7 @@ namespace TelleLia.Pub
         /// <returns></returns>
         public string GetRecordPermission(string tablename, string funccode)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
                 return "1=1";
 
             CheckRightExpired();
@@ -800,7 +800,7 @@ namespace TelleLia.Pub
         /// <returns>1有，0没有</returns>
         public int GetReportReadOnlyPermission(int reportID)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
             {
                 return 0;
             }
@@ -818,7 +818,7 @@ namespace TelleLia.Pub
         /// <returns>1有，0没有，-1未控制</returns>
         public int GetReportPermission(int reportID)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
             {
                 return 1;
             }
@@ -854,7 +854,7 @@ namespace TelleLia.Pub
         /// <returns>1表示可编辑，2表示可查看，0表示不可查看，-1表示未控制</returns>
         public int GetColumnPermissionEss(int columnID)
         {
-            if (_userId == -99)
+            if (_userId == HrConst.IntSystemAdminCode)
             {
                 return -1;
             }
@@ -1219,7 +1219,7 @@ namespace TelleLia.Pub
         /// <returns></returns>
         public bool GetTableSelectPermission(string tableName)
         {
-            if (_userId == -99)//过滤掉系统管理员 
+            if (_userId == HrConst.IntSystemAdminCode)//过滤掉系统管理员 
             {
                 return true;
             }
@@ -1261,7 +1261,7 @@ namespace TelleLia.Pub
         /// <returns></returns>
         public bool GetTableSelectPermissionEss(string tableName)
         {
-            if (_userId == -99)//过滤掉系统管理员 
+            if (_userId == HrConst.IntSystemAdminCode)//过滤掉系统管理员 
             {
                 return true;
             }
@@ -1304,7 +1304,7 @@ namespace TelleLia.Pub
         {
             var myDal = new THRDAL();
             if (userName == "SystemAdmin")
-                return -99;
+                return HrConst.IntSystemAdminCode;
 
             string mySql = "select A0188 from A01 where A0190=@A0190 and deleted=0";
             var myCommand = new THRCommand(mySql);
@@ -1345,7 +1345,7 @@ namespace TelleLia.Pub
         public static int GetUserIdByA0190(string userName)
         {
             if (userName == "SystemAdmin")
-                return -99;
+                return HrConst.IntSystemAdminCode;
 
             var myCommand = new THRCommand("select A0188 from A01 where A0190=@A0190 and deleted=0");
             myCommand.Parameters.AddWithValue("@A0190", userName);
@@ -1472,7 +1472,7 @@ namespace TelleLia.Pub
                 myCommand.Parameters.AddWithValue("@PassWord", encryptPwd);
                 object obj2 = myDal.ExecuteScalar(myCommand);
                 if (obj2 != null)
-                    return -99;
+                    return HrConst.IntSystemAdminCode;
                 return -1;
             }
             encryptPwd = hasEncrypt ? PassWord : HrPasswordClass.EncryptCommonPassword(PassWord);
@@ -1779,7 +1779,7 @@ namespace TelleLia.Pub
         /// <returns></returns>
         public string GetTreeViewRight(string procedureName, string tableName, string funcCode)
         {
-            if (_userId == -99) return "(1=1)";
+            if (_userId == HrConst.IntSystemAdminCode) return "(1=1)";
             string deptRight;
             if (THRDAL.DBType == DBType.oracle || THRDAL.DBType == DBType.MySQL)
             {
@@ -1887,7 +1887,7 @@ namespace TelleLia.Pub
         /// <returns></returns>
         public string GetBMRightSql(string funcCode, string tableName)
         {
-            if (_userId == -99) return "(1=1)";
+            if (_userId == HrConst.IntSystemAdminCode) return "(1=1)";
             var lists = WebRightAssign.GetBMRight(_userId, funcCode, tableName);
             if (lists.Count == 0)
             {
