@@ -125,7 +125,7 @@ namespace TelleLia.WorkFlow
             }
             // Marks the object as unchanged since load, so Save skips it until DataState is
             // changed.
-            this.DataState = 1;
+            this.DataState = (int)DataStateEnum.Real;
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace TelleLia.WorkFlow
         /// </summary>
         public virtual bool Save(THRDAL access)
         {
-            if (DataState == 1)
+            if (DataState == (int)DataStateEnum.Real)
             {
                 return true;
             }
@@ -144,7 +144,7 @@ namespace TelleLia.WorkFlow
             {
                 b = Insert(access);
             }
-            else if (DataState == 0)
+            else if (DataState == (int)DataStateEnum.Changed)
             {
                 b = Update(access);
             }
@@ -152,7 +152,7 @@ namespace TelleLia.WorkFlow
             // retried.
             if (b)
             {
-                DataState = 1;
+                DataState = (int)DataStateEnum.Real;
             }
             return b;
         }

@@ -91,7 +91,7 @@ namespace TelleLia.WorkFlow
       this.PreApproveId = (reader["PreApproveId"] == DBNull.Value) ? 0 : ((Int32)reader["PreApproveId"]);
       this.MApproveId = (reader["MApproveId"] == DBNull.Value) ? 0 : ((Int32)reader["MApproveId"]);
       // The object now matches its row, so Save skips it until DataState is set to something else.
-      DataState = 1;
+      DataState = (int)DataStateEnum.Real;
     }
 
     public static List<FlowOnApprove> GetFlowOnApproves(int exeId, int dealer)
@@ -239,7 +239,7 @@ namespace TelleLia.WorkFlow
     /// </summary>
     public virtual bool Save(THRDAL access)
     {
-      if (DataState == 1)
+      if (DataState == (int)DataStateEnum.Real)
       {
         return true;
       }
@@ -262,7 +262,7 @@ namespace TelleLia.WorkFlow
       }
       if (saveStat)
       {
-        DataState = 1;
+        DataState = (int)DataStateEnum.Real;
       }
       return saveStat;
     }

@@ -82,7 +82,7 @@ namespace TelleLia.WorkFlow
       this.PreNodeCode = reader["PreNodeCode"].ToString();
       this.NextNodeCode = reader["NextNodeCode"].ToString();
       this.Memo = reader["Memo"].ToString();
-      DataState = 1;
+      DataState = (int)DataStateEnum.Real;
     }
 
     /// <summary>
@@ -91,7 +91,7 @@ namespace TelleLia.WorkFlow
     /// </summary>
     public virtual bool Save(THRDAL access)
     {
-      if (DataState == 1)
+      if (DataState == (int)DataStateEnum.Real)
       {
         return true;
       }
@@ -100,13 +100,13 @@ namespace TelleLia.WorkFlow
       {
         saveStat = Insert(access);
       }
-      else if (DataState==2)
+      else if (DataState==(int)DataStateEnum.NeedDelete)
       {
           saveStat = Delete(access);
       }
       if (saveStat)
       {
-        DataState = 1;
+        DataState = (int)DataStateEnum.Real;
       }
       return saveStat;
     }

@@ -89,7 +89,7 @@ namespace TelleLia.WorkFlow
                     // so they are not offered again.
                     foreach (FlowWaitSelDealer eFlowWaitSelDealer in eWorkFlow2.GetFlowWaitSelDealers(ExeID, NodeCode, PreA0188))
                     {
-                        eFlowWaitSelDealer.DataState = 2;       //表示该记录已经被处理过
+                        eFlowWaitSelDealer.DataState = (int)DataStateEnum.NeedDelete;       //表示该记录已经被处理过
                     }
                 }
                 else
@@ -153,7 +153,7 @@ namespace TelleLia.WorkFlow
                     }
                     foreach (FlowWaitSelDealer eFlowWaitSelDealer in eWorkFlow2.GetFlowWaitSelDealers(ExeID, NodeCode, PreA0188))
                     {
-                        eFlowWaitSelDealer.DataState = 2;       //表示该记录已经被处理过
+                        eFlowWaitSelDealer.DataState = (int)DataStateEnum.NeedDelete;       //表示该记录已经被处理过
                     }
                     // Result 0 stops automatic forwarding; the applicant check below can set it
                     // again through Sp_FindNode.

@@ -92,7 +92,7 @@ namespace TelleLia.WorkFlow
                 fem.FlowId = findFlowMain.FlowId;
                 fem.DisableMobile = tDisableMobileForLast;
                 fem.DisableMultiApprove = tDisableMultiApproveForLast;
-                fem.DataState = 0;
+                fem.DataState = (int)DataStateEnum.Changed;
 
                 FlowOnApprove fo = eWorkFlow2.NewFlowOnApprove((System.Guid.NewGuid().ToString()), ExeID, "begin", tApplyA0188, System.DateTime.Now, "审批中", "发起流程（选择下一级审批人）");
                 fo.Comment = "提出申请";
@@ -105,7 +105,7 @@ namespace TelleLia.WorkFlow
             else
             {
                 fem.FlowId = 0;
-                fem.DataState = 0;
+                fem.DataState = (int)DataStateEnum.Changed;
                 FlowOnApprove fo = eWorkFlow2.NewFlowOnApprove((System.Guid.NewGuid().ToString()), ExeID, "begin", tApplyA0188, System.DateTime.Now, "发起", "找不到流程");
                 eWorkFlow2.FlowOnApproves.Add(fo);
                 eWorkFlow2.SpFlowApproved.Sp_FlowApproved(eWorkFlow2, "找不到流程", ExeID, "begin");

@@ -44,11 +44,11 @@ namespace TelleLia.WorkFlow
 						flowOnApprove.BrowseDevice = aBrowseDevice;
 						flowOnApprove.Stat = "通过";
                         flowOnApprove.ApproveTime = new DateTime?(DateTime.Now);
-						flowOnApprove.DataState = 0;
+						flowOnApprove.DataState = (int)DataStateEnum.Changed;
 						FlowOnApprove fo = items[0];
 						FlowOnApprove flowOnApprove2 = eWorkFlow2.GetFlowOnApprove(fo.ApproveId);
 						flowOnApprove2.Stat = "审批中";
-						flowOnApprove2.DataState = 0;
+						flowOnApprove2.DataState = (int)DataStateEnum.Changed;
 						return;
 					}
 				}
@@ -85,7 +85,7 @@ namespace TelleLia.WorkFlow
                             item.BrowseDevice = aBrowseDevice;
                             item.Stat = "作废";
                             item.ApproveTime = new DateTime?(DateTime.Now);
-                            item.DataState = 0;
+                            item.DataState = (int)DataStateEnum.Changed;
                         }
                         Decision = 1;
                     }
@@ -145,7 +145,7 @@ namespace TelleLia.WorkFlow
 											sfo.BrowseDevice = aBrowseDevice;
 											sfo.Stat = "作废";
 											sfo.ApproveTime = new DateTime?(DateTime.Now);
-											sfo.DataState = 0;
+											sfo.DataState = (int)DataStateEnum.Changed;
 										}
 									}
 								}
@@ -317,7 +317,7 @@ namespace TelleLia.WorkFlow
 									yFlowExeMain.ParentExeId = exeId;
 									yFlowExeMain.ParentNodeCode = aNodeCondition;
                                     yFlowExeMain.ParentPreApproveId = flowOnApprove.ApproveId;
-									yFlowExeMain.DataState = 0;
+									yFlowExeMain.DataState = (int)DataStateEnum.Changed;
 									if (yFlowExeMain.Flag == "通过" && yFlowExeMain.PassType == "找不到流程")
 									{
 										SubFlowAsync = 1; //异步
@@ -454,7 +454,7 @@ namespace TelleLia.WorkFlow
 			{
 				flowOnApprove.Stat = aStat;
 				flowOnApprove.ApproveTime = new DateTime?(DateTime.Now);
-				flowOnApprove.DataState = 0;
+				flowOnApprove.DataState = (int)DataStateEnum.Changed;
 			}
 
 			SPFindNodeEnd.SP_FindNodeEnd(flowOnApprove);

@@ -43,7 +43,7 @@ namespace TelleLia.WorkFlow
             eWorkFlow2.FlowOnApproves.Add(item);
             flowExeMain.Flag = "通过";
             flowExeMain.PassType = PassType;
-            flowExeMain.DataState = 0;
+            flowExeMain.DataState = (int)DataStateEnum.Changed;
             // Saved before the parent is resumed so the parent lookup and dealer search see this
             // execution as finished.
             eWorkFlow2.Save();

@@ -43,7 +43,7 @@ namespace TelleLia.WorkFlow
                         approve.Comment = Comment;
                         approve.ApproveTime = DateTime.Now;
                         approve.BrowseDevice = BrowseDevice;
-                        approve.DataState = 0;
+                        approve.DataState = (int)DataStateEnum.Changed;
                     }
                 }
                 if (CancelByMgr)
@@ -56,13 +56,13 @@ namespace TelleLia.WorkFlow
                 this.RunSql(eWorkFlow2, flowId, tabName, str5, keyFieldValue, flowExeMain, ExeID);
                 flowExeMain.Flag = "撤销";
                 flowExeMain.PassType = "被撤消：" + Comment;
-                flowExeMain.DataState = 0;
+                flowExeMain.DataState = (int)DataStateEnum.Changed;
                 eWorkFlow2.Save();
                 // Pending dealer choices are flagged (DataState 2) after Save, so they are written
                 // by a later save and not this one.
                 foreach (var waitSelDealer in eWorkFlow2.GetFlowWaitSelDealers(ExeID))
                 {
-                    waitSelDealer.DataState = 2;
+                    waitSelDealer.DataState = (int)DataStateEnum.NeedDelete;
                 }
             }
         }

@@ -25,7 +25,7 @@ namespace TelleLia.WorkFlow
                     preApprove = approve2;
                     preNodeCode = approve2.PreNodeCode;
                     approve2.Stat = "被取消";
-                    approve2.DataState = 0;
+                    approve2.DataState = (int)DataStateEnum.Changed;
                 }
             }
             var flowExeMain = eWorkFlow2.GetFlowExeMain(ExeID);
@@ -53,7 +53,7 @@ namespace TelleLia.WorkFlow
                     }
                     eWorkFlow2.FlowOnApproves.Add(flowOnApprove);
                     flowOnApprove.MApproveId = num;
-                    flowOnApprove.DataState = 0;
+                    flowOnApprove.DataState = (int)DataStateEnum.Changed;
                     order++;
                     stat = "等待";
                 }

@@ -13,7 +13,7 @@ namespace TelleLia.WorkFlow
         {
             // Clears pending dealer selections so no one is asked to choose a next approver
             // afterwards.
-            eWorkFlow2.GetFlowWaitSelDealers(ExeID).ForEach(t => t.DataState = 2);
+            eWorkFlow2.GetFlowWaitSelDealers(ExeID).ForEach(t => t.DataState = (int)DataStateEnum.NeedDelete);
             string str = "管理员";
             int num = 0;
             string cmdText = "SELECT ApproveShowOp FROM dbo.WorkFlowParas WHERE ParaName = '默认'";
@@ -38,7 +38,7 @@ namespace TelleLia.WorkFlow
                 {
                     approve.Stat = "作废";
                     approve.Dealer = (num == 1) ? Dealer : "-1";
-                    approve.DataState = 0;
+                    approve.DataState = (int)DataStateEnum.Changed;
                 }
             }
             eWorkFlow2.SpFlowApproved.Sp_FlowApproved(eWorkFlow2, "由" + str + "强行通过，附加信息：" + Msg, ExeID, string.Empty);

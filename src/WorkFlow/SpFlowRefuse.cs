@@ -27,14 +27,14 @@ namespace TelleLia.WorkFlow
             item.Stat = "驳回";
             item.ApproveTime = DateTime.Now;
             item.Comment = Comment;
-            item.DataState = 0;
+            item.DataState = (int)DataStateEnum.Changed;
             foreach (var approve2 in eWorkFlow2.GetFlowOnApproves(ExeID, NodeCode))
             {
                 if ((approve2.Stat == "审批中") || (approve2.Stat == "等待"))
                 {
                     approve2.BrowseDevice = BrowseDevice;
                     approve2.Stat = "作废";
-                    approve2.DataState = 0;
+                    approve2.DataState = (int)DataStateEnum.Changed;
                 }
             }
             var source = eWorkFlow2.GetFlowOnApproves(ExeID, RNodeCode);
@@ -64,7 +64,7 @@ namespace TelleLia.WorkFlow
                     if (approve2.Stat == "通过")
                     {
                         approve2.Stat = "通过-被驳回";
-                        approve2.DataState = 0;
+                        approve2.DataState = (int)DataStateEnum.Changed;
                     }
                 }
             }
@@ -72,7 +72,7 @@ namespace TelleLia.WorkFlow
             list.ForEach(delegate(FlowOnApprove t)
             {
                 t.Stat = t.Stat + "-被驳回";
-                t.DataState = 0;
+                t.DataState = (int)DataStateEnum.Changed;
             });
             // If the target node still has an open record, no new records are created; the marks
             // above still apply.

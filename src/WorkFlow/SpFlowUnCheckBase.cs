@@ -15,7 +15,7 @@ namespace TelleLia.WorkFlow
                 var keyFieldValue = flowExeMain.KeyFieldValue;
                 var flowId = flowExeMain.FlowId;
                 flowExeMain.Flag = "草稿";
-                flowExeMain.DataState = 0;
+                flowExeMain.DataState = (int)DataStateEnum.Changed;
                 // The flag is saved before the business SQL runs, so a SQL failure still leaves
                 // the execution in draft.
                 eWorkFlow2.Save();

@@ -206,7 +206,7 @@ select @Result,@rExeID,@rFlowID,@rNodeCode,@rDealer,@rSelByHandNodeCount");
                     wdl.Close();
                     this.LastException = wdl.LastException;
                     LogError("eWorkFlow.flowApply", cmd, this.LastException.Message);
-                    return -2;
+                    return (int)WorkFlowResult.OpError;
                 }
                 wdl.Commit();
                 wdl.Close();
@@ -292,7 +292,7 @@ select @Result,@rExeID,@rFlowID,@rNodeCode,@rDealer,@rSelByHandNodeCount,@Browse
                     wdl.Close();
                     this.LastException = wdl.LastException;
                     LogError("eWorkFlow.flowApply", cmd, this.LastException.Message);
-                    return -2;
+                    return (int)WorkFlowResult.OpError;
                 }
                 wdl.Commit();
                 wdl.Close();
@@ -389,7 +389,7 @@ Select @Result,@RNodeCode,@RDealer,FlowID,@RSelByHandNodeCount From FLowExeMain 
                         wdl.Close();
                         this.LastException = wdl.LastException;
                         LogError("eWorkFlow.FindNode", cmd, this.LastException.Message);
-                        return -2;
+                        return (int)WorkFlowResult.OpError;
                     }
                     wdl.Commit();
                     wdl.Close();
@@ -465,7 +465,7 @@ Select @Result");
                         wdl.Close();
                         this.LastException = wdl.LastException;
                         LogError("eWorkFlow.FlowRefuse", cmd, this.LastException.Message);
-                        return -2;
+                        return (int)WorkFlowResult.OpError;
                     }
                     wdl.Commit();
                     wdl.Close();
@@ -508,7 +508,7 @@ Select @Result");
                     thrr.RollBack();
                     thrr.Close();
                     this.LastException = thrr.LastException;
-                    return -2;
+                    return (int)WorkFlowResult.OpError;
                 }
                 thrr.Commit();
                 thrr.Close();
