@@ -13,7 +13,7 @@ namespace TelleLia.WorkFlow
         {
             // Name of the person making the change, used in the comment shown to the new dealers.
             Employee employee = new Employee(WhoChange);
-            string str = employee.ChineseName ?? "";
+            string changerName = employee.ChineseName ?? "";
             FlowOnApprove preApprove = null;
             string preNodeCode = string.Empty;
             // When several open records exist, the last one matched becomes the predecessor for
@@ -36,14 +36,14 @@ namespace TelleLia.WorkFlow
             if (eWorkFlow2.GetFlowNode(flowExeMain.FlowId, NodeCode).MApprove == 1)
             {
                 var stat = "审批中";
-                int num = eWorkFlow2.GenMAppoveId(ExeID);
+                int mApproveId = eWorkFlow2.GenMAppoveId(ExeID);
                 int order = 1;
                 // Dealer is a comma-separated list of ids, for example "12,15" creates two
                 // records. An empty string still yields one record with an empty dealer.
-                foreach (var num2 in Dealer.Split(new char[] { ',' }))
+                foreach (var dealer in Dealer.Split(new char[] { ',' }))
                 {
-                    string comment = "由" + str + "进行异常处理，流转到您这里";
-                    var flowOnApprove = eWorkFlow2.NewFlowOnApprove(Guid.NewGuid().ToString(), ExeID, NodeCode, num2, DateTime.Now, stat, comment);
+                    string comment = "由" + changerName + "进行异常处理，流转到您这里";
+                    var flowOnApprove = eWorkFlow2.NewFlowOnApprove(Guid.NewGuid().ToString(), ExeID, NodeCode, dealer, DateTime.Now, stat, comment);
                     flowOnApprove.PreDealer = 0;
                     flowOnApprove.MOrder = order;
                     if (preApprove != null)
@@ -52,7 +52,7 @@ namespace TelleLia.WorkFlow
                         flowOnApprove.PreNodeCode = preNodeCode;
                     }
                     eWorkFlow2.FlowOnApproves.Add(flowOnApprove);
-                    flowOnApprove.MApproveId = num;
+                    flowOnApprove.MApproveId = mApproveId;
                     flowOnApprove.DataState = (int)DataStateEnum.Changed;
                     order++;
                     stat = "等待";
@@ -61,10 +61,10 @@ namespace TelleLia.WorkFlow
             else
             {
                 // Parallel node: every listed dealer gets an in-approval record at once.
-                foreach (var num2 in Dealer.Split(new char[] { ',' }))
+                foreach (var dealer in Dealer.Split(new char[] { ',' }))
                 {
-                    string comment = "由" + str + "进行异常处理，流转到您这里";
-                    var flowOnApprove = eWorkFlow2.NewFlowOnApprove(Guid.NewGuid().ToString(), ExeID, NodeCode, num2, DateTime.Now, "审批中", comment, string.Empty, 0);
+                    string comment = "由" + changerName + "进行异常处理，流转到您这里";
+                    var flowOnApprove = eWorkFlow2.NewFlowOnApprove(Guid.NewGuid().ToString(), ExeID, NodeCode, dealer, DateTime.Now, "审批中", comment, string.Empty, 0);
                     if (preApprove != null)
                     {
                         flowOnApprove.PreApprove = preApprove;
