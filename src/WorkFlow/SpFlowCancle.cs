@@ -20,7 +20,7 @@ namespace TelleLia.WorkFlow
         {
             string updateSql = null;
             string refuseSp = null;
-            string str3 = string.Empty;
+            string noTransactionSql = string.Empty;
             var flowMain = eWorkFlow2.GetFlowMain(FlowID);
             var flowType = eWorkFlow2.GetFlowType(flowMain.FlowType);
             // Trim assumes both columns are non-null; a null RefuseUpdateSql or RefuseSp throws
@@ -36,7 +36,7 @@ namespace TelleLia.WorkFlow
                 {
                     // The update text is spliced in as a SET clause, so RefuseUpdateSql must be
                     // valid "col=value" SQL for this table.
-                    str3 = "Update " + Tab + " Set " + updateSql + " Where " + KeyField + "=@KeyFieldValue;\n";
+                    noTransactionSql = "Update " + Tab + " Set " + updateSql + " Where " + KeyField + "=@KeyFieldValue;\n";
                 }
                 else
                 {
@@ -49,7 +49,7 @@ namespace TelleLia.WorkFlow
                 {
                     // MySQL needs CALL with parentheses; other databases use Exec. The procedure
                     // always receives @ExeID.
-                    str3 = str3 + ((MyHRDAL.THRDAL.DBType == DBType.MySql) ? ("CALL " + refuseSp + " (@ExeID);\n") : ("Exec " + refuseSp + " @ExeID;\n"));
+                    noTransactionSql = noTransactionSql + ((MyHRDAL.THRDAL.DBType == DBType.MySql) ? ("CALL " + refuseSp + " (@ExeID);\n") : ("Exec " + refuseSp + " @ExeID;\n"));
                 }
                 else
                 {
@@ -63,7 +63,7 @@ namespace TelleLia.WorkFlow
                 {
                     if (formMain.AfterCancle.StartsWith("/*NoTransaction*/", StringComparison.OrdinalIgnoreCase))
                     {
-                        str3 = str3 + formMain.AfterCancle;
+                        noTransactionSql = noTransactionSql + formMain.AfterCancle;
                     }
                     else
                     {
@@ -104,9 +104,9 @@ namespace TelleLia.WorkFlow
             }
             // Runs after the transactional batch has committed, so a failure here cannot roll back
             // that work.
-            if (!string.IsNullOrEmpty(str3))
+            if (!string.IsNullOrEmpty(noTransactionSql))
             {
-                cmd.CommandText = str3;
+                cmd.CommandText = noTransactionSql;
                 if (!access.ExecuteNonQuery(cmd) && (access.LastException != null))
                 {
                     throw access.LastException;

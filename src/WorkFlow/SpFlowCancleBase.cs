@@ -15,7 +15,7 @@ namespace TelleLia.WorkFlow
             string nodeCode = string.Empty;
             int flowId = 0;
             string tabName = string.Empty;
-            string str5 = string.Empty;
+            string keyField = string.Empty;
             string keyFieldValue = string.Empty;
             // When ExeID is passed in, nodeCode stays empty, so only CancelByApply or CancelByMgr
             // can trigger the cancel.
@@ -27,7 +27,7 @@ namespace TelleLia.WorkFlow
             }
             var flowExeMain = eWorkFlow2.GetFlowExeMain(ExeID);
             tabName = flowExeMain.FlowTable;
-            str5 = flowExeMain.KeyField;
+            keyField = flowExeMain.KeyField;
             keyFieldValue = flowExeMain.KeyFieldValue;
             flowId = flowExeMain.FlowId;
             // The non-short-circuit | evaluates every operand; the result is the same as ||.
@@ -53,7 +53,7 @@ namespace TelleLia.WorkFlow
                 }
                 // Business-table SQL runs before the flag change is saved; if it throws, the
                 // execution stays uncancelled.
-                this.RunSql(eWorkFlow2, flowId, tabName, str5, keyFieldValue, flowExeMain, ExeID);
+                this.RunSql(eWorkFlow2, flowId, tabName, keyField, keyFieldValue, flowExeMain, ExeID);
                 flowExeMain.Flag = "撤销";
                 flowExeMain.PassType = "被撤消：" + Comment;
                 flowExeMain.DataState = (int)DataStateEnum.Changed;
