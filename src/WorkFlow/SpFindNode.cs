@@ -109,8 +109,8 @@ namespace TelleLia.WorkFlow
 							{
 								if (!(sfo.NodeCode == tNodeCode))
 								{
-									int tReploce = flowActions.FindIndex((FlowAction t) => t.End == sfo.NodeCode);
-									if (tReploce != -1)
+									int branchIndex = flowActions.FindIndex((FlowAction t) => t.End == sfo.NodeCode);
+									if (branchIndex != -1)
 									{
 										exists = true;
 										break;
@@ -166,7 +166,7 @@ namespace TelleLia.WorkFlow
 				string tJoinKey = string.Empty;
 				string tDealerCondition = string.Empty;
 				bool noExplain = true;
-				bool Expain = false;
+				bool conditionMet = false;
 				bool ExplainTerminated = false;
 				int tResult;
 				string tSelectDealerByHand = string.Empty;
@@ -180,9 +180,9 @@ namespace TelleLia.WorkFlow
 				foreach (FlowAction fa in flowActions2)
 				{
 					aNodeCondition = fa.End;
-					int ConditionType = fa.ConditionType;
+					int conditionType = fa.ConditionType;
 					tSelectDealerByHand = eWorkFlow2.GetFlowNode(tFlowId, aNodeCondition).SelectDealerByHand;
-					if (ConditionType == 0)
+					if (conditionType == 0)
 					{
 						tDealerCondition = (string.IsNullOrEmpty(fa.Condition) ? "1=1" : fa.Condition);
 						FlowMain aFlowMain2 = eWorkFlow2.GetFlowMain(tFlowId);
@@ -199,7 +199,7 @@ namespace TelleLia.WorkFlow
 							cmd.Parameters.Add("@KeyFieldValue", System.Data.SqlDbType.VarChar).Value = tKeyFieldValue;
 							if (access.ExecuteScalar(cmd) != null)
 							{
-								Expain = true;
+								conditionMet = true;
 							}
 						}
 						else
@@ -210,7 +210,7 @@ namespace TelleLia.WorkFlow
 							cmd.Parameters.Add("@KeyFieldValue", System.Data.SqlDbType.VarChar).Value = tKeyFieldValue;
 							if (access.ExecuteScalar(cmd) != null)
 							{
-								Expain = true;
+								conditionMet = true;
 							}
 						}
 					}
@@ -219,18 +219,18 @@ namespace TelleLia.WorkFlow
 						tDealerCondition = fa.Condition;
 						if (string.IsNullOrEmpty(tDealerCondition))
 						{
-							Expain = true;
+							conditionMet = true;
 						}
 						else
 						{
 							string sqlstr2 = tDealerCondition.Replace("[关键字段值]", tKeyFieldValue).Replace("[前FlowOnApprove.AproveID]", flowOnApprove.ApproveId.ToString()).Replace("[前FlowOnApprove.Dealer]", flowOnApprove.Dealer.ToString());
 							if (access.ExecuteScalar(sqlstr2) != null)
 							{
-								Expain = true;
+								conditionMet = true;
 							}
 						}
 					}
-					if (Expain && (aNodeCondition != "end" || tNodeRelation != "普通" || noExplain))
+					if (conditionMet && (aNodeCondition != "end" || tNodeRelation != "普通" || noExplain))
 					{
 						ExplainTerminated = true;
 						if (aNodeCondition == "end")
@@ -417,7 +417,7 @@ namespace TelleLia.WorkFlow
 							}
 						}
 					}
-					Expain = false;
+					conditionMet = false;
 				}
 				if (!string.IsNullOrEmpty(tNodeSql) && !access.ExecuteNonQuery(tNodeSql) && access.LastException != null)
 				{
