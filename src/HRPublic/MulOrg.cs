@@ -223,12 +223,12 @@ namespace TelleLia.HRPublic
             userFilter = uiRight.GetMulOrgPermission(tableName, "030101"); 
             DataView dataView = GetOrgCodesView(tableName, filter);
             dataView.RowFilter = userFilter;
-            List<string> excludeCodes = new List<string>(dataView.Count);
+            List<string> codesInRight = new List<string>(dataView.Count);
             foreach (DataRowView orgRow in dataView)
             {
-                excludeCodes.Add(orgRow["OrgCode"].ToString());
+                codesInRight.Add(orgRow["OrgCode"].ToString());
             }
-            return excludeCodes;
+            return codesInRight;
         }
 
         public static DataView GetOrgCodesView(string tableName, string filter = null)
