@@ -189,8 +189,8 @@ namespace TelleLia.Change
                                         string sqlTemp = "select count(*) from A01 where E0101 = @E0101 and A0191 in (" + A0191 + ")";
                                         THRCommand cmdTemp = new THRCommand(sqlTemp);
                                         cmdTemp.Parameters.AddWithValue("@E0101", row[i]);
-                                        object tempObj = objConnection.ExecuteScalar(cmdTemp);
-                                        if (tempObj != null)
+                                        object postHeadcount = objConnection.ExecuteScalar(cmdTemp);
+                                        if (postHeadcount != null)
                                         {
                                             if (a0188 > 0)
                                             {
@@ -206,10 +206,10 @@ namespace TelleLia.Change
                                             sqlTemp = "select E0107 from E01 where E0101 = @E0101";
                                             cmdTemp = new THRCommand(sqlTemp);
                                             cmdTemp.Parameters.AddWithValue("@E0101", row[i]);
-                                            object frabiao = objConnection.ExecuteScalar(cmdTemp);
-                                            if (frabiao != null && frabiao != DBNull.Value)
+                                            object postQuota = objConnection.ExecuteScalar(cmdTemp);
+                                            if (postQuota != null && postQuota != DBNull.Value)
                                             {
-                                                if ((int)tempObj + 1 > (int)frabiao)
+                                                if ((int)postHeadcount + 1 > (int)postQuota)
                                                 {
                                                     sqlTemp = "select MC0000 from E01 where E0101 = @E0101";
                                                     cmdTemp = new THRCommand(sqlTemp);
