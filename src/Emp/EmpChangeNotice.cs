@@ -143,12 +143,12 @@ namespace TelleLia.Emp
             builder.AppendFormat(" and rytransinstances.transactionid in ({0});\r\n", TransIDList);
         }
 
-        private void BefortDelForBak(THRDAL access, string Patbm, ChangeNoticeTypeEnum NoticeType, ChangeTemplateClass templateClass, int UpdatorID, String TransIDList, string str3)
+        private void BeforeDelForBak(THRDAL access, string Patbm, ChangeNoticeTypeEnum NoticeType, ChangeTemplateClass templateClass, int UpdatorID, String TransIDList, string patCondition)
         {
             StringBuilder txtSql = new StringBuilder();
             txtSql.AppendFormat("select gz_patsetdata{0}.* from gz_patsetdata{0}, rytransinstances, {1}, a01", Patbm, templateClass.TransTableName);
             txtSql.AppendFormat(" where rytransinstances.transactionid = {0}.transactionid and a01.a0188= rytransinstances.a0188 ", templateClass.TransTableName);
-            txtSql.AppendFormat(" and Templateid ={0} and not ({1})", UpdatorID, str3);
+            txtSql.AppendFormat(" and Templateid ={0} and not ({1})", UpdatorID, patCondition);
             txtSql.Append(" and active =1 and A01.A0188 = gz_patsetdata" + Patbm + ".A0188 ");
 
             switch (NoticeType)
@@ -253,7 +253,7 @@ namespace TelleLia.Emp
 
             string tmpPatCond = GetReplacePatCond(access, Patbm, ADeptCode, AA0191, UserID, ConnStr);
 
-            BefortDelForBak(access, Patbm, NoticeType, templateClass, UpdatorID, TransIDList, tmpPatCond);
+            BeforeDelForBak(access, Patbm, NoticeType, templateClass, UpdatorID, TransIDList, tmpPatCond);
 
             builder.Append("delete from gz_patsetdata" + Patbm);
             builder.AppendFormat(" from rytransinstances,{0}, a01", templateClass.TransTableName);
@@ -335,7 +335,7 @@ namespace TelleLia.Emp
                             string[] strContentR = strContent.ToString().Split(';');
                             strC21 = "select tableName,colname,patdatafield from gz_pat where patbm = '" + Patbm + "' and tablename ='C21' and colname not in ('patbm','gz_ym','A_id','A0188','Dept_code','A0191') ";
                             DbDataReader dr = access.ExecuteReader(strC21);
-                            string str8 = string.Empty;
+                            string extraColumns = string.Empty;
                             String strColvalue = string.Empty;
                             while (dr.Read())
                             {
@@ -344,7 +344,7 @@ namespace TelleLia.Emp
                                     if (rc.Length > 0 && rc.StartsWith(dr["tablename"].ToString() + dr["colname"].ToString() + "="))
                                     {
                                         string[] strR = rc.Split('=');
-                                        str8 = str8 + "," + strR[0];
+                                        extraColumns = extraColumns + "," + strR[0];
                                         if (string.IsNullOrEmpty(strR[1]))
                                         {
 
@@ -363,7 +363,7 @@ namespace TelleLia.Emp
                             dr.Close();
                             access.Close();
 
-                            builder.Append(" insert into gz_patsetdata" + Patbm + " (patbm,gz_ym,A_id,A0188,Dept_code,A0191" + str8 + ") ");
+                            builder.Append(" insert into gz_patsetdata" + Patbm + " (patbm,gz_ym,A_id,A0188,Dept_code,A0191" + extraColumns + ") ");
                             builder.Append("select Gz_stat.patbm,Gz_stat.gz_ym,Gz_stat.A_id,A01.A0188,A01.Dept_code,A01.A0191" + strColvalue
                                 + " from C21,A01,Gz_stat,rytransinstances where A01.A0188=C21.A0188 and C21.ID in (select max(ID) from C21 where A0188=" + ID
                                 + " ) and A01.A0188=rytransinstances.A0188 and gz_stat.patbm = '" + Patbm + "' and " + strPatdefCond
@@ -510,7 +510,7 @@ namespace TelleLia.Emp
 
             EmpChangeNoticeFieldList noticeFields = new EmpChangeNoticeFieldList();
 
-            StringBuilder variable1 = new StringBuilder(" select ");
+            StringBuilder selectSql = new StringBuilder(" select ");
             foreach (ChangeField tmpField in changeFields)
             {
                 int columnID = tmpField.SourceColumnID;
@@ -525,20 +525,20 @@ namespace TelleLia.Emp
                 tmpNoticeField.BeforeHrField = beforeHrField;
 
                 //变动前数据
-                variable1.AppendFormat("{0},", beforeHrField.ColName);
+                selectSql.AppendFormat("{0},", beforeHrField.ColName);
                 //变动后数据
-                variable1.AppendFormat("{0},", afterHrField.ColName);
+                selectSql.AppendFormat("{0},", afterHrField.ColName);
 
                 noticeFields.Add(tmpNoticeField);
             }
 
-            variable1.Append(" rytransinstances.transactionid,rytransinstances.a0188,rytransinstances.ApplyTime, A01.A0101, A01.a0190 ");
-            variable1.AppendFormat(" from rytransinstances,{0}, a01", tmpClass.TransTableName);
-            variable1.AppendFormat(" where rytransinstances.transactionid = {0}.transactionid and a01.a0188= rytransinstances.a0188 ", tmpClass.TransTableName);
-            variable1.AppendFormat(" and Templateid ={0} ", UpdatorID);
-            variable1.Append(" and active =1 ");
-            variable1.AppendFormat(" and substring(noticecode,{0},1) ='{1}'", (int.Parse(ModuleId) + 1), Convert.ToInt32(NoticeType));
-            noticeFields.SelectSqlExp = variable1.ToString();
+            selectSql.Append(" rytransinstances.transactionid,rytransinstances.a0188,rytransinstances.ApplyTime, A01.A0101, A01.a0190 ");
+            selectSql.AppendFormat(" from rytransinstances,{0}, a01", tmpClass.TransTableName);
+            selectSql.AppendFormat(" where rytransinstances.transactionid = {0}.transactionid and a01.a0188= rytransinstances.a0188 ", tmpClass.TransTableName);
+            selectSql.AppendFormat(" and Templateid ={0} ", UpdatorID);
+            selectSql.Append(" and active =1 ");
+            selectSql.AppendFormat(" and substring(noticecode,{0},1) ='{1}'", (int.Parse(ModuleId) + 1), Convert.ToInt32(NoticeType));
+            noticeFields.SelectSqlExp = selectSql.ToString();
 
             return noticeFields;
         }
@@ -618,10 +618,10 @@ namespace TelleLia.Emp
                 tmpBuilder.Append(" rytransinstances.a0188 ");
 
                 //存放条件
-                string str2 = (string)access.ExecuteScalar("select gz_stat.condition from gz_stat where patbm = '" + Patbm + "'");
-                if (str2.ToUpper().IndexOf("A01.DEPT_CODE", 0) < 0)
+                string statCondition = (string)access.ExecuteScalar("select gz_stat.condition from gz_stat where patbm = '" + Patbm + "'");
+                if (statCondition.ToUpper().IndexOf("A01.DEPT_CODE", 0) < 0)
                 {
-                    str2 = str2.ToUpper().Replace("DEPT_CODE", "A01.DEPT_CODE");
+                    statCondition = statCondition.ToUpper().Replace("DEPT_CODE", "A01.DEPT_CODE");
                 }
 
                 HrUserFun tmpFun = new HrUserFun(UserID, ConnStr);
@@ -633,7 +633,7 @@ namespace TelleLia.Emp
                     tmpBuilder.AppendFormat(" from rytransinstances,{0},B01,a01 ", tmpClass.TransTableName);
                     tmpBuilder.AppendFormat(" where rytransinstances.transactionid = {0}.transactionid and a01.a0188= rytransinstances.a0188 ", tmpClass.TransTableName);
                     tmpBuilder.AppendFormat(" and Templateid ={0} and A01.Dept_Code = B01.Dept_Code ", UpdatorID);
-                    tmpBuilder.Append(" and active =1 and ((" + a01Filter + " and " + str2 + ")");
+                    tmpBuilder.Append(" and active =1 and ((" + a01Filter + " and " + statCondition + ")");
                     tmpBuilder.Append(" OR EXISTS(SELECT 1 FROM gz_patsetdata" + Patbm);
                     tmpBuilder.Append(" where A01.A0188 = gz_patsetdata" + Patbm + ".A0188 and " + tmpFun.GetTableFilterSql("gz_patsetdata" + Patbm, "010201") + "))");
 
@@ -658,7 +658,7 @@ namespace TelleLia.Emp
                     tmpBuilder.AppendFormat(" where rytransinstances.transactionid = {0}.transactionid and a01.a0188= rytransinstances.a0188 ", tmpClass.TransTableName);
                     tmpBuilder.AppendFormat(" and Templateid ={0} and A01.Dept_Code = B01.Dept_Code ", UpdatorID);
                     tmpBuilder.Append(" and active =1 and " + a01Filter);
-                    tmpBuilder.AppendFormat(" and {0} ", str2);
+                    tmpBuilder.AppendFormat(" and {0} ", statCondition);
 
                     switch (NoticeType)
                     {
@@ -739,13 +739,13 @@ namespace TelleLia.Emp
             try
             {
                 //存放条件
-                string str2 = (string)access.ExecuteScalar("select gz_stat.condition from gz_stat where patbm = '" + Patbm + "'");
+                string statCondition = (string)access.ExecuteScalar("select gz_stat.condition from gz_stat where patbm = '" + Patbm + "'");
                 HrUserFun tmpFun = new HrUserFun(UserID, ConnStr);
                 string a01Filter = "(" + tmpFun.GetTableFilterSql("GZ_PatsetData" + Patbm, "010201") + ")";
 
                 string sqlComm = " select rytranstemplates.TemplateID,rytranstemplates.Caption,0 as A0199Flag from rytransinstances inner join rytranstemplates on rytransinstances.TemplateID=rytranstemplates.TemplateID inner join A01 on rytransinstances.A0188=A01.A0188 "
                    + " where rytransinstances.result = 2 and rytransinstances.active = 1 and rytranstemplates.noticecode like '_0%' "
-                   + " and " + str2 + " and " + tmpFun.GetTableFilterSql("A01", "") + " ";
+                   + " and " + statCondition + " and " + tmpFun.GetTableFilterSql("A01", "") + " ";
                 switch (NoticeType)
                 {
                     case ChangeNoticeTypeEnum.Active:
@@ -788,7 +788,7 @@ namespace TelleLia.Emp
                     builder.AppendFormat(" {0}.TransactionID = rytransinstances.TransactionID and {1} = 0 ", tmpReader["TransTableName"].ToString()
                         , tmpReader["ColName"].ToString());
                     builder.Append(" and noticecode like '_0%' and  rytransinstances.A0188 = A01.A0188 and ");
-                    builder.Append(str2);
+                    builder.Append(statCondition);
 
                     builder.AppendFormat(" and {0} ", a01Filter.ToLower().Replace("gz_patsetdata" + Patbm, "A01"));
 
