@@ -89,8 +89,8 @@ namespace TelleLia.Emp
 				return "(1=2)";
 			else
 			{
-				// For each actor, grants (RightType 1) are ORed together into str1 and denials
-				// into str2. Each group is then folded into addSQL.
+				// For each actor, grants (RightType 1) are ORed together into grantFilter and denials
+				// into denyFilter. Each group is then folded into addSQL.
 				foreach (DataRowView rv in myDataSet.Tables[0].DefaultView)
 				{
 					myHRCmd = new THRCommand();
@@ -103,74 +103,74 @@ namespace TelleLia.Emp
 					if (ds != null)
 					{
 						// 所有有效授权组合查询条件，将每个部门权限限制Sql字段段合并添加到AuthorizationSql属性 
-						string str1 = string.Empty, str2 = string.Empty;
-						foreach (DataRowView rv2 in ds.Tables[0].DefaultView)
+						string grantFilter = string.Empty, denyFilter = string.Empty;
+						foreach (DataRowView assignRow in ds.Tables[0].DefaultView)
 						{
-							string strRightType = Convert.ToString(rv2["RightType"]);
-							string strEndmark = Convert.ToString(rv2["ENDMARK"]);
+							string strRightType = Convert.ToString(assignRow["RightType"]);
+							string strEndmark = Convert.ToString(assignRow["ENDMARK"]);
 							// Quotes are doubled because the code is concatenated into a SQL
 							// string literal.
-							string Dept_Code = Convert.ToString(rv2["Dept_Code"]).Replace("'", "''");
+							string Dept_Code = Convert.ToString(assignRow["Dept_Code"]).Replace("'", "''");
 
 							// ENDMARK 1 marks a leaf, so it gets an exact match. Any other
 							// department matches itself and everything beneath it by prefix. For
 							// example, granting non-leaf "01" then leaf "0203" gives "((Dept_Code
 							// like '01%') or (Dept_Code='0203')".
-							if (Convert.ToInt32(rv2["RightType"]) == 1)
+							if (Convert.ToInt32(assignRow["RightType"]) == 1)
 							{
-								if (str1.Equals("") && Convert.ToInt32(rv2["ENDMARK"]) == 1)
+								if (grantFilter.Equals("") && Convert.ToInt32(assignRow["ENDMARK"]) == 1)
 								{
-									str1 = "((Dept_Code='" + Dept_Code + "')";
+									grantFilter = "((Dept_Code='" + Dept_Code + "')";
 								}
-								else if (str1.Equals("") && Convert.ToInt32(rv2["ENDMARK"]) != 1)
+								else if (grantFilter.Equals("") && Convert.ToInt32(assignRow["ENDMARK"]) != 1)
 								{
-									str1 = "((Dept_Code like '" + Dept_Code + "%')";
+									grantFilter = "((Dept_Code like '" + Dept_Code + "%')";
 								}
-								else if (str1.Equals("") == false && Convert.ToInt32(rv2["ENDMARK"]) == 1)
+								else if (grantFilter.Equals("") == false && Convert.ToInt32(assignRow["ENDMARK"]) == 1)
 								{
-									str1 = str1 + " or (Dept_Code='" + Dept_Code + "')";
+									grantFilter = grantFilter + " or (Dept_Code='" + Dept_Code + "')";
 								}
-								else if (str1.Equals("") == false && Convert.ToInt32(rv2["ENDMARK"]) != 1)
+								else if (grantFilter.Equals("") == false && Convert.ToInt32(assignRow["ENDMARK"]) != 1)
 								{
-									str1 = str1 + " or (Dept_Code like '" + Dept_Code + "%')";
+									grantFilter = grantFilter + " or (Dept_Code like '" + Dept_Code + "%')";
 								}
 							}
 							else
 							{
 								// Any RightType other than 1 is a denial. Denials are ANDed, so
 								// every denied code must be excluded.
-								if (str2.Equals("") && Convert.ToInt32(rv2["ENDMARK"]) == 1)
+								if (denyFilter.Equals("") && Convert.ToInt32(assignRow["ENDMARK"]) == 1)
 								{
-									str2 = "((Dept_Code<>'" + Dept_Code + "')";
+									denyFilter = "((Dept_Code<>'" + Dept_Code + "')";
 								}
-								else if (str2.Equals("") && Convert.ToInt32(rv2["ENDMARK"]) != 1)
+								else if (denyFilter.Equals("") && Convert.ToInt32(assignRow["ENDMARK"]) != 1)
 								{
-									str2 = "((Dept_Code not like '" + Dept_Code + "%')";
+									denyFilter = "((Dept_Code not like '" + Dept_Code + "%')";
 								}
-								else if (str2.Equals("") == false && Convert.ToInt32(rv2["ENDMARK"]) == 1)
+								else if (denyFilter.Equals("") == false && Convert.ToInt32(assignRow["ENDMARK"]) == 1)
 								{
-									str2 = str2 + " and (Dept_Code<>'" + Dept_Code + "')";
+									denyFilter = denyFilter + " and (Dept_Code<>'" + Dept_Code + "')";
 								}
-								else if (str2.Equals("") == false && Convert.ToInt32(rv2["ENDMARK"]) != 1)
+								else if (denyFilter.Equals("") == false && Convert.ToInt32(assignRow["ENDMARK"]) != 1)
 								{
-									str2 = str2 + " and (Dept_Code not like '" + Dept_Code + "%')";
+									denyFilter = denyFilter + " and (Dept_Code not like '" + Dept_Code + "%')";
 								}
 							}
 						}
 						// This closes the group opened by the first "((". A grant group is ORed
 						// onto what earlier actors built, so any actor's grant widens access.
-						if (string.IsNullOrEmpty(str1) == false)
+						if (string.IsNullOrEmpty(grantFilter) == false)
 						{
-							str1 = str1 + ")";
-							addSQL = addSQL == "" ? str1 : addSQL + " or " + str1;
+							grantFilter = grantFilter + ")";
+							addSQL = addSQL == "" ? grantFilter : addSQL + " or " + grantFilter;
 						}
 						// A denial group is ANDed onto the whole expression built so far, with no
 						// extra parentheses. SQL's AND-before-OR precedence decides how it binds
 						// to earlier OR terms.
-						if (string.IsNullOrEmpty(str2) == false)
+						if (string.IsNullOrEmpty(denyFilter) == false)
 						{
-							str2 = str2 + ")";
-							addSQL = addSQL == "" ? str2 : addSQL + " and " + str2;
+							denyFilter = denyFilter + ")";
+							addSQL = addSQL == "" ? denyFilter : addSQL + " and " + denyFilter;
 						}
 					}
 				}
@@ -325,7 +325,7 @@ namespace TelleLia.Emp
 			foreach (List<WebDeptAssign> webDeptAssign in webDeptAssigns)
 			{ 
 				//所有有效授权组合查询条件，将每个部门权限限制Sql字段段合并添加到AuthorizationSql属性
-				string str1 = string.Empty, str2 = string.Empty;
+				string grantFilter = string.Empty, denyFilter = string.Empty;
 				foreach (WebDeptAssign deptAssign in webDeptAssign)
 				{
                     List<Dept> listTemp = new List<Dept>();
@@ -347,49 +347,49 @@ namespace TelleLia.Emp
 					{
 						// "(" opens the group on the first grant, and " or " separates later ones.
 						// Example: "(Dept_Code like '01%' or Dept_Code='0203')".
-						str1 += (str1.Length == 0) ? "(" : " or ";
+						grantFilter += (grantFilter.Length == 0) ? "(" : " or ";
 
                         // A root grant inside a group that also has denials becomes "1=1". That
                         // group's denials still restrict it through the AND below.
                         if (Dept_Code == rootDeptCode)
                         {
-                            str1 += "1=1";
+                            grantFilter += "1=1";
                         }
 						else if (strEndmark == "1")
 						{
-							str1 += "Dept_Code='" + Dept_Code + "'"; 
+							grantFilter += "Dept_Code='" + Dept_Code + "'"; 
 						}
 						else
 						{
-							str1 += "Dept_Code like '" + Dept_Code + "%'"; 
+							grantFilter += "Dept_Code like '" + Dept_Code + "%'"; 
 						}
 					}
 					else
 					{
 						// Denials open with "(" and are joined with " and ". Example: "(Dept_Code
 						// not like '0105%')".
-						str2 += (str2.Length == 0) ? "(" : " and ";
+						denyFilter += (denyFilter.Length == 0) ? "(" : " and ";
 
-						if (str2.Equals("") && strEndmark == "1")
+						if (denyFilter.Equals("") && strEndmark == "1")
 						{
-							str2 = str2 + "Dept_Code<>'" + Dept_Code + "'";
+							denyFilter = denyFilter + "Dept_Code<>'" + Dept_Code + "'";
 						}
 						else
 						{
-							str2 = str2 + "Dept_Code not like '" + Dept_Code + "%'";
+							denyFilter = denyFilter + "Dept_Code not like '" + Dept_Code + "%'";
 						}
 					}
 				}
 
-				if (string.IsNullOrEmpty(str1) == false)
+				if (string.IsNullOrEmpty(grantFilter) == false)
 				{
-					str1 = str1 + ")";
-					addSQL = addSQL == "" ? str1 : addSQL + " or " + str1;
+					grantFilter = grantFilter + ")";
+					addSQL = addSQL == "" ? grantFilter : addSQL + " or " + grantFilter;
 				}
-				if (string.IsNullOrEmpty(str2) == false)
+				if (string.IsNullOrEmpty(denyFilter) == false)
 				{
-					str2 = str2 + ")";
-					addSQL = addSQL == "" ? str2 : addSQL + " and " + str2;
+					denyFilter = denyFilter + ")";
+					addSQL = addSQL == "" ? denyFilter : addSQL + " and " + denyFilter;
 				}
 			}
 
@@ -529,7 +529,7 @@ namespace TelleLia.Emp
 			foreach (List<WebMulOrgAssign> webMulOrgAssign in webMulOrgAssigns)
 			{ 
 				//所有有效授权组合查询条件，将每个部门权限限制Sql字段段合并添加到AuthorizationSql属性
-				string str1 = string.Empty, str2 = string.Empty;
+				string grantFilter = string.Empty, denyFilter = string.Empty;
 				foreach (WebMulOrgAssign mulOrgAssign in webMulOrgAssign)
 				{
 					List<MulOrg> listTemp = new List<MulOrg>();
@@ -551,45 +551,45 @@ namespace TelleLia.Emp
 					{
 						// Grants are ORed inside a group. The root becomes "1=1", a leaf (EndMark
 						// "1") gets an exact match, and anything else matches by prefix.
-						str1 += (str1.Length == 0) ? "(" : " or ";
+						grantFilter += (grantFilter.Length == 0) ? "(" : " or ";
 
 						if (orgCode == rootOrgCode)
 						{
-							str1 += "1=1";
+							grantFilter += "1=1";
 						}
 						else if (EndMark == "1")
 						{
-							str1 += "OrgCode='" + orgCode + "'"; 
+							grantFilter += "OrgCode='" + orgCode + "'"; 
 						}
 						else
 						{
-							str1 += "OrgCode like '" + orgCode + "%'"; 
+							grantFilter += "OrgCode like '" + orgCode + "%'"; 
 						}
 					}
 					else
 					{
-						str2 += (str2.Length == 0) ? "(" : " and ";
+						denyFilter += (denyFilter.Length == 0) ? "(" : " and ";
 
-						if (str2.Equals("") && EndMark == "1")
+						if (denyFilter.Equals("") && EndMark == "1")
 						{
-							str2 = str2 + "OrgCode<>'" + orgCode + "'";
+							denyFilter = denyFilter + "OrgCode<>'" + orgCode + "'";
 						}
 						else
 						{
-							str2 = str2 + "OrgCode not like '" + orgCode + "%'";
+							denyFilter = denyFilter + "OrgCode not like '" + orgCode + "%'";
 						}
 					}
 				}
 
-				if (string.IsNullOrEmpty(str1) == false)
+				if (string.IsNullOrEmpty(grantFilter) == false)
 				{
-					str1 = str1 + ")";
-					addSQL = addSQL == "" ? str1 : addSQL + " or " + str1;
+					grantFilter = grantFilter + ")";
+					addSQL = addSQL == "" ? grantFilter : addSQL + " or " + grantFilter;
 				}
-				if (string.IsNullOrEmpty(str2) == false)
+				if (string.IsNullOrEmpty(denyFilter) == false)
 				{
-					str2 = str2 + ")";
-					addSQL = addSQL == "" ? str2 : addSQL + " and " + str2;
+					denyFilter = denyFilter + ")";
+					addSQL = addSQL == "" ? denyFilter : addSQL + " and " + denyFilter;
 				}
 			}
 
