@@ -121,19 +121,19 @@ namespace TelleLia.Emp
         {
             //检查身份证是否有效，有效返回空，无效返回具体的异常消息
 
-            int sPos = IDCard.Length;
+            int idCardLength = IDCard.Length;
 
             // Checks run in this order: birthday, then gender, then the 18-digit checksum, then
             // uniqueness in A01. The first failure returns its message, and an empty string means
             // the card is valid.
-            switch (sPos)
+            switch (idCardLength)
             {
                 case 15:
                 case 18: // 18位身份证验证时要计算最后一位
                     {
                         //15位从第7位开始取6位，18位从第7位开始取8位
 
-                        int sPos10 = (sPos == 15) ? 14 : 16;//性别位：15位身份证取索引14，18位身份证取索引16
+                        int genderDigitIndex = (idCardLength == 15) ? 14 : 16;//性别位：15位身份证取索引14，18位身份证取索引16
 
                         // The date 9999-01-01 means no birthday is given, so the birth digits of
                         // the card are not checked.
@@ -143,17 +143,17 @@ namespace TelleLia.Emp
                             // "19900305". A 15-digit card drops the century and compares "900305"
                             // at index 6; an 18-digit card compares all eight digits at index 6.
                             string strBirthday = (Birthday.Year * 10000 + Birthday.Month * 100 + Birthday.Day).ToString();
-                            int sPos2;
-                            if (sPos == 15)
+                            int birthDigitCount;
+                            if (idCardLength == 15)
                             {
                                 strBirthday = strBirthday.Substring(2, strBirthday.Length - 2);
-                                sPos2 = 6;
+                                birthDigitCount = 6;
                             }
                             else
                             {
-                                sPos2 = 8;
+                                birthDigitCount = 8;
                             }
-                            if (IDCard.Substring(6, sPos2) != strBirthday)
+                            if (IDCard.Substring(6, birthDigitCount) != strBirthday)
                                 return "输入的身份证号码和出生日期不匹配。";
                         }
 
@@ -163,22 +163,22 @@ namespace TelleLia.Emp
                         if (!String.IsNullOrEmpty(Gender))
                         {
                             //1表示男，2表示女。末位偶数表示女性，奇数表示男性
-                            int sex = System.Int32.Parse(IDCard.Substring(sPos10, 1));
-                            int sex2 = System.Int32.Parse(Gender);
-                            if (sex2 == 2)
-                                sex2 = 0;
-                            else if (sex2 != 1)
+                            int cardGenderDigit = System.Int32.Parse(IDCard.Substring(genderDigitIndex, 1));
+                            int givenGender = System.Int32.Parse(Gender);
+                            if (givenGender == 2)
+                                givenGender = 0;
+                            else if (givenGender != 1)
                                 return "输入的身份证号码和性别不匹配。";
 
                             // An odd gender digit on the card means male and an even one means
                             // female. Mapping "2" to 0 lets the parity of the card digit be
                             // compared directly with the given gender.
-                            if (sex % 2 != sex2)
+                            if (cardGenderDigit % 2 != givenGender)
                                 return "输入的身份证号码和性别不匹配。";
                         }
 
                         //最后一位身份证验证
-                        if (sPos == 18)
+                        if (idCardLength == 18)
                         {
                             // This is the weighted checksum over the first 17 digits. The weight
                             // for index k is 2^(17-k) mod 11, so index 0 gets 2^17 mod 11 = 7 and
