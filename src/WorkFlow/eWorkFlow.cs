@@ -168,7 +168,7 @@ namespace TelleLia.WorkFlow
             // An active instance for the same record blocks a new apply, except the instance whose
             // ExeID is passed in. With the default "0", any active instance blocks, and 0 is
             // returned without touching the database.
-            if (ExistAvtiveInstance(flowTable, keyFieldValue, exeId))
+            if (ExistActiveInstance(flowTable, keyFieldValue, exeId))
             {
                 return 0;
             }
@@ -255,7 +255,7 @@ select @Result,@rExeID,@rFlowID,@rNodeCode,@rDealer,@rSelByHandNodeCount");
             string memo, string flowTable, string keyField, string keyFieldValue, string browseDevice,
             ref string exeId, ref string flowId, ref string nodeCode, ref string dealer)
         {
-            if (ExistAvtiveInstance(flowTable, keyFieldValue, exeId))
+            if (ExistActiveInstance(flowTable, keyFieldValue, exeId))
             {
                 return 0;
             }
@@ -335,7 +335,7 @@ select @Result,@rExeID,@rFlowID,@rNodeCode,@rDealer,@rSelByHandNodeCount,@Browse
         /// <param name="keyFieldValue"></param>
         /// <param name="exeId"></param>
         /// <returns></returns>
-        static bool ExistAvtiveInstance(string flowTable, string keyFieldValue, string exeId)
+        static bool ExistActiveInstance(string flowTable, string keyFieldValue, string exeId)
         {
             // An instance counts as active only when its Flag is '审批中' and it still has at least
             // one FlowOnApprove row. A '审批中' header with no approve rows does not block a new
@@ -500,18 +500,18 @@ Select @Result");
                 // The bit is written as 1/0 instead of the bool itself. The procedure gets the
                 // same value either way.
                 cmd.Parameters.Add("@CancelByApply", SqlDbType.Bit).Value = cancelByApply ? 1 : 0;
-                THRDAL thrr = new THRDAL();
-                thrr.BeginTransaction();
-                thrr.ExecuteNonQuery(cmd);
-                if (thrr.LastException != null)
+                THRDAL dal = new THRDAL();
+                dal.BeginTransaction();
+                dal.ExecuteNonQuery(cmd);
+                if (dal.LastException != null)
                 {
-                    thrr.RollBack();
-                    thrr.Close();
-                    this.LastException = thrr.LastException;
+                    dal.RollBack();
+                    dal.Close();
+                    this.LastException = dal.LastException;
                     return (int)WorkFlowResult.OpError;
                 }
-                thrr.Commit();
-                thrr.Close();
+                dal.Commit();
+                dal.Close();
                 // Success is 1 whenever the data layer records no error. This branch writes no
                 // error-log row on failure, unlike apply, FindNode and refuse.
                 return 1;
@@ -597,14 +597,14 @@ Select @Result,@rDealer");
                 commandSql.Append(",").Append(sqlParam.ParameterName).Append('=').Append(sqlParam.Value);
             }
 
-            THRDAL thrr = new THRDAL();
+            THRDAL dal = new THRDAL();
             THRCommand errLogCmd = new THRCommand(@"Insert Into WorkFlowErrorLog(OpToken,WorkFlowErrorLog.Sql,ErrorMsg,LogTime)Values(@OpToken,@Sql,@ErrorMsg,GetDate())");
             errLogCmd.Parameters.Add("@OpToken", SqlDbType.VarChar, 50).Value = opToken;
             // SqlClient cuts a string value down to the declared size, so long SQL text or
             // messages are stored only up to 8000 characters.
             errLogCmd.Parameters.Add("@Sql", SqlDbType.VarChar, 8000).Value = commandSql.ToString();
             errLogCmd.Parameters.Add("@ErrorMsg", SqlDbType.VarChar, 8000).Value = errorMsg;
-            thrr.ExecuteNonQuery(errLogCmd);
+            dal.ExecuteNonQuery(errLogCmd);
         }
 
         /// <summary>
@@ -1057,11 +1057,11 @@ Select @Result,@rDealer");
             {
                 THRCommand command = new THRCommand(@"Select FLowMain.PassAndRefuseCheckSP As FLowMain_PassAndRefuseCheckSP,FLowExeMain.ExeID,FLowExeMain.FlowTable,FLowExeMain.KeyField,FLowExeMain.KeyFieldValue,FlowNode.PassAndRefuseCheckSP,FlowOnApprove.ApproveID From FlowOnApprove Inner Join FlowExeMain On FLowExeMain.ExeID=FlowOnApprove.ExeID Inner Join FlowMain On FlowMain.FlowID=FlowExeMain.FlowID Inner Join FlowNode On FlowNode.NodeCode=FlowOnApprove.NodeCode And FlowNode.FlowID=FLowExeMain.FlowID Where FlowOnApprove.ApproveID=@ApproveId");
                 command.Parameters.Add("@ApproveId", SqlDbType.Int).Value = approveId;
-                THRDAL tk = new THRDAL();
-                DataSet prod = tk.ExecuteWithQuery(command);
-                if (prod.Tables[0].Rows.Count > 0)
+                THRDAL dal = new THRDAL();
+                DataSet approveInfo = dal.ExecuteWithQuery(command);
+                if (approveInfo.Tables[0].Rows.Count > 0)
                 {
-                    DataRow row = prod.Tables[0].Rows[0];
+                    DataRow row = approveInfo.Tables[0].Rows[0];
                     // A procedure set on the node takes precedence. The flow-level procedure is
                     // used only when the node has none.
                     string strProc = row["PassAndRefuseCheckSP"].ToString();
@@ -1083,8 +1083,8 @@ Select @Result,@rDealer");
                         // kind of operation it is checking.
                         cmd.Parameters.Add("@Mark", SqlDbType.Int).Value = opType;
 
-                        DataSet procResult = tk.ExecuteWithQuery(cmd);
-                        if (tk.LastException == null)
+                        DataSet procResult = dal.ExecuteWithQuery(cmd);
+                        if (dal.LastException == null)
                         {
                             DataView dv = procResult.Tables[0].DefaultView;
                             if (dv.Count > 0)
