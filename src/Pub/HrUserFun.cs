@@ -1698,7 +1698,7 @@ namespace TelleLia.Pub
         public Dictionary<string, int> GetDicTableColPermission(string strTableList)
         {
             var hasCommaSep = strTableList.IndexOf(",") > -1;
-            var aaa = strTableList.Split(',');
+            var tableNames = strTableList.Split(',');
             if (hasCommaSep)
                 strTableList = strTableList.Replace(",", "','");
 
@@ -1722,7 +1722,7 @@ namespace TelleLia.Pub
 
             // Get rest tables' permission
             strTableList = string.Empty;
-            foreach (var table in aaa)
+            foreach (var table in tableNames)
             {
                 if (!DicTableColRight.ContainsKey(table) || DicTableColRight[table] != 1)
                 {
