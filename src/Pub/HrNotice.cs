@@ -163,48 +163,48 @@ namespace TelleLia.Pub
 
             THRDAL dh = new THRDAL(ConnectString);
             DbDataReader dr = dh.ExecuteReader(sql);
-            ArrayList aa = new ArrayList();
+            ArrayList notices = new ArrayList();
             HrNotice[] t;
 
             if (dr != null)
             {
                 while (dr.Read())
                 {
-                    HrNotice add = new HrNotice(ConnectString);
-                    add.PromptId = Int32.Parse(dr[0].ToString());
-                    add.PromptName = dr[1].ToString();
+                    HrNotice notice = new HrNotice(ConnectString);
+                    notice.PromptId = Int32.Parse(dr[0].ToString());
+                    notice.PromptName = dr[1].ToString();
                     // Sets the backing field as well as the property; both hold the same value.
-                    add._PromptName = dr[1].ToString();
+                    notice._PromptName = dr[1].ToString();
 
 
                     if (!dr.IsDBNull(2))
-                        add.ReceiverType = Convert.ToInt32(dr[2]);
+                        notice.ReceiverType = Convert.ToInt32(dr[2]);
                     if (!dr.IsDBNull(3))
-                        add.Receivers = dr[3].ToString();
+                        notice.Receivers = dr[3].ToString();
                     if (!dr.IsDBNull(4))
-                        add.PromptContent = dr[4].ToString();
+                        notice.PromptContent = dr[4].ToString();
                     if (!dr.IsDBNull(5))
-                        add.PromptSql = dr[5].ToString();
+                        notice.PromptSql = dr[5].ToString();
                     if (!dr.IsDBNull(6))
-                        add.PromptCycle = Int32.Parse(dr[6].ToString());
+                        notice.PromptCycle = Int32.Parse(dr[6].ToString());
                     if (!dr.IsDBNull(7))
-                        add.PromptTime = Int32.Parse(dr[7].ToString());
+                        notice.PromptTime = Int32.Parse(dr[7].ToString());
                     if (!dr.IsDBNull(8))
-                        add.PromptOnSql = Int32.Parse(dr[8].ToString());
+                        notice.PromptOnSql = Int32.Parse(dr[8].ToString());
                     if (!dr.IsDBNull(9))
-                        add.PromptType = Int32.Parse(dr[9].ToString());
+                        notice.PromptType = Int32.Parse(dr[9].ToString());
                     if (!dr.IsDBNull(10))
-                        add.A0188 = Int32.Parse(dr[10].ToString());
-                    aa.Add(add);
+                        notice.A0188 = Int32.Parse(dr[10].ToString());
+                    notices.Add(notice);
                 }
                 dr.Close();
             }
             dh.Close();
 
-            t = new HrNotice[aa.Count];
-            for (int i = 0; i < aa.Count; i++)
+            t = new HrNotice[notices.Count];
+            for (int i = 0; i < notices.Count; i++)
             {
-                t[i] = (HrNotice)aa[i];
+                t[i] = (HrNotice)notices[i];
             }
             return t;
         }
