@@ -213,7 +213,7 @@ namespace TelleLia.Pub
 			cmd.Parameters.Add("@CalId", SqlDbType.Int).Value = CalId;
 			THRDAL MyDAL = new THRDAL();
             MyDAL.ExecuteNonQuery(cmd);
-            if (GetEnableErrorAlarmt() == true)
+            if (GetEnableErrorAlarm() == true)
             {
                 cmd = new THRCommand("Exec AutoCalErrorAlarm @CalId,@CalName,@ErrorInfo,@ErrorTime");
                 cmd.Parameters.Add("@CalId", SqlDbType.Int).Value = CalId;
@@ -228,7 +228,7 @@ namespace TelleLia.Pub
         /// 是否启用邮箱提醒
         /// </summary>
         /// <returns></returns>
-        private static bool GetEnableErrorAlarmt()
+        private static bool GetEnableErrorAlarm()
         {
             THRCommand cmd = new THRCommand("select EnableErrorAlarm from AutoCalParas where ParaName='默认'");
             THRDAL MyDAL = new THRDAL();
