@@ -49,7 +49,7 @@ namespace HrBLL.WorkFlow
             // stay invisible until ClearDictionary runs.
             return CacheExtensions.Get<string, WorkFlowParas>(cache, "1", (() =>
             {
-                WorkFlowParas RetWFP = new WorkFlowParas();
+                WorkFlowParas paras = new WorkFlowParas();
                 // Only the row whose ParaName is '默认' is read; if none exists every property keeps
                 // its default (ints 0, strings null, AutoSubmitFlowInterval 0).
                 string sSql = "Select * From WorkFlowParas Where ParaName='默认'";
@@ -61,77 +61,77 @@ namespace HrBLL.WorkFlow
                         DataRow dr = ds.Tables[0].Rows[0];
                         // The unguarded columns read before this point must exist, or the indexer
                         // throws and nothing is cached.
-                        RetWFP.ApproveNoteNull = dr["ApproveNoteNull"] == DBNull.Value ? 0 : Convert.ToInt32(dr["ApproveNoteNull"]);
-                        RetWFP.RefuseNoteNull = dr["RefuseNoteNull"] == DBNull.Value ? 0 : Convert.ToInt32(dr["RefuseNoteNull"]);
-                        RetWFP.CancelNoteNull = dr["CancelNoteNull"] == DBNull.Value ? 0 : Convert.ToInt32(dr["CancelNoteNull"]);
-                        RetWFP.AddNotice = dr["AddNotice"] == DBNull.Value ? 0 : Convert.ToInt32(dr["AddNotice"]);
+                        paras.ApproveNoteNull = dr["ApproveNoteNull"] == DBNull.Value ? 0 : Convert.ToInt32(dr["ApproveNoteNull"]);
+                        paras.RefuseNoteNull = dr["RefuseNoteNull"] == DBNull.Value ? 0 : Convert.ToInt32(dr["RefuseNoteNull"]);
+                        paras.CancelNoteNull = dr["CancelNoteNull"] == DBNull.Value ? 0 : Convert.ToInt32(dr["CancelNoteNull"]);
+                        paras.AddNotice = dr["AddNotice"] == DBNull.Value ? 0 : Convert.ToInt32(dr["AddNotice"]);
                         // A missing column or NULL value falls back to 600, unlike the other
                         // integer settings, which fall back to 0.
                         if (ds.Tables[0].Columns.Contains("AutoSubmitFlowInterval") && dr["AutoSubmitFlowInterval"] != DBNull.Value)
                         {
-                            RetWFP.AutoSubmitFlowInterval = Convert.ToInt32(dr["AutoSubmitFlowInterval"]);
+                            paras.AutoSubmitFlowInterval = Convert.ToInt32(dr["AutoSubmitFlowInterval"]);
                         }
                         else
                         {
-                            RetWFP.AutoSubmitFlowInterval = 600;
+                            paras.AutoSubmitFlowInterval = 600;
                         }
 
 
-                        RetWFP.UnShowHideButton = dr["UnShowHideButton"] == DBNull.Value ? 0 : Convert.ToInt32(dr["UnShowHideButton"]);
-                        RetWFP.DisallowCancelWhenPassBySuperior = dr["DisallowCancelWhenPassBySuperior"] == DBNull.Value ? 0 : Convert.ToInt32(dr["DisallowCancelWhenPassBySuperior"]);
-                        RetWFP.UnShowCADButton = dr["UnShowCADButton"] == DBNull.Value ? 0 : Convert.ToInt32(dr["UnShowCADButton"]);
-                        RetWFP.FlowFilterType = dr["FlowFilterType"] == DBNull.Value ? 0 : Convert.ToInt32(dr["FlowFilterType"]);
+                        paras.UnShowHideButton = dr["UnShowHideButton"] == DBNull.Value ? 0 : Convert.ToInt32(dr["UnShowHideButton"]);
+                        paras.DisallowCancelWhenPassBySuperior = dr["DisallowCancelWhenPassBySuperior"] == DBNull.Value ? 0 : Convert.ToInt32(dr["DisallowCancelWhenPassBySuperior"]);
+                        paras.UnShowCADButton = dr["UnShowCADButton"] == DBNull.Value ? 0 : Convert.ToInt32(dr["UnShowCADButton"]);
+                        paras.FlowFilterType = dr["FlowFilterType"] == DBNull.Value ? 0 : Convert.ToInt32(dr["FlowFilterType"]);
                         // The columns guarded by Columns.Contains may be absent from the table; a
                         // missing one leaves the property at its default instead of throwing.
                         if (ds.Tables[0].Columns.Contains("HideMulButton"))
                         {
-                            RetWFP.HideMulButton = dr["HideMulButton"] == DBNull.Value ? 0 : Convert.ToInt32(dr["HideMulButton"]);
+                            paras.HideMulButton = dr["HideMulButton"] == DBNull.Value ? 0 : Convert.ToInt32(dr["HideMulButton"]);
                         }
                         if (ds.Tables[0].Columns.Contains("UnShowRyPanel"))
                         {
-                            RetWFP.UnShowRyPanel = dr["UnShowRyPanel"] == DBNull.Value ? 0 : Convert.ToInt32(dr["UnShowRyPanel"]);
+                            paras.UnShowRyPanel = dr["UnShowRyPanel"] == DBNull.Value ? 0 : Convert.ToInt32(dr["UnShowRyPanel"]);
                         }
                         if (ds.Tables[0].Columns.Contains("FlowEndAllowUploadFile"))
                         {
-                            RetWFP.FlowEndAllowUploadFile = dr["FlowEndAllowUploadFile"] == DBNull.Value ? 0 : Convert.ToInt32(dr["FlowEndAllowUploadFile"]);
+                            paras.FlowEndAllowUploadFile = dr["FlowEndAllowUploadFile"] == DBNull.Value ? 0 : Convert.ToInt32(dr["FlowEndAllowUploadFile"]);
                         }
 
                         if (ds.Tables[0].Columns.Contains("ReApproveAfterRefuse"))
                         {
-                            RetWFP.ReApproveAfterRefuse = dr["ReApproveAfterRefuse"] == DBNull.Value ? 0 : Convert.ToInt32(dr["ReApproveAfterRefuse"]);
+                            paras.ReApproveAfterRefuse = dr["ReApproveAfterRefuse"] == DBNull.Value ? 0 : Convert.ToInt32(dr["ReApproveAfterRefuse"]);
                         }
 
                         if (ds.Tables[0].Columns.Contains("WebUserFlowMode"))
                         {
                             // NULL becomes an empty string here, while a missing column leaves
                             // null.
-                            RetWFP.WebUserFlowMode = dr["WebUserFlowMode"].ToString();
+                            paras.WebUserFlowMode = dr["WebUserFlowMode"].ToString();
                         }
 
                         if (ds.Tables[0].Columns.Contains("PassToNext"))
                         {
-                            RetWFP.PassToNext = dr["PassToNext"] == DBNull.Value ? 0 : Convert.ToInt32(dr["PassToNext"]);
+                            paras.PassToNext = dr["PassToNext"] == DBNull.Value ? 0 : Convert.ToInt32(dr["PassToNext"]);
                         }
                         if (ds.Tables[0].Columns.Contains("EnableBack"))
                         {
-                            RetWFP.EnableBack = dr["EnableBack"] == DBNull.Value ? 0 : Convert.ToInt32(dr["EnableBack"]);
+                            paras.EnableBack = dr["EnableBack"] == DBNull.Value ? 0 : Convert.ToInt32(dr["EnableBack"]);
                         }
 
                         if (ds.Tables[0].Columns.Contains("EnableAdjustRank"))
                         {
                             // A NULL value becomes the string "0", but a missing column leaves the
                             // property null.
-                            RetWFP.EnableAdjustRank = dr["EnableAdjustRank"] == DBNull.Value ? "0" : dr["EnableAdjustRank"].ToString();
+                            paras.EnableAdjustRank = dr["EnableAdjustRank"] == DBNull.Value ? "0" : dr["EnableAdjustRank"].ToString();
                         }
                         if (ds.Tables[0].Columns.Contains("FormTablePageable"))
                         {
                             // Only the value 1 counts as true; NULL and any other number give
                             // false.
-                            RetWFP.FormTablePageable = dr["FormTablePageable"] == DBNull.Value ? false : Convert.ToInt32(dr["FormTablePageable"]) == 1;
+                            paras.FormTablePageable = dr["FormTablePageable"] == DBNull.Value ? false : Convert.ToInt32(dr["FormTablePageable"]) == 1;
                         }
                     }
                 }
-                return RetWFP;
+                return paras;
             }));
         }
     }
