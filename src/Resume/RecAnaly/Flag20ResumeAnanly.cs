@@ -400,19 +400,19 @@ namespace TelleLia.Resume.RecAnaly
                 string a0101 = "";
                 if (posName >= 0)
                 {
-                    int p2min = 1000000;
+                    int nextLabelIndex = 1000000;
                     string str3 = "";
                     foreach (FlagItem key_searchName in alKey)
                     {
-                        if (key_searchName.Index > posName && key_searchName.Index < p2min)
+                        if (key_searchName.Index > posName && key_searchName.Index < nextLabelIndex)
                         {
-                            p2min = key_searchName.Index;
+                            nextLabelIndex = key_searchName.Index;
                             str3 = key_searchName.Value;
                         }
                     }
-                    if (getTxt.Length > p2min - posName - strA0101.Length)
+                    if (getTxt.Length > nextLabelIndex - posName - strA0101.Length)
                     {
-                        a0101 = getTxt.Substring(posName + strA0101.Length, p2min - posName - strA0101.Length).Replace("：", "").Replace(":", "");
+                        a0101 = getTxt.Substring(posName + strA0101.Length, nextLabelIndex - posName - strA0101.Length).Replace("：", "").Replace(":", "");
                     }
                     if (a0101.Length > 3 && str3 != "性别")
                     {
@@ -549,62 +549,62 @@ namespace TelleLia.Resume.RecAnaly
                 string a0151 = "";
                 if (posBirthDay > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posBirthDay && key_searchB.Index < p2nps)
+                        if (key_searchB.Index > posBirthDay && key_searchB.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (getTxt.Length > p2nps - posBirthDay - strA0151.Length)
+                    if (getTxt.Length > nextLabelIndex - posBirthDay - strA0151.Length)
                     {
-                        a0151 = getTxt.Substring(posBirthDay + strA0151.Length, p2nps - posBirthDay - strA0151.Length).Replace("：", "").Replace(":", "");
+                        a0151 = getTxt.Substring(posBirthDay + strA0151.Length, nextLabelIndex - posBirthDay - strA0151.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posBirthYear > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posBirthYear && key_searchB.Index < p2nps)
+                        if (key_searchB.Index > posBirthYear && key_searchB.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (getTxt.Length > p2nps - posBirthYear - strA0108.Length)
+                    if (getTxt.Length > nextLabelIndex - posBirthYear - strA0108.Length)
                     {
-                        a0151 = getTxt.Substring(posBirthYear + strA0108.Length, p2nps - posBirthYear - strA0108.Length).Replace("：", "").Replace(":", "");
+                        a0151 = getTxt.Substring(posBirthYear + strA0108.Length, nextLabelIndex - posBirthYear - strA0108.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posCsyn > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posCsyn && key_searchB.Index < p2nps)
+                        if (key_searchB.Index > posCsyn && key_searchB.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (getTxt.Length > p2nps - posCsyn - strChusheng.Length)
+                    if (getTxt.Length > nextLabelIndex - posCsyn - strChusheng.Length)
                     {
-                        a0151 = getTxt.Substring(posCsyn + strChusheng.Length, p2nps - posCsyn - strChusheng.Length).Replace("：", "").Replace(":", "");
+                        a0151 = getTxt.Substring(posCsyn + strChusheng.Length, nextLabelIndex - posCsyn - strChusheng.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posBirthDay2 > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posBirthDay2 && key_searchB.Index < p2nps)
+                        if (key_searchB.Index > posBirthDay2 && key_searchB.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (getTxt.Length > p2nps - posBirthDay2 - strBirthDay.Length)
+                    if (getTxt.Length > nextLabelIndex - posBirthDay2 - strBirthDay.Length)
                     {
-                        a0151 = getTxt.Substring(posBirthDay2 + strBirthDay.Length, p2nps - posBirthDay2 - strBirthDay.Length).Replace("：", "").Replace(":", "");
+                        a0151 = getTxt.Substring(posBirthDay2 + strBirthDay.Length, nextLabelIndex - posBirthDay2 - strBirthDay.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posAge > 0)
@@ -689,32 +689,32 @@ namespace TelleLia.Resume.RecAnaly
                 string a0112 = "";
                 if (posLive > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posLive && key_searchB.Index < p2nps && key_searchB.Value != "地址")
+                        if (key_searchB.Index > posLive && key_searchB.Index < nextLabelIndex && key_searchB.Value != "地址")
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (getTxt.Length > p2nps - posLive - strA0117.Length)
+                    if (getTxt.Length > nextLabelIndex - posLive - strA0117.Length)
                     {
-                        a0112 = getTxt.Substring(posLive + strA0117.Length, p2nps - posLive - strA0117.Length).Replace("：", "").Replace(":", "");
+                        a0112 = getTxt.Substring(posLive + strA0117.Length, nextLabelIndex - posLive - strA0117.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posXZZ > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posXZZ && key_searchB.Index < p2nps)
+                        if (key_searchB.Index > posXZZ && key_searchB.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (getTxt.Length > p2nps - posXZZ - strA0202.Length)
+                    if (getTxt.Length > nextLabelIndex - posXZZ - strA0202.Length)
                     {
-                        a0112 = getTxt.Substring(posXZZ + strA0202.Length, p2nps - posXZZ - strA0202.Length).Replace("：", "").Replace(":", "");
+                        a0112 = getTxt.Substring(posXZZ + strA0202.Length, nextLabelIndex - posXZZ - strA0202.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (a0112.Length > 50)
@@ -729,17 +729,17 @@ namespace TelleLia.Resume.RecAnaly
                 A0177 = GetnianxianJob(getTxt);
                 if (A0177.Trim() == "" && posWorkYear > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchWorkYears in alKey)
                     {
-                        if (key_searchWorkYears.Index > posWorkYear && key_searchWorkYears.Index < p2nps)
+                        if (key_searchWorkYears.Index > posWorkYear && key_searchWorkYears.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchWorkYears.Index;
+                            nextLabelIndex = key_searchWorkYears.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0177 = getTxt.Substring(posWorkYear + strA0194.Length, p2nps - posWorkYear - strA0194.Length).Replace("：", "").Replace(":", "");
+                        A0177 = getTxt.Substring(posWorkYear + strA0194.Length, nextLabelIndex - posWorkYear - strA0194.Length).Replace("：", "").Replace(":", "");
                         if (A0177.Length > 50)
                         {
                             A0177 = A0177.Substring(0, 49);
@@ -787,17 +787,17 @@ namespace TelleLia.Resume.RecAnaly
                 string strEdu = "";
                 if (posYearSalary > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchNH in alKey)
                     {
-                        if (key_searchNH.Index > posYearSalary && key_searchNH.Index < p2nps)
+                        if (key_searchNH.Index > posYearSalary && key_searchNH.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchNH.Index;
+                            nextLabelIndex = key_searchNH.Index;
                         }
                     }
-                    if ((p2nps - posYearSalary - strA0184.Length) < getTxt.Length)
+                    if ((nextLabelIndex - posYearSalary - strA0184.Length) < getTxt.Length)
                     {
-                        a0109 = getTxt.Substring(posYearSalary + strA0184.Length, p2nps - posYearSalary - strA0184.Length).Replace("：", "").Replace(":", "");
+                        a0109 = getTxt.Substring(posYearSalary + strA0184.Length, nextLabelIndex - posYearSalary - strA0184.Length).Replace("：", "").Replace(":", "");
                         if (a0109.Length > 50)
                         {
                             a0109 = a0109.Substring(0, 50);
@@ -807,19 +807,19 @@ namespace TelleLia.Resume.RecAnaly
                 strEdu = "";
                 if (posJyeduDesc > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posJyeduDesc && key_searchB.Index < p2nps && key_searchB.Value != "专业" && key_searchB.Value != "毕业院校")
+                        if (key_searchB.Index > posJyeduDesc && key_searchB.Index < nextLabelIndex && key_searchB.Value != "专业" && key_searchB.Value != "毕业院校")
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (p2nps - posJyeduDesc - strEdudesc.Length < getTxt.Length)
+                    if (nextLabelIndex - posJyeduDesc - strEdudesc.Length < getTxt.Length)
                     {
-                        strEdu = getTxt.Substring(posJyeduDesc + strEdudesc.Length, p2nps - posJyeduDesc - strEdudesc.Length).Replace("：", "").Replace(":", "");
+                        strEdu = getTxt.Substring(posJyeduDesc + strEdudesc.Length, nextLabelIndex - posJyeduDesc - strEdudesc.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (p2nps == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         strEdu = getTxt.Substring(posJyeduDesc + strEdudesc.Length, getTxt.Length - posJyeduDesc - strEdudesc.Length).Replace("'", "''");
                         if (strEdu.Length > 400)
@@ -830,19 +830,19 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (posyxjl > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posyxjl && key_searchB.Index < p2nps && key_searchB.Value != "专业")
+                        if (key_searchB.Index > posyxjl && key_searchB.Index < nextLabelIndex && key_searchB.Value != "专业")
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (p2nps - posyxjl - strConEdu.Length < getTxt.Length)
+                    if (nextLabelIndex - posyxjl - strConEdu.Length < getTxt.Length)
                     {
-                        strEdu = getTxt.Substring(posyxjl + strConEdu.Length, p2nps - posyxjl - strConEdu.Length).Replace("：", "").Replace(":", "");
+                        strEdu = getTxt.Substring(posyxjl + strConEdu.Length, nextLabelIndex - posyxjl - strConEdu.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (p2nps == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         strEdu = getTxt.Substring(posyxjl + strConEdu.Length, getTxt.Length - posyxjl - strConEdu.Length).Replace("'", "''");
                         if (strEdu.Length > 400)
@@ -853,19 +853,19 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (posPXJY > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posPXJY && key_searchB.Index < p2nps && key_searchB.Value != "专业")
+                        if (key_searchB.Index > posPXJY && key_searchB.Index < nextLabelIndex && key_searchB.Value != "专业")
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (p2nps - posPXJY - strTrain.Length < getTxt.Length)
+                    if (nextLabelIndex - posPXJY - strTrain.Length < getTxt.Length)
                     {
-                        strEdu = getTxt.Substring(posPXJY + strTrain.Length, p2nps - posPXJY - strTrain.Length).Replace("：", "").Replace(":", "");
+                        strEdu = getTxt.Substring(posPXJY + strTrain.Length, nextLabelIndex - posPXJY - strTrain.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (p2nps == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         strEdu = getTxt.Substring(posPXJY + strTrain.Length, getTxt.Length - posPXJY - strTrain.Length).Replace("'", "''");
                         if (strEdu.Length > 400)
@@ -888,32 +888,32 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (posEduMajor > 0)
                     {
-                        int p2nps = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem key_searchfdgg in alKey)
                         {
-                            if (key_searchfdgg.Index > posEduMajor && key_searchfdgg.Index < p2nps && key_searchfdgg.Value != strA0155)
+                            if (key_searchfdgg.Index > posEduMajor && key_searchfdgg.Index < nextLabelIndex && key_searchfdgg.Value != strA0155)
                             {
-                                p2nps = key_searchfdgg.Index;
+                                nextLabelIndex = key_searchfdgg.Index;
                             }
                         }
-                        if (p2nps != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            SQA0165 = getTxt.Substring(posEduMajor + strA0163.Length, p2nps - posEduMajor - strA0163.Length).Replace("：", "").Replace(":", "");
+                            SQA0165 = getTxt.Substring(posEduMajor + strA0163.Length, nextLabelIndex - posEduMajor - strA0163.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (posXL > 0)
                     {
-                        int p2nps = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem key_searchfdgg in alKey)
                         {
-                            if (key_searchfdgg.Index > posXL && key_searchfdgg.Index < p2nps)
+                            if (key_searchfdgg.Index > posXL && key_searchfdgg.Index < nextLabelIndex)
                             {
-                                p2nps = key_searchfdgg.Index;
+                                nextLabelIndex = key_searchfdgg.Index;
                             }
                         }
-                        if (p2nps - posXL - strA0165.Length < getTxt.Length)
+                        if (nextLabelIndex - posXL - strA0165.Length < getTxt.Length)
                         {
-                            SQA0165 = getTxt.Substring(posXL + strA0165.Length, p2nps - posXL - strA0165.Length).Replace("：", "").Replace(":", "");
+                            SQA0165 = getTxt.Substring(posXL + strA0165.Length, nextLabelIndex - posXL - strA0165.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (SQA0165.Length > 20)
@@ -925,19 +925,19 @@ namespace TelleLia.Resume.RecAnaly
                 string dateNow = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 if (posPhone > 0 && SQA0180.Trim() == "")
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchfdgg in alKey)
                     {
-                        if (key_searchfdgg.Index > posPhone && key_searchfdgg.Index < p2nps && key_searchfdgg.Value != "电话")
+                        if (key_searchfdgg.Index > posPhone && key_searchfdgg.Index < nextLabelIndex && key_searchfdgg.Value != "电话")
                         {
-                            p2nps = key_searchfdgg.Index;
+                            nextLabelIndex = key_searchfdgg.Index;
                         }
                     }
-                    if (p2nps - posPhone - strPhone.Length < getTxt.Length)
+                    if (nextLabelIndex - posPhone - strPhone.Length < getTxt.Length)
                     {
-                        SQA0180 = getTxt.Substring(posPhone + strPhone.Length, p2nps - posPhone - strPhone.Length).Replace("：", "").Replace(":", "");
+                        SQA0180 = getTxt.Substring(posPhone + strPhone.Length, nextLabelIndex - posPhone - strPhone.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (p2nps == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         SQA0180 = getTxt.Substring(posPhone + strPhone.Length, getTxt.Length - posPhone - strPhone.Length).Replace("：", "").Replace(":", "");
                     }
@@ -946,59 +946,59 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (posDWPhone > 0)
                     {
-                        int p2nps = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem key_searchfdgg in alKey)
                         {
-                            if (key_searchfdgg.Index > posDWPhone && key_searchfdgg.Index < p2nps && key_searchfdgg.Value != strA0197)
+                            if (key_searchfdgg.Index > posDWPhone && key_searchfdgg.Index < nextLabelIndex && key_searchfdgg.Value != strA0197)
                             {
-                                p2nps = key_searchfdgg.Index;
+                                nextLabelIndex = key_searchfdgg.Index;
                             }
                         }
-                        if (p2nps == 1000000 || p2nps - posDWPhone - strDWPhone.Length > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || nextLabelIndex - posDWPhone - strDWPhone.Length > getTxt.Length)
                         {
                             SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, Math.Min(8, getTxt.Length - posDWPhone - strDWPhone.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, p2nps - posDWPhone - strDWPhone.Length).Replace("：", "").Replace(":", "");
+                            SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, nextLabelIndex - posDWPhone - strDWPhone.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (posA0197 > 0)
                     {
-                        int p2nps = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem key_searchfdgg in alKey)
                         {
-                            if (key_searchfdgg.Index > posA0197 && key_searchfdgg.Index < p2nps)
+                            if (key_searchfdgg.Index > posA0197 && key_searchfdgg.Index < nextLabelIndex)
                             {
-                                p2nps = key_searchfdgg.Index;
+                                nextLabelIndex = key_searchfdgg.Index;
                             }
                         }
-                        if (p2nps == 1000000 || p2nps - posA0197 - strA0197.Length > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || nextLabelIndex - posA0197 - strA0197.Length > getTxt.Length)
                         {
                             SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, Math.Min(8, getTxt.Length - posA0197 - strA0197.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, p2nps - posA0197 - strA0197.Length).Replace("：", "").Replace(":", "");
+                            SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, nextLabelIndex - posA0197 - strA0197.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (posMobilePhone > 0)
                     {
-                        int p2nps = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem key_searchfdgg in alKey)
                         {
-                            if (key_searchfdgg.Index > posMobilePhone && key_searchfdgg.Index < p2nps)
+                            if (key_searchfdgg.Index > posMobilePhone && key_searchfdgg.Index < nextLabelIndex)
                             {
-                                p2nps = key_searchfdgg.Index;
+                                nextLabelIndex = key_searchfdgg.Index;
                             }
                         }
-                        if (p2nps == 1000000 || p2nps - posMobilePhone - strMobilePhone.Length > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || nextLabelIndex - posMobilePhone - strMobilePhone.Length > getTxt.Length)
                         {
                             SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, Math.Min(11, getTxt.Length - posMobilePhone - strMobilePhone.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, p2nps - posMobilePhone - strMobilePhone.Length).Replace("：", "").Replace(":", "");
+                            SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, nextLabelIndex - posMobilePhone - strMobilePhone.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                 }
@@ -1017,81 +1017,81 @@ namespace TelleLia.Resume.RecAnaly
                 string A0117 = "";
                 if (posHukouDi > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchA0117 in alKey)
                     {
-                        if (key_searchA0117.Index > posHukouDi && key_searchA0117.Index < p2nps)
+                        if (key_searchA0117.Index > posHukouDi && key_searchA0117.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchA0117.Index;
+                            nextLabelIndex = key_searchA0117.Index;
                         }
                     }
-                    if (p2nps == 1000000 || p2nps - posHukouDi - strHukouDi.Length > getTxt.Length || p2nps - posHukouDi - strHukouDi.Length < 0)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - posHukouDi - strHukouDi.Length > getTxt.Length || nextLabelIndex - posHukouDi - strHukouDi.Length < 0)
                     {
                         A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, Math.Min(4, getTxt.Length - posHukouDi - strHukouDi.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, p2nps - posHukouDi - strHukouDi.Length).Replace("：", "").Replace(":", "");
+                        A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, nextLabelIndex - posHukouDi - strHukouDi.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posHK > 0 && posHK > posName)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchA0117 in alKey)
                     {
-                        if (key_searchA0117.Index > posHK && key_searchA0117.Index < p2nps)
+                        if (key_searchA0117.Index > posHK && key_searchA0117.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchA0117.Index;
+                            nextLabelIndex = key_searchA0117.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0117 = getTxt.Substring(posHK + strHK.Length, p2nps - posHK - strHK.Length).Replace("：", "").Replace(":", "");
+                        A0117 = getTxt.Substring(posHK + strHK.Length, nextLabelIndex - posHK - strHK.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posYuanjia > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchA0117 in alKey)
                     {
-                        if (key_searchA0117.Index > posYuanjia && key_searchA0117.Index < p2nps)
+                        if (key_searchA0117.Index > posYuanjia && key_searchA0117.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchA0117.Index;
+                            nextLabelIndex = key_searchA0117.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0117 = getTxt.Substring(posYuanjia + strA0120.Length, p2nps - posYuanjia - strA0120.Length).Replace("：", "").Replace(":", "");
+                        A0117 = getTxt.Substring(posYuanjia + strA0120.Length, nextLabelIndex - posYuanjia - strA0120.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posJG > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchA0117 in alKey)
                     {
-                        if (key_searchA0117.Index > posJG && key_searchA0117.Index < p2nps)
+                        if (key_searchA0117.Index > posJG && key_searchA0117.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchA0117.Index;
+                            nextLabelIndex = key_searchA0117.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0117 = getTxt.Substring(posJG + strJG.Length, p2nps - posJG - strJG.Length).Replace("：", "").Replace(":", "");
+                        A0117 = getTxt.Substring(posJG + strJG.Length, nextLabelIndex - posJG - strJG.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posHukou > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchA0117 in alKey)
                     {
-                        if (key_searchA0117.Index > posHukou && key_searchA0117.Index < p2nps)
+                        if (key_searchA0117.Index > posHukou && key_searchA0117.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchA0117.Index;
+                            nextLabelIndex = key_searchA0117.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0117 = getTxt.Substring(posHukou + strHukou.Length, p2nps - posHukou - strHukou.Length).Replace("：", "").Replace(":", "");
+                        A0117 = getTxt.Substring(posHukou + strHukou.Length, nextLabelIndex - posHukou - strHukou.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (A0117.Length > 100)
@@ -1111,47 +1111,47 @@ namespace TelleLia.Resume.RecAnaly
                 string a0202 = "";
                 if (posXWdedidian > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posXWdedidian && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posXWdedidian && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        a0202 = getTxt.Substring(posXWdedidian + strXWdedidian.Length, p2nps - posXWdedidian - strXWdedidian.Length).Replace("：", "").Replace(":", "");
+                        a0202 = getTxt.Substring(posXWdedidian + strXWdedidian.Length, nextLabelIndex - posXWdedidian - strXWdedidian.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posPlace > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posPlace && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posPlace && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        a0202 = getTxt.Substring(posPlace + strPlace.Length, p2nps - posPlace - strPlace.Length).Replace("：", "").Replace(":", "");
+                        a0202 = getTxt.Substring(posPlace + strPlace.Length, nextLabelIndex - posPlace - strPlace.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (posXWtime > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posXWtime && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posXWtime && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        a0205 = getTxt.Substring(posXWtime + strXWtime.Length, p2nps - posXWtime - strXWtime.Length).Replace("：", "").Replace(":", "");
+                        a0205 = getTxt.Substring(posXWtime + strXWtime.Length, nextLabelIndex - posXWtime - strXWtime.Length).Replace("：", "").Replace(":", "");
                     }
                     if (a0205.Length > 20)
                     {
@@ -1160,17 +1160,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (posBearTimeRK > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posBearTimeRK && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posBearTimeRK && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        a0205 = getTxt.Substring(posBearTimeRK + strBearTimeRK.Length, p2nps - posBearTimeRK - strBearTimeRK.Length).Replace("：", "").Replace(":", "");
+                        a0205 = getTxt.Substring(posBearTimeRK + strBearTimeRK.Length, nextLabelIndex - posBearTimeRK - strBearTimeRK.Length).Replace("：", "").Replace(":", "");
                     }
                     if (a0205.Length > 20)
                     {
@@ -1180,47 +1180,47 @@ namespace TelleLia.Resume.RecAnaly
                 string a0204 = "";
                 if (posXWzhineng > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posXWzhineng && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posXWzhineng && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps - posXWzhineng - strXWzhineng.Length > 0 && p2nps - posXWzhineng - strXWzhineng.Length < getTxt.Length)
+                    if (nextLabelIndex - posXWzhineng - strXWzhineng.Length > 0 && nextLabelIndex - posXWzhineng - strXWzhineng.Length < getTxt.Length)
                     {
-                        a0204 = getTxt.Substring(posXWzhineng + strXWzhineng.Length, p2nps - posXWzhineng - strXWzhineng.Length).Replace("：", "").Replace(":", "");
+                        a0204 = getTxt.Substring(posXWzhineng + strXWzhineng.Length, nextLabelIndex - posXWzhineng - strXWzhineng.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posFuncJob > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posFuncJob && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posFuncJob && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        a0204 = getTxt.Substring(posFuncJob + strFuncJob.Length, p2nps - posFuncJob - strFuncJob.Length).Replace("&#8195;", " ").Replace("：", "").Replace(":", "");
+                        a0204 = getTxt.Substring(posFuncJob + strFuncJob.Length, nextLabelIndex - posFuncJob - strFuncJob.Length).Replace("&#8195;", " ").Replace("：", "").Replace(":", "");
                     }
                 }
                 if (posXWhangye < 0 && posQWHY > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posQWHY && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posQWHY && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000 && p2nps - posQWHY - strA0195.Length > 0)
+                    if (nextLabelIndex != 1000000 && nextLabelIndex - posQWHY - strA0195.Length > 0)
                     {
-                        a0203 = getTxt.Substring(posQWHY + strA0195.Length, p2nps - posQWHY - strA0195.Length).Replace("：", "").Replace(":", "");
+                        a0203 = getTxt.Substring(posQWHY + strA0195.Length, nextLabelIndex - posQWHY - strA0195.Length).Replace("：", "").Replace(":", "");
                         if (a0203.Length > 500)
                         {
                             a0203 = a0203.Substring(0, 500);
@@ -1233,17 +1233,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (posXWdedidian < 0 && posQWGZDD > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posQWGZDD && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posQWGZDD && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000 && p2nps - posQWGZDD - strA0192.Length > 0)
+                    if (nextLabelIndex != 1000000 && nextLabelIndex - posQWGZDD - strA0192.Length > 0)
                     {
-                        a0202 = getTxt.Substring(posQWGZDD + strA0192.Length, p2nps - posQWGZDD - strA0192.Length).Replace("：", "").Replace(":", "");
+                        a0202 = getTxt.Substring(posQWGZDD + strA0192.Length, nextLabelIndex - posQWGZDD - strA0192.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (a0202.Length > 90)
@@ -1252,17 +1252,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (posXWzhineng < 0 && posQWZW > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posQWZW && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posQWZW && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000 && p2nps - posQWZW - strA0191.Length > 0)
+                    if (nextLabelIndex != 1000000 && nextLabelIndex - posQWZW - strA0191.Length > 0)
                     {
-                        a0204 = getTxt.Substring(posQWZW + strA0191.Length, p2nps - posQWZW - strA0191.Length).Replace("：", "").Replace(":", "");
+                        a0204 = getTxt.Substring(posQWZW + strA0191.Length, nextLabelIndex - posQWZW - strA0191.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (a0204.Length > 100)
@@ -1272,17 +1272,17 @@ namespace TelleLia.Resume.RecAnaly
                 string strCompany = "";
                 if (posCompanyRK2 > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posCompanyRK2 && key_searchQwGz.Index < p2nps && key_searchQwGz.Value != strCompanyRK)
+                        if (key_searchQwGz.Index > posCompanyRK2 && key_searchQwGz.Index < nextLabelIndex && key_searchQwGz.Value != strCompanyRK)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000 && p2nps - posCompanyRK2 - strCompanyRK2.Length > 0)
+                    if (nextLabelIndex != 1000000 && nextLabelIndex - posCompanyRK2 - strCompanyRK2.Length > 0)
                     {
-                        strCompany = getTxt.Substring(posCompanyRK2 + strCompanyRK2.Length, p2nps - posCompanyRK2 - strCompanyRK2.Length).Replace("：", "").Replace("]", "");
+                        strCompany = getTxt.Substring(posCompanyRK2 + strCompanyRK2.Length, nextLabelIndex - posCompanyRK2 - strCompanyRK2.Length).Replace("：", "").Replace("]", "");
                         if (strCompany.Length > 99)
                         {
                             strCompany = strCompany.Substring(0, 99);
@@ -1291,17 +1291,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (posCompanyRK > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posCompanyRK && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posCompanyRK && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000 && p2nps - posCompanyRK - strCompanyRK.Length > 0)
+                    if (nextLabelIndex != 1000000 && nextLabelIndex - posCompanyRK - strCompanyRK.Length > 0)
                     {
-                        strCompany = getTxt.Substring(posCompanyRK + strCompanyRK.Length, p2nps - posCompanyRK - strCompanyRK.Length).Replace("：", "");
+                        strCompany = getTxt.Substring(posCompanyRK + strCompanyRK.Length, nextLabelIndex - posCompanyRK - strCompanyRK.Length).Replace("：", "");
                         if (strCompany.Length > 99)
                         {
                             strCompany = strCompany.Substring(0, 99);
@@ -1311,17 +1311,17 @@ namespace TelleLia.Resume.RecAnaly
                 string strJob = "";
                 if (posJobName > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posJobName && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posJobName && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        strJob = getTxt.Substring(posJobName + strJobName.Length, p2nps - posJobName - strJobName.Length).Replace("：", "");
+                        strJob = getTxt.Substring(posJobName + strJobName.Length, nextLabelIndex - posJobName - strJobName.Length).Replace("：", "");
                         if (strJob.Length > 10)
                         {
                             strJob = strJob.Substring(0, 6).Replace("期望", "");
@@ -1335,17 +1335,17 @@ namespace TelleLia.Resume.RecAnaly
                 string strIDNo = "";
                 if (posSfz > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posSfz && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posSfz && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        strIDNo = getTxt.Substring(posSfz + strSfz.Length, p2nps - posSfz - strSfz.Length).Replace("：", "");
+                        strIDNo = getTxt.Substring(posSfz + strSfz.Length, nextLabelIndex - posSfz - strSfz.Length).Replace("：", "");
                         if (strIDNo.Length > 18)
                         {
                             strIDNo = strIDNo.Substring(0, 18);
@@ -1430,19 +1430,19 @@ namespace TelleLia.Resume.RecAnaly
                             string a0156 = "";
                             if (posWorkjj > 0)
                             {
-                                int p2nps = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem key_searWorkExp in alKey)
                                 {
-                                    if (key_searWorkExp.Index > posWorkjj && key_searWorkExp.Index < p2nps && key_searWorkExp.Value != strA0117 && key_searWorkExp.Value != strA0155)
+                                    if (key_searWorkExp.Index > posWorkjj && key_searWorkExp.Index < nextLabelIndex && key_searWorkExp.Value != strA0117 && key_searWorkExp.Value != strA0155)
                                     {
-                                        p2nps = key_searWorkExp.Index;
+                                        nextLabelIndex = key_searWorkExp.Index;
                                     }
                                 }
-                                if (p2nps != 1000000 && p2nps - posWorkjj - strExperience.Length < exprience.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - posWorkjj - strExperience.Length < exprience.Length)
                                 {
-                                    a0155 = exprience.Substring(posWorkjj + strExperience.Length, p2nps - posWorkjj - strExperience.Length).Replace("'", "''");
+                                    a0155 = exprience.Substring(posWorkjj + strExperience.Length, nextLabelIndex - posWorkjj - strExperience.Length).Replace("'", "''");
                                 }
-                                else if (p2nps == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     a0155 = exprience.Substring(posWorkjj + strExperience.Length, exprience.Length - posWorkjj - strExperience.Length).Replace("'", "''");
                                     if (a0155.Length > 800)
@@ -1453,19 +1453,19 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else if (posexp > 0)
                             {
-                                int p2nps = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem key_searWorkExp in alKey)
                                 {
-                                    if (key_searWorkExp.Index > posexp && key_searWorkExp.Index < p2nps && key_searWorkExp.Value != strA0117 && key_searWorkExp.Value != strA0155)
+                                    if (key_searWorkExp.Index > posexp && key_searWorkExp.Index < nextLabelIndex && key_searWorkExp.Value != strA0117 && key_searWorkExp.Value != strA0155)
                                     {
-                                        p2nps = key_searWorkExp.Index;
+                                        nextLabelIndex = key_searWorkExp.Index;
                                     }
                                 }
-                                if (p2nps != 1000000 && p2nps - posexp - strGzjy.Length < exprience.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - posexp - strGzjy.Length < exprience.Length)
                                 {
-                                    a0155 = exprience.Substring(posexp + strGzjy.Length, p2nps - posexp - strGzjy.Length).Replace("'", "''");
+                                    a0155 = exprience.Substring(posexp + strGzjy.Length, nextLabelIndex - posexp - strGzjy.Length).Replace("'", "''");
                                 }
-                                else if (p2nps == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     a0155 = exprience.Substring(posexp + strGzjy.Length, exprience.Length - posexp - strGzjy.Length).Replace("'", "''");
                                     if (a0155.Length > 800)
@@ -1476,19 +1476,19 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             if (pyy_pos > 0)
                             {
-                                int p2nps = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem key_searEGdegree in alKey)
                                 {
-                                    if (key_searEGdegree.Index > pyy_pos && key_searEGdegree.Index < p2nps && key_searEGdegree.Value != strA0117)
+                                    if (key_searEGdegree.Index > pyy_pos && key_searEGdegree.Index < nextLabelIndex && key_searEGdegree.Value != strA0117)
                                     {
-                                        p2nps = key_searEGdegree.Index;
+                                        nextLabelIndex = key_searEGdegree.Index;
                                     }
                                 }
-                                if (p2nps != 1000000 && p2nps - pyy_pos - strLangInfo.Length < exprience.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - pyy_pos - strLangInfo.Length < exprience.Length)
                                 {
-                                    a0156 = exprience.Substring(pyy_pos + strLangInfo.Length, p2nps - pyy_pos - strLangInfo.Length);
+                                    a0156 = exprience.Substring(pyy_pos + strLangInfo.Length, nextLabelIndex - pyy_pos - strLangInfo.Length);
                                 }
-                                else if (p2nps == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     a0156 = exprience.Substring(pyy_pos + strLangInfo.Length, exprience.Length - pyy_pos - strLangInfo.Length);
                                     if (a0156.Length > 100)
@@ -1851,19 +1851,19 @@ namespace TelleLia.Resume.RecAnaly
             string a0101 = "";
             if (posName >= 0)
             {
-                int p2min = 1000000;
+                int nextLabelIndex = 1000000;
                 string str3 = "";
                 foreach (FlagItem key_searchName in alKey)
                 {
-                    if (key_searchName.Index > posName && key_searchName.Index < p2min)
+                    if (key_searchName.Index > posName && key_searchName.Index < nextLabelIndex)
                     {
-                        p2min = key_searchName.Index;
+                        nextLabelIndex = key_searchName.Index;
                         str3 = key_searchName.Value;
                     }
                 }
-                if (getTxt.Length > p2min - posName - strA0101.Length)
+                if (getTxt.Length > nextLabelIndex - posName - strA0101.Length)
                 {
-                    a0101 = getTxt.Substring(posName + strA0101.Length, p2min - posName - strA0101.Length).Replace("：", "").Replace(":", "");
+                    a0101 = getTxt.Substring(posName + strA0101.Length, nextLabelIndex - posName - strA0101.Length).Replace("：", "").Replace(":", "");
                 }
                 if (a0101.Length > 3 && str3 != "性别")
                 {
@@ -1893,47 +1893,47 @@ namespace TelleLia.Resume.RecAnaly
             string a0112 = "";
             if (posLive > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchB in alKey)
                 {
-                    if (key_searchB.Index > posLive && key_searchB.Index < p2nps && key_searchB.Value != "地址")
+                    if (key_searchB.Index > posLive && key_searchB.Index < nextLabelIndex && key_searchB.Value != "地址")
                     {
-                        p2nps = key_searchB.Index;
+                        nextLabelIndex = key_searchB.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    a0112 = getTxt.Substring(posLive + strA0117.Length, p2nps - posLive - strA0117.Length).Replace("：", "").Replace(":", "");
+                    a0112 = getTxt.Substring(posLive + strA0117.Length, nextLabelIndex - posLive - strA0117.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (posXZZ > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchB in alKey)
                 {
-                    if (key_searchB.Index > posXZZ && key_searchB.Index < p2nps)
+                    if (key_searchB.Index > posXZZ && key_searchB.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchB.Index;
+                        nextLabelIndex = key_searchB.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    a0112 = getTxt.Substring(posXZZ + strA0202.Length, p2nps - posXZZ - strA0202.Length).Replace("：", "").Replace(":", "");
+                    a0112 = getTxt.Substring(posXZZ + strA0202.Length, nextLabelIndex - posXZZ - strA0202.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (posNowPlace > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchB in alKey)
                 {
-                    if (key_searchB.Index > posNowPlace && key_searchB.Index < p2nps)
+                    if (key_searchB.Index > posNowPlace && key_searchB.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchB.Index;
+                        nextLabelIndex = key_searchB.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    a0112 = getTxt.Substring(posNowPlace + strNowPlace.Length, p2nps - posNowPlace - strNowPlace.Length).Replace("：", "").Replace(":", "");
+                    a0112 = getTxt.Substring(posNowPlace + strNowPlace.Length, nextLabelIndex - posNowPlace - strNowPlace.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (a0112.Length > 50)
@@ -1943,47 +1943,47 @@ namespace TelleLia.Resume.RecAnaly
             string a0151 = "";
             if (posBirthDay > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchB in alKey)
                 {
-                    if (key_searchB.Index > posBirthDay && key_searchB.Index < p2nps)
+                    if (key_searchB.Index > posBirthDay && key_searchB.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchB.Index;
+                        nextLabelIndex = key_searchB.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    a0151 = getTxt.Substring(posBirthDay + strA0151.Length, p2nps - posBirthDay - strA0151.Length).Replace("：", "").Replace(":", "");
+                    a0151 = getTxt.Substring(posBirthDay + strA0151.Length, nextLabelIndex - posBirthDay - strA0151.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (posBirthYear > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchB in alKey)
                 {
-                    if (key_searchB.Index > posBirthYear && key_searchB.Index < p2nps)
+                    if (key_searchB.Index > posBirthYear && key_searchB.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchB.Index;
+                        nextLabelIndex = key_searchB.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    a0151 = getTxt.Substring(posBirthYear + strA0108.Length, p2nps - posBirthYear - strA0108.Length).Replace("：", "").Replace(":", "");
+                    a0151 = getTxt.Substring(posBirthYear + strA0108.Length, nextLabelIndex - posBirthYear - strA0108.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (posCsyn > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchB in alKey)
                 {
-                    if (key_searchB.Index > posCsyn && key_searchB.Index < p2nps)
+                    if (key_searchB.Index > posCsyn && key_searchB.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchB.Index;
+                        nextLabelIndex = key_searchB.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    a0151 = getTxt.Substring(posCsyn + strChusheng.Length, p2nps - posCsyn - strChusheng.Length).Replace("：", "").Replace(":", "");
+                    a0151 = getTxt.Substring(posCsyn + strChusheng.Length, nextLabelIndex - posCsyn - strChusheng.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (posAge > 0)
@@ -2059,17 +2059,17 @@ namespace TelleLia.Resume.RecAnaly
             A0177 = GetnianxianJob(getTxt);
             if (A0177.Trim() == "" && posWorkYear > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchWorkYears in alKey)
                 {
-                    if (key_searchWorkYears.Index > posWorkYear && key_searchWorkYears.Index < p2nps)
+                    if (key_searchWorkYears.Index > posWorkYear && key_searchWorkYears.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchWorkYears.Index;
+                        nextLabelIndex = key_searchWorkYears.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0177 = getTxt.Substring(posWorkYear + strA0194.Length, p2nps - posWorkYear - strA0194.Length).Replace("：", "").Replace(":", "");
+                    A0177 = getTxt.Substring(posWorkYear + strA0194.Length, nextLabelIndex - posWorkYear - strA0194.Length).Replace("：", "").Replace(":", "");
                     if (A0177.Length > 50)
                     {
                         A0177 = A0177.Substring(0, 49);
@@ -2118,17 +2118,17 @@ namespace TelleLia.Resume.RecAnaly
             string strEdu = "";
             if (posYearSalary > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchNH in alKey)
                 {
-                    if (key_searchNH.Index > posYearSalary && key_searchNH.Index < p2nps)
+                    if (key_searchNH.Index > posYearSalary && key_searchNH.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchNH.Index;
+                        nextLabelIndex = key_searchNH.Index;
                     }
                 }
-                if ((p2nps - posYearSalary - strA0184.Length) < getTxt.Length)
+                if ((nextLabelIndex - posYearSalary - strA0184.Length) < getTxt.Length)
                 {
-                    a0109 = getTxt.Substring(posYearSalary + strA0184.Length, p2nps - posYearSalary - strA0184.Length).Replace("：", "").Replace(":", "");
+                    a0109 = getTxt.Substring(posYearSalary + strA0184.Length, nextLabelIndex - posYearSalary - strA0184.Length).Replace("：", "").Replace(":", "");
                     if (a0109.Length > 50)
                     {
                         a0109 = a0109.Substring(0, 50);
@@ -2138,19 +2138,19 @@ namespace TelleLia.Resume.RecAnaly
             strEdu = "";
             if (posJyeduDesc > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchNH in alKey)
                 {
-                    if (key_searchNH.Index > posJyeduDesc && key_searchNH.Index < p2nps && key_searchNH.Value != "专业" && key_searchNH.Value != "毕业院校")
+                    if (key_searchNH.Index > posJyeduDesc && key_searchNH.Index < nextLabelIndex && key_searchNH.Value != "专业" && key_searchNH.Value != "毕业院校")
                     {
-                        p2nps = key_searchNH.Index;
+                        nextLabelIndex = key_searchNH.Index;
                     }
                 }
-                if ((p2nps - posJyeduDesc - strEdudesc.Length) < getTxt.Length)
+                if ((nextLabelIndex - posJyeduDesc - strEdudesc.Length) < getTxt.Length)
                 {
-                    strEdu = getTxt.Substring(posJyeduDesc + strEdudesc.Length, p2nps - posJyeduDesc - strEdudesc.Length).Replace("：", "").Replace(":", "");
+                    strEdu = getTxt.Substring(posJyeduDesc + strEdudesc.Length, nextLabelIndex - posJyeduDesc - strEdudesc.Length).Replace("：", "").Replace(":", "");
                 }
-                else if (p2nps == 1000000)
+                else if (nextLabelIndex == 1000000)
                 {
                     strEdu = getTxt.Substring(posJyeduDesc + strEdudesc.Length, getTxt.Length - posJyeduDesc - strEdudesc.Length).Replace("'", "''");
                     if (strEdu.Length > 400)
@@ -2161,19 +2161,19 @@ namespace TelleLia.Resume.RecAnaly
             }
             else if (posyxjl > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchNH in alKey)
                 {
-                    if (key_searchNH.Index > posyxjl && key_searchNH.Index < p2nps && key_searchNH.Value != "专业")
+                    if (key_searchNH.Index > posyxjl && key_searchNH.Index < nextLabelIndex && key_searchNH.Value != "专业")
                     {
-                        p2nps = key_searchNH.Index;
+                        nextLabelIndex = key_searchNH.Index;
                     }
                 }
-                if ((p2nps - posyxjl - strConEdu.Length) < getTxt.Length)
+                if ((nextLabelIndex - posyxjl - strConEdu.Length) < getTxt.Length)
                 {
-                    strEdu = getTxt.Substring(posyxjl + strConEdu.Length, p2nps - posyxjl - strConEdu.Length).Replace("：", "").Replace(":", "");
+                    strEdu = getTxt.Substring(posyxjl + strConEdu.Length, nextLabelIndex - posyxjl - strConEdu.Length).Replace("：", "").Replace(":", "");
                 }
-                else if (p2nps == 1000000)
+                else if (nextLabelIndex == 1000000)
                 {
                     strEdu = getTxt.Substring(posyxjl + strConEdu.Length, getTxt.Length - posyxjl - strConEdu.Length).Replace("'", "''");
                     if (strEdu.Length > 400)
@@ -2184,19 +2184,19 @@ namespace TelleLia.Resume.RecAnaly
             }
             else if (posPXJY > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchNH in alKey)
                 {
-                    if (key_searchNH.Index > posPXJY && key_searchNH.Index < p2nps && key_searchNH.Value != "专业")
+                    if (key_searchNH.Index > posPXJY && key_searchNH.Index < nextLabelIndex && key_searchNH.Value != "专业")
                     {
-                        p2nps = key_searchNH.Index;
+                        nextLabelIndex = key_searchNH.Index;
                     }
                 }
-                if ((p2nps - posPXJY - strTrain.Length) < getTxt.Length)
+                if ((nextLabelIndex - posPXJY - strTrain.Length) < getTxt.Length)
                 {
-                    strEdu = getTxt.Substring(posPXJY + strTrain.Length, p2nps - posPXJY - strTrain.Length).Replace("：", "").Replace(":", "");
+                    strEdu = getTxt.Substring(posPXJY + strTrain.Length, nextLabelIndex - posPXJY - strTrain.Length).Replace("：", "").Replace(":", "");
                 }
-                else if (p2nps == 1000000)
+                else if (nextLabelIndex == 1000000)
                 {
                     strEdu = getTxt.Substring(posPXJY + strTrain.Length, getTxt.Length - posPXJY - strTrain.Length).Replace("'", "''");
                     if (strEdu.Length > 400)
@@ -2219,32 +2219,32 @@ namespace TelleLia.Resume.RecAnaly
             {
                 if (posEduMajor > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchfdgg in alKey)
                     {
-                        if (key_searchfdgg.Index > posEduMajor && key_searchfdgg.Index < p2nps && key_searchfdgg.Value != strA0155)
+                        if (key_searchfdgg.Index > posEduMajor && key_searchfdgg.Index < nextLabelIndex && key_searchfdgg.Value != strA0155)
                         {
-                            p2nps = key_searchfdgg.Index;
+                            nextLabelIndex = key_searchfdgg.Index;
                         }
                     }
-                    if ((p2nps - posEduMajor - strA0163.Length) < getTxt.Length)
+                    if ((nextLabelIndex - posEduMajor - strA0163.Length) < getTxt.Length)
                     {
-                        SQA0165 = getTxt.Substring(posEduMajor + strA0163.Length, p2nps - posEduMajor - strA0163.Length).Replace("：", "").Replace(":", "");
+                        SQA0165 = getTxt.Substring(posEduMajor + strA0163.Length, nextLabelIndex - posEduMajor - strA0163.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posXL > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchfdgg in alKey)
                     {
-                        if (key_searchfdgg.Index > posXL && key_searchfdgg.Index < p2nps)
+                        if (key_searchfdgg.Index > posXL && key_searchfdgg.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchfdgg.Index;
+                            nextLabelIndex = key_searchfdgg.Index;
                         }
                     }
-                    if ((p2nps - posXL - strA0165.Length) < getTxt.Length)
+                    if ((nextLabelIndex - posXL - strA0165.Length) < getTxt.Length)
                     {
-                        SQA0165 = getTxt.Substring(posXL + strA0165.Length, p2nps - posXL - strA0165.Length).Replace("：", "").Replace(":", "");
+                        SQA0165 = getTxt.Substring(posXL + strA0165.Length, nextLabelIndex - posXL - strA0165.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (SQA0165.Length > 20)
@@ -2256,76 +2256,76 @@ namespace TelleLia.Resume.RecAnaly
             string dateNow = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             if (posPhone > 0 && SQA0180.Trim() == "")
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchfdgg in alKey)
                 {
-                    if (key_searchfdgg.Index > posPhone && key_searchfdgg.Index < p2nps && key_searchfdgg.Value != "电话")
+                    if (key_searchfdgg.Index > posPhone && key_searchfdgg.Index < nextLabelIndex && key_searchfdgg.Value != "电话")
                     {
-                        p2nps = key_searchfdgg.Index;
+                        nextLabelIndex = key_searchfdgg.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    SQA0180 = getTxt.Substring(posPhone + strPhone.Length, p2nps - posPhone - strPhone.Length).Replace("：", "").Replace(":", "");
+                    SQA0180 = getTxt.Substring(posPhone + strPhone.Length, nextLabelIndex - posPhone - strPhone.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (posPhone == -1 && posHomePhone == -1 && posCompanyPhone == -1 && SQA0180.Trim() == "")
             {
                 if (posDWPhone > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchfdgg in alKey)
                     {
-                        if (key_searchfdgg.Index > posDWPhone && key_searchfdgg.Index < p2nps && key_searchfdgg.Value != strA0197)
+                        if (key_searchfdgg.Index > posDWPhone && key_searchfdgg.Index < nextLabelIndex && key_searchfdgg.Value != strA0197)
                         {
-                            p2nps = key_searchfdgg.Index;
+                            nextLabelIndex = key_searchfdgg.Index;
                         }
                     }
-                    if (p2nps == 1000000 || (p2nps - posDWPhone - strDWPhone.Length) > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || (nextLabelIndex - posDWPhone - strDWPhone.Length) > getTxt.Length)
                     {
                         SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, Math.Min(8, getTxt.Length - posDWPhone - strDWPhone.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, p2nps - posDWPhone - strDWPhone.Length).Replace("：", "").Replace(":", "");
+                        SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, nextLabelIndex - posDWPhone - strDWPhone.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posA0197 > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchfdgg in alKey)
                     {
-                        if (key_searchfdgg.Index > posA0197 && key_searchfdgg.Index < p2nps)
+                        if (key_searchfdgg.Index > posA0197 && key_searchfdgg.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchfdgg.Index;
+                            nextLabelIndex = key_searchfdgg.Index;
                         }
                     }
-                    if (p2nps == 1000000 || (p2nps - posA0197 - strA0197.Length) > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || (nextLabelIndex - posA0197 - strA0197.Length) > getTxt.Length)
                     {
                         SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, Math.Min(8, getTxt.Length - posA0197 - strA0197.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, p2nps - posA0197 - strA0197.Length).Replace("：", "").Replace(":", "");
+                        SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, nextLabelIndex - posA0197 - strA0197.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posMobilePhone > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchfdgg in alKey)
                     {
-                        if (key_searchfdgg.Index > posMobilePhone && key_searchfdgg.Index < p2nps)
+                        if (key_searchfdgg.Index > posMobilePhone && key_searchfdgg.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchfdgg.Index;
+                            nextLabelIndex = key_searchfdgg.Index;
                         }
                     }
-                    if (p2nps == 1000000 || (p2nps - posMobilePhone - strMobilePhone.Length) > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || (nextLabelIndex - posMobilePhone - strMobilePhone.Length) > getTxt.Length)
                     {
                         SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, Math.Min(11, getTxt.Length - posMobilePhone - strMobilePhone.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, p2nps - posMobilePhone - strMobilePhone.Length).Replace("：", "").Replace(":", "");
+                        SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, nextLabelIndex - posMobilePhone - strMobilePhone.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (SQA0180.Length > 40)
@@ -2337,81 +2337,81 @@ namespace TelleLia.Resume.RecAnaly
             string A0117 = "";
             if (posHukouDi > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchA0117 in alKey)
                 {
-                    if (key_searchA0117.Index > posHukouDi && key_searchA0117.Index < p2nps)
+                    if (key_searchA0117.Index > posHukouDi && key_searchA0117.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchA0117.Index;
+                        nextLabelIndex = key_searchA0117.Index;
                     }
                 }
-                if (p2nps == 1000000 || (p2nps - posHukouDi - strHukouDi.Length) > getTxt.Length || (p2nps - posHukouDi - strHukouDi.Length) < 0)
+                if (nextLabelIndex == 1000000 || (nextLabelIndex - posHukouDi - strHukouDi.Length) > getTxt.Length || (nextLabelIndex - posHukouDi - strHukouDi.Length) < 0)
                 {
                     A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, Math.Min(4, getTxt.Length - posHukouDi - strHukouDi.Length)).Replace("：", "").Replace(":", "");
                 }
                 else
                 {
-                    A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, p2nps - posHukouDi - strHukouDi.Length).Replace("：", "").Replace(":", "");
+                    A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, nextLabelIndex - posHukouDi - strHukouDi.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (posHK > 0 && posHK > posName)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchA0117 in alKey)
                 {
-                    if (key_searchA0117.Index > posHK && key_searchA0117.Index < p2nps)
+                    if (key_searchA0117.Index > posHK && key_searchA0117.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchA0117.Index;
+                        nextLabelIndex = key_searchA0117.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0117 = getTxt.Substring(posHK + strHK.Length, p2nps - posHK - strHK.Length).Replace("：", "").Replace(":", "");
+                    A0117 = getTxt.Substring(posHK + strHK.Length, nextLabelIndex - posHK - strHK.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (posYuanjia > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchA0117 in alKey)
                 {
-                    if (key_searchA0117.Index > posYuanjia && key_searchA0117.Index < p2nps)
+                    if (key_searchA0117.Index > posYuanjia && key_searchA0117.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchA0117.Index;
+                        nextLabelIndex = key_searchA0117.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0117 = getTxt.Substring(posYuanjia + strA0120.Length, p2nps - posYuanjia - strA0120.Length).Replace("：", "").Replace(":", "");
+                    A0117 = getTxt.Substring(posYuanjia + strA0120.Length, nextLabelIndex - posYuanjia - strA0120.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (posJG > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchA0117 in alKey)
                 {
-                    if (key_searchA0117.Index > posJG && key_searchA0117.Index < p2nps)
+                    if (key_searchA0117.Index > posJG && key_searchA0117.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchA0117.Index;
+                        nextLabelIndex = key_searchA0117.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0117 = getTxt.Substring(posJG + strJG.Length, p2nps - posJG - strJG.Length).Replace("：", "").Replace(":", "");
+                    A0117 = getTxt.Substring(posJG + strJG.Length, nextLabelIndex - posJG - strJG.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (posHukou > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchA0117 in alKey)
                 {
-                    if (key_searchA0117.Index > posHukou && key_searchA0117.Index < p2nps)
+                    if (key_searchA0117.Index > posHukou && key_searchA0117.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchA0117.Index;
+                        nextLabelIndex = key_searchA0117.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0117 = getTxt.Substring(posHukou + strHukou.Length, p2nps - posHukou - strHukou.Length).Replace("：", "").Replace(":", "");
+                    A0117 = getTxt.Substring(posHukou + strHukou.Length, nextLabelIndex - posHukou - strHukou.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (A0117.Length > 100)
@@ -2432,47 +2432,47 @@ namespace TelleLia.Resume.RecAnaly
             string a0204 = "";
             if (posXWhangye > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchQwGz in alKey)
                 {
-                    if (key_searchQwGz.Index > posXWhangye && key_searchQwGz.Index < p2nps)
+                    if (key_searchQwGz.Index > posXWhangye && key_searchQwGz.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchQwGz.Index;
+                        nextLabelIndex = key_searchQwGz.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    a0203 = getTxt.Substring(posXWhangye + strXWhangye.Length, p2nps - posXWhangye - strXWhangye.Length).Replace("：", "").Replace(":", "");
+                    a0203 = getTxt.Substring(posXWhangye + strXWhangye.Length, nextLabelIndex - posXWhangye - strXWhangye.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (posXWdedidian > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchQwGz in alKey)
                 {
-                    if (key_searchQwGz.Index > posXWdedidian && key_searchQwGz.Index < p2nps)
+                    if (key_searchQwGz.Index > posXWdedidian && key_searchQwGz.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchQwGz.Index;
+                        nextLabelIndex = key_searchQwGz.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    a0202 = getTxt.Substring(posXWdedidian + strXWdedidian.Length, p2nps - posXWdedidian - strXWdedidian.Length).Replace("：", "").Replace(":", "");
+                    a0202 = getTxt.Substring(posXWdedidian + strXWdedidian.Length, nextLabelIndex - posXWdedidian - strXWdedidian.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (posXWtime > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchQwGz in alKey)
                 {
-                    if (key_searchQwGz.Index > posXWtime && key_searchQwGz.Index < p2nps)
+                    if (key_searchQwGz.Index > posXWtime && key_searchQwGz.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchQwGz.Index;
+                        nextLabelIndex = key_searchQwGz.Index;
                     }
                 }
-                if (p2nps != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    a0205 = getTxt.Substring(posXWtime + strXWtime.Length, p2nps - posXWtime - strXWtime.Length).Replace("：", "").Replace(":", "");
+                    a0205 = getTxt.Substring(posXWtime + strXWtime.Length, nextLabelIndex - posXWtime - strXWtime.Length).Replace("：", "").Replace(":", "");
                 }
                 if (a0205.Length > 20)
                 {
@@ -2481,32 +2481,32 @@ namespace TelleLia.Resume.RecAnaly
             }
             if (posXWzhineng > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchQwGz in alKey)
                 {
-                    if (key_searchQwGz.Index > posXWzhineng && key_searchQwGz.Index < p2nps)
+                    if (key_searchQwGz.Index > posXWzhineng && key_searchQwGz.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchQwGz.Index;
+                        nextLabelIndex = key_searchQwGz.Index;
                     }
                 }
-                if (p2nps - posXWzhineng - strXWzhineng.Length > 0 && p2nps - posXWzhineng - strXWzhineng.Length < getTxt.Length)
+                if (nextLabelIndex - posXWzhineng - strXWzhineng.Length > 0 && nextLabelIndex - posXWzhineng - strXWzhineng.Length < getTxt.Length)
                 {
-                    a0204 = getTxt.Substring(posXWzhineng + strXWzhineng.Length, p2nps - posXWzhineng - strXWzhineng.Length).Replace("：", "").Replace(":", "");
+                    a0204 = getTxt.Substring(posXWzhineng + strXWzhineng.Length, nextLabelIndex - posXWzhineng - strXWzhineng.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (posXWhangye < 0 && posQWHY > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchQwGz in alKey)
                 {
-                    if (key_searchQwGz.Index > posQWHY && key_searchQwGz.Index < p2nps)
+                    if (key_searchQwGz.Index > posQWHY && key_searchQwGz.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchQwGz.Index;
+                        nextLabelIndex = key_searchQwGz.Index;
                     }
                 }
-                if (p2nps != 1000000 && p2nps - posQWHY - strA0195.Length > 0)
+                if (nextLabelIndex != 1000000 && nextLabelIndex - posQWHY - strA0195.Length > 0)
                 {
-                    a0203 = getTxt.Substring(posQWHY + strA0195.Length, p2nps - posQWHY - strA0195.Length).Replace("：", "").Replace(":", "");
+                    a0203 = getTxt.Substring(posQWHY + strA0195.Length, nextLabelIndex - posQWHY - strA0195.Length).Replace("：", "").Replace(":", "");
                     if (a0203.Length > 500)
                     {
                         a0203 = a0203.Substring(0, 500);
@@ -2519,17 +2519,17 @@ namespace TelleLia.Resume.RecAnaly
             }
             if (posXWdedidian < 0 && posQWGZDD > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchQwGz in alKey)
                 {
-                    if (key_searchQwGz.Index > posQWGZDD && key_searchQwGz.Index < p2nps)
+                    if (key_searchQwGz.Index > posQWGZDD && key_searchQwGz.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchQwGz.Index;
+                        nextLabelIndex = key_searchQwGz.Index;
                     }
                 }
-                if (p2nps != 1000000 && p2nps - posQWGZDD - strA0192.Length > 0)
+                if (nextLabelIndex != 1000000 && nextLabelIndex - posQWGZDD - strA0192.Length > 0)
                 {
-                    a0202 = getTxt.Substring(posQWGZDD + strA0192.Length, p2nps - posQWGZDD - strA0192.Length).Replace("：", "").Replace(":", "");
+                    a0202 = getTxt.Substring(posQWGZDD + strA0192.Length, nextLabelIndex - posQWGZDD - strA0192.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (a0202.Length > 90)
@@ -2538,17 +2538,17 @@ namespace TelleLia.Resume.RecAnaly
             }
             if (posXWzhineng < 0 && posQWZW > 0)
             {
-                int p2nps = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem key_searchQwGz in alKey)
                 {
-                    if (key_searchQwGz.Index > posQWZW && key_searchQwGz.Index < p2nps)
+                    if (key_searchQwGz.Index > posQWZW && key_searchQwGz.Index < nextLabelIndex)
                     {
-                        p2nps = key_searchQwGz.Index;
+                        nextLabelIndex = key_searchQwGz.Index;
                     }
                 }
-                if (p2nps != 1000000 && p2nps - posQWZW - strA0191.Length > 0)
+                if (nextLabelIndex != 1000000 && nextLabelIndex - posQWZW - strA0191.Length > 0)
                 {
-                    a0204 = getTxt.Substring(posQWZW + strA0191.Length, p2nps - posQWZW - strA0191.Length).Replace("：", "").Replace(":", "");
+                    a0204 = getTxt.Substring(posQWZW + strA0191.Length, nextLabelIndex - posQWZW - strA0191.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (a0204.Length > 100)
@@ -2623,19 +2623,19 @@ namespace TelleLia.Resume.RecAnaly
                         string strF4 = "";
                         if (posWorkjj > 0)
                         {
-                            int p2nps = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem key_searWorkExp in alKey)
                             {
-                                if (key_searWorkExp.Index > posWorkjj && key_searWorkExp.Index < p2nps && key_searWorkExp.Value != strA0117 && key_searWorkExp.Value != strA0155)
+                                if (key_searWorkExp.Index > posWorkjj && key_searWorkExp.Index < nextLabelIndex && key_searWorkExp.Value != strA0117 && key_searWorkExp.Value != strA0155)
                                 {
-                                    p2nps = key_searWorkExp.Index;
+                                    nextLabelIndex = key_searWorkExp.Index;
                                 }
                             }
-                            if (p2nps != 1000000 && p2nps - posWorkjj - strExperience.Length < exprience.Length)
+                            if (nextLabelIndex != 1000000 && nextLabelIndex - posWorkjj - strExperience.Length < exprience.Length)
                             {
-                                a0155 = exprience.Substring(posWorkjj + strExperience.Length, p2nps - posWorkjj - strExperience.Length).Replace("'", "''");
+                                a0155 = exprience.Substring(posWorkjj + strExperience.Length, nextLabelIndex - posWorkjj - strExperience.Length).Replace("'", "''");
                             }
-                            else if (p2nps == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 a0155 = exprience.Substring(posWorkjj + strExperience.Length, exprience.Length - posWorkjj - strExperience.Length).Replace("'", "''");
                                 if (a0155.Length > 800)
@@ -2661,19 +2661,19 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             if (posexp > 0)
                             {
-                                int p2nps = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem key_searWorkExp in alKey)
                                 {
-                                    if (key_searWorkExp.Index > posexp && key_searWorkExp.Index < p2nps && key_searWorkExp.Value != strA0117 && key_searWorkExp.Value != strA0155)
+                                    if (key_searWorkExp.Index > posexp && key_searWorkExp.Index < nextLabelIndex && key_searWorkExp.Value != strA0117 && key_searWorkExp.Value != strA0155)
                                     {
-                                        p2nps = key_searWorkExp.Index;
+                                        nextLabelIndex = key_searWorkExp.Index;
                                     }
                                 }
-                                if (p2nps != 1000000 && p2nps - posexp - strGzjy.Length < exprience.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - posexp - strGzjy.Length < exprience.Length)
                                 {
-                                    a0155 = exprience.Substring(posexp + strGzjy.Length, p2nps - posexp - strGzjy.Length).Replace("'", "''");
+                                    a0155 = exprience.Substring(posexp + strGzjy.Length, nextLabelIndex - posexp - strGzjy.Length).Replace("'", "''");
                                 }
-                                else if (p2nps == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     a0155 = exprience.Substring(posexp + strGzjy.Length, exprience.Length - posexp - strGzjy.Length).Replace("'", "''");
                                     if (a0155.Length > 800)
@@ -2685,19 +2685,19 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (pyy_pos > 0)
                         {
-                            int p2nps = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem key_searEGdegree in alKey)
                             {
-                                if (key_searEGdegree.Index > pyy_pos && key_searEGdegree.Index < p2nps && key_searEGdegree.Value != strA0117)
+                                if (key_searEGdegree.Index > pyy_pos && key_searEGdegree.Index < nextLabelIndex && key_searEGdegree.Value != strA0117)
                                 {
-                                    p2nps = key_searEGdegree.Index;
+                                    nextLabelIndex = key_searEGdegree.Index;
                                 }
                             }
-                            if (p2nps != 1000000 && p2nps - pyy_pos - strLangInfo.Length < exprience.Length)
+                            if (nextLabelIndex != 1000000 && nextLabelIndex - pyy_pos - strLangInfo.Length < exprience.Length)
                             {
-                                a0156 = exprience.Substring(pyy_pos + strLangInfo.Length, p2nps - pyy_pos - strLangInfo.Length);
+                                a0156 = exprience.Substring(pyy_pos + strLangInfo.Length, nextLabelIndex - pyy_pos - strLangInfo.Length);
                             }
-                            else if (p2nps == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 a0156 = exprience.Substring(pyy_pos + strLangInfo.Length, exprience.Length - pyy_pos - strLangInfo.Length);
                                 if (a0156.Length > 100)
@@ -3086,19 +3086,19 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (posName >= 0)
                 {
-                    int p2min = 1000000;
+                    int nextLabelIndex = 1000000;
                     string str3 = "";
                     foreach (FlagItem key_searchName in alKey)
                     {
-                        if (key_searchName.Index > posName && key_searchName.Index < p2min)
+                        if (key_searchName.Index > posName && key_searchName.Index < nextLabelIndex)
                         {
-                            p2min = key_searchName.Index;
+                            nextLabelIndex = key_searchName.Index;
                             str3 = key_searchName.Value;
                         }
                     }
-                    if (getTxt.Length > p2min - posName - strA0101.Length)
+                    if (getTxt.Length > nextLabelIndex - posName - strA0101.Length)
                     {
-                        a0101 = getTxt.Substring(posName + strA0101.Length, p2min - posName - strA0101.Length).Replace("：", "").Replace(":", "");
+                        a0101 = getTxt.Substring(posName + strA0101.Length, nextLabelIndex - posName - strA0101.Length).Replace("：", "").Replace(":", "");
                     }
                     if (a0101.Length > 3 && str3 != "性别")
                     {
@@ -3219,62 +3219,62 @@ namespace TelleLia.Resume.RecAnaly
                 string a0151 = "";
                 if (posBirthDay > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posBirthDay && key_searchB.Index < p2nps)
+                        if (key_searchB.Index > posBirthDay && key_searchB.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (getTxt.Length > p2nps - posBirthDay - strA0151.Length)
+                    if (getTxt.Length > nextLabelIndex - posBirthDay - strA0151.Length)
                     {
-                        a0151 = getTxt.Substring(posBirthDay + strA0151.Length, p2nps - posBirthDay - strA0151.Length).Replace("：", "").Replace(":", "");
+                        a0151 = getTxt.Substring(posBirthDay + strA0151.Length, nextLabelIndex - posBirthDay - strA0151.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posBirthYear > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posBirthYear && key_searchB.Index < p2nps)
+                        if (key_searchB.Index > posBirthYear && key_searchB.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (getTxt.Length > p2nps - posBirthYear - strA0108.Length)
+                    if (getTxt.Length > nextLabelIndex - posBirthYear - strA0108.Length)
                     {
-                        a0151 = getTxt.Substring(posBirthYear + strA0108.Length, p2nps - posBirthYear - strA0108.Length).Replace("：", "").Replace(":", "");
+                        a0151 = getTxt.Substring(posBirthYear + strA0108.Length, nextLabelIndex - posBirthYear - strA0108.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posCsyn > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posCsyn && key_searchB.Index < p2nps)
+                        if (key_searchB.Index > posCsyn && key_searchB.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (getTxt.Length > p2nps - posCsyn - strChusheng.Length)
+                    if (getTxt.Length > nextLabelIndex - posCsyn - strChusheng.Length)
                     {
-                        a0151 = getTxt.Substring(posCsyn + strChusheng.Length, p2nps - posCsyn - strChusheng.Length).Replace("：", "").Replace(":", "");
+                        a0151 = getTxt.Substring(posCsyn + strChusheng.Length, nextLabelIndex - posCsyn - strChusheng.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posBirthDay2 > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posBirthDay2 && key_searchB.Index < p2nps)
+                        if (key_searchB.Index > posBirthDay2 && key_searchB.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (getTxt.Length > p2nps - posBirthDay2 - strBirthDay.Length)
+                    if (getTxt.Length > nextLabelIndex - posBirthDay2 - strBirthDay.Length)
                     {
-                        a0151 = getTxt.Substring(posBirthDay2 + strBirthDay.Length, p2nps - posBirthDay2 - strBirthDay.Length).Replace("：", "").Replace(":", "");
+                        a0151 = getTxt.Substring(posBirthDay2 + strBirthDay.Length, nextLabelIndex - posBirthDay2 - strBirthDay.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posAge > 0)
@@ -3359,32 +3359,32 @@ namespace TelleLia.Resume.RecAnaly
                 string a0112 = "";
                 if (posLive > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posLive && key_searchB.Index < p2nps && key_searchB.Value != "地址")
+                        if (key_searchB.Index > posLive && key_searchB.Index < nextLabelIndex && key_searchB.Value != "地址")
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (getTxt.Length > p2nps - posLive - strA0117.Length)
+                    if (getTxt.Length > nextLabelIndex - posLive - strA0117.Length)
                     {
-                        a0112 = getTxt.Substring(posLive + strA0117.Length, p2nps - posLive - strA0117.Length).Replace("：", "").Replace(":", "");
+                        a0112 = getTxt.Substring(posLive + strA0117.Length, nextLabelIndex - posLive - strA0117.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posXZZ > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posXZZ && key_searchB.Index < p2nps)
+                        if (key_searchB.Index > posXZZ && key_searchB.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if (getTxt.Length > p2nps - posXZZ - strA0202.Length)
+                    if (getTxt.Length > nextLabelIndex - posXZZ - strA0202.Length)
                     {
-                        a0112 = getTxt.Substring(posXZZ + strA0202.Length, p2nps - posXZZ - strA0202.Length).Replace("：", "").Replace(":", "");
+                        a0112 = getTxt.Substring(posXZZ + strA0202.Length, nextLabelIndex - posXZZ - strA0202.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (a0112.Length > 50)
@@ -3395,17 +3395,17 @@ namespace TelleLia.Resume.RecAnaly
                 A0177 = GetnianxianJob(getTxt);
                 if (A0177.Trim() == "" && posWorkYear > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchWorkYears in alKey)
                     {
-                        if (key_searchWorkYears.Index > posWorkYear && key_searchWorkYears.Index < p2nps)
+                        if (key_searchWorkYears.Index > posWorkYear && key_searchWorkYears.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchWorkYears.Index;
+                            nextLabelIndex = key_searchWorkYears.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0177 = getTxt.Substring(posWorkYear + strA0194.Length, p2nps - posWorkYear - strA0194.Length).Replace("：", "").Replace(":", "");
+                        A0177 = getTxt.Substring(posWorkYear + strA0194.Length, nextLabelIndex - posWorkYear - strA0194.Length).Replace("：", "").Replace(":", "");
                         if (A0177.Length > 50)
                         {
                             A0177 = A0177.Substring(0, 49);
@@ -3453,17 +3453,17 @@ namespace TelleLia.Resume.RecAnaly
                 string strEdu = "";
                 if (posYearSalary > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchNH in alKey)
                     {
-                        if (key_searchNH.Index > posYearSalary && key_searchNH.Index < p2nps)
+                        if (key_searchNH.Index > posYearSalary && key_searchNH.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchNH.Index;
+                            nextLabelIndex = key_searchNH.Index;
                         }
                     }
-                    if ((p2nps - posYearSalary - strA0184.Length) < getTxt.Length)
+                    if ((nextLabelIndex - posYearSalary - strA0184.Length) < getTxt.Length)
                     {
-                        a0109 = getTxt.Substring(posYearSalary + strA0184.Length, p2nps - posYearSalary - strA0184.Length).Replace("：", "").Replace(":", "");
+                        a0109 = getTxt.Substring(posYearSalary + strA0184.Length, nextLabelIndex - posYearSalary - strA0184.Length).Replace("：", "").Replace(":", "");
                         if (a0109.Length > 50)
                         {
                             a0109 = a0109.Substring(0, 50);
@@ -3473,19 +3473,19 @@ namespace TelleLia.Resume.RecAnaly
                 strEdu = "";
                 if (posJyeduDesc > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posJyeduDesc && key_searchB.Index < p2nps && key_searchB.Value != "专业" && key_searchB.Value != "毕业院校")
+                        if (key_searchB.Index > posJyeduDesc && key_searchB.Index < nextLabelIndex && key_searchB.Value != "专业" && key_searchB.Value != "毕业院校")
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if ((p2nps - posJyeduDesc - strEdudesc.Length) < getTxt.Length)
+                    if ((nextLabelIndex - posJyeduDesc - strEdudesc.Length) < getTxt.Length)
                     {
-                        strEdu = getTxt.Substring(posJyeduDesc + strEdudesc.Length, p2nps - posJyeduDesc - strEdudesc.Length).Replace("：", "").Replace(":", "");
+                        strEdu = getTxt.Substring(posJyeduDesc + strEdudesc.Length, nextLabelIndex - posJyeduDesc - strEdudesc.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (p2nps == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         strEdu = getTxt.Substring(posJyeduDesc + strEdudesc.Length, getTxt.Length - posJyeduDesc - strEdudesc.Length).Replace("'", "''");
                         if (strEdu.Length > 400)
@@ -3496,19 +3496,19 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (posyxjl > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posyxjl && key_searchB.Index < p2nps && key_searchB.Value != "专业")
+                        if (key_searchB.Index > posyxjl && key_searchB.Index < nextLabelIndex && key_searchB.Value != "专业")
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if ((p2nps - posyxjl - strConEdu.Length) < getTxt.Length)
+                    if ((nextLabelIndex - posyxjl - strConEdu.Length) < getTxt.Length)
                     {
-                        strEdu = getTxt.Substring(posyxjl + strConEdu.Length, p2nps - posyxjl - strConEdu.Length).Replace("：", "").Replace(":", "");
+                        strEdu = getTxt.Substring(posyxjl + strConEdu.Length, nextLabelIndex - posyxjl - strConEdu.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (p2nps == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         strEdu = getTxt.Substring(posyxjl + strConEdu.Length, getTxt.Length - posyxjl - strConEdu.Length).Replace("'", "''");
                         if (strEdu.Length > 400)
@@ -3519,19 +3519,19 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (posPXJY > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchB in alKey)
                     {
-                        if (key_searchB.Index > posPXJY && key_searchB.Index < p2nps && key_searchB.Value != "专业")
+                        if (key_searchB.Index > posPXJY && key_searchB.Index < nextLabelIndex && key_searchB.Value != "专业")
                         {
-                            p2nps = key_searchB.Index;
+                            nextLabelIndex = key_searchB.Index;
                         }
                     }
-                    if ((p2nps - posPXJY - strTrain.Length) < getTxt.Length)
+                    if ((nextLabelIndex - posPXJY - strTrain.Length) < getTxt.Length)
                     {
-                        strEdu = getTxt.Substring(posPXJY + strTrain.Length, p2nps - posPXJY - strTrain.Length).Replace("：", "").Replace(":", "");
+                        strEdu = getTxt.Substring(posPXJY + strTrain.Length, nextLabelIndex - posPXJY - strTrain.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (p2nps == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         strEdu = getTxt.Substring(posPXJY + strTrain.Length, getTxt.Length - posPXJY - strTrain.Length).Replace("'", "''");
                         if (strEdu.Length > 400)
@@ -3554,32 +3554,32 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (posEduMajor > 0)
                     {
-                        int p2nps = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem key_searchfdgg in alKey)
                         {
-                            if (key_searchfdgg.Index > posEduMajor && key_searchfdgg.Index < p2nps && key_searchfdgg.Value != strA0155)
+                            if (key_searchfdgg.Index > posEduMajor && key_searchfdgg.Index < nextLabelIndex && key_searchfdgg.Value != strA0155)
                             {
-                                p2nps = key_searchfdgg.Index;
+                                nextLabelIndex = key_searchfdgg.Index;
                             }
                         }
-                        if (p2nps != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            SQA0165 = getTxt.Substring(posEduMajor + strA0163.Length, p2nps - posEduMajor - strA0163.Length).Replace("：", "").Replace(":", "");
+                            SQA0165 = getTxt.Substring(posEduMajor + strA0163.Length, nextLabelIndex - posEduMajor - strA0163.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (posXL > 0)
                     {
-                        int p2nps = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem key_searchfdgg in alKey)
                         {
-                            if (key_searchfdgg.Index > posXL && key_searchfdgg.Index < p2nps)
+                            if (key_searchfdgg.Index > posXL && key_searchfdgg.Index < nextLabelIndex)
                             {
-                                p2nps = key_searchfdgg.Index;
+                                nextLabelIndex = key_searchfdgg.Index;
                             }
                         }
-                        if ((p2nps - posXL - strA0165.Length) < getTxt.Length)
+                        if ((nextLabelIndex - posXL - strA0165.Length) < getTxt.Length)
                         {
-                            SQA0165 = getTxt.Substring(posXL + strA0165.Length, p2nps - posXL - strA0165.Length).Replace("：", "").Replace(":", "");
+                            SQA0165 = getTxt.Substring(posXL + strA0165.Length, nextLabelIndex - posXL - strA0165.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (SQA0165.Length > 20)
@@ -3591,19 +3591,19 @@ namespace TelleLia.Resume.RecAnaly
                 string dateNow = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 if (posPhone > 0 && SQA0180.Trim() == "")
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchfdgg in alKey)
                     {
-                        if (key_searchfdgg.Index > posPhone && key_searchfdgg.Index < p2nps && key_searchfdgg.Value != "电话")
+                        if (key_searchfdgg.Index > posPhone && key_searchfdgg.Index < nextLabelIndex && key_searchfdgg.Value != "电话")
                         {
-                            p2nps = key_searchfdgg.Index;
+                            nextLabelIndex = key_searchfdgg.Index;
                         }
                     }
-                    if ((p2nps - posPhone - strPhone.Length) < getTxt.Length)
+                    if ((nextLabelIndex - posPhone - strPhone.Length) < getTxt.Length)
                     {
-                        SQA0180 = getTxt.Substring(posPhone + strPhone.Length, p2nps - posPhone - strPhone.Length).Replace("：", "").Replace(":", "");
+                        SQA0180 = getTxt.Substring(posPhone + strPhone.Length, nextLabelIndex - posPhone - strPhone.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (p2nps == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         SQA0180 = getTxt.Substring(posPhone + strPhone.Length, getTxt.Length - posPhone - strPhone.Length).Replace("：", "").Replace(":", "");
                     }
@@ -3612,59 +3612,59 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (posDWPhone > 0)
                     {
-                        int p2nps = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem key_searchfdgg in alKey)
                         {
-                            if (key_searchfdgg.Index > posDWPhone && key_searchfdgg.Index < p2nps && key_searchfdgg.Value != strA0197)
+                            if (key_searchfdgg.Index > posDWPhone && key_searchfdgg.Index < nextLabelIndex && key_searchfdgg.Value != strA0197)
                             {
-                                p2nps = key_searchfdgg.Index;
+                                nextLabelIndex = key_searchfdgg.Index;
                             }
                         }
-                        if (p2nps == 1000000 || (p2nps - posDWPhone - strDWPhone.Length) > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || (nextLabelIndex - posDWPhone - strDWPhone.Length) > getTxt.Length)
                         {
                             SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, Math.Min(8, getTxt.Length - posDWPhone - strDWPhone.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, p2nps - posDWPhone - strDWPhone.Length).Replace("：", "").Replace(":", "");
+                            SQA0180 = getTxt.Substring(posDWPhone + strDWPhone.Length, nextLabelIndex - posDWPhone - strDWPhone.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (posA0197 > 0)
                     {
-                        int p2nps = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem key_searchfdgg in alKey)
                         {
-                            if (key_searchfdgg.Index > posA0197 && key_searchfdgg.Index < p2nps)
+                            if (key_searchfdgg.Index > posA0197 && key_searchfdgg.Index < nextLabelIndex)
                             {
-                                p2nps = key_searchfdgg.Index;
+                                nextLabelIndex = key_searchfdgg.Index;
                             }
                         }
-                        if (p2nps == 1000000 || (p2nps - posA0197 - strA0197.Length) > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || (nextLabelIndex - posA0197 - strA0197.Length) > getTxt.Length)
                         {
                             SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, Math.Min(8, getTxt.Length - posA0197 - strA0197.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, p2nps - posA0197 - strA0197.Length).Replace("：", "").Replace(":", "");
+                            SQA0180 = getTxt.Substring(posA0197 + strA0197.Length, nextLabelIndex - posA0197 - strA0197.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (posMobilePhone > 0)
                     {
-                        int p2nps = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem key_searchfdgg in alKey)
                         {
-                            if (key_searchfdgg.Index > posMobilePhone && key_searchfdgg.Index < p2nps)
+                            if (key_searchfdgg.Index > posMobilePhone && key_searchfdgg.Index < nextLabelIndex)
                             {
-                                p2nps = key_searchfdgg.Index;
+                                nextLabelIndex = key_searchfdgg.Index;
                             }
                         }
-                        if (p2nps == 1000000 || (p2nps - posMobilePhone - strMobilePhone.Length) > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || (nextLabelIndex - posMobilePhone - strMobilePhone.Length) > getTxt.Length)
                         {
                             SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, Math.Min(11, getTxt.Length - posMobilePhone - strMobilePhone.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, p2nps - posMobilePhone - strMobilePhone.Length).Replace("：", "").Replace(":", "");
+                            SQA0180 = getTxt.Substring(posMobilePhone + strMobilePhone.Length, nextLabelIndex - posMobilePhone - strMobilePhone.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                 }
@@ -3683,81 +3683,81 @@ namespace TelleLia.Resume.RecAnaly
                 string A0117 = "";
                 if (posHukouDi > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchfdgg in alKey)
                     {
-                        if (key_searchfdgg.Index > posHukouDi && key_searchfdgg.Index < p2nps)
+                        if (key_searchfdgg.Index > posHukouDi && key_searchfdgg.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchfdgg.Index;
+                            nextLabelIndex = key_searchfdgg.Index;
                         }
                     }
-                    if (p2nps == 1000000 || (p2nps - posHukouDi - strHukouDi.Length) > getTxt.Length || (p2nps - posHukouDi - strHukouDi.Length) < 0)
+                    if (nextLabelIndex == 1000000 || (nextLabelIndex - posHukouDi - strHukouDi.Length) > getTxt.Length || (nextLabelIndex - posHukouDi - strHukouDi.Length) < 0)
                     {
                         A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, Math.Min(4, getTxt.Length - posHukouDi - strHukouDi.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, p2nps - posHukouDi - strHukouDi.Length).Replace("：", "").Replace(":", "");
+                        A0117 = getTxt.Substring(posHukouDi + strHukouDi.Length, nextLabelIndex - posHukouDi - strHukouDi.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posHK > 0 && posHK > posName)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchfdgg in alKey)
                     {
-                        if (key_searchfdgg.Index > posHK && key_searchfdgg.Index < p2nps)
+                        if (key_searchfdgg.Index > posHK && key_searchfdgg.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchfdgg.Index;
+                            nextLabelIndex = key_searchfdgg.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0117 = getTxt.Substring(posHK + strHK.Length, p2nps - posHK - strHK.Length).Replace("：", "").Replace(":", "");
+                        A0117 = getTxt.Substring(posHK + strHK.Length, nextLabelIndex - posHK - strHK.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posYuanjia > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchfdgg in alKey)
                     {
-                        if (key_searchfdgg.Index > posYuanjia && key_searchfdgg.Index < p2nps)
+                        if (key_searchfdgg.Index > posYuanjia && key_searchfdgg.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchfdgg.Index;
+                            nextLabelIndex = key_searchfdgg.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0117 = getTxt.Substring(posYuanjia + strA0120.Length, p2nps - posYuanjia - strA0120.Length).Replace("：", "").Replace(":", "");
+                        A0117 = getTxt.Substring(posYuanjia + strA0120.Length, nextLabelIndex - posYuanjia - strA0120.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posJG > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchfdgg in alKey)
                     {
-                        if (key_searchfdgg.Index > posJG && key_searchfdgg.Index < p2nps)
+                        if (key_searchfdgg.Index > posJG && key_searchfdgg.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchfdgg.Index;
+                            nextLabelIndex = key_searchfdgg.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0117 = getTxt.Substring(posJG + strJG.Length, p2nps - posJG - strJG.Length).Replace("：", "").Replace(":", "");
+                        A0117 = getTxt.Substring(posJG + strJG.Length, nextLabelIndex - posJG - strJG.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (posHukou > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchfdgg in alKey)
                     {
-                        if (key_searchfdgg.Index > posHukou && key_searchfdgg.Index < p2nps)
+                        if (key_searchfdgg.Index > posHukou && key_searchfdgg.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchfdgg.Index;
+                            nextLabelIndex = key_searchfdgg.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0117 = getTxt.Substring(posHukou + strHukou.Length, p2nps - posHukou - strHukou.Length).Replace("：", "").Replace(":", "");
+                        A0117 = getTxt.Substring(posHukou + strHukou.Length, nextLabelIndex - posHukou - strHukou.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (A0117.Length > 100)
@@ -3779,32 +3779,32 @@ namespace TelleLia.Resume.RecAnaly
                 string a0204 = "";
                 if (posXWdedidian > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posXWdedidian && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posXWdedidian && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        a0202 = getTxt.Substring(posXWdedidian + strXWdedidian.Length, p2nps - posXWdedidian - strXWdedidian.Length).Replace("：", "").Replace(":", "");
+                        a0202 = getTxt.Substring(posXWdedidian + strXWdedidian.Length, nextLabelIndex - posXWdedidian - strXWdedidian.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (posXWtime > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posXWtime && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posXWtime && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        a0205 = getTxt.Substring(posXWtime + strXWtime.Length, p2nps - posXWtime - strXWtime.Length).Replace("：", "").Replace(":", "");
+                        a0205 = getTxt.Substring(posXWtime + strXWtime.Length, nextLabelIndex - posXWtime - strXWtime.Length).Replace("：", "").Replace(":", "");
                     }
                     if (a0205.Length > 20)
                     {
@@ -3813,17 +3813,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (posBearTimeRK > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posBearTimeRK && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posBearTimeRK && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        a0205 = getTxt.Substring(posBearTimeRK + strBearTimeRK.Length, p2nps - posBearTimeRK - strBearTimeRK.Length).Replace("：", "").Replace(":", "");
+                        a0205 = getTxt.Substring(posBearTimeRK + strBearTimeRK.Length, nextLabelIndex - posBearTimeRK - strBearTimeRK.Length).Replace("：", "").Replace(":", "");
                     }
                     if (a0205.Length > 20)
                     {
@@ -3832,32 +3832,32 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (posXWzhineng > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posXWzhineng && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posXWzhineng && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps - posXWzhineng - strXWzhineng.Length > 0 && p2nps - posXWzhineng - strXWzhineng.Length < getTxt.Length)
+                    if (nextLabelIndex - posXWzhineng - strXWzhineng.Length > 0 && nextLabelIndex - posXWzhineng - strXWzhineng.Length < getTxt.Length)
                     {
-                        a0204 = getTxt.Substring(posXWzhineng + strXWzhineng.Length, p2nps - posXWzhineng - strXWzhineng.Length).Replace("：", "").Replace(":", "");
+                        a0204 = getTxt.Substring(posXWzhineng + strXWzhineng.Length, nextLabelIndex - posXWzhineng - strXWzhineng.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (posXWhangye < 0 && posQWHY > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posQWHY && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posQWHY && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000 && p2nps - posQWHY - strA0195.Length > 0)
+                    if (nextLabelIndex != 1000000 && nextLabelIndex - posQWHY - strA0195.Length > 0)
                     {
-                        a0203 = getTxt.Substring(posQWHY + strA0195.Length, p2nps - posQWHY - strA0195.Length).Replace("：", "").Replace(":", "");
+                        a0203 = getTxt.Substring(posQWHY + strA0195.Length, nextLabelIndex - posQWHY - strA0195.Length).Replace("：", "").Replace(":", "");
                         if (a0203.Length > 500)
                         {
                             a0203 = a0203.Substring(0, 500);
@@ -3870,17 +3870,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (posXWdedidian < 0 && posQWGZDD > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posQWGZDD && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posQWGZDD && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000 && p2nps - posQWGZDD - strA0192.Length > 0)
+                    if (nextLabelIndex != 1000000 && nextLabelIndex - posQWGZDD - strA0192.Length > 0)
                     {
-                        a0202 = getTxt.Substring(posQWGZDD + strA0192.Length, p2nps - posQWGZDD - strA0192.Length).Replace("：", "").Replace(":", "");
+                        a0202 = getTxt.Substring(posQWGZDD + strA0192.Length, nextLabelIndex - posQWGZDD - strA0192.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (a0202.Length > 90)
@@ -3889,17 +3889,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (posXWzhineng < 0 && posQWZW > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posQWZW && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posQWZW && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000 && p2nps - posQWZW - strA0191.Length > 0)
+                    if (nextLabelIndex != 1000000 && nextLabelIndex - posQWZW - strA0191.Length > 0)
                     {
-                        a0204 = getTxt.Substring(posQWZW + strA0191.Length, p2nps - posQWZW - strA0191.Length).Replace("：", "").Replace(":", "");
+                        a0204 = getTxt.Substring(posQWZW + strA0191.Length, nextLabelIndex - posQWZW - strA0191.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (a0204.Length > 100)
@@ -3909,17 +3909,17 @@ namespace TelleLia.Resume.RecAnaly
                 string strCompany = "";
                 if (posCompanyRK > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posCompanyRK && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posCompanyRK && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000 && p2nps - posCompanyRK - strCompanyRK.Length > 0)
+                    if (nextLabelIndex != 1000000 && nextLabelIndex - posCompanyRK - strCompanyRK.Length > 0)
                     {
-                        strCompany = getTxt.Substring(posCompanyRK + strCompanyRK.Length, p2nps - posCompanyRK - strCompanyRK.Length).Replace("：", "");
+                        strCompany = getTxt.Substring(posCompanyRK + strCompanyRK.Length, nextLabelIndex - posCompanyRK - strCompanyRK.Length).Replace("：", "");
                         if (strCompany.Length > 99)
                         {
                             strCompany = strCompany.Substring(0, 99);
@@ -3929,17 +3929,17 @@ namespace TelleLia.Resume.RecAnaly
                 string strJob = "";
                 if (posJobName > 0)
                 {
-                    int p2nps = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem key_searchQwGz in alKey)
                     {
-                        if (key_searchQwGz.Index > posJobName && key_searchQwGz.Index < p2nps)
+                        if (key_searchQwGz.Index > posJobName && key_searchQwGz.Index < nextLabelIndex)
                         {
-                            p2nps = key_searchQwGz.Index;
+                            nextLabelIndex = key_searchQwGz.Index;
                         }
                     }
-                    if (p2nps != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        strJob = getTxt.Substring(posJobName + strJobName.Length, p2nps - posJobName - strJobName.Length).Replace("：", "");
+                        strJob = getTxt.Substring(posJobName + strJobName.Length, nextLabelIndex - posJobName - strJobName.Length).Replace("：", "");
                         if (strJob.Length > 140)
                         {
                             strJob = strJob.Substring(0, 140);
@@ -4024,19 +4024,19 @@ namespace TelleLia.Resume.RecAnaly
                             string a0156 = "";
                             if (posWorkjj > 0)
                             {
-                                int p2nps = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem key_searWorkExp in alKey)
                                 {
-                                    if (key_searWorkExp.Index > posWorkjj && key_searWorkExp.Index < p2nps && key_searWorkExp.Value != strA0117 && key_searWorkExp.Value != strA0155)
+                                    if (key_searWorkExp.Index > posWorkjj && key_searWorkExp.Index < nextLabelIndex && key_searWorkExp.Value != strA0117 && key_searWorkExp.Value != strA0155)
                                     {
-                                        p2nps = key_searWorkExp.Index;
+                                        nextLabelIndex = key_searWorkExp.Index;
                                     }
                                 }
-                                if (p2nps != 1000000 && p2nps - posWorkjj - strExperience.Length < exprience.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - posWorkjj - strExperience.Length < exprience.Length)
                                 {
-                                    a0155 = exprience.Substring(posWorkjj + strExperience.Length, p2nps - posWorkjj - strExperience.Length).Replace("'", "''");
+                                    a0155 = exprience.Substring(posWorkjj + strExperience.Length, nextLabelIndex - posWorkjj - strExperience.Length).Replace("'", "''");
                                 }
-                                else if (p2nps == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     a0155 = exprience.Substring(posWorkjj + strExperience.Length, exprience.Length - posWorkjj - strExperience.Length).Replace("'", "''");
                                     if (a0155.Length > 800)
@@ -4047,19 +4047,19 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else if (posexp > 0)
                             {
-                                int p2nps = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem key_searWorkExp in alKey)
                                 {
-                                    if (key_searWorkExp.Index > posexp && key_searWorkExp.Index < p2nps && key_searWorkExp.Value != strA0117 && key_searWorkExp.Value != strA0155)
+                                    if (key_searWorkExp.Index > posexp && key_searWorkExp.Index < nextLabelIndex && key_searWorkExp.Value != strA0117 && key_searWorkExp.Value != strA0155)
                                     {
-                                        p2nps = key_searWorkExp.Index;
+                                        nextLabelIndex = key_searWorkExp.Index;
                                     }
                                 }
-                                if (p2nps != 1000000 && p2nps - posexp - strGzjy.Length < exprience.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - posexp - strGzjy.Length < exprience.Length)
                                 {
-                                    a0155 = exprience.Substring(posexp + strGzjy.Length, p2nps - posexp - strGzjy.Length).Replace("'", "''");
+                                    a0155 = exprience.Substring(posexp + strGzjy.Length, nextLabelIndex - posexp - strGzjy.Length).Replace("'", "''");
                                 }
-                                else if (p2nps == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     a0155 = exprience.Substring(posexp + strGzjy.Length, exprience.Length - posexp - strGzjy.Length).Replace("'", "''");
                                     if (a0155.Length > 800)
@@ -4070,19 +4070,19 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             if (pyy_pos > 0)
                             {
-                                int p2nps = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem key_searEGdegree in alKey)
                                 {
-                                    if (key_searEGdegree.Index > pyy_pos && key_searEGdegree.Index < p2nps && key_searEGdegree.Value != strA0117)
+                                    if (key_searEGdegree.Index > pyy_pos && key_searEGdegree.Index < nextLabelIndex && key_searEGdegree.Value != strA0117)
                                     {
-                                        p2nps = key_searEGdegree.Index;
+                                        nextLabelIndex = key_searEGdegree.Index;
                                     }
                                 }
-                                if (p2nps != 1000000 && p2nps - pyy_pos - strLangInfo.Length < exprience.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - pyy_pos - strLangInfo.Length < exprience.Length)
                                 {
-                                    a0156 = exprience.Substring(pyy_pos + strLangInfo.Length, p2nps - pyy_pos - strLangInfo.Length);
+                                    a0156 = exprience.Substring(pyy_pos + strLangInfo.Length, nextLabelIndex - pyy_pos - strLangInfo.Length);
                                 }
-                                else if (p2nps == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     a0156 = exprience.Substring(pyy_pos + strLangInfo.Length, exprience.Length - pyy_pos - strLangInfo.Length);
                                     if (a0156.Length > 100)

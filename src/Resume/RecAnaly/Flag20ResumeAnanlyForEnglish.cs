@@ -291,19 +291,19 @@ namespace TelleLia.Resume.RecAnaly
                 string fullName = "";
                 if (nameIndex >= 0)
                 {
-                    int val = 1000000;
+                    int nextLabelIndex = 1000000;
                     string valFlag = "";
                     foreach (FlagItem item in arrlist)
                     {
-                        if ((item.Index > nameIndex) && (item.Index < val))
+                        if ((item.Index > nameIndex) && (item.Index < nextLabelIndex))
                         {
-                            val = item.Index;
+                            nextLabelIndex = item.Index;
                             valFlag = item.Value;
                         }
                     }
-                    if (getOldTxt.Length > val - nameIndex - nameFlag.Length)
+                    if (getOldTxt.Length > nextLabelIndex - nameIndex - nameFlag.Length)
                     {
-                        fullName = getOldTxt.Substring(nameIndex + nameFlag.Length, val - nameIndex - nameFlag.Length).Replace("：", "").Replace(":", "");
+                        fullName = getOldTxt.Substring(nameIndex + nameFlag.Length, nextLabelIndex - nameIndex - nameFlag.Length).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
@@ -332,54 +332,54 @@ namespace TelleLia.Resume.RecAnaly
 
                 if (birthdayIndex > 0)
                 {
-                    int val = 1000000;
+                    int nextLabelIndex = 1000000;
                     string valFlag = "";
                     foreach (FlagItem item in arrlist)
                     {
-                        if ((item.Index > birthdayIndex) && (item.Index < val))
+                        if ((item.Index > birthdayIndex) && (item.Index < nextLabelIndex))
                         {
-                            val = item.Index;
+                            nextLabelIndex = item.Index;
                             valFlag = item.Value;
                         }
                     }
-                    if (getOldTxt.Length > val - birthdayIndex - birthdayFlag.Length)
+                    if (getOldTxt.Length > nextLabelIndex - birthdayIndex - birthdayFlag.Length)
                     {
-                        birthday = getOldTxt.Substring(birthdayIndex + birthdayFlag.Length, val - birthdayIndex - birthdayFlag.Length).Replace("：", "").Replace(":", "");
+                        birthday = getOldTxt.Substring(birthdayIndex + birthdayFlag.Length, nextLabelIndex - birthdayIndex - birthdayFlag.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (bornIndex > 0)
                 {
-                    int val = 1000000;
+                    int nextLabelIndex = 1000000;
                     string valFlag = "";
                     foreach (FlagItem item in arrlist)
                     {
-                        if ((item.Index > bornIndex) && (item.Index < val))
+                        if ((item.Index > bornIndex) && (item.Index < nextLabelIndex))
                         {
-                            val = item.Index;
+                            nextLabelIndex = item.Index;
                             valFlag = item.Value;
                         }
                     }
-                    if (getOldTxt.Length > val - bornIndex - bornFlag.Length)
+                    if (getOldTxt.Length > nextLabelIndex - bornIndex - bornFlag.Length)
                     {
-                        birthday = getOldTxt.Substring(bornIndex + bornFlag.Length, val - bornIndex - bornFlag.Length).Replace("：", "").Replace(":", "");
+                        birthday = getOldTxt.Substring(bornIndex + bornFlag.Length, nextLabelIndex - bornIndex - bornFlag.Length).Replace("：", "").Replace(":", "");
                     }
 
                 }
                 else if (birthday2Index > 0)
                 {
-                    int val = 1000000;
+                    int nextLabelIndex = 1000000;
                     string valFlag = "";
                     foreach (FlagItem item in arrlist)
                     {
-                        if ((item.Index > birthday2Index) && (item.Index < val))
+                        if ((item.Index > birthday2Index) && (item.Index < nextLabelIndex))
                         {
-                            val = item.Index;
+                            nextLabelIndex = item.Index;
                             valFlag = item.Value;
                         }
                     }
-                    if (getOldTxt.Length > val - birthday2Index - birthdayFlag2.Length)
+                    if (getOldTxt.Length > nextLabelIndex - birthday2Index - birthdayFlag2.Length)
                     {
-                        birthday = getOldTxt.Substring(birthday2Index + birthdayFlag2.Length, val - birthday2Index - birthdayFlag2.Length).Replace("：", "").Replace(":", "");
+                        birthday = getOldTxt.Substring(birthday2Index + birthdayFlag2.Length, nextLabelIndex - birthday2Index - birthdayFlag2.Length).Replace("：", "").Replace(":", "");
                     }
 
                 }
@@ -605,19 +605,19 @@ namespace TelleLia.Resume.RecAnaly
 
                 if (desiredpositionIndex < 0 && wjhIndex > 0)
                 {
-                    int val = 1000000;
+                    int nextLabelIndex = 1000000;
                     string valFlag = "";
                     foreach (FlagItem item in arrlist)
                     {
-                        if ((item.Index > wjhIndex) && (item.Index < val))
+                        if ((item.Index > wjhIndex) && (item.Index < nextLabelIndex))
                         {
-                            val = item.Index;
+                            nextLabelIndex = item.Index;
                             valFlag = item.Value;
                         }
                     }
-                    if (val != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        dangqianzhiwei = getOldTxt.Substring(wjhIndex + wjhFlag.Length, val - wjhIndex - wjhFlag.Length).Replace("：", "").Replace(":", "");
+                        dangqianzhiwei = getOldTxt.Substring(wjhIndex + wjhFlag.Length, nextLabelIndex - wjhIndex - wjhFlag.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
@@ -728,21 +728,21 @@ namespace TelleLia.Resume.RecAnaly
 
                             if (zhuantiIndex > 0)
                             {
-                                int val = 1000000;
+                                int nextLabelIndex = 1000000;
                                 string valFlag = "";
                                 foreach (FlagItem item in arrlist)
                                 {
-                                    if ((item.Index > zhuantiIndex) && (item.Index < val) && (item.Value != zhuzhichusuoFlag))
+                                    if ((item.Index > zhuantiIndex) && (item.Index < nextLabelIndex) && (item.Value != zhuzhichusuoFlag))
                                     {
-                                        val = item.Index;
+                                        nextLabelIndex = item.Index;
                                         valFlag = item.Value;
                                     }
                                 }
-                                if (val != 1000000 && (val - zhuantiIndex - workResumeFlag.Length) < value2.Length)
+                                if (nextLabelIndex != 1000000 && (nextLabelIndex - zhuantiIndex - workResumeFlag.Length) < value2.Length)
                                 {
-                                    prostr = value2.Substring(zhuantiIndex + workResumeFlag.Length, val - zhuantiIndex - workResumeFlag.Length).Replace("'", "''");
+                                    prostr = value2.Substring(zhuantiIndex + workResumeFlag.Length, nextLabelIndex - zhuantiIndex - workResumeFlag.Length).Replace("'", "''");
                                 }
-                                else if (val == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     prostr = value2.Substring(zhuantiIndex + workResumeFlag.Length, value2.Length - zhuantiIndex - workResumeFlag.Length).Replace("'", "''");
                                     if (prostr.Length > 800)
@@ -753,13 +753,13 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else if (selfIndex > 0)
                             {
-                                int val = 1000000;
+                                int nextLabelIndex = 1000000;
                                 string valFlag = "";
                                 foreach (FlagItem item in arrlist)
                                 {
-                                    if ((item.Index > selfIndex) && (item.Index < val) && (item.Value != zhuzhichusuoFlag))
+                                    if ((item.Index > selfIndex) && (item.Index < nextLabelIndex) && (item.Value != zhuzhichusuoFlag))
                                     {
-                                        val = item.Index;
+                                        nextLabelIndex = item.Index;
                                         valFlag = item.Value;
                                     }
                                 }
@@ -769,21 +769,21 @@ namespace TelleLia.Resume.RecAnaly
 
                             if (languageIndex > 0)
                             {
-                                int val = 1000000;
+                                int nextLabelIndex = 1000000;
                                 string valFlag = "";
                                 foreach (FlagItem item in arrlist)
                                 {
-                                    if ((item.Index > languageIndex) && (item.Index < val) && (item.Value != zhuzhichusuoFlag))
+                                    if ((item.Index > languageIndex) && (item.Index < nextLabelIndex) && (item.Value != zhuzhichusuoFlag))
                                     {
-                                        val = item.Index;
+                                        nextLabelIndex = item.Index;
                                         valFlag = item.Value;
                                     }
                                 }
-                                if (val != 1000000 && (val - languageIndex - languageskillsFlag.Length) < value2.Length)
+                                if (nextLabelIndex != 1000000 && (nextLabelIndex - languageIndex - languageskillsFlag.Length) < value2.Length)
                                 {
-                                    prostr1 = value2.Substring(languageIndex + languageskillsFlag.Length, val - languageIndex - languageskillsFlag.Length).Replace("'", "''");
+                                    prostr1 = value2.Substring(languageIndex + languageskillsFlag.Length, nextLabelIndex - languageIndex - languageskillsFlag.Length).Replace("'", "''");
                                 }
-                                else if (val == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     prostr1 = value2.Substring(languageIndex + languageskillsFlag.Length, value2.Length - languageIndex - languageskillsFlag.Length).Replace("'", "''");
                                     if (prostr1.Length > 100)
@@ -1211,19 +1211,19 @@ namespace TelleLia.Resume.RecAnaly
             string fullName = "";
             if (nameIndex >= 0)
             {
-                int val = 1000000;
+                int nextLabelIndex = 1000000;
                 string valFlag = "";
                 foreach (FlagItem item in arrlist)
                 {
-                    if ((item.Index > nameIndex) && (item.Index < val))
+                    if ((item.Index > nameIndex) && (item.Index < nextLabelIndex))
                     {
-                        val = item.Index;
+                        nextLabelIndex = item.Index;
                         valFlag = item.Value;
                     }
                 }
-                if (getTxt.Length > val - nameIndex - nameFlag.Length)
+                if (getTxt.Length > nextLabelIndex - nameIndex - nameFlag.Length)
                 {
-                    fullName = getTxt.Substring(nameIndex + nameFlag.Length, val - nameIndex - nameFlag.Length).Replace("：", "").Replace(":", "");
+                    fullName = getTxt.Substring(nameIndex + nameFlag.Length, nextLabelIndex - nameIndex - nameFlag.Length).Replace("：", "").Replace(":", "");
                 }
                 else
                 {
@@ -1245,54 +1245,54 @@ namespace TelleLia.Resume.RecAnaly
 
             if (birthday1Index > 0)
             {
-                int val = 1000000;
+                int nextLabelIndex = 1000000;
                 string valFlag = "";
                 foreach (FlagItem item in arrlist)
                 {
-                    if ((item.Index > birthday1Index) && (item.Index < val))
+                    if ((item.Index > birthday1Index) && (item.Index < nextLabelIndex))
                     {
-                        val = item.Index;
+                        nextLabelIndex = item.Index;
                         valFlag = item.Value;
                     }
                 }
-                if (getTxt.Length > val - birthday1Index - birthdayFlag.Length)
+                if (getTxt.Length > nextLabelIndex - birthday1Index - birthdayFlag.Length)
                 {
-                    birthday = getTxt.Substring(birthday1Index + birthdayFlag.Length, val - birthday1Index - birthdayFlag.Length).Replace("：", "").Replace(":", "");
+                    birthday = getTxt.Substring(birthday1Index + birthdayFlag.Length, nextLabelIndex - birthday1Index - birthdayFlag.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (birthday2Index > 0)
             {
-                int val = 1000000;
+                int nextLabelIndex = 1000000;
                 string valFlag = "";
                 foreach (FlagItem item in arrlist)
                 {
-                    if ((item.Index > birthday2Index) && (item.Index < val))
+                    if ((item.Index > birthday2Index) && (item.Index < nextLabelIndex))
                     {
-                        val = item.Index;
+                        nextLabelIndex = item.Index;
                         valFlag = item.Value;
                     }
                 }
-                if (getTxt.Length > val - birthday2Index - birthday2Flag.Length)
+                if (getTxt.Length > nextLabelIndex - birthday2Index - birthday2Flag.Length)
                 {
-                    birthday = getTxt.Substring(birthday2Index + birthday2Flag.Length, val - birthday2Index - birthday2Flag.Length).Replace("：", "").Replace(":", "");
+                    birthday = getTxt.Substring(birthday2Index + birthday2Flag.Length, nextLabelIndex - birthday2Index - birthday2Flag.Length).Replace("：", "").Replace(":", "");
                 }
 
             }
             else if (dateofbornIndex > 0)
             {
-                int val = 1000000;
+                int nextLabelIndex = 1000000;
                 string valFlag = "";
                 foreach (FlagItem item in arrlist)
                 {
-                    if ((item.Index > dateofbornIndex) && (item.Index < val))
+                    if ((item.Index > dateofbornIndex) && (item.Index < nextLabelIndex))
                     {
-                        val = item.Index;
+                        nextLabelIndex = item.Index;
                         valFlag = item.Value;
                     }
                 }
-                if (getTxt.Length > val - dateofbornIndex - dateofbornFlag.Length)
+                if (getTxt.Length > nextLabelIndex - dateofbornIndex - dateofbornFlag.Length)
                 {
-                    birthday = getTxt.Substring(dateofbornIndex + dateofbornFlag.Length, val - dateofbornIndex - dateofbornFlag.Length).Replace("：", "").Replace(":", "");
+                    birthday = getTxt.Substring(dateofbornIndex + dateofbornFlag.Length, nextLabelIndex - dateofbornIndex - dateofbornFlag.Length).Replace("：", "").Replace(":", "");
                 }
 
             }
@@ -1520,19 +1520,19 @@ namespace TelleLia.Resume.RecAnaly
             string dangqianzhiwei = "";
             if (desiredpositionIndex < 0 && wjhIndex > 0)
             {
-                int val = 1000000;
+                int nextLabelIndex = 1000000;
                 string valFlag = "";
                 foreach (FlagItem item in arrlist)
                 {
-                    if ((item.Index > wjhIndex) && (item.Index < val))
+                    if ((item.Index > wjhIndex) && (item.Index < nextLabelIndex))
                     {
-                        val = item.Index;
+                        nextLabelIndex = item.Index;
                         valFlag = item.Value;
                     }
                 }
-                if (val != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    dangqianzhiwei = getTxt.Substring(wjhIndex + wjhFlag.Length, val - wjhIndex - wjhFlag.Length).Replace("：", "").Replace(":", "");
+                    dangqianzhiwei = getTxt.Substring(wjhIndex + wjhFlag.Length, nextLabelIndex - wjhIndex - wjhFlag.Length).Replace("：", "").Replace(":", "");
                 }
             }
 
@@ -1647,21 +1647,21 @@ namespace TelleLia.Resume.RecAnaly
 
                         if (workResumeIndex2 > 0)
                         {
-                            int val = 1000000;
+                            int nextLabelIndex = 1000000;
                             string valFlag = "";
                             foreach (FlagItem item in arrlist)
                             {
-                                if ((item.Index > workResumeIndex2) && (item.Index < val) && (item.Value != zhuzhichusuoFlag))
+                                if ((item.Index > workResumeIndex2) && (item.Index < nextLabelIndex) && (item.Value != zhuzhichusuoFlag))
                                 {
-                                    val = item.Index;
+                                    nextLabelIndex = item.Index;
                                     valFlag = item.Value;
                                 }
                             }
-                            if (val != 1000000 && (val - workResumeIndex2 - workResumeFlag2.Length) < value2.Length)
+                            if (nextLabelIndex != 1000000 && (nextLabelIndex - workResumeIndex2 - workResumeFlag2.Length) < value2.Length)
                             {
-                                prostr = value2.Substring(workResumeIndex2 + workResumeFlag2.Length, val - workResumeIndex2 - workResumeFlag2.Length).Replace("'", "''");
+                                prostr = value2.Substring(workResumeIndex2 + workResumeFlag2.Length, nextLabelIndex - workResumeIndex2 - workResumeFlag2.Length).Replace("'", "''");
                             }
-                            else if (val == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 prostr = value2.Substring(workResumeIndex2 + workResumeFlag2.Length, value2.Length - workResumeIndex2 - workResumeFlag2.Length).Replace("'", "''");
                                 if (prostr.Length > 800)
@@ -1672,21 +1672,21 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         else if (expIndex > 0)
                         {
-                            int val = 1000000;
+                            int nextLabelIndex = 1000000;
                             string valFlag = "";
                             foreach (FlagItem item in arrlist)
                             {
-                                if ((item.Index > expIndex) && (item.Index < val) && (item.Value != zhuzhichusuoFlag))
+                                if ((item.Index > expIndex) && (item.Index < nextLabelIndex) && (item.Value != zhuzhichusuoFlag))
                                 {
-                                    val = item.Index;
+                                    nextLabelIndex = item.Index;
                                     valFlag = item.Value;
                                 }
                             }
-                            if (val != 1000000 && (val - expIndex - expFlag.Length) < value2.Length)
+                            if (nextLabelIndex != 1000000 && (nextLabelIndex - expIndex - expFlag.Length) < value2.Length)
                             {
-                                prostr = value2.Substring(expIndex + expFlag.Length, val - expIndex - expFlag.Length).Replace("'", "''");
+                                prostr = value2.Substring(expIndex + expFlag.Length, nextLabelIndex - expIndex - expFlag.Length).Replace("'", "''");
                             }
-                            else if (val == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 prostr = value2.Substring(expIndex + expFlag.Length, value2.Length - expIndex - expFlag.Length).Replace("'", "''");
                                 if (prostr.Length > 800)
@@ -1699,21 +1699,21 @@ namespace TelleLia.Resume.RecAnaly
 
                         if (languageIndex > 0)
                         {
-                            int val = 1000000;
+                            int nextLabelIndex = 1000000;
                             string valFlag = "";
                             foreach (FlagItem item in arrlist)
                             {
-                                if ((item.Index > languageIndex) && (item.Index < val) && (item.Value != zhuzhichusuoFlag))
+                                if ((item.Index > languageIndex) && (item.Index < nextLabelIndex) && (item.Value != zhuzhichusuoFlag))
                                 {
-                                    val = item.Index;
+                                    nextLabelIndex = item.Index;
                                     valFlag = item.Value;
                                 }
                             }
-                            if (val != 1000000 && (val - languageIndex - languageskillsFlag.Length) < value2.Length)
+                            if (nextLabelIndex != 1000000 && (nextLabelIndex - languageIndex - languageskillsFlag.Length) < value2.Length)
                             {
-                                prostr1 = value2.Substring(languageIndex + languageskillsFlag.Length, val - languageIndex - languageskillsFlag.Length).Replace("'", "''");
+                                prostr1 = value2.Substring(languageIndex + languageskillsFlag.Length, nextLabelIndex - languageIndex - languageskillsFlag.Length).Replace("'", "''");
                             }
-                            else if (val == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 prostr1 = value2.Substring(languageIndex + languageskillsFlag.Length, value2.Length - languageIndex - languageskillsFlag.Length).Replace("'", "''");
                                 if (prostr1.Length > 100)

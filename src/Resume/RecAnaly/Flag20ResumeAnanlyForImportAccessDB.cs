@@ -412,19 +412,19 @@ namespace TelleLia.Resume.RecAnaly
                 string strA0101_9 = "";
                 if (intA0101 >= 0)
                 {
-                    int i2 = 1000000;
+                    int nextLabelIndex = 1000000;
                     string strname = "";
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0101 && Item.Index < i2)
+                        if (Item.Index > intA0101 && Item.Index < nextLabelIndex)
                         {
-                            i2 = Item.Index;
+                            nextLabelIndex = Item.Index;
                             strname = Item.Value;
                         }
                     }
-                    if (getTxt.Length > i2 - intA0101 - strA0101.Length)
+                    if (getTxt.Length > nextLabelIndex - intA0101 - strA0101.Length)
                     {
-                        strA0101_9 = getTxt.Substring(intA0101 + strA0101.Length, i2 - intA0101 - strA0101.Length).Replace("：", "").Replace(":", "");
+                        strA0101_9 = getTxt.Substring(intA0101 + strA0101.Length, nextLabelIndex - intA0101 - strA0101.Length).Replace("：", "").Replace(":", "");
                     }
                     if (strA0101_9.Length > 3 && strname != strA0104)
                     {
@@ -445,52 +445,52 @@ namespace TelleLia.Resume.RecAnaly
                 string strA0107_A1 = "";
                 if (intA0115 > 0)
                 {
-                    int i2 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0115 && Item.Index < i2)
+                        if (Item.Index > intA0115 && Item.Index < nextLabelIndex)
                         {
-                            i2 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (getTxt.Length > i2 - intA0115 - strA0115.Length)
+                    if (getTxt.Length > nextLabelIndex - intA0115 - strA0115.Length)
                     {
-                        strA0107_A1 = getTxt.Substring(intA0115 + strA0115.Length, i2 - intA0115 - strA0115.Length).Replace("：", "").Replace(":", "");
+                        strA0107_A1 = getTxt.Substring(intA0115 + strA0115.Length, nextLabelIndex - intA0115 - strA0115.Length).Replace("：", "").Replace(":", "");
 
                     }
                 }
                 else if (intA0115A > 0)
                 {
-                    int i2 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0115A && Item.Index < i2)
+                        if (Item.Index > intA0115A && Item.Index < nextLabelIndex)
                         {
-                            i2 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (getTxt.Length > i2 - intA0115A - strA0115A.Length)
+                    if (getTxt.Length > nextLabelIndex - intA0115A - strA0115A.Length)
                     {
-                        strA0107_A1 = getTxt.Substring(intA0115A + strA0115A.Length, i2 - intA0115A - strA0115A.Length).Replace("：", "").Replace(":", "");
+                        strA0107_A1 = getTxt.Substring(intA0115A + strA0115A.Length, nextLabelIndex - intA0115A - strA0115A.Length).Replace("：", "").Replace(":", "");
 
                     }
                 }
                 else if (intA0115B > 0)
                 {
-                    int i2 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0115B && Item.Index < i2)
+                        if (Item.Index > intA0115B && Item.Index < nextLabelIndex)
                         {
-                            i2 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (getTxt.Length > i2 - intA0115B - strA0115B.Length)
+                    if (getTxt.Length > nextLabelIndex - intA0115B - strA0115B.Length)
                     {
-                        strA0107_A1 = getTxt.Substring(intA0115B + strA0115B.Length, i2 - intA0115B - strA0115B.Length).Replace("：", "").Replace(":", "");
+                        strA0107_A1 = getTxt.Substring(intA0115B + strA0115B.Length, nextLabelIndex - intA0115B - strA0115B.Length).Replace("：", "").Replace(":", "");
 
                     }
                 }
@@ -572,32 +572,32 @@ namespace TelleLia.Resume.RecAnaly
                 string strA0112_B = "";
                 if (intA0107 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0107 && Item.Index < i1 && Item.Value != strA0104_1)
+                        if (Item.Index > intA0107 && Item.Index < nextLabelIndex && Item.Value != strA0104_1)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
                     }
-                    if (getTxt.Length > i1 - intA0107 - strA0107.Length)
+                    if (getTxt.Length > nextLabelIndex - intA0107 - strA0107.Length)
                     {
-                        strA0112_B = getTxt.Substring(intA0107 + strA0107.Length, i1 - intA0107 - strA0107.Length).Replace("：", "").Replace(":", "");
+                        strA0112_B = getTxt.Substring(intA0107 + strA0107.Length, nextLabelIndex - intA0107 - strA0107.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (intA0107_8 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0107_8 && Item.Index < i1)
+                        if (Item.Index > intA0107_8 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
                     }
-                    if (getTxt.Length > i1 - intA0107_8 - strA0107_8.Length)
+                    if (getTxt.Length > nextLabelIndex - intA0107_8 - strA0107_8.Length)
                     {
-                        strA0112_B = getTxt.Substring(intA0107_8 + strA0107_8.Length, i1 - intA0107_8 - strA0107_8.Length).Replace("：", "").Replace(":", "");
+                        strA0112_B = getTxt.Substring(intA0107_8 + strA0107_8.Length, nextLabelIndex - intA0107_8 - strA0107_8.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (strA0112_B.Length > 50)
@@ -610,18 +610,18 @@ namespace TelleLia.Resume.RecAnaly
                 strA0117_B = GetnianxianJob(getTxt);
                 if (strA0117_B.Trim() == "" && intA0117 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0117 && Item.Index < i1)
+                        if (Item.Index > intA0117 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        strA0117_B = getTxt.Substring(intA0117 + strA0117.Length, i1 - intA0117 - strA0117.Length).Replace("：", "").Replace(":", "");
+                        strA0117_B = getTxt.Substring(intA0117 + strA0117.Length, nextLabelIndex - intA0117 - strA0117.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (strA0117_B.Trim() == "")
@@ -641,18 +641,18 @@ namespace TelleLia.Resume.RecAnaly
                 string strA0122_B1 = "";
                 if (intA0122 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0122 && Item.Index < i1)
+                        if (Item.Index > intA0122 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 - intA0122 - strA0122.Length < getTxt.Length)
+                    if (nextLabelIndex - intA0122 - strA0122.Length < getTxt.Length)
                     {
-                        strA0122_B1 = getTxt.Substring(intA0122 + strA0122.Length, i1 - intA0122 - strA0122.Length).Replace("：", "").Replace(":", "");
+                        strA0122_B1 = getTxt.Substring(intA0122 + strA0122.Length, nextLabelIndex - intA0122 - strA0122.Length).Replace("：", "").Replace(":", "");
                         if (strA0122_B1.Length > 50)
                         {
                             strA0122_B1 = strA0122_B1.Substring(0, 50);
@@ -663,22 +663,22 @@ namespace TelleLia.Resume.RecAnaly
                 string strA0110_F = "";
                 if (intA0111_6 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0111_6 && Item.Index < i1
+                        if (Item.Index > intA0111_6 && Item.Index < nextLabelIndex
                             && Item.Value != strA0111_5
                             && Item.Value != strA0111_7)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 - intA0111_6 - strA0111_6.Length < getTxt.Length)
+                    if (nextLabelIndex - intA0111_6 - strA0111_6.Length < getTxt.Length)
                     {
-                        strA0110_F = getTxt.Substring(intA0111_6 + strA0111_6.Length, i1 - intA0111_6 - strA0111_6.Length).Replace("：", "").Replace(":", "");
+                        strA0110_F = getTxt.Substring(intA0111_6 + strA0111_6.Length, nextLabelIndex - intA0111_6 - strA0111_6.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (i1 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         strA0110_F = getTxt.Substring(intA0111_6 + strA0111_6.Length, getTxt.Length - intA0111_6 - strA0111_6.Length).Replace("'", "''");
                         if (strA0110_F.Length > 400)
@@ -690,21 +690,21 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (intA0110 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0110 && Item.Index < i1
+                        if (Item.Index > intA0110 && Item.Index < nextLabelIndex
                                 && Item.Value != strA0111_5)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 - intA0110 - strA0110.Length < getTxt.Length)
+                    if (nextLabelIndex - intA0110 - strA0110.Length < getTxt.Length)
                     {
-                        strA0110_F = getTxt.Substring(intA0110 + strA0110.Length, i1 - intA0110 - strA0110.Length).Replace("：", "").Replace(":", "");
+                        strA0110_F = getTxt.Substring(intA0110 + strA0110.Length, nextLabelIndex - intA0110 - strA0110.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (i1 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         strA0110_F = getTxt.Substring(intA0110 + strA0110.Length, getTxt.Length - intA0110 - strA0110.Length).Replace("'", "''");
                         if (strA0110_F.Length > 400)
@@ -716,21 +716,21 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (intA0125_10 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0125_10 && Item.Index < i1
+                        if (Item.Index > intA0125_10 && Item.Index < nextLabelIndex
                                 && Item.Value != strA0111_5)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 - intA0125_10 - strA0125_10.Length < getTxt.Length)
+                    if (nextLabelIndex - intA0125_10 - strA0125_10.Length < getTxt.Length)
                     {
-                        strA0110_F = getTxt.Substring(intA0125_10 + strA0125_10.Length, i1 - intA0125_10 - strA0125_10.Length).Replace("：", "").Replace(":", "");
+                        strA0110_F = getTxt.Substring(intA0125_10 + strA0125_10.Length, nextLabelIndex - intA0125_10 - strA0125_10.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (i1 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         strA0110_F = getTxt.Substring(intA0125_10 + strA0125_10.Length, getTxt.Length - intA0125_10 - strA0125_10.Length).Replace("'", "''");
                         if (strA0110_F.Length > 400)
@@ -755,33 +755,33 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (intA0111_4 > 0)
                     {
-                        int i1 = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem Item in TxtFlags)
                         {
-                            if (Item.Index > intA0111_4 && Item.Index < i1 && Item.Value != strA0111_5)
+                            if (Item.Index > intA0111_4 && Item.Index < nextLabelIndex && Item.Value != strA0111_5)
                             {
-                                i1 = Item.Index;
+                                nextLabelIndex = Item.Index;
                             }
 
                         }
-                        if (i1 != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            strA0111_7_Value = getTxt.Substring(intA0111_4 + strA0111_4.Length, i1 - intA0111_4 - strA0111_4.Length).Replace("：", "").Replace(":", "");
+                            strA0111_7_Value = getTxt.Substring(intA0111_4 + strA0111_4.Length, nextLabelIndex - intA0111_4 - strA0111_4.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (intA0111_2 > 0)
                     {
-                        int i1 = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem Item in TxtFlags)
                         {
-                            if (Item.Index > intA0111_2 && Item.Index < i1)
+                            if (Item.Index > intA0111_2 && Item.Index < nextLabelIndex)
                             {
-                                i1 = Item.Index;
+                                nextLabelIndex = Item.Index;
                             }
                         }
-                        if (i1 - intA0111_2 - strA0111_2.Length < getTxt.Length)
+                        if (nextLabelIndex - intA0111_2 - strA0111_2.Length < getTxt.Length)
                         {
-                            strA0111_7_Value = getTxt.Substring(intA0111_2 + strA0111_2.Length, i1 - intA0111_2 - strA0111_2.Length).Replace("：", "").Replace(":", "");
+                            strA0111_7_Value = getTxt.Substring(intA0111_2 + strA0111_2.Length, nextLabelIndex - intA0111_2 - strA0111_2.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (strA0111_7_Value.Length > 20)
@@ -796,20 +796,20 @@ namespace TelleLia.Resume.RecAnaly
 
                 if (intA0107_3 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0107_3 && Item.Index < i1 && Item.Value != strA0107_7 )
+                        if (Item.Index > intA0107_3 && Item.Index < nextLabelIndex && Item.Value != strA0107_7 )
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 - intA0107_3 - strA0107_3.Length < getTxt.Length)
+                    if (nextLabelIndex - intA0107_3 - strA0107_3.Length < getTxt.Length)
                     {
-                        strA0107_H = getTxt.Substring(intA0107_3 + strA0107_3.Length, i1 - intA0107_3 - strA0107_3.Length).Replace("：", "").Replace(":", "");
+                        strA0107_H = getTxt.Substring(intA0107_3 + strA0107_3.Length, nextLabelIndex - intA0107_3 - strA0107_3.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (i1 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         strA0107_H = getTxt.Substring(intA0107_3 + strA0107_3.Length, getTxt.Length - intA0107_3 - strA0107_3.Length).Replace("：", "").Replace(":", "");                        
                     }
@@ -818,62 +818,62 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (intA0107_4 > 0)
                     {
-                        int i1 = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem Item in TxtFlags)
                         {
-                            if (Item.Index > intA0107_4 && Item.Index < i1 && Item.Value != strA0107_7)
+                            if (Item.Index > intA0107_4 && Item.Index < nextLabelIndex && Item.Value != strA0107_7)
                             {
-                                i1 = Item.Index;
+                                nextLabelIndex = Item.Index;
                             }
 
                         }
-                        if (i1 == 1000000 || i1 - intA0107_4 - strA0107_4.Length > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || nextLabelIndex - intA0107_4 - strA0107_4.Length > getTxt.Length)
                         {
                             strA0107_H = getTxt.Substring(intA0107_4 + strA0107_4.Length, Math.Min(8, getTxt.Length - intA0107_4 - strA0107_4.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            strA0107_H = getTxt.Substring(intA0107_4 + strA0107_4.Length, i1 - intA0107_4 - strA0107_4.Length).Replace("：", "").Replace(":", "");
+                            strA0107_H = getTxt.Substring(intA0107_4 + strA0107_4.Length, nextLabelIndex - intA0107_4 - strA0107_4.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (intA0107_7 > 0)
                     {
-                        int i1 = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem Item in TxtFlags)
                         {
-                            if (Item.Index > intA0107_7 && Item.Index < i1)
+                            if (Item.Index > intA0107_7 && Item.Index < nextLabelIndex)
                             {
-                                i1 = Item.Index;
+                                nextLabelIndex = Item.Index;
                             }
 
                         }
-                        if (i1 == 1000000 || i1 - intA0107_7 - strA0107_7.Length > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || nextLabelIndex - intA0107_7 - strA0107_7.Length > getTxt.Length)
                         {
                             strA0107_H = getTxt.Substring(intA0107_7 + strA0107_7.Length, Math.Min(8, getTxt.Length - intA0107_7 - strA0107_7.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            strA0107_H = getTxt.Substring(intA0107_7 + strA0107_7.Length, i1 - intA0107_7 - strA0107_7.Length).Replace("：", "").Replace(":", "");
+                            strA0107_H = getTxt.Substring(intA0107_7 + strA0107_7.Length, nextLabelIndex - intA0107_7 - strA0107_7.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (intA0107_B > 0)
                     {
-                        int i1 = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem Item in TxtFlags)
                         {
-                            if (Item.Index > intA0107_B && Item.Index < i1)
+                            if (Item.Index > intA0107_B && Item.Index < nextLabelIndex)
                             {
-                                i1 = Item.Index;
+                                nextLabelIndex = Item.Index;
                             }
 
                         }
-                        if (i1 == 1000000 || i1 - intA0107_B - strA0107_B.Length > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || nextLabelIndex - intA0107_B - strA0107_B.Length > getTxt.Length)
                         {
                             strA0107_H = getTxt.Substring(intA0107_B + strA0107_B.Length, Math.Min(11, getTxt.Length - intA0107_B - strA0107_B.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            strA0107_H = getTxt.Substring(intA0107_B + strA0107_B.Length, i1 - intA0107_B - strA0107_B.Length).Replace("：", "").Replace(":", "");
+                            strA0107_H = getTxt.Substring(intA0107_B + strA0107_B.Length, nextLabelIndex - intA0107_B - strA0107_B.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (strA0107_H.Trim() == "")
@@ -897,86 +897,86 @@ namespace TelleLia.Resume.RecAnaly
                 string strA0101_H = "";
                 if (intA0125_9 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0125_9 && Item.Index < i1)
+                        if (Item.Index > intA0125_9 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 == 1000000 || i1 - intA0125_9 - strA0125_9.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - intA0125_9 - strA0125_9.Length > getTxt.Length)
                     {
                         strA0101_H = getTxt.Substring(intA0125_9 + strA0125_9.Length, Math.Min(4, getTxt.Length - intA0125_9 - strA0125_9.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        strA0101_H = getTxt.Substring(intA0125_9 + strA0125_9.Length, i1 - intA0125_9 - strA0125_9.Length).Replace("：", "").Replace(":", "");
+                        strA0101_H = getTxt.Substring(intA0125_9 + strA0125_9.Length, nextLabelIndex - intA0125_9 - strA0125_9.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (intA0125 > 0 && intA0125 > intA0101)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0125 && Item.Index < i1)
+                        if (Item.Index > intA0125 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        strA0101_H = getTxt.Substring(intA0125 + strA0125.Length, i1 - intA0125 - strA0125.Length).Replace("：", "").Replace(":", "");
+                        strA0101_H = getTxt.Substring(intA0125 + strA0125.Length, nextLabelIndex - intA0125 - strA0125.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (intA0101_3 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0101_3 && Item.Index < i1)
+                        if (Item.Index > intA0101_3 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        strA0101_H = getTxt.Substring(intA0101_3 + strA0101_3.Length, i1 - intA0101_3 - strA0101_3.Length).Replace("：", "").Replace(":", "");
+                        strA0101_H = getTxt.Substring(intA0101_3 + strA0101_3.Length, nextLabelIndex - intA0101_3 - strA0101_3.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (intA0101_5 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0101_5 && Item.Index < i1)
+                        if (Item.Index > intA0101_5 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        strA0101_H = getTxt.Substring(intA0101_5 + strA0101_5.Length, i1 - intA0101_5 - strA0101_5.Length).Replace("：", "").Replace(":", "");
+                        strA0101_H = getTxt.Substring(intA0101_5 + strA0101_5.Length, nextLabelIndex - intA0101_5 - strA0101_5.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (intA0101_7 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0101_7 && Item.Index < i1)
+                        if (Item.Index > intA0101_7 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        strA0101_H = getTxt.Substring(intA0101_7 + strA0101_7.Length, i1 - intA0101_7 - strA0101_7.Length).Replace("：", "").Replace(":", "");
+                        strA0101_H = getTxt.Substring(intA0101_7 + strA0101_7.Length, nextLabelIndex - intA0101_7 - strA0101_7.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (strA0101_H.Length > 100)
@@ -1001,48 +1001,48 @@ namespace TelleLia.Resume.RecAnaly
                 if (intA0113_1 > 0)
                 {
 
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0113_1 && Item.Index < i1)
+                        if (Item.Index > intA0113_1 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
                     }
-                    if (i1 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        strA0112 = getTxt.Substring(intA0113_1 + strA0113_1.Length, i1 - intA0113_1 - strA0113_1.Length).Replace("：", "").Replace(":", "");
+                        strA0112 = getTxt.Substring(intA0113_1 + strA0113_1.Length, nextLabelIndex - intA0113_1 - strA0113_1.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (intA0122_5 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0122_5 && Item.Index < i1)
+                        if (Item.Index > intA0122_5 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
                     }
-                    if (i1 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        strA0122_34 = getTxt.Substring(intA0122_5 + strA0122_5.Length, i1 - intA0122_5 - strA0122_5.Length).Replace("：", "").Replace(":", "");
+                        strA0122_34 = getTxt.Substring(intA0122_5 + strA0122_5.Length, nextLabelIndex - intA0122_5 - strA0122_5.Length).Replace("：", "").Replace(":", "");
                     }
 
                 }
                 if (intA0122_6 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0122_6 && Item.Index < i1)
+                        if (Item.Index > intA0122_6 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
                     }
-                    if (i1 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        strA0122_65 = getTxt.Substring(intA0122_6 + strA0122_6.Length, i1 - intA0122_6 - strA0122_6.Length).Replace("：", "").Replace(":", "");
+                        strA0122_65 = getTxt.Substring(intA0122_6 + strA0122_6.Length, nextLabelIndex - intA0122_6 - strA0122_6.Length).Replace("：", "").Replace(":", "");
                     }
                     if (strA0122_65.Length > 20)
                     {
@@ -1053,17 +1053,17 @@ namespace TelleLia.Resume.RecAnaly
                 if (intA0122_7 > 0)
                 {
 
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0122_7 && Item.Index < i1)
+                        if (Item.Index > intA0122_7 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
                     }
-                    if (i1 - intA0122_7 - strA0122_7.Length < getTxt.Length)
+                    if (nextLabelIndex - intA0122_7 - strA0122_7.Length < getTxt.Length)
                     {
-                        strA0122_87 = getTxt.Substring(intA0122_7 + strA0122_7.Length, i1 - intA0122_7 - strA0122_7.Length).Replace("：", "").Replace(":", "");
+                        strA0122_87 = getTxt.Substring(intA0122_7 + strA0122_7.Length, nextLabelIndex - intA0122_7 - strA0122_7.Length).Replace("：", "").Replace(":", "");
                     }
                     if (strA0122_87.Length > 100)
                     {
@@ -1074,34 +1074,34 @@ namespace TelleLia.Resume.RecAnaly
                 if (intA0113_1 < 0 && intA0113 > 0)
                 {
 
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0113 && Item.Index < i1)
+                        if (Item.Index > intA0113 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
                     }
-                    if (i1 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        strA0112 = getTxt.Substring(intA0113 + strA0113.Length, i1 - intA0113 - strA0113.Length).Replace("：", "").Replace(":", "");
+                        strA0112 = getTxt.Substring(intA0113 + strA0113.Length, nextLabelIndex - intA0113 - strA0113.Length).Replace("：", "").Replace(":", "");
                     }
 
                 }
                 if (intA0122_5 < 0 && intA0122_4 > 0)
                 {
 
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0122_4 && Item.Index < i1)
+                        if (Item.Index > intA0122_4 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
                     }
-                    if (i1 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        strA0122_34 = getTxt.Substring(intA0122_4 + strA0122_4.Length, i1 - intA0122_4 - strA0122_4.Length).Replace("：", "").Replace(":", "");
+                        strA0122_34 = getTxt.Substring(intA0122_4 + strA0122_4.Length, nextLabelIndex - intA0122_4 - strA0122_4.Length).Replace("：", "").Replace(":", "");
                     }
 
                 }
@@ -1112,17 +1112,17 @@ namespace TelleLia.Resume.RecAnaly
                 if (intA0122_7 < 0 && intA0122_1 > 0)
                 {
 
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0122_1 && Item.Index < i1)
+                        if (Item.Index > intA0122_1 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
                     }
-                    if (i1 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        strA0122_87 = getTxt.Substring(intA0122_1 + strA0122_1.Length, i1 - intA0122_1 - strA0122_1.Length).Replace("：", "").Replace(":", "");
+                        strA0122_87 = getTxt.Substring(intA0122_1 + strA0122_1.Length, nextLabelIndex - intA0122_1 - strA0122_1.Length).Replace("：", "").Replace(":", "");
                     }
 
                 }
@@ -1214,23 +1214,23 @@ namespace TelleLia.Resume.RecAnaly
                                 //工作经历
                                 if (intFlag1 > 0)
                                 {
-                                    int i11 = 1000000;
+                                    int nextLabelIndex = 1000000;
                                     foreach (FlagItem Item in TxtFlags)
                                     {
-                                        if (Item.Index > intFlag1 && Item.Index < i11
+                                        if (Item.Index > intFlag1 && Item.Index < nextLabelIndex
                                             && Item.Value != strA0107
                                             && Item.Value != strA0111_5)
                                         {
-                                            i11 = Item.Index;
+                                            nextLabelIndex = Item.Index;
                                         }
 
                                     }
-                                    if (i11 != 1000000 && i11 - intFlag1 - strFlag2.Length < resumeContentForFind.Length)
+                                    if (nextLabelIndex != 1000000 && nextLabelIndex - intFlag1 - strFlag2.Length < resumeContentForFind.Length)
                                     {
                                         strsqlup1 = resumeContentForFind.Substring(intFlag1 + strFlag2.Length,
-                                                             i11 - intFlag1 - strFlag2.Length).Replace("'", "''");
+                                                             nextLabelIndex - intFlag1 - strFlag2.Length).Replace("'", "''");
                                     }
-                                    else if (i11 == 1000000)
+                                    else if (nextLabelIndex == 1000000)
                                     {
                                         strsqlup1 = resumeContentForFind.Substring(intFlag1 + strFlag2.Length,
                                                              resumeContentForFind.Length - intFlag1 - strFlag2.Length).Replace("'", "''");
@@ -1242,23 +1242,23 @@ namespace TelleLia.Resume.RecAnaly
                                 }
                                 else if (intFlag2 > 0)
                                 {
-                                    int i11 = 1000000;
+                                    int nextLabelIndex = 1000000;
                                     foreach (FlagItem Item in TxtFlags)
                                     {
-                                        if (Item.Index > intFlag2 && Item.Index < i11
+                                        if (Item.Index > intFlag2 && Item.Index < nextLabelIndex
                                             && Item.Value != strA0107
                                             && Item.Value != strA0111_5)
                                         {
-                                            i11 = Item.Index;
+                                            nextLabelIndex = Item.Index;
                                         }
 
                                     }
-                                    if (i11 != 1000000 && i11 - intFlag2 - strA0105.Length < resumeContentForFind.Length)
+                                    if (nextLabelIndex != 1000000 && nextLabelIndex - intFlag2 - strA0105.Length < resumeContentForFind.Length)
                                     {
                                         strsqlup1 = resumeContentForFind.Substring(intFlag2 + strA0105.Length,
-                                                             i11 - intFlag2 - strA0105.Length).Replace("'", "''");
+                                                             nextLabelIndex - intFlag2 - strA0105.Length).Replace("'", "''");
                                     }
-                                    else if (i11 == 1000000)
+                                    else if (nextLabelIndex == 1000000)
                                     {
                                         strsqlup1 = resumeContentForFind.Substring(intFlag2 + strA0105.Length,
                                                              resumeContentForFind.Length - intFlag2 - strA0105.Length).Replace("'", "''");
@@ -1271,22 +1271,22 @@ namespace TelleLia.Resume.RecAnaly
                                 //语言能力
                                 if (intAA10 > 0)
                                 {
-                                    int i11 = 1000000;
+                                    int nextLabelIndex = 1000000;
                                     foreach (FlagItem Item in TxtFlags)
                                     {
-                                        if (Item.Index > intAA10 && Item.Index < i11
+                                        if (Item.Index > intAA10 && Item.Index < nextLabelIndex
                                             && Item.Value != strA0107)
                                         {
-                                            i11 = Item.Index;
+                                            nextLabelIndex = Item.Index;
                                         }
 
                                     }
-                                    if (i11 != 1000000 && i11 - intAA10 - strFlag9.Length < resumeContentForFind.Length)
+                                    if (nextLabelIndex != 1000000 && nextLabelIndex - intAA10 - strFlag9.Length < resumeContentForFind.Length)
                                     {
                                         strsqlup2 = resumeContentForFind.Substring(intAA10 + strFlag9.Length,
-                                                             i11 - intAA10 - strFlag9.Length).Replace("'", "''");
+                                                             nextLabelIndex - intAA10 - strFlag9.Length).Replace("'", "''");
                                     }
-                                    else if (i11 == 1000000)
+                                    else if (nextLabelIndex == 1000000)
                                     {
                                         strsqlup2 = resumeContentForFind.Substring(intAA10 + strFlag9.Length,
                                                              resumeContentForFind.Length - intAA10 - strFlag9.Length).Replace("'", "''");
@@ -1723,19 +1723,19 @@ namespace TelleLia.Resume.RecAnaly
             string strA0101_9 = "";
             if (intA0101 >= 0)
             {
-                int i2 = 1000000;
+                int nextLabelIndex = 1000000;
                 string strname = "";
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0101 && Item.Index < i2)
+                    if (Item.Index > intA0101 && Item.Index < nextLabelIndex)
                     {
-                        i2 = Item.Index;
+                        nextLabelIndex = Item.Index;
                         strname = Item.Value;
                     }
                 }
-                if (getTxt.Length > i2 - intA0101 - strA0101.Length)
+                if (getTxt.Length > nextLabelIndex - intA0101 - strA0101.Length)
                 {
-                    strA0101_9 = getTxt.Substring(intA0101 + strA0101.Length, i2 - intA0101 - strA0101.Length).Replace("：", "").Replace(":", "");
+                    strA0101_9 = getTxt.Substring(intA0101 + strA0101.Length, nextLabelIndex - intA0101 - strA0101.Length).Replace("：", "").Replace(":", "");
                 }
                 if (strA0101_9.Length > 3 && strname != strA0104)
                 {
@@ -1751,32 +1751,32 @@ namespace TelleLia.Resume.RecAnaly
             string strA0112_B = "";
             if (intA0107 > 0)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0107 && Item.Index < i1 && Item.Value != strA0104_1)
+                    if (Item.Index > intA0107 && Item.Index < nextLabelIndex && Item.Value != strA0104_1)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
                 }
-                if (i1 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0112_B = getTxt.Substring(intA0107 + strA0107.Length, i1 - intA0107 - strA0107.Length).Replace("：", "").Replace(":", "");
+                    strA0112_B = getTxt.Substring(intA0107 + strA0107.Length, nextLabelIndex - intA0107 - strA0107.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (intA0107_8 > 0)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0107_8 && Item.Index < i1)
+                    if (Item.Index > intA0107_8 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
                 }
-                if (i1 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0112_B = getTxt.Substring(intA0107_8 + strA0107_8.Length, i1 - intA0107_8 - strA0107_8.Length).Replace("：", "").Replace(":", "");
+                    strA0112_B = getTxt.Substring(intA0107_8 + strA0107_8.Length, nextLabelIndex - intA0107_8 - strA0107_8.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (strA0112_B.Length > 50)
@@ -1787,52 +1787,52 @@ namespace TelleLia.Resume.RecAnaly
             string strA0107_A1 = "";
             if (intA0115 > 0)
             {
-                int i2 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0115 && Item.Index < i2)
+                    if (Item.Index > intA0115 && Item.Index < nextLabelIndex)
                     {
-                        i2 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
 
                 }
-                if (i2 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0107_A1 = getTxt.Substring(intA0115 + strA0115.Length, i2 - intA0115 - strA0115.Length).Replace("：", "").Replace(":", "");
+                    strA0107_A1 = getTxt.Substring(intA0115 + strA0115.Length, nextLabelIndex - intA0115 - strA0115.Length).Replace("：", "").Replace(":", "");
 
                 }
             }
             else if (intA0115A > 0)
             {
-                int i2 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0115A && Item.Index < i2)
+                    if (Item.Index > intA0115A && Item.Index < nextLabelIndex)
                     {
-                        i2 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
 
                 }
-                if (i2 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0107_A1 = getTxt.Substring(intA0115A + strA0115A.Length, i2 - intA0115A - strA0115A.Length).Replace("：", "").Replace(":", "");
+                    strA0107_A1 = getTxt.Substring(intA0115A + strA0115A.Length, nextLabelIndex - intA0115A - strA0115A.Length).Replace("：", "").Replace(":", "");
 
                 }
             }
             else if (intA0115B > 0)
             {
-                int i2 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0115B && Item.Index < i2)
+                    if (Item.Index > intA0115B && Item.Index < nextLabelIndex)
                     {
-                        i2 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
 
                 }
-                if (i2 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0107_A1 = getTxt.Substring(intA0115B + strA0115B.Length, i2 - intA0115B - strA0115B.Length).Replace("：", "").Replace(":", "");
+                    strA0107_A1 = getTxt.Substring(intA0115B + strA0115B.Length, nextLabelIndex - intA0115B - strA0115B.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (intA0117_1 > 0)
@@ -1922,18 +1922,18 @@ namespace TelleLia.Resume.RecAnaly
             strA0117_B = GetnianxianJob(getTxt);
             if (strA0117_B.Trim() == "" && intA0117 > 0)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0117 && Item.Index < i1)
+                    if (Item.Index > intA0117 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
 
                 }
-                if (i1 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0117_B = getTxt.Substring(intA0117 + strA0117.Length, i1 - intA0117 - strA0117.Length).Replace("：", "").Replace(":", "");
+                    strA0117_B = getTxt.Substring(intA0117 + strA0117.Length, nextLabelIndex - intA0117 - strA0117.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (strA0117_B.Trim() == "")
@@ -1953,18 +1953,18 @@ namespace TelleLia.Resume.RecAnaly
             string strA0122_B1 = "";
             if (intA0122 > 0)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0122 && Item.Index < i1)
+                    if (Item.Index > intA0122 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
 
                 }
-                if (i1 - intA0122 - strA0122.Length < getTxt.Length)
+                if (nextLabelIndex - intA0122 - strA0122.Length < getTxt.Length)
                 {
-                    strA0122_B1 = getTxt.Substring(intA0122 + strA0122.Length, i1 - intA0122 - strA0122.Length).Replace("：", "").Replace(":", "");
+                    strA0122_B1 = getTxt.Substring(intA0122 + strA0122.Length, nextLabelIndex - intA0122 - strA0122.Length).Replace("：", "").Replace(":", "");
                     if (strA0122_B1.Length > 50)
                     {
                         strA0122_B1 = strA0122_B1.Substring(0, 50);
@@ -1975,22 +1975,22 @@ namespace TelleLia.Resume.RecAnaly
             string strA0110_F = "";
             if (intA0111_6 > 0)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0111_6 && Item.Index < i1
+                    if (Item.Index > intA0111_6 && Item.Index < nextLabelIndex
                             && Item.Value != strA0111_5
                             && Item.Value != strA0111_7)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
 
                 }
-                if (i1 - intA0111_6 - strA0111_6.Length < getTxt.Length)
+                if (nextLabelIndex - intA0111_6 - strA0111_6.Length < getTxt.Length)
                 {
-                    strA0110_F = getTxt.Substring(intA0111_6 + strA0111_6.Length, i1 - intA0111_6 - strA0111_6.Length).Replace("：", "").Replace(":", "");
+                    strA0110_F = getTxt.Substring(intA0111_6 + strA0111_6.Length, nextLabelIndex - intA0111_6 - strA0111_6.Length).Replace("：", "").Replace(":", "");
                 }
-                else if (i1 == 1000000)
+                else if (nextLabelIndex == 1000000)
                 {
                     strA0110_F = getTxt.Substring(intA0111_6 + strA0111_6.Length, getTxt.Length - intA0111_6 - strA0111_6.Length).Replace("'", "''");
                     if (strA0110_F.Length > 400)
@@ -2002,21 +2002,21 @@ namespace TelleLia.Resume.RecAnaly
             }
             else if (intA0110 > 0)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0110 && Item.Index < i1
+                    if (Item.Index > intA0110 && Item.Index < nextLabelIndex
                             && Item.Value != strA0111_5)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
 
                 }
-                if (i1 - intA0110 - strA0110.Length < getTxt.Length)
+                if (nextLabelIndex - intA0110 - strA0110.Length < getTxt.Length)
                 {
-                    strA0110_F = getTxt.Substring(intA0110 + strA0110.Length, i1 - intA0110 - strA0110.Length).Replace("：", "").Replace(":", "");
+                    strA0110_F = getTxt.Substring(intA0110 + strA0110.Length, nextLabelIndex - intA0110 - strA0110.Length).Replace("：", "").Replace(":", "");
                 }
-                else if (i1 == 1000000)
+                else if (nextLabelIndex == 1000000)
                 {
                     strA0110_F = getTxt.Substring(intA0110 + strA0110.Length, getTxt.Length - intA0110 - strA0110.Length).Replace("'", "''");
                     if (strA0110_F.Length > 400)
@@ -2028,21 +2028,21 @@ namespace TelleLia.Resume.RecAnaly
             }
             else if (intA0125_10 > 0)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0125_10 && Item.Index < i1
+                    if (Item.Index > intA0125_10 && Item.Index < nextLabelIndex
                             && Item.Value != strA0111_5)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
 
                 }
-                if (i1 - intA0125_10 - strA0125_10.Length < getTxt.Length)
+                if (nextLabelIndex - intA0125_10 - strA0125_10.Length < getTxt.Length)
                 {
-                    strA0110_F = getTxt.Substring(intA0125_10 + strA0125_10.Length, i1 - intA0125_10 - strA0125_10.Length).Replace("：", "").Replace(":", "");
+                    strA0110_F = getTxt.Substring(intA0125_10 + strA0125_10.Length, nextLabelIndex - intA0125_10 - strA0125_10.Length).Replace("：", "").Replace(":", "");
                 }
-                else if (i1 == 1000000)
+                else if (nextLabelIndex == 1000000)
                 {
                     strA0110_F = getTxt.Substring(intA0125_10 + strA0125_10.Length, getTxt.Length - intA0125_10 - strA0125_10.Length).Replace("'", "''");
                     if (strA0110_F.Length > 400)
@@ -2067,33 +2067,33 @@ namespace TelleLia.Resume.RecAnaly
             {
                 if (intA0111_4 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0111_4 && Item.Index < i1 && Item.Value != strA0111_5)
+                        if (Item.Index > intA0111_4 && Item.Index < nextLabelIndex && Item.Value != strA0111_5)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 - intA0111_4 - strA0111_4.Length < getTxt.Length)
+                    if (nextLabelIndex - intA0111_4 - strA0111_4.Length < getTxt.Length)
                     {
-                        strA0111_7_Value = getTxt.Substring(intA0111_4 + strA0111_4.Length, i1 - intA0111_4 - strA0111_4.Length).Replace("：", "").Replace(":", "");
+                        strA0111_7_Value = getTxt.Substring(intA0111_4 + strA0111_4.Length, nextLabelIndex - intA0111_4 - strA0111_4.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (intA0111_2 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0111_2 && Item.Index < i1)
+                        if (Item.Index > intA0111_2 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
                     }
-                    if (i1 - intA0111_2 - strA0111_2.Length < getTxt.Length)
+                    if (nextLabelIndex - intA0111_2 - strA0111_2.Length < getTxt.Length)
                     {
-                        strA0111_7_Value = getTxt.Substring(intA0111_2 + strA0111_2.Length, i1 - intA0111_2 - strA0111_2.Length).Replace("：", "").Replace(":", "");
+                        strA0111_7_Value = getTxt.Substring(intA0111_2 + strA0111_2.Length, nextLabelIndex - intA0111_2 - strA0111_2.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (strA0111_7_Value.Length > 20)
@@ -2108,18 +2108,18 @@ namespace TelleLia.Resume.RecAnaly
 
             if (intA0107_3 > 0)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0107_3 && Item.Index < i1 && Item.Value != strA0107_7)
+                    if (Item.Index > intA0107_3 && Item.Index < nextLabelIndex && Item.Value != strA0107_7)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
 
                 }
-                if (i1 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0107_H = getTxt.Substring(intA0107_3 + strA0107_3.Length, i1 - intA0107_3 - strA0107_3.Length).Replace("：", "").Replace(":", "");
+                    strA0107_H = getTxt.Substring(intA0107_3 + strA0107_3.Length, nextLabelIndex - intA0107_3 - strA0107_3.Length).Replace("：", "").Replace(":", "");
                 }
 
             }
@@ -2127,63 +2127,63 @@ namespace TelleLia.Resume.RecAnaly
             {
                 if (intA0107_4 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0107_4 && Item.Index < i1 && Item.Value != strA0107_7)
+                        if (Item.Index > intA0107_4 && Item.Index < nextLabelIndex && Item.Value != strA0107_7)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 == 1000000 || i1 - intA0107_4 - strA0107_4.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - intA0107_4 - strA0107_4.Length > getTxt.Length)
                     {
                         strA0107_H = getTxt.Substring(intA0107_4 + strA0107_4.Length, Math.Min(8, getTxt.Length - intA0107_4 - strA0107_4.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        strA0107_H = getTxt.Substring(intA0107_4 + strA0107_4.Length, i1 - intA0107_4 - strA0107_4.Length).Replace("：", "").Replace(":", "");
+                        strA0107_H = getTxt.Substring(intA0107_4 + strA0107_4.Length, nextLabelIndex - intA0107_4 - strA0107_4.Length).Replace("：", "").Replace(":", "");
                     }
 
                 }
                 else if (intA0107_7 > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0107_7 && Item.Index < i1)
+                        if (Item.Index > intA0107_7 && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 == 1000000 || i1 - intA0107_7 - strA0107_7.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - intA0107_7 - strA0107_7.Length > getTxt.Length)
                     {
                         strA0107_H = getTxt.Substring(intA0107_7 + strA0107_7.Length, Math.Min(8, getTxt.Length - intA0107_7 - strA0107_7.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        strA0107_H = getTxt.Substring(intA0107_7 + strA0107_7.Length, i1 - intA0107_7 - strA0107_7.Length).Replace("：", "").Replace(":", "");
+                        strA0107_H = getTxt.Substring(intA0107_7 + strA0107_7.Length, nextLabelIndex - intA0107_7 - strA0107_7.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (intA0107_B > 0)
                 {
-                    int i1 = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem Item in TxtFlags)
                     {
-                        if (Item.Index > intA0107_B && Item.Index < i1)
+                        if (Item.Index > intA0107_B && Item.Index < nextLabelIndex)
                         {
-                            i1 = Item.Index;
+                            nextLabelIndex = Item.Index;
                         }
 
                     }
-                    if (i1 == 1000000 || i1 - intA0107_B - strA0107_B.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - intA0107_B - strA0107_B.Length > getTxt.Length)
                     {
                         strA0107_H = getTxt.Substring(intA0107_B + strA0107_B.Length, Math.Min(11, getTxt.Length - intA0107_B - strA0107_B.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        strA0107_H = getTxt.Substring(intA0107_B + strA0107_B.Length, i1 - intA0107_B - strA0107_B.Length).Replace("：", "").Replace(":", "");
+                        strA0107_H = getTxt.Substring(intA0107_B + strA0107_B.Length, nextLabelIndex - intA0107_B - strA0107_B.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (strA0107_H.Trim() == "")
@@ -2201,88 +2201,88 @@ namespace TelleLia.Resume.RecAnaly
             string strA0101_H = "";
             if (intA0125_9 > 0)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0125_9 && Item.Index < i1)
+                    if (Item.Index > intA0125_9 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
 
                 }
-                if (i1 == 1000000 || i1 - intA0125_9 - strA0125_9.Length > getTxt.Length)
+                if (nextLabelIndex == 1000000 || nextLabelIndex - intA0125_9 - strA0125_9.Length > getTxt.Length)
                 {
                     strA0101_H = getTxt.Substring(intA0125_9 + strA0125_9.Length, Math.Min(4, getTxt.Length - intA0125_9 - strA0125_9.Length)).Replace("：", "").Replace(":", "");
                 }
                 else
                 {
-                    strA0101_H = getTxt.Substring(intA0125_9 + strA0125_9.Length, i1 - intA0125_9 - strA0125_9.Length).Replace("：", "").Replace(":", "");
+                    strA0101_H = getTxt.Substring(intA0125_9 + strA0125_9.Length, nextLabelIndex - intA0125_9 - strA0125_9.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (intA0125 > 0 && intA0125 > intA0101)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0125 && Item.Index < i1)
+                    if (Item.Index > intA0125 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
 
                 }
-                if (i1 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0101_H = getTxt.Substring(intA0125 + strA0125.Length, i1 - intA0125 - strA0125.Length).Replace("：", "").Replace(":", "");
+                    strA0101_H = getTxt.Substring(intA0125 + strA0125.Length, nextLabelIndex - intA0125 - strA0125.Length).Replace("：", "").Replace(":", "");
                 }
 
             }
             else if (intA0101_3 > 0)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0101_3 && Item.Index < i1)
+                    if (Item.Index > intA0101_3 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
 
                 }
-                if (i1 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0101_H = getTxt.Substring(intA0101_3 + strA0101_3.Length, i1 - intA0101_3 - strA0101_3.Length).Replace("：", "").Replace(":", "");
+                    strA0101_H = getTxt.Substring(intA0101_3 + strA0101_3.Length, nextLabelIndex - intA0101_3 - strA0101_3.Length).Replace("：", "").Replace(":", "");
                 }
 
             }
             else if (intA0101_5 > 0)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0101_5 && Item.Index < i1)
+                    if (Item.Index > intA0101_5 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
 
                 }
-                if (i1 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0101_H = getTxt.Substring(intA0101_5 + strA0101_5.Length, i1 - intA0101_5 - strA0101_5.Length).Replace("：", "").Replace(":", "");
+                    strA0101_H = getTxt.Substring(intA0101_5 + strA0101_5.Length, nextLabelIndex - intA0101_5 - strA0101_5.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (intA0101_7 > 0)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0101_7 && Item.Index < i1)
+                    if (Item.Index > intA0101_7 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
 
                 }
-                if (i1 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0101_H = getTxt.Substring(intA0101_7 + strA0101_7.Length, i1 - intA0101_7 - strA0101_7.Length).Replace("：", "").Replace(":", "");
+                    strA0101_H = getTxt.Substring(intA0101_7 + strA0101_7.Length, nextLabelIndex - intA0101_7 - strA0101_7.Length).Replace("：", "").Replace(":", "");
                 }
 
             }
@@ -2311,48 +2311,48 @@ namespace TelleLia.Resume.RecAnaly
             if (intA0113_1 > 0)
             {
 
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0113_1 && Item.Index < i1)
+                    if (Item.Index > intA0113_1 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
                 }
-                if (i1 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0112 = getTxt.Substring(intA0113_1 + strA0113_1.Length, i1 - intA0113_1 - strA0113_1.Length).Replace("：", "").Replace(":", "");
+                    strA0112 = getTxt.Substring(intA0113_1 + strA0113_1.Length, nextLabelIndex - intA0113_1 - strA0113_1.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (intA0122_5 > 0)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0122_5 && Item.Index < i1)
+                    if (Item.Index > intA0122_5 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
                 }
-                if (i1 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0122_34 = getTxt.Substring(intA0122_5 + strA0122_5.Length, i1 - intA0122_5 - strA0122_5.Length).Replace("：", "").Replace(":", "");
+                    strA0122_34 = getTxt.Substring(intA0122_5 + strA0122_5.Length, nextLabelIndex - intA0122_5 - strA0122_5.Length).Replace("：", "").Replace(":", "");
                 }
 
             }
             if (intA0122_6 > 0)
             {
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0122_6 && Item.Index < i1)
+                    if (Item.Index > intA0122_6 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
                 }
-                if (i1 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0122_65 = getTxt.Substring(intA0122_6 + strA0122_6.Length, i1 - intA0122_6 - strA0122_6.Length).Replace("：", "").Replace(":", "");
+                    strA0122_65 = getTxt.Substring(intA0122_6 + strA0122_6.Length, nextLabelIndex - intA0122_6 - strA0122_6.Length).Replace("：", "").Replace(":", "");
                 }
                 if (strA0122_65.Length > 20)
                 {
@@ -2363,17 +2363,17 @@ namespace TelleLia.Resume.RecAnaly
             if (intA0122_7 > 0)
             {
 
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0122_7 && Item.Index < i1)
+                    if (Item.Index > intA0122_7 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
                 }
-                if (i1 - intA0122_7 - strA0122_7.Length < getTxt.Length)
+                if (nextLabelIndex - intA0122_7 - strA0122_7.Length < getTxt.Length)
                 {
-                    strA0122_87 = getTxt.Substring(intA0122_7 + strA0122_7.Length, i1 - intA0122_7 - strA0122_7.Length).Replace("：", "").Replace(":", "");
+                    strA0122_87 = getTxt.Substring(intA0122_7 + strA0122_7.Length, nextLabelIndex - intA0122_7 - strA0122_7.Length).Replace("：", "").Replace(":", "");
                 }
                 if (strA0122_87.Length > 100)
                 {
@@ -2384,34 +2384,34 @@ namespace TelleLia.Resume.RecAnaly
             if (intA0113_1 < 0 && intA0113 > 0)
             {
 
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0113 && Item.Index < i1)
+                    if (Item.Index > intA0113 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
                 }
-                if (i1 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0112 = getTxt.Substring(intA0113 + strA0113.Length, i1 - intA0113 - strA0113.Length).Replace("：", "").Replace(":", "");
+                    strA0112 = getTxt.Substring(intA0113 + strA0113.Length, nextLabelIndex - intA0113 - strA0113.Length).Replace("：", "").Replace(":", "");
                 }
 
             }
             if (intA0122_5 < 0 && intA0122_4 > 0)
             {
 
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0122_4 && Item.Index < i1)
+                    if (Item.Index > intA0122_4 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
                 }
-                if (i1 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0122_34 = getTxt.Substring(intA0122_4 + strA0122_4.Length, i1 - intA0122_4 - strA0122_4.Length).Replace("：", "").Replace(":", "");
+                    strA0122_34 = getTxt.Substring(intA0122_4 + strA0122_4.Length, nextLabelIndex - intA0122_4 - strA0122_4.Length).Replace("：", "").Replace(":", "");
                 }
 
             }
@@ -2422,17 +2422,17 @@ namespace TelleLia.Resume.RecAnaly
             if (intA0122_7 < 0 && intA0122_1 > 0)
             {
 
-                int i1 = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem Item in TxtFlags)
                 {
-                    if (Item.Index > intA0122_1 && Item.Index < i1)
+                    if (Item.Index > intA0122_1 && Item.Index < nextLabelIndex)
                     {
-                        i1 = Item.Index;
+                        nextLabelIndex = Item.Index;
                     }
                 }
-                if (i1 != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    strA0122_87 = getTxt.Substring(intA0122_1 + strA0122_1.Length, i1 - intA0122_1 - strA0122_1.Length).Replace("：", "").Replace(":", "");
+                    strA0122_87 = getTxt.Substring(intA0122_1 + strA0122_1.Length, nextLabelIndex - intA0122_1 - strA0122_1.Length).Replace("：", "").Replace(":", "");
                 }
 
             }
@@ -2512,23 +2512,23 @@ namespace TelleLia.Resume.RecAnaly
                             //工作经历
                             if (intFlag1 > 0)
                             {
-                                int i11 = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem Item in TxtFlags)
                                 {
-                                    if (Item.Index > intFlag1 && Item.Index < i11
+                                    if (Item.Index > intFlag1 && Item.Index < nextLabelIndex
                                         && Item.Value != strA0107
                                         && Item.Value != strA0111_5)
                                     {
-                                        i11 = Item.Index;
+                                        nextLabelIndex = Item.Index;
                                     }
 
                                 }
-                                if (i11 != 1000000 && i11 - intFlag1 - strFlag3.Length < resumeContentForFind.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - intFlag1 - strFlag3.Length < resumeContentForFind.Length)
                                 {
                                     strsqlup1 = resumeContentForFind.Substring(intFlag1 + strFlag3.Length,
-                                                         i11 - intFlag1 - strFlag3.Length).Replace("'", "''");
+                                                         nextLabelIndex - intFlag1 - strFlag3.Length).Replace("'", "''");
                                 }
-                                else if (i11 == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     strsqlup1 = resumeContentForFind.Substring(intFlag1 + strFlag3.Length,
                                                          resumeContentForFind.Length - intFlag1 - strFlag3.Length).Replace("'", "''");
@@ -2555,23 +2555,23 @@ namespace TelleLia.Resume.RecAnaly
                                 }
                                 if (intFlag2 > 0)
                                 {
-                                    int i11 = 1000000;
+                                    int nextLabelIndex = 1000000;
                                     foreach (FlagItem Item in TxtFlags)
                                     {
-                                        if (Item.Index > intFlag2 && Item.Index < i11
+                                        if (Item.Index > intFlag2 && Item.Index < nextLabelIndex
                                             && Item.Value != strA0107
                                             && Item.Value != strA0111_5)
                                         {
-                                            i11 = Item.Index;
+                                            nextLabelIndex = Item.Index;
                                         }
 
                                     }
-                                    if (i11 != 1000000 && i11 - intFlag2 - strA0105.Length < resumeContentForFind.Length)
+                                    if (nextLabelIndex != 1000000 && nextLabelIndex - intFlag2 - strA0105.Length < resumeContentForFind.Length)
                                     {
                                         strsqlup1 = resumeContentForFind.Substring(intFlag2 + strA0105.Length,
-                                                             i11 - intFlag2 - strA0105.Length).Replace("'", "''");
+                                                             nextLabelIndex - intFlag2 - strA0105.Length).Replace("'", "''");
                                     }
-                                    else if (i11 == 1000000)
+                                    else if (nextLabelIndex == 1000000)
                                     {
                                         strsqlup1 = resumeContentForFind.Substring(intFlag2 + strA0105.Length,
                                                              resumeContentForFind.Length - intFlag2 - strA0105.Length).Replace("'", "''");
@@ -2585,22 +2585,22 @@ namespace TelleLia.Resume.RecAnaly
                             //语言能力
                             if (intAA10 > 0)
                             {
-                                int i11 = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem Item in TxtFlags)
                                 {
-                                    if (Item.Index > intAA10 && Item.Index < i11
+                                    if (Item.Index > intAA10 && Item.Index < nextLabelIndex
                                         && Item.Value != strA0107)
                                     {
-                                        i11 = Item.Index;
+                                        nextLabelIndex = Item.Index;
                                     }
 
                                 }
-                                if (i11 != 1000000 && i11 - intAA10 - strFlag9.Length < resumeContentForFind.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - intAA10 - strFlag9.Length < resumeContentForFind.Length)
                                 {
                                     strsqlup2 = resumeContentForFind.Substring(intAA10 + strFlag9.Length,
-                                                         i11 - intAA10 - strFlag9.Length).Replace("'", "''");
+                                                         nextLabelIndex - intAA10 - strFlag9.Length).Replace("'", "''");
                                 }
-                                else if (i11 == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     strsqlup2 = resumeContentForFind.Substring(intAA10 + strFlag9.Length,
                                                          resumeContentForFind.Length - intAA10 - strFlag9.Length).Replace("'", "''");

@@ -378,18 +378,18 @@ namespace TelleLia.Resume.RecAnaly
                 // 1000000 is the "no later label" sentinel. The loop keeps the smallest label
                 // index greater than the field's index. Example: 姓名 at 10 (length 2) and the
                 // nearest later label at 15 give Substring(12, 3).
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iName && fi.Index < iLastIndex)
+                    if (fi.Index > iName && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
                 // This skips the cut when the computed length is not shorter than the whole text,
                 // which is the case when no later label was found.
-                if (getTxt.Length > (iLastIndex - iName - key.Length))
-                    getName = getTxt.Substring(iName + key.Length, iLastIndex - iName - key.Length).Replace("：", "").Replace(":", "");
+                if (getTxt.Length > (nextLabelIndex - iName - key.Length))
+                    getName = getTxt.Substring(iName + key.Length, nextLabelIndex - iName - key.Length).Replace("：", "").Replace(":", "");
             }
             else
             {
@@ -401,78 +401,78 @@ namespace TelleLia.Resume.RecAnaly
             string getTagPlace = "";
             if (iCity > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iCity && fi.Index < iLastIndex)
+                    if (fi.Index > iCity && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getTagPlace = getTxt.Substring(iCity + key5.Length, iLastIndex - iCity - key5.Length).Replace("：", "").Replace(":", "");
+                getTagPlace = getTxt.Substring(iCity + key5.Length, nextLabelIndex - iCity - key5.Length).Replace("：", "").Replace(":", "");
             }
             else if (iLiveAddress > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iLiveAddress && fi.Index < iLastIndex)
+                    if (fi.Index > iLiveAddress && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getTagPlace = getTxt.Substring(iLiveAddress + key35.Length, iLastIndex - iLiveAddress - key35.Length).Replace("：", "").Replace(":", "");
+                getTagPlace = getTxt.Substring(iLiveAddress + key35.Length, nextLabelIndex - iLiveAddress - key35.Length).Replace("：", "").Replace(":", "");
             }
 
             //出生年月
             string getBirth = "";
             if (iBirth > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iBirth && fi.Index < iLastIndex)
+                    if (fi.Index > iBirth && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getBirth = getTxt.Substring(iBirth + key34.Length, iLastIndex - iBirth - key34.Length).Replace("：", "").Replace(":", "");
+                getBirth = getTxt.Substring(iBirth + key34.Length, nextLabelIndex - iBirth - key34.Length).Replace("：", "").Replace(":", "");
             }
             else if (iBirth1 > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iBirth1 && fi.Index < iLastIndex)
+                    if (fi.Index > iBirth1 && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getBirth = getTxt.Substring(iBirth1 + key37.Length, iLastIndex - iBirth1 - key37.Length).Replace("：", "").Replace(":", "");
+                getBirth = getTxt.Substring(iBirth1 + key37.Length, nextLabelIndex - iBirth1 - key37.Length).Replace("：", "").Replace(":", "");
             }
             else if (iBirth2 > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iBirth2 && fi.Index < iLastIndex)
+                    if (fi.Index > iBirth2 && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getBirth = getTxt.Substring(iBirth2 + key38.Length, iLastIndex - iBirth2 - key38.Length).Replace("：", "").Replace(":", "");
+                getBirth = getTxt.Substring(iBirth2 + key38.Length, nextLabelIndex - iBirth2 - key38.Length).Replace("：", "").Replace(":", "");
             }
             else if (iAge > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iAge && fi.Index < iLastIndex)
+                    if (fi.Index > iAge && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getBirth = getTxt.Substring(iAge + key22.Length, iLastIndex - iAge - key22.Length).Replace("：", "").Replace(":", "");
+                getBirth = getTxt.Substring(iAge + key22.Length, nextLabelIndex - iAge - key22.Length).Replace("：", "").Replace(":", "");
             }
 
             // A duplicate is detected before the rest is parsed. The method returns true without
@@ -537,29 +537,29 @@ namespace TelleLia.Resume.RecAnaly
                 getWorkExp = "";
                 if (iYear > 0)
                 {
-                    int iLastIndex = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in arrBase)
                     {
 
-                        if (fi.Index > iYear && fi.Index < iLastIndex)
+                        if (fi.Index > iYear && fi.Index < nextLabelIndex)
                         {
-                            iLastIndex = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    getWorkExp = getTxt.Substring(iYear + key6.Length, iLastIndex - iYear - key6.Length).Replace("：", "").Replace(":", "");
+                    getWorkExp = getTxt.Substring(iYear + key6.Length, nextLabelIndex - iYear - key6.Length).Replace("：", "").Replace(":", "");
                 }
                 else if (iWorkExp > 0 && iMySelf > iWorkExp)
                 {
-                    int iLastIndex = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in arrBase)
                     {
 
-                        if (fi.Index > iWorkExp && fi.Index < iLastIndex)
+                        if (fi.Index > iWorkExp && fi.Index < nextLabelIndex)
                         {
-                            iLastIndex = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    getWorkExp = getTxt.Substring(iWorkExp + key39.Length, iLastIndex - iWorkExp - key39.Length).Replace("：", "").Replace(":", "");
+                    getWorkExp = getTxt.Substring(iWorkExp + key39.Length, nextLabelIndex - iWorkExp - key39.Length).Replace("：", "").Replace(":", "");
                 }
 
             }
@@ -593,16 +593,16 @@ namespace TelleLia.Resume.RecAnaly
             }
             else if (iNowSalary > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iNowSalary && fi.Index < iLastIndex)
+                    if (fi.Index > iNowSalary && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (iLastIndex - iNowSalary - key69.Length < getTxt.Length)
-                    getNowSalary = getTxt.Substring(iNowSalary + key69.Length, iLastIndex - iNowSalary - key69.Length).Replace("：", "").Replace(":", "");
+                if (nextLabelIndex - iNowSalary - key69.Length < getTxt.Length)
+                    getNowSalary = getTxt.Substring(iNowSalary + key69.Length, nextLabelIndex - iNowSalary - key69.Length).Replace("：", "").Replace(":", "");
             }
             else
             {
@@ -613,44 +613,44 @@ namespace TelleLia.Resume.RecAnaly
             getNowSalaryType = "";
             if (iEduBack > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
                     // 专业 is skipped as an end marker, so a major label inside the education text
                     // does not cut it short.
-                    if (fi.Index > iEduBack && fi.Index < iLastIndex && fi.Value != key36)
+                    if (fi.Index > iEduBack && fi.Index < nextLabelIndex && fi.Value != key36)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (iLastIndex - iEduBack - key47.Length < getTxt.Length)
-                    getNowSalaryType = getTxt.Substring(iEduBack + key47.Length, iLastIndex - iEduBack - key47.Length).Replace("：", "").Replace(":", "");
+                if (nextLabelIndex - iEduBack - key47.Length < getTxt.Length)
+                    getNowSalaryType = getTxt.Substring(iEduBack + key47.Length, nextLabelIndex - iEduBack - key47.Length).Replace("：", "").Replace(":", "");
             }
             else if (iEduTrain > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iEduTrain && fi.Index < iLastIndex && fi.Value != key36)
+                    if (fi.Index > iEduTrain && fi.Index < nextLabelIndex && fi.Value != key36)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (iLastIndex - iEduTrain - key48.Length < getTxt.Length)
-                    getNowSalaryType = getTxt.Substring(iEduTrain + key48.Length, iLastIndex - iEduTrain - key48.Length).Replace("：", "").Replace(":", "");
+                if (nextLabelIndex - iEduTrain - key48.Length < getTxt.Length)
+                    getNowSalaryType = getTxt.Substring(iEduTrain + key48.Length, nextLabelIndex - iEduTrain - key48.Length).Replace("：", "").Replace(":", "");
             }
             else if (iEduTraining > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iEduTraining && fi.Index < iLastIndex && fi.Value != key36)
+                    if (fi.Index > iEduTraining && fi.Index < nextLabelIndex && fi.Value != key36)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (iLastIndex - iEduTraining - key73.Length < getTxt.Length)
-                    getNowSalaryType = getTxt.Substring(iEduTraining + key73.Length, iLastIndex - iEduTraining - key73.Length).Replace("：", "").Replace(":", "");
+                if (nextLabelIndex - iEduTraining - key73.Length < getTxt.Length)
+                    getNowSalaryType = getTxt.Substring(iEduTraining + key73.Length, nextLabelIndex - iEduTraining - key73.Length).Replace("：", "").Replace(":", "");
             }
             //联系电话
             string getMob = "";
@@ -659,17 +659,17 @@ namespace TelleLia.Resume.RecAnaly
             string getNowDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             if (iMobTel > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
                     // 电话 is skipped because it matches inside 移动电话 two characters later and would
                     // cut the number to nothing.
-                    if (fi.Index > iMobTel && fi.Index < iLastIndex && fi.Value != key31)
+                    if (fi.Index > iMobTel && fi.Index < nextLabelIndex && fi.Value != key31)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getMob = getTxt.Substring(iMobTel + key16.Length, iLastIndex - iMobTel - key16.Length).Replace("：", "").Replace(":", "");
+                getMob = getTxt.Substring(iMobTel + key16.Length, nextLabelIndex - iMobTel - key16.Length).Replace("：", "").Replace(":", "");
             }
 
             // The fallback contact labels are used only when none of 移动电话, 家庭电话 or 公司电话 appears.
@@ -677,64 +677,64 @@ namespace TelleLia.Resume.RecAnaly
             {
                 if (iTelMob > 0)
                 {
-                    int iLastIndex = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in arrBase)
                     {
 
-                        if (fi.Index > iTelMob && fi.Index < iLastIndex && fi.Value != key31)
+                        if (fi.Index > iTelMob && fi.Index < nextLabelIndex && fi.Value != key31)
                         {
-                            iLastIndex = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
                     // With no later label, a fixed 11 characters are taken after the label, which
                     // is the length of a mainland mobile number.
-                    if (iLastIndex == 1000000 || iLastIndex - iTelMob - key21.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - iTelMob - key21.Length > getTxt.Length)
                     {
                         getMob = getTxt.Substring(iTelMob + key21.Length, Math.Min(11, getTxt.Length - iTelMob - key21.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        getMob = getTxt.Substring(iTelMob + key21.Length, iLastIndex - iTelMob - key21.Length).Replace("：", "").Replace(":", "");
+                        getMob = getTxt.Substring(iTelMob + key21.Length, nextLabelIndex - iTelMob - key21.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (iTel1 > 0)
                 {
-                    int iLastIndex = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in arrBase)
                     {
 
-                        if (fi.Index > iTel1 && fi.Index < iLastIndex)
+                        if (fi.Index > iTel1 && fi.Index < nextLabelIndex)
                         {
-                            iLastIndex = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (iLastIndex == 1000000 || iLastIndex - iTel1 - key31.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - iTel1 - key31.Length > getTxt.Length)
                     {
                         getMob = getTxt.Substring(iTel1 + key31.Length, Math.Min(11, getTxt.Length - iTel1 - key31.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        getMob = getTxt.Substring(iTel1 + key31.Length, iLastIndex - iTel1 - key31.Length).Replace("：", "").Replace(":", "");
+                        getMob = getTxt.Substring(iTel1 + key31.Length, nextLabelIndex - iTel1 - key31.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (iMob > 0)
                 {
-                    int iLastIndex = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in arrBase)
                     {
 
-                        if (fi.Index > iMob && fi.Index < iLastIndex)
+                        if (fi.Index > iMob && fi.Index < nextLabelIndex)
                         {
-                            iLastIndex = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (iLastIndex == 1000000 || iLastIndex - iMob - key52.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - iMob - key52.Length > getTxt.Length)
                     {
                         getMob = getTxt.Substring(iMob + key52.Length, Math.Min(11, getTxt.Length - iMob - key52.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        getMob = getTxt.Substring(iMob + key52.Length, iLastIndex - iMob - key52.Length).Replace("：", "").Replace(":", "");
+                        getMob = getTxt.Substring(iMob + key52.Length, nextLabelIndex - iMob - key52.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
@@ -746,51 +746,51 @@ namespace TelleLia.Resume.RecAnaly
             // loop keeps the two from ending each other.
             if (iHukPlace > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iHukPlace && fi.Index < iLastIndex)
+                    if (fi.Index > iHukPlace && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getHkPlace = getTxt.Substring(iHukPlace + key67.Length, iLastIndex - iHukPlace - key67.Length).Replace("：", "").Replace(":", "");
+                getHkPlace = getTxt.Substring(iHukPlace + key67.Length, nextLabelIndex - iHukPlace - key67.Length).Replace("：", "").Replace(":", "");
             }
             else if (iHuko > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iHuko && fi.Index < iLastIndex)
+                    if (fi.Index > iHuko && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getHkPlace = getTxt.Substring(iHuko + key7.Length, iLastIndex - iHuko - key7.Length).Replace("：", "").Replace(":", "");
+                getHkPlace = getTxt.Substring(iHuko + key7.Length, nextLabelIndex - iHuko - key7.Length).Replace("：", "").Replace(":", "");
             }
             else if (iOldPlace > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iOldPlace && fi.Index < iLastIndex)
+                    if (fi.Index > iOldPlace && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getHkPlace = getTxt.Substring(iOldPlace + key42.Length, iLastIndex - iOldPlace - key42.Length).Replace("：", "").Replace(":", "");
+                getHkPlace = getTxt.Substring(iOldPlace + key42.Length, nextLabelIndex - iOldPlace - key42.Length).Replace("：", "").Replace(":", "");
             }
             else if (iOldPalceNew > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iOldPalceNew && fi.Index < iLastIndex)
+                    if (fi.Index > iOldPalceNew && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getHkPlace = getTxt.Substring(iOldPalceNew + key57.Length, iLastIndex - iOldPalceNew - key57.Length).Replace("：", "").Replace(":", "");
+                getHkPlace = getTxt.Substring(iOldPalceNew + key57.Length, nextLabelIndex - iOldPalceNew - key57.Length).Replace("：", "").Replace(":", "");
             }
             //学历
             string getXl = "";
@@ -803,28 +803,28 @@ namespace TelleLia.Resume.RecAnaly
             }
             if ((getXl == "未填写" || getXl == "") && iEdu > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iEdu && fi.Index < iLastIndex)
+                    if (fi.Index > iEdu && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (iLastIndex - iEdu - key20.Length < getTxt.Length)
-                    getXl = getTxt.Substring(iEdu + key20.Length, iLastIndex - iEdu - key20.Length).Replace("：", "").Replace(":", "");
+                if (nextLabelIndex - iEdu - key20.Length < getTxt.Length)
+                    getXl = getTxt.Substring(iEdu + key20.Length, nextLabelIndex - iEdu - key20.Length).Replace("：", "").Replace(":", "");
             }
             else if ((getXl == "未填写" || getXl == "") && iEduAndSpe > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iEduAndSpe && fi.Index < iLastIndex && fi.Value != key36)
+                    if (fi.Index > iEduAndSpe && fi.Index < nextLabelIndex && fi.Value != key36)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getXl = getTxt.Substring(iEduAndSpe + key40.Length, iLastIndex - iEduAndSpe - key40.Length).Replace("：", "").Replace(":", "");
+                getXl = getTxt.Substring(iEduAndSpe + key40.Length, nextLabelIndex - iEduAndSpe - key40.Length).Replace("：", "").Replace(":", "");
             }
             // Values are positional. Lines 812–814 and 1048–1050 must match the column list at
             // lines 1053–1054 one for one, 24 in total.
@@ -862,129 +862,129 @@ namespace TelleLia.Resume.RecAnaly
             string getExJob3 = "";
             if (iExXyNew > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExXyNew && fi.Index < iLastIndex)
+                    if (fi.Index > iExXyNew && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExIndustry3 = getTxt.Substring(iExXyNew + key58.Length, iLastIndex - iExXyNew - key58.Length).Replace("：", "").Replace(":", "");
+                getExIndustry3 = getTxt.Substring(iExXyNew + key58.Length, nextLabelIndex - iExXyNew - key58.Length).Replace("：", "").Replace(":", "");
             }
             else if (iExIndustry > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExIndustry && fi.Index < iLastIndex)
+                    if (fi.Index > iExIndustry && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExIndustry3 = getTxt.Substring(iExIndustry + key70.Length, iLastIndex - iExIndustry - key70.Length).Replace("：", "").Replace(":", "");
+                getExIndustry3 = getTxt.Substring(iExIndustry + key70.Length, nextLabelIndex - iExIndustry - key70.Length).Replace("：", "").Replace(":", "");
             }
             //期望工作地点
             if (iTagPlace > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iTagPlace && fi.Index < iLastIndex)
+                    if (fi.Index > iTagPlace && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExDius2 = getTxt.Substring(iTagPlace + key59.Length, iLastIndex - iTagPlace - key59.Length).Replace("：", "").Replace(":", "");
+                getExDius2 = getTxt.Substring(iTagPlace + key59.Length, nextLabelIndex - iTagPlace - key59.Length).Replace("：", "").Replace(":", "");
             }
             else if (iExExPlace > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExExPlace && fi.Index < iLastIndex)
+                    if (fi.Index > iExExPlace && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExDius2 = getTxt.Substring(iExExPlace + key72.Length, iLastIndex - iExExPlace - key72.Length).Replace("：", "").Replace(":", "");
+                getExDius2 = getTxt.Substring(iExExPlace + key72.Length, nextLabelIndex - iExExPlace - key72.Length).Replace("：", "").Replace(":", "");
             }
             //期望薪资
             if (iMoney > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iMoney && fi.Index < iLastIndex)
+                    if (fi.Index > iMoney && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExSalary2 = getTxt.Substring(iMoney + key60.Length, iLastIndex - iMoney - key60.Length).Replace("：", "").Replace(":", "");
+                getExSalary2 = getTxt.Substring(iMoney + key60.Length, nextLabelIndex - iMoney - key60.Length).Replace("：", "").Replace(":", "");
             }
             else if (iExHSalary > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExHSalary && fi.Index < iLastIndex)
+                    if (fi.Index > iExHSalary && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExSalary2 = getTxt.Substring(iExHSalary + key68.Length, iLastIndex - iExHSalary - key68.Length).Replace("：", "").Replace(":", "");
+                getExSalary2 = getTxt.Substring(iExHSalary + key68.Length, nextLabelIndex - iExHSalary - key68.Length).Replace("：", "").Replace(":", "");
             }
             //意向职位
             if (iTargetFun > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iTargetFun && fi.Index < iLastIndex)
+                    if (fi.Index > iTargetFun && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExJob3 = getTxt.Substring(iTargetFun + key61.Length, iLastIndex - iTargetFun - key61.Length).Replace("：", "").Replace(":", "");
+                getExJob3 = getTxt.Substring(iTargetFun + key61.Length, nextLabelIndex - iTargetFun - key61.Length).Replace("：", "").Replace(":", "");
             }
             else if (iExBus > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExBus && fi.Index < iLastIndex)
+                    if (fi.Index > iExBus && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExJob3 = getTxt.Substring(iExBus + key71.Length, iLastIndex - iExBus - key71.Length).Replace("：", "").Replace(":", "");
+                getExJob3 = getTxt.Substring(iExBus + key71.Length, nextLabelIndex - iExBus - key71.Length).Replace("：", "").Replace(":", "");
             }
 
             //期望行业
             if (iExXyNew < 0 && iExXy > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExXy && fi.Index < iLastIndex)
+                    if (fi.Index > iExXy && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExIndustry3 = getTxt.Substring(iExXy + key28.Length, iLastIndex - iExXy - key28.Length).Replace("：", "").Replace(":", "");
+                getExIndustry3 = getTxt.Substring(iExXy + key28.Length, nextLabelIndex - iExXy - key28.Length).Replace("：", "").Replace(":", "");
             }
             //期望工作地点
             if (iTagPlace < 0 && iExPlace > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExPlace && fi.Index < iLastIndex)
+                    if (fi.Index > iExPlace && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExDius2 = getTxt.Substring(iExPlace + key27.Length, iLastIndex - iExPlace - key27.Length).Replace("：", "").Replace(":", "");
+                getExDius2 = getTxt.Substring(iExPlace + key27.Length, nextLabelIndex - iExPlace - key27.Length).Replace("：", "").Replace(":", "");
             }
 
             //期望薪资
@@ -992,42 +992,42 @@ namespace TelleLia.Resume.RecAnaly
             {
                 if (iExSalary > 0)
                 {
-                    int iLastIndex = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in arrBase)
                     {
-                        if (fi.Index > iExSalary && fi.Index < iLastIndex)
+                        if (fi.Index > iExSalary && fi.Index < nextLabelIndex)
                         {
-                            iLastIndex = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    getExSalary2 = getTxt.Substring(iExSalary + key26.Length, iLastIndex - iExSalary - key26.Length).Replace("：", "").Replace(":", "");
+                    getExSalary2 = getTxt.Substring(iExSalary + key26.Length, nextLabelIndex - iExSalary - key26.Length).Replace("：", "").Replace(":", "");
                 }
 
                 else if (iHopeMon > 0)
                 {
-                    int iLastIndex = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in arrBase)
                     {
-                        if (fi.Index > iHopeMon && fi.Index < iLastIndex)
+                        if (fi.Index > iHopeMon && fi.Index < nextLabelIndex)
                         {
-                            iLastIndex = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    getExSalary2 = getTxt.Substring(iHopeMon + key62.Length, iLastIndex - iHopeMon - key62.Length).Replace("：", "").Replace(":", "");
+                    getExSalary2 = getTxt.Substring(iHopeMon + key62.Length, nextLabelIndex - iHopeMon - key62.Length).Replace("：", "").Replace(":", "");
                 }
             }
             //意向职位
             if (iTargetFun < 0 && iExJob > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExJob && fi.Index < iLastIndex)
+                    if (fi.Index > iExJob && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExJob3 = getTxt.Substring(iExJob + key25.Length, iLastIndex - iExJob - key25.Length).Replace("：", "").Replace(":", "");
+                getExJob3 = getTxt.Substring(iExJob + key25.Length, nextLabelIndex - iExJob - key25.Length).Replace("：", "").Replace(":", "");
             }
             #endregion
 
@@ -1437,17 +1437,17 @@ namespace TelleLia.Resume.RecAnaly
             string getName = "";
             if (iName >= 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iName && fi.Index < iLastIndex)
+                    if (fi.Index > iName && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
                 // This skips the cut when the computed length is not shorter than the whole text.
-                if (getTxt.Length > (iLastIndex - iName - key11.Length))
-                    getName = getTxt.Substring(iName + key11.Length, iLastIndex - iName - key11.Length).Replace("：", "").Replace(":", "");
+                if (getTxt.Length > (nextLabelIndex - iName - key11.Length))
+                    getName = getTxt.Substring(iName + key11.Length, nextLabelIndex - iName - key11.Length).Replace("：", "").Replace(":", "");
             }
             else
             {
@@ -1458,78 +1458,78 @@ namespace TelleLia.Resume.RecAnaly
             string getTagPlace = "";
             if (iCity > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iCity && fi.Index < iLastIndex)
+                    if (fi.Index > iCity && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getTagPlace = getTxt.Substring(iCity + key13.Length, iLastIndex - iCity - key13.Length).Replace("：", "").Replace(":", "");
+                getTagPlace = getTxt.Substring(iCity + key13.Length, nextLabelIndex - iCity - key13.Length).Replace("：", "").Replace(":", "");
             }
             else if (iLiveAddress > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iLiveAddress && fi.Index < iLastIndex)
+                    if (fi.Index > iLiveAddress && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getTagPlace = getTxt.Substring(iLiveAddress + key42.Length, iLastIndex - iLiveAddress - key42.Length).Replace("：", "").Replace(":", "");
+                getTagPlace = getTxt.Substring(iLiveAddress + key42.Length, nextLabelIndex - iLiveAddress - key42.Length).Replace("：", "").Replace(":", "");
             }
 
             //出生年月
             string getBirth = "";
             if (iBirth > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iBirth && fi.Index < iLastIndex)
+                    if (fi.Index > iBirth && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getBirth = getTxt.Substring(iBirth + key41.Length, iLastIndex - iBirth - key41.Length).Replace("：", "").Replace(":", "");
+                getBirth = getTxt.Substring(iBirth + key41.Length, nextLabelIndex - iBirth - key41.Length).Replace("：", "").Replace(":", "");
             }
             else if (iBirth1 > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iBirth1 && fi.Index < iLastIndex)
+                    if (fi.Index > iBirth1 && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getBirth = getTxt.Substring(iBirth1 + key44.Length, iLastIndex - iBirth1 - key44.Length).Replace("：", "").Replace(":", "");
+                getBirth = getTxt.Substring(iBirth1 + key44.Length, nextLabelIndex - iBirth1 - key44.Length).Replace("：", "").Replace(":", "");
             }
             else if (iBirth2 > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iBirth2 && fi.Index < iLastIndex)
+                    if (fi.Index > iBirth2 && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getBirth = getTxt.Substring(iBirth2 + key45.Length, iLastIndex - iBirth2 - key45.Length).Replace("：", "").Replace(":", "");
+                getBirth = getTxt.Substring(iBirth2 + key45.Length, nextLabelIndex - iBirth2 - key45.Length).Replace("：", "").Replace(":", "");
             }
             else if (iAge > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iAge && fi.Index < iLastIndex)
+                    if (fi.Index > iAge && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getBirth = getTxt.Substring(iAge + key29.Length, iLastIndex - iAge - key29.Length).Replace("：", "").Replace(":", "");
+                getBirth = getTxt.Substring(iAge + key29.Length, nextLabelIndex - iAge - key29.Length).Replace("：", "").Replace(":", "");
             }
 
             // This is a separate data-access object, used only for the parameterized update at
@@ -1594,29 +1594,29 @@ namespace TelleLia.Resume.RecAnaly
                 getWorkExp = "";
                 if (iYear > 0)
                 {
-                    int iLastIndex = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in arrBase)
                     {
 
-                        if (fi.Index > iYear && fi.Index < iLastIndex)
+                        if (fi.Index > iYear && fi.Index < nextLabelIndex)
                         {
-                            iLastIndex = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    getWorkExp = getTxt.Substring(iYear + key14.Length, iLastIndex - iYear - key14.Length).Replace("：", "").Replace(":", "");
+                    getWorkExp = getTxt.Substring(iYear + key14.Length, nextLabelIndex - iYear - key14.Length).Replace("：", "").Replace(":", "");
                 }
                 else if (iWorkExp > 0 && iMySelf > iWorkExp)
                 {
-                    int iLastIndex = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in arrBase)
                     {
 
-                        if (fi.Index > iWorkExp && fi.Index < iLastIndex)
+                        if (fi.Index > iWorkExp && fi.Index < nextLabelIndex)
                         {
-                            iLastIndex = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    getWorkExp = getTxt.Substring(iWorkExp + key46.Length, iLastIndex - iWorkExp - key46.Length).Replace("：", "").Replace(":", "");
+                    getWorkExp = getTxt.Substring(iWorkExp + key46.Length, nextLabelIndex - iWorkExp - key46.Length).Replace("：", "").Replace(":", "");
                 }
 
 
@@ -1655,42 +1655,42 @@ namespace TelleLia.Resume.RecAnaly
 
             if (iEduBack > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iEduBack && fi.Index < iLastIndex && fi.Value != key43)
+                    if (fi.Index > iEduBack && fi.Index < nextLabelIndex && fi.Value != key43)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (iLastIndex - iEduBack - key54.Length < getTxt.Length)
-                    getNowSalaryType = getTxt.Substring(iEduBack + key54.Length, iLastIndex - iEduBack - key54.Length).Replace("：", "").Replace(":", "");
+                if (nextLabelIndex - iEduBack - key54.Length < getTxt.Length)
+                    getNowSalaryType = getTxt.Substring(iEduBack + key54.Length, nextLabelIndex - iEduBack - key54.Length).Replace("：", "").Replace(":", "");
             }
             else if (iEduTrain > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iEduTrain && fi.Index < iLastIndex && fi.Value != key43)
+                    if (fi.Index > iEduTrain && fi.Index < nextLabelIndex && fi.Value != key43)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (iLastIndex - iEduTrain - key55.Length < getTxt.Length)
-                    getNowSalaryType = getTxt.Substring(iEduTrain + key55.Length, iLastIndex - iEduTrain - key55.Length).Replace("：", "").Replace(":", "");
+                if (nextLabelIndex - iEduTrain - key55.Length < getTxt.Length)
+                    getNowSalaryType = getTxt.Substring(iEduTrain + key55.Length, nextLabelIndex - iEduTrain - key55.Length).Replace("：", "").Replace(":", "");
             }
             else if (iEduTraining > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iEduTraining && fi.Index < iLastIndex && fi.Value != key43)
+                    if (fi.Index > iEduTraining && fi.Index < nextLabelIndex && fi.Value != key43)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (iLastIndex - iEduTraining - key80.Length < getTxt.Length)
-                    getNowSalaryType = getTxt.Substring(iEduTraining + key80.Length, iLastIndex - iEduTraining - key80.Length).Replace("：", "").Replace(":", "");
+                if (nextLabelIndex - iEduTraining - key80.Length < getTxt.Length)
+                    getNowSalaryType = getTxt.Substring(iEduTraining + key80.Length, nextLabelIndex - iEduTraining - key80.Length).Replace("：", "").Replace(":", "");
             }
             //联系电话
             string getMob = "";
@@ -1698,77 +1698,77 @@ namespace TelleLia.Resume.RecAnaly
             string getDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             if (iMobTel > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iMobTel && fi.Index < iLastIndex && fi.Value != key38)
+                    if (fi.Index > iMobTel && fi.Index < nextLabelIndex && fi.Value != key38)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getMob = getTxt.Substring(iMobTel + key19.Length, iLastIndex - iMobTel - key19.Length).Replace("：", "").Replace(":", "");
+                getMob = getTxt.Substring(iMobTel + key19.Length, nextLabelIndex - iMobTel - key19.Length).Replace("：", "").Replace(":", "");
             }
 
             if (iMobTel == -1 && iHomeTel == -1 && iCompTel == -1)
             {
                 if (iTelMob > 0)
                 {
-                    int iLastIndex = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in arrBase)
                     {
 
-                        if (fi.Index > iTelMob && fi.Index < iLastIndex && fi.Value != key38)
+                        if (fi.Index > iTelMob && fi.Index < nextLabelIndex && fi.Value != key38)
                         {
-                            iLastIndex = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (iLastIndex == 1000000 || iLastIndex - iTelMob - key28.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - iTelMob - key28.Length > getTxt.Length)
                     {
                         getMob = getTxt.Substring(iTelMob + key28.Length, Math.Min(11, getTxt.Length - iTelMob - key28.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        getMob = getTxt.Substring(iTelMob + key28.Length, iLastIndex - iTelMob - key28.Length).Replace("：", "").Replace(":", "");
+                        getMob = getTxt.Substring(iTelMob + key28.Length, nextLabelIndex - iTelMob - key28.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (iTel1 > 0)
                 {
-                    int iLastIndex = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in arrBase)
                     {
 
-                        if (fi.Index > iTel1 && fi.Index < iLastIndex)
+                        if (fi.Index > iTel1 && fi.Index < nextLabelIndex)
                         {
-                            iLastIndex = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (iLastIndex == 1000000 || iLastIndex - iTel1 - key38.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - iTel1 - key38.Length > getTxt.Length)
                     {
                         getMob = getTxt.Substring(iTel1 + key38.Length, Math.Min(11, getTxt.Length - iTel1 - key38.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        getMob = getTxt.Substring(iTel1 + key38.Length, iLastIndex - iTel1 - key38.Length).Replace("：", "").Replace(":", "");
+                        getMob = getTxt.Substring(iTel1 + key38.Length, nextLabelIndex - iTel1 - key38.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (iMob > 0)
                 {
-                    int iLastIndex = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in arrBase)
                     {
 
-                        if (fi.Index > iMob && fi.Index < iLastIndex)
+                        if (fi.Index > iMob && fi.Index < nextLabelIndex)
                         {
-                            iLastIndex = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (iLastIndex == 1000000 || iLastIndex - iMob - key59.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - iMob - key59.Length > getTxt.Length)
                     {
                         getMob = getTxt.Substring(iMob + key59.Length, Math.Min(11, getTxt.Length - iMob - key59.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        getMob = getTxt.Substring(iMob + key59.Length, iLastIndex - iMob - key59.Length).Replace("：", "").Replace(":", "");
+                        getMob = getTxt.Substring(iMob + key59.Length, nextLabelIndex - iMob - key59.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
@@ -1778,51 +1778,51 @@ namespace TelleLia.Resume.RecAnaly
 
             if (iHukPlace > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iHukPlace && fi.Index < iLastIndex)
+                    if (fi.Index > iHukPlace && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getHkPlace = getTxt.Substring(iHukPlace + key74.Length, iLastIndex - iHukPlace - key74.Length).Replace("：", "").Replace(":", "");
+                getHkPlace = getTxt.Substring(iHukPlace + key74.Length, nextLabelIndex - iHukPlace - key74.Length).Replace("：", "").Replace(":", "");
             }
             else if (iHuko > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iHuko && fi.Index < iLastIndex)
+                    if (fi.Index > iHuko && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getHkPlace = getTxt.Substring(iHuko + key15.Length, iLastIndex - iHuko - key15.Length).Replace("：", "").Replace(":", "");
+                getHkPlace = getTxt.Substring(iHuko + key15.Length, nextLabelIndex - iHuko - key15.Length).Replace("：", "").Replace(":", "");
             }
             else if (iOldPlace > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iOldPlace && fi.Index < iLastIndex)
+                    if (fi.Index > iOldPlace && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getHkPlace = getTxt.Substring(iOldPlace + key49.Length, iLastIndex - iOldPlace - key49.Length).Replace("：", "").Replace(":", "");
+                getHkPlace = getTxt.Substring(iOldPlace + key49.Length, nextLabelIndex - iOldPlace - key49.Length).Replace("：", "").Replace(":", "");
             }
             else if (iOldPalceNew > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iOldPalceNew && fi.Index < iLastIndex)
+                    if (fi.Index > iOldPalceNew && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getHkPlace = getTxt.Substring(iOldPalceNew + key64.Length, iLastIndex - iOldPalceNew - key64.Length).Replace("：", "").Replace(":", "");
+                getHkPlace = getTxt.Substring(iOldPalceNew + key64.Length, nextLabelIndex - iOldPalceNew - key64.Length).Replace("：", "").Replace(":", "");
             }
             //学历
             string getXl = "";
@@ -1843,29 +1843,29 @@ namespace TelleLia.Resume.RecAnaly
             if ((getXl == "未填写" || getXl == "") && iEduAndSpe > 0)
 
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iEduAndSpe && fi.Index < iLastIndex && fi.Value != key43)
+                    if (fi.Index > iEduAndSpe && fi.Index < nextLabelIndex && fi.Value != key43)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (iLastIndex - iEduAndSpe - key47.Length < getTxt.Length)
-                    getXl = getTxt.Substring(iEduAndSpe + key47.Length, iLastIndex - iEduAndSpe - key47.Length).Replace("：", "").Replace(":", "");
+                if (nextLabelIndex - iEduAndSpe - key47.Length < getTxt.Length)
+                    getXl = getTxt.Substring(iEduAndSpe + key47.Length, nextLabelIndex - iEduAndSpe - key47.Length).Replace("：", "").Replace(":", "");
             }
             else if ((getXl == "未填写" || getXl == "") && iEdu > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iEdu && fi.Index < iLastIndex)
+                    if (fi.Index > iEdu && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (iLastIndex - iEdu - key27.Length < getTxt.Length)
-                    getXl = getTxt.Substring(iEdu + key27.Length, iLastIndex - iEdu - key27.Length).Replace("：", "").Replace(":", "");
+                if (nextLabelIndex - iEdu - key27.Length < getTxt.Length)
+                    getXl = getTxt.Substring(iEdu + key27.Length, nextLabelIndex - iEdu - key27.Length).Replace("：", "").Replace(":", "");
             }
             string getSql1 = "'" + SqlText(getName) + "','" + SqlText(getSex) + "','" + SqlText(getBirth) + "','" + SqlText(getTagPlace) + "','" + SqlText(getNowSalary) + "'";
             getSql1 += ",'" + SqlText(getNowSalaryType) + "','" + SqlText(getEmail) + "','" + SqlText(getMob1) + "','" + getDate + "','" + SqlText(getMob) + "'";
@@ -1900,171 +1900,171 @@ namespace TelleLia.Resume.RecAnaly
             string getExJob3 = "";
             if (iExXyNew > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExXyNew && fi.Index < iLastIndex)
+                    if (fi.Index > iExXyNew && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExIndustry3 = getTxt.Substring(iExXyNew + key65.Length, iLastIndex - iExXyNew - key65.Length).Replace("：", "").Replace(":", "");
+                getExIndustry3 = getTxt.Substring(iExXyNew + key65.Length, nextLabelIndex - iExXyNew - key65.Length).Replace("：", "").Replace(":", "");
             }
             else if (iExIndustry > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExIndustry && fi.Index < iLastIndex)
+                    if (fi.Index > iExIndustry && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExIndustry3 = getTxt.Substring(iExIndustry + key77.Length, iLastIndex - iExIndustry - key77.Length).Replace("：", "").Replace(":", "");
+                getExIndustry3 = getTxt.Substring(iExIndustry + key77.Length, nextLabelIndex - iExIndustry - key77.Length).Replace("：", "").Replace(":", "");
             }
             //期望工作地点
             if (iTagPlace > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iTagPlace && fi.Index < iLastIndex)
+                    if (fi.Index > iTagPlace && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExDius2 = getTxt.Substring(iTagPlace + key66.Length, iLastIndex - iTagPlace - key66.Length).Replace("：", "").Replace(":", "");
+                getExDius2 = getTxt.Substring(iTagPlace + key66.Length, nextLabelIndex - iTagPlace - key66.Length).Replace("：", "").Replace(":", "");
             }
             else if (iExExPlace > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExExPlace && fi.Index < iLastIndex)
+                    if (fi.Index > iExExPlace && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExDius2 = getTxt.Substring(iExExPlace + key79.Length, iLastIndex - iExExPlace - key79.Length).Replace("：", "").Replace(":", "");
+                getExDius2 = getTxt.Substring(iExExPlace + key79.Length, nextLabelIndex - iExExPlace - key79.Length).Replace("：", "").Replace(":", "");
             }
             //期望薪资
             if (iMoney > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iMoney && fi.Index < iLastIndex)
+                    if (fi.Index > iMoney && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExSalary2 = getTxt.Substring(iMoney + key67.Length, iLastIndex - iMoney - key67.Length).Replace("：", "").Replace(":", "");
+                getExSalary2 = getTxt.Substring(iMoney + key67.Length, nextLabelIndex - iMoney - key67.Length).Replace("：", "").Replace(":", "");
             }
             else if (iExHSalary > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExHSalary && fi.Index < iLastIndex)
+                    if (fi.Index > iExHSalary && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExSalary2 = getTxt.Substring(iExHSalary + key75.Length, iLastIndex - iExHSalary - key75.Length).Replace("：", "").Replace(":", "");
+                getExSalary2 = getTxt.Substring(iExHSalary + key75.Length, nextLabelIndex - iExHSalary - key75.Length).Replace("：", "").Replace(":", "");
             }
             //意向职位
             if (iTargetFun > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iTargetFun && fi.Index < iLastIndex)
+                    if (fi.Index > iTargetFun && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExJob3 = getTxt.Substring(iTargetFun + key68.Length, iLastIndex - iTargetFun - key68.Length).Replace("：", "").Replace(":", "");
+                getExJob3 = getTxt.Substring(iTargetFun + key68.Length, nextLabelIndex - iTargetFun - key68.Length).Replace("：", "").Replace(":", "");
             }
             else if (iExBus > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExBus && fi.Index < iLastIndex)
+                    if (fi.Index > iExBus && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExJob3 = getTxt.Substring(iExBus + key78.Length, iLastIndex - iExBus - key78.Length).Replace("：", "").Replace(":", "");
+                getExJob3 = getTxt.Substring(iExBus + key78.Length, nextLabelIndex - iExBus - key78.Length).Replace("：", "").Replace(":", "");
             }
 
             //期望行业
             if (iExXyNew < 0 && iExXy > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExXy && fi.Index < iLastIndex)
+                    if (fi.Index > iExXy && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExIndustry3 = getTxt.Substring(iExXy + key35.Length, iLastIndex - iExXy - key35.Length).Replace("：", "").Replace(":", "");
+                getExIndustry3 = getTxt.Substring(iExXy + key35.Length, nextLabelIndex - iExXy - key35.Length).Replace("：", "").Replace(":", "");
             }
             //期望工作地点
             if (iTagPlace < 0 && iExPlace > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExPlace && fi.Index < iLastIndex)
+                    if (fi.Index > iExPlace && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExDius2 = getTxt.Substring(iExPlace + key34.Length, iLastIndex - iExPlace - key34.Length).Replace("：", "").Replace(":", "");
+                getExDius2 = getTxt.Substring(iExPlace + key34.Length, nextLabelIndex - iExPlace - key34.Length).Replace("：", "").Replace(":", "");
             }
             //期望薪资
             if (iMoney < 0)
             {
                 if (iExSalary > 0)
                 {
-                    int iLastIndex = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in arrBase)
                     {
-                        if (fi.Index > iExSalary && fi.Index < iLastIndex)
+                        if (fi.Index > iExSalary && fi.Index < nextLabelIndex)
                         {
-                            iLastIndex = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    getExSalary2 = getTxt.Substring(iExSalary + key33.Length, iLastIndex - iExSalary - key33.Length).Replace("：", "").Replace(":", "");
+                    getExSalary2 = getTxt.Substring(iExSalary + key33.Length, nextLabelIndex - iExSalary - key33.Length).Replace("：", "").Replace(":", "");
                 }
 
                 else if (iHopeMon > 0)
                 {
-                    int iLastIndex = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in arrBase)
                     {
-                        if (fi.Index > iHopeMon && fi.Index < iLastIndex)
+                        if (fi.Index > iHopeMon && fi.Index < nextLabelIndex)
                         {
-                            iLastIndex = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    getExSalary2 = getTxt.Substring(iHopeMon + key69.Length, iLastIndex - iHopeMon - key69.Length).Replace("：", "").Replace(":", "");
+                    getExSalary2 = getTxt.Substring(iHopeMon + key69.Length, nextLabelIndex - iHopeMon - key69.Length).Replace("：", "").Replace(":", "");
                 }
             }
             //意向职位
             if (iTargetFun < 0 && iExJob > 0)
             {
-                int iLastIndex = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in arrBase)
                 {
-                    if (fi.Index > iExJob && fi.Index < iLastIndex)
+                    if (fi.Index > iExJob && fi.Index < nextLabelIndex)
                     {
-                        iLastIndex = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                getExJob3 = getTxt.Substring(iExJob + key32.Length, iLastIndex - iExJob - key32.Length).Replace("：", "").Replace(":", "");
+                getExJob3 = getTxt.Substring(iExJob + key32.Length, nextLabelIndex - iExJob - key32.Length).Replace("：", "").Replace(":", "");
             }
             #endregion
 
@@ -2160,52 +2160,52 @@ namespace TelleLia.Resume.RecAnaly
 
                         if (iGood4 > 0)
                         {
-                            int iLastIndex = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem fi in arrBase)
                             {
                                 // 居住地 (key13) is ignored as an end marker, so a residence label
                                 // inside the section does not cut it short.
-                                if (fi.Index > iGood4 && fi.Index < iLastIndex && fi.Value != key13)
+                                if (fi.Index > iGood4 && fi.Index < nextLabelIndex && fi.Value != key13)
                                 {
-                                    iLastIndex = fi.Index;
+                                    nextLabelIndex = fi.Index;
                                 }
                             }
                             // The cut happens only when a later heading exists. If the sentinel
                             // 1000000 were still in place, the Substring length would run past the
                             // end of the text.
-                            if (iLastIndex != 1000000 && iLastIndex - iGood4 - key6.Length < getTxt11.Length)
+                            if (nextLabelIndex != 1000000 && nextLabelIndex - iGood4 - key6.Length < getTxt11.Length)
                             {
-                                getTxt11.Substring(iGood4 + key6.Length, iLastIndex - iGood4 - key6.Length).Replace("'", "''");
+                                getTxt11.Substring(iGood4 + key6.Length, nextLabelIndex - iGood4 - key6.Length).Replace("'", "''");
                             }
                         }
                         if (iGood2 > 0)
                         {
-                            int iLastIndex = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem fi in arrBase)
                             {
-                                if (fi.Index > iGood2 && fi.Index < iLastIndex && fi.Value != key13)
+                                if (fi.Index > iGood2 && fi.Index < nextLabelIndex && fi.Value != key13)
                                 {
-                                    iLastIndex = fi.Index;
+                                    nextLabelIndex = fi.Index;
                                 }
                             }
-                            if (iLastIndex != 1000000 && iLastIndex - iGood2 - key4.Length < getTxt11.Length)
+                            if (nextLabelIndex != 1000000 && nextLabelIndex - iGood2 - key4.Length < getTxt11.Length)
                             {
-                                intro1 = getTxt11.Substring(iGood2 + key4.Length, iLastIndex - iGood2 - key4.Length).Replace("'", "''");
+                                intro1 = getTxt11.Substring(iGood2 + key4.Length, nextLabelIndex - iGood2 - key4.Length).Replace("'", "''");
                             }
                         }
                         if (iGood6 > 0)
                         {
-                            int iLastIndex = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem fi in arrBase)
                             {
-                                if (fi.Index > iGood6 && fi.Index < iLastIndex && fi.Value != key13)
+                                if (fi.Index > iGood6 && fi.Index < nextLabelIndex && fi.Value != key13)
                                 {
-                                    iLastIndex = fi.Index;
+                                    nextLabelIndex = fi.Index;
                                 }
                             }
-                            if (iLastIndex != 1000000 && iLastIndex - iGood6 - key8.Length < getTxt11.Length)
+                            if (nextLabelIndex != 1000000 && nextLabelIndex - iGood6 - key8.Length < getTxt11.Length)
                             {
-                                intro2 = getTxt11.Substring(iGood6 + key8.Length, iLastIndex - iGood6 - key8.Length).Replace("'", "''");
+                                intro2 = getTxt11.Substring(iGood6 + key8.Length, nextLabelIndex - iGood6 - key8.Length).Replace("'", "''");
                             }
                         }
 

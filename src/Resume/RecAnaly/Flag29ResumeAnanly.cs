@@ -481,20 +481,20 @@ namespace TelleLia.Resume.RecAnaly
                 if (A0101Index >= 0)
                 {
 
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     string Flag20_Value = "";
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0101Index && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0101Index && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                             Flag20_Value = item.Value;
                         }
                     }
 
-                    if (getTxt.Length > (Flag20_IndexMax - A0101Index - A0101Str.Length))
+                    if (getTxt.Length > (nextLabelIndex - A0101Index - A0101Str.Length))
                     {
-                        A0101Txt = getTxt.Substring(A0101Index + A0101Str.Length, (Flag20_IndexMax - A0101Index - A0101Str.Length)).Replace("：", "").Replace(":", "");
+                        A0101Txt = getTxt.Substring(A0101Index + A0101Str.Length, (nextLabelIndex - A0101Index - A0101Str.Length)).Replace("：", "").Replace(":", "");
                     }
                     if (A0101Txt.Length > 3 && Flag20_Value != "性别")
                     {
@@ -622,63 +622,63 @@ namespace TelleLia.Resume.RecAnaly
                 //出生年月
                 if (brithDateIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > brithDateIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > brithDateIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > (Flag20_IndexMax - brithDateIndex - brithDate.Length))
+                    if (getTxt.Length > (nextLabelIndex - brithDateIndex - brithDate.Length))
                     {
-                        A0117TXT_02 = getTxt.Substring(brithDateIndex + brithDate.Length, (Flag20_IndexMax - brithDateIndex - brithDate.Length)).Replace("：", "").Replace(":", "");
+                        A0117TXT_02 = getTxt.Substring(brithDateIndex + brithDate.Length, (nextLabelIndex - brithDateIndex - brithDate.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (chushengNianyueIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > chushengNianyueIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > chushengNianyueIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > (Flag20_IndexMax - chushengNianyueIndex - chushengNianyue.Length))
+                    if (getTxt.Length > (nextLabelIndex - chushengNianyueIndex - chushengNianyue.Length))
                     {
-                        A0117TXT_02 = getTxt.Substring(chushengNianyueIndex + chushengNianyue.Length, (Flag20_IndexMax - chushengNianyueIndex - chushengNianyue.Length)).Replace("：", "").Replace(":", "");
+                        A0117TXT_02 = getTxt.Substring(chushengNianyueIndex + chushengNianyue.Length, (nextLabelIndex - chushengNianyueIndex - chushengNianyue.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (chushenNianyue_02Index > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > chushenNianyue_02Index && item.Index < Flag20_IndexMax)
+                        if (item.Index > chushenNianyue_02Index && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > (Flag20_IndexMax - chushenNianyue_02Index - chushenNianyue_02.Length))
+                    if (getTxt.Length > (nextLabelIndex - chushenNianyue_02Index - chushenNianyue_02.Length))
                     {
-                        A0117TXT_02 = getTxt.Substring(chushenNianyue_02Index + chushenNianyue_02.Length, (Flag20_IndexMax - chushenNianyue_02Index - chushenNianyue_02.Length)).Replace("：", "").Replace(":", "");
+                        A0117TXT_02 = getTxt.Substring(chushenNianyue_02Index + chushenNianyue_02.Length, (nextLabelIndex - chushenNianyue_02Index - chushenNianyue_02.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (stBithdayIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
 
-                        if (item.Index > stBithdayIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > stBithdayIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > (Flag20_IndexMax - stBithdayIndex - stBithdayStr.Length))
+                    if (getTxt.Length > (nextLabelIndex - stBithdayIndex - stBithdayStr.Length))
                     {
-                        A0117TXT_02 = getTxt.Substring(stBithdayIndex + stBithdayStr.Length, (Flag20_IndexMax - stBithdayIndex - stBithdayStr.Length)).Replace("：", "").Replace(":", "");
+                        A0117TXT_02 = getTxt.Substring(stBithdayIndex + stBithdayStr.Length, (nextLabelIndex - stBithdayIndex - stBithdayStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (A0107ComNoIndex > 0)
@@ -761,32 +761,32 @@ namespace TelleLia.Resume.RecAnaly
                 string A0112TXT = "";
                 if (A0117Index > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0117Index && item.Index < Flag20_IndexMax && item.Value != "地址")
+                        if (item.Index > A0117Index && item.Index < nextLabelIndex && item.Value != "地址")
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > (Flag20_IndexMax - A0117Index - A0117Str.Length))
+                    if (getTxt.Length > (nextLabelIndex - A0117Index - A0117Str.Length))
                     {
-                        A0112TXT = getTxt.Substring(A0117Index + A0117Str.Length, (Flag20_IndexMax - A0117Index - A0117Str.Length)).Replace("：", "").Replace(":", "");
+                        A0112TXT = getTxt.Substring(A0117Index + A0117Str.Length, (nextLabelIndex - A0117Index - A0117Str.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (xianzhuzhiIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > xianzhuzhiIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > xianzhuzhiIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > (Flag20_IndexMax - xianzhuzhiIndex - xianzhuzhi.Length))
+                    if (getTxt.Length > (nextLabelIndex - xianzhuzhiIndex - xianzhuzhi.Length))
                     {
-                        A0112TXT = getTxt.Substring(xianzhuzhiIndex + xianzhuzhi.Length, (Flag20_IndexMax - xianzhuzhiIndex - xianzhuzhi.Length)).Replace("：", "").Replace(":", "");
+                        A0112TXT = getTxt.Substring(xianzhuzhiIndex + xianzhuzhi.Length, (nextLabelIndex - xianzhuzhiIndex - xianzhuzhi.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (A0112TXT.Length > 50)
@@ -805,17 +805,17 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (A0165Index > 0)
                     {
-                        int Flag20_IndexMax = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem item in al)
                         {
-                            if (item.Index > A0165Index && item.Index < Flag20_IndexMax)
+                            if (item.Index > A0165Index && item.Index < nextLabelIndex)
                             {
-                                Flag20_IndexMax = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (Flag20_IndexMax != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            F21 = getTxt.Substring(A0165Index + A0165Str.Length, (Flag20_IndexMax - A0165Index - A0165Str.Length)).Replace("：", "").Replace(":", "");
+                            F21 = getTxt.Substring(A0165Index + A0165Str.Length, (nextLabelIndex - A0165Index - A0165Str.Length)).Replace("：", "").Replace(":", "");
                             if (F21.Length > 50)
                             {
                                 F21 = F21.Substring(0, 49);
@@ -842,17 +842,17 @@ namespace TelleLia.Resume.RecAnaly
                 //目前年薪
                 if (A0269Index > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0269Index && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0269Index && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((Flag20_IndexMax - A0269Index - A0269Str.Length) < getTxt.Length)
+                    if ((nextLabelIndex - A0269Index - A0269Str.Length) < getTxt.Length)
                     {
-                        F16 = getTxt.Substring(A0269Index + A0269Str.Length, (Flag20_IndexMax - A0269Index - A0269Str.Length)).Replace("：", "").Replace(":", "");
+                        F16 = getTxt.Substring(A0269Index + A0269Str.Length, (nextLabelIndex - A0269Index - A0269Str.Length)).Replace("：", "").Replace(":", "");
                         if (F16.Length > 50)
                         {
                             F16 = F16.Substring(0, 50);
@@ -863,19 +863,19 @@ namespace TelleLia.Resume.RecAnaly
                 F4 = "";
                 if (eduBegStrIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > eduBegStrIndex && item.Index < Flag20_IndexMax && item.Value != "专业" && item.Value != "毕业院校")
+                        if (item.Index > eduBegStrIndex && item.Index < nextLabelIndex && item.Value != "专业" && item.Value != "毕业院校")
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((Flag20_IndexMax - eduBegStrIndex - eduBegStr.Length) < getTxt.Length)
+                    if ((nextLabelIndex - eduBegStrIndex - eduBegStr.Length) < getTxt.Length)
                     {
-                        F4 = getTxt.Substring(eduBegStrIndex + eduBegStr.Length, (Flag20_IndexMax - eduBegStrIndex - eduBegStr.Length)).Replace("：", "").Replace(":", "");
+                        F4 = getTxt.Substring(eduBegStrIndex + eduBegStr.Length, (nextLabelIndex - eduBegStrIndex - eduBegStr.Length)).Replace("：", "").Replace(":", "");
                     }
-                    else if (Flag20_IndexMax == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         F4 = getTxt.Substring(eduBegStrIndex + eduBegStr.Length, (getTxt.Length - eduBegStrIndex - eduBegStr.Length)).Replace("'", "''");
                         if (F4.Length > 400)
@@ -887,19 +887,19 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (edExpStrIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > edExpStrIndex && item.Index < Flag20_IndexMax && item.Value != "专业")
+                        if (item.Index > edExpStrIndex && item.Index < nextLabelIndex && item.Value != "专业")
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((Flag20_IndexMax - edExpStrIndex - edExpStr.Length) < getTxt.Length)
+                    if ((nextLabelIndex - edExpStrIndex - edExpStr.Length) < getTxt.Length)
                     {
-                        F4 = getTxt.Substring(edExpStrIndex + edExpStr.Length, (Flag20_IndexMax - edExpStrIndex - edExpStr.Length)).Replace("：", "").Replace(":", "");
+                        F4 = getTxt.Substring(edExpStrIndex + edExpStr.Length, (nextLabelIndex - edExpStrIndex - edExpStr.Length)).Replace("：", "").Replace(":", "");
                     }
-                    else if (Flag20_IndexMax == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         F4 = getTxt.Substring(edExpStrIndex + edExpStr.Length, (getTxt.Length - edExpStrIndex - edExpStr.Length)).Replace("'", "''");
                         if (F4.Length > 400)
@@ -911,20 +911,20 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (jyPxIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
 
-                        if (item.Index > jyPxIndex && item.Index < Flag20_IndexMax && item.Value != "专业")
+                        if (item.Index > jyPxIndex && item.Index < nextLabelIndex && item.Value != "专业")
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((Flag20_IndexMax - jyPxIndex - jyPxStr.Length) < getTxt.Length)
+                    if ((nextLabelIndex - jyPxIndex - jyPxStr.Length) < getTxt.Length)
                     {
-                        F4 = getTxt.Substring(jyPxIndex + jyPxStr.Length, (Flag20_IndexMax - jyPxIndex - jyPxStr.Length)).Replace("：", "").Replace(":", "");
+                        F4 = getTxt.Substring(jyPxIndex + jyPxStr.Length, (nextLabelIndex - jyPxIndex - jyPxStr.Length)).Replace("：", "").Replace(":", "");
                     }
-                    else if (Flag20_IndexMax == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         F4 = getTxt.Substring(jyPxIndex + jyPxStr.Length, (getTxt.Length - jyPxIndex - jyPxStr.Length)).Replace("'", "''");
                         if (F4.Length > 400)
@@ -949,33 +949,33 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (xueweiProjectIndex > 0)
                     {
-                        int Flag20_IndexMax = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem item in al)
                         {
-                            if (item.Index > xueweiProjectIndex && item.Index < Flag20_IndexMax && item.Value != zhuanye)
+                            if (item.Index > xueweiProjectIndex && item.Index < nextLabelIndex && item.Value != zhuanye)
                             {
-                                Flag20_IndexMax = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (Flag20_IndexMax != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            F20ST = getTxt.Substring(xueweiProjectIndex + xueweiProject.Length, (Flag20_IndexMax - xueweiProjectIndex - xueweiProject.Length)).Replace("：", "").Replace(":", "");
+                            F20ST = getTxt.Substring(xueweiProjectIndex + xueweiProject.Length, (nextLabelIndex - xueweiProjectIndex - xueweiProject.Length)).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (A0134Index > 0)
                     {
-                        int Flag20_IndexMax = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem item in al)
                         {
 
-                            if (item.Index > A0134Index && item.Index < Flag20_IndexMax)
+                            if (item.Index > A0134Index && item.Index < nextLabelIndex)
                             {
-                                Flag20_IndexMax = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if ((Flag20_IndexMax - A0134Index - A0134Str.Length) < getTxt.Length)
+                        if ((nextLabelIndex - A0134Index - A0134Str.Length) < getTxt.Length)
                         {
-                            F20ST = getTxt.Substring(A0134Index + A0134Str.Length, (Flag20_IndexMax - A0134Index - A0134Str.Length)).Replace("：", "").Replace(":", "");
+                            F20ST = getTxt.Substring(A0134Index + A0134Str.Length, (nextLabelIndex - A0134Index - A0134Str.Length)).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (F20ST.Length > 20)
@@ -988,19 +988,19 @@ namespace TelleLia.Resume.RecAnaly
 
                 if (A0113Index > 0 && getphone.Trim() == "")
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0113Index && item.Index < Flag20_IndexMax && item.Value != "电话")
+                        if (item.Index > A0113Index && item.Index < nextLabelIndex && item.Value != "电话")
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((Flag20_IndexMax - A0113Index - A0113Str.Length) < getTxt.Length)
+                    if ((nextLabelIndex - A0113Index - A0113Str.Length) < getTxt.Length)
                     {
-                        getphone = getTxt.Substring(A0113Index + A0113Str.Length, (Flag20_IndexMax - A0113Index - A0113Str.Length)).Replace("：", "").Replace(":", "");
+                        getphone = getTxt.Substring(A0113Index + A0113Str.Length, (nextLabelIndex - A0113Index - A0113Str.Length)).Replace("：", "").Replace(":", "");
                     }
-                    else if (Flag20_IndexMax == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         getphone = getTxt.Substring(A0113Index + A0113Str.Length, (getTxt.Length - A0113Index - A0113Str.Length)).Replace("：", "").Replace(":", "");
                     }
@@ -1009,62 +1009,62 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (A0115PhoneIndex > 0)
                     {
-                        int Flag20_IndexMax = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem item in al)
                         {
 
-                            if (item.Index > A0115PhoneIndex && item.Index < Flag20_IndexMax && item.Value != A0187PhoneStr)
+                            if (item.Index > A0115PhoneIndex && item.Index < nextLabelIndex && item.Value != A0187PhoneStr)
                             {
-                                Flag20_IndexMax = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0115PhoneIndex - A0115PhoneStr.Length) > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || (nextLabelIndex - A0115PhoneIndex - A0115PhoneStr.Length) > getTxt.Length)
                         {
                             getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, Math.Min(8, getTxt.Length - A0115PhoneIndex - A0115PhoneStr.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, (Flag20_IndexMax - A0115PhoneIndex - A0115PhoneStr.Length)).Replace("：", "").Replace(":", "");
+                            getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, (nextLabelIndex - A0115PhoneIndex - A0115PhoneStr.Length)).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (A0187PhoneIndex > 0)
                     {
-                        int Flag20_IndexMax = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem item in al)
                         {
 
-                            if (item.Index > A0187PhoneIndex && item.Index < Flag20_IndexMax)
+                            if (item.Index > A0187PhoneIndex && item.Index < nextLabelIndex)
                             {
-                                Flag20_IndexMax = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0187PhoneIndex - A0187PhoneStr.Length) > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || (nextLabelIndex - A0187PhoneIndex - A0187PhoneStr.Length) > getTxt.Length)
                         {
                             getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, Math.Min(8, getTxt.Length - A0187PhoneIndex - A0187PhoneStr.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, (Flag20_IndexMax - A0187PhoneIndex - A0187PhoneStr.Length)).Replace("：", "").Replace(":", "");
+                            getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, (nextLabelIndex - A0187PhoneIndex - A0187PhoneStr.Length)).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (shoujihaoIndex > 0)
                     {
-                        int Flag20_IndexMax = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem item in al)
                         {
 
-                            if (item.Index > shoujihaoIndex && item.Index < Flag20_IndexMax)
+                            if (item.Index > shoujihaoIndex && item.Index < nextLabelIndex)
                             {
-                                Flag20_IndexMax = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - shoujihaoIndex - shoujihaoStr.Length) > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || (nextLabelIndex - shoujihaoIndex - shoujihaoStr.Length) > getTxt.Length)
                         {
                             getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, Math.Min(11, getTxt.Length - shoujihaoIndex - shoujihaoStr.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, (Flag20_IndexMax - shoujihaoIndex - shoujihaoStr.Length)).Replace("：", "").Replace(":", "");
+                            getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, (nextLabelIndex - shoujihaoIndex - shoujihaoStr.Length)).Replace("：", "").Replace(":", "");
                         }
 
                     }
@@ -1088,82 +1088,82 @@ namespace TelleLia.Resume.RecAnaly
                 string B70 = "";
                 if (hukouDidanIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > hukouDidanIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > hukouDidanIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
 
-                    if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length) > getTxt.Length || (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length) < 0)
+                    if (nextLabelIndex == 1000000 || (nextLabelIndex - hukouDidanIndex - hukouDidanStr.Length) > getTxt.Length || (nextLabelIndex - hukouDidanIndex - hukouDidanStr.Length) < 0)
                     {
                         B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, Math.Min(4, getTxt.Length - hukouDidanIndex - hukouDidanStr.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length)).Replace("：", "").Replace(":", "");
+                        B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, (nextLabelIndex - hukouDidanIndex - hukouDidanStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (A0177Index > 0 && A0177Index > A0101Index)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0177Index && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0177Index && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        B70 = getTxt.Substring(A0177Index + A0177Str.Length, (Flag20_IndexMax - A0177Index - A0177Str.Length)).Replace("：", "").Replace(":", "");
+                        B70 = getTxt.Substring(A0177Index + A0177Str.Length, (nextLabelIndex - A0177Index - A0177Str.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (Old_ancestralStrIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > Old_ancestralStrIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > Old_ancestralStrIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        B70 = getTxt.Substring(Old_ancestralStrIndex + Old_ancestralStr.Length, (Flag20_IndexMax - Old_ancestralStrIndex - Old_ancestralStr.Length)).Replace("：", "").Replace(":", "");
+                        B70 = getTxt.Substring(Old_ancestralStrIndex + Old_ancestralStr.Length, (nextLabelIndex - Old_ancestralStrIndex - Old_ancestralStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (jiguanIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > jiguanIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > jiguanIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        B70 = getTxt.Substring(jiguanIndex + jiguanStr.Length, (Flag20_IndexMax - jiguanIndex - jiguanStr.Length)).Replace("：", "").Replace(":", "");
+                        B70 = getTxt.Substring(jiguanIndex + jiguanStr.Length, (nextLabelIndex - jiguanIndex - jiguanStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (hukouIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > hukouIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > hukouIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        B70 = getTxt.Substring(hukouIndex + hukouStr.Length, (Flag20_IndexMax - hukouIndex - hukouStr.Length)).Replace("：", "").Replace(":", "");
+                        B70 = getTxt.Substring(hukouIndex + hukouStr.Length, (nextLabelIndex - hukouIndex - hukouStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
 
@@ -1192,32 +1192,32 @@ namespace TelleLia.Resume.RecAnaly
                 string F2 = "";//行业
                 if (mubiaoDidanIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > mubiaoDidanIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > mubiaoDidanIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        E03z9 = getTxt.Substring(mubiaoDidanIndex + mubiaoDidanStr.Length, (Flag20_IndexMax - mubiaoDidanIndex - mubiaoDidanStr.Length)).Replace("：", "").Replace(":", "");
+                        E03z9 = getTxt.Substring(mubiaoDidanIndex + mubiaoDidanStr.Length, (nextLabelIndex - mubiaoDidanIndex - mubiaoDidanStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (xiwangGzIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > xiwangGzIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > xiwangGzIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        str_seek = getTxt.Substring(xiwangGzIndex + xiwangGzStr.Length, (Flag20_IndexMax - xiwangGzIndex - xiwangGzStr.Length)).Replace("：", "").Replace(":", "");
+                        str_seek = getTxt.Substring(xiwangGzIndex + xiwangGzStr.Length, (nextLabelIndex - xiwangGzIndex - xiwangGzStr.Length)).Replace("：", "").Replace(":", "");
                     }
                     if (str_seek.Length > 20)
                     {
@@ -1226,17 +1226,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (xiwangYxIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > xiwangYxIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > xiwangYxIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        str_seek = getTxt.Substring(xiwangYxIndex + xiwangYxStr.Length, (Flag20_IndexMax - xiwangYxIndex - xiwangYxStr.Length)).Replace("：", "").Replace(":", "");
+                        str_seek = getTxt.Substring(xiwangYxIndex + xiwangYxStr.Length, (nextLabelIndex - xiwangYxIndex - xiwangYxStr.Length)).Replace("：", "").Replace(":", "");
                     }
                     if (str_seek.Length > 20)
                     {
@@ -1245,33 +1245,33 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (mubiaoZhinengIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
 
-                        if (item.Index > mubiaoZhinengIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > mubiaoZhinengIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length) > 0 && (Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length) < getTxt.Length)
+                    if ((nextLabelIndex - mubiaoZhinengIndex - mubiaoZhinengStr.Length) > 0 && (nextLabelIndex - mubiaoZhinengIndex - mubiaoZhinengStr.Length) < getTxt.Length)
                     {
-                        E03z1 = getTxt.Substring(mubiaoZhinengIndex + mubiaoZhinengStr.Length, (Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length)).Replace("：", "").Replace(":", "");
+                        E03z1 = getTxt.Substring(mubiaoZhinengIndex + mubiaoZhinengStr.Length, (nextLabelIndex - mubiaoZhinengIndex - mubiaoZhinengStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (xiwangHyIndex < 0 && A0177EmpIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0177EmpIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0177EmpIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177EmpIndex - A0177EmpStr.Length) > 0)
+                    if (nextLabelIndex != 1000000 && (nextLabelIndex - A0177EmpIndex - A0177EmpStr.Length) > 0)
                     {
-                        F2 = getTxt.Substring(A0177EmpIndex + A0177EmpStr.Length, (Flag20_IndexMax - A0177EmpIndex - A0177EmpStr.Length)).Replace("：", "").Replace(":", "");
+                        F2 = getTxt.Substring(A0177EmpIndex + A0177EmpStr.Length, (nextLabelIndex - A0177EmpIndex - A0177EmpStr.Length)).Replace("：", "").Replace(":", "");
                         if (F2.Length > 500)
                         {
                             F2 = F2.Substring(0, 500);
@@ -1285,17 +1285,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (mubiaoDidanIndex < 0 && A0177AreaIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0177AreaIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0177AreaIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177AreaIndex - A0177AreaStr.Length) > 0)
+                    if (nextLabelIndex != 1000000 && (nextLabelIndex - A0177AreaIndex - A0177AreaStr.Length) > 0)
                     {
-                        E03z9 = getTxt.Substring(A0177AreaIndex + A0177AreaStr.Length, (Flag20_IndexMax - A0177AreaIndex - A0177AreaStr.Length)).Replace("：", "").Replace(":", "");
+                        E03z9 = getTxt.Substring(A0177AreaIndex + A0177AreaStr.Length, (nextLabelIndex - A0177AreaIndex - A0177AreaStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (E03z9.Length > 90)
@@ -1304,17 +1304,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (mubiaoZhinengIndex < 0 && A0177ExaIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0177ExaIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0177ExaIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177ExaIndex - A0177ExaStr.Length) > 0)
+                    if (nextLabelIndex != 1000000 && (nextLabelIndex - A0177ExaIndex - A0177ExaStr.Length) > 0)
                     {
-                        E03z1 = getTxt.Substring(A0177ExaIndex + A0177ExaStr.Length, (Flag20_IndexMax - A0177ExaIndex - A0177ExaStr.Length)).Replace("：", "").Replace(":", "");
+                        E03z1 = getTxt.Substring(A0177ExaIndex + A0177ExaStr.Length, (nextLabelIndex - A0177ExaIndex - A0177ExaStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 E03z1 = E03z1.Replace("'", "''");
@@ -1325,17 +1325,17 @@ namespace TelleLia.Resume.RecAnaly
                 string A1806 = "";
                 if (PositionTitleIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > PositionTitleIndex && item.Index < Flag20_IndexMax && item.Value != companyStr)
+                        if (item.Index > PositionTitleIndex && item.Index < nextLabelIndex && item.Value != companyStr)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - PositionTitleIndex - PositionTitle.Length) > 0)
+                    if (nextLabelIndex != 1000000 && (nextLabelIndex - PositionTitleIndex - PositionTitle.Length) > 0)
                     {
-                        A1806 = getTxt.Substring(PositionTitleIndex + PositionTitle.Length, (Flag20_IndexMax - PositionTitleIndex - PositionTitle.Length)).Replace("：", "").Replace("]", "");
+                        A1806 = getTxt.Substring(PositionTitleIndex + PositionTitle.Length, (nextLabelIndex - PositionTitleIndex - PositionTitle.Length)).Replace("：", "").Replace("]", "");
                         if (A1806.Length > 99)
                         {
                             A1806 = A1806.Substring(0, 99);
@@ -1344,17 +1344,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (companyIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > companyIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > companyIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - companyIndex - companyStr.Length) > 0)
+                    if (nextLabelIndex != 1000000 && (nextLabelIndex - companyIndex - companyStr.Length) > 0)
                     {
-                        A1806 = getTxt.Substring(companyIndex + companyStr.Length, (Flag20_IndexMax - companyIndex - companyStr.Length)).Replace("：", "");
+                        A1806 = getTxt.Substring(companyIndex + companyStr.Length, (nextLabelIndex - companyIndex - companyStr.Length)).Replace("：", "");
                         if (A1806.Length > 99)
                         {
                             A1806 = A1806.Substring(0, 99);
@@ -1364,18 +1364,18 @@ namespace TelleLia.Resume.RecAnaly
                 string A1801 = "";
                 if (positionIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
 
-                        if (item.Index > positionIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > positionIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A1801 = getTxt.Substring(positionIndex + positionStr.Length, (Flag20_IndexMax - positionIndex - positionStr.Length)).Replace("：", "");
+                        A1801 = getTxt.Substring(positionIndex + positionStr.Length, (nextLabelIndex - positionIndex - positionStr.Length)).Replace("：", "");
 
                         if (A1801.Length > 140)
                         {
@@ -1467,20 +1467,20 @@ namespace TelleLia.Resume.RecAnaly
                             System.Data.SqlClient.SqlCommand cmd3;
                             if (workExpIndex > 0)
                             {
-                                int Flag20_IndexMax = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem item in al)
                                 {
 
-                                    if (item.Index > workExpIndex && item.Index < Flag20_IndexMax && item.Value != A0117Str && item.Value != zhuanye)
+                                    if (item.Index > workExpIndex && item.Index < nextLabelIndex && item.Value != A0117Str && item.Value != zhuanye)
                                     {
-                                        Flag20_IndexMax = item.Index;
+                                        nextLabelIndex = item.Index;
                                     }
                                 }
-                                if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - workExpIndex - workExpStr.Length) < strHtm.Length)
+                                if (nextLabelIndex != 1000000 && (nextLabelIndex - workExpIndex - workExpStr.Length) < strHtm.Length)
                                 {
-                                    F22 = strHtm.Substring(workExpIndex + workExpStr.Length, (Flag20_IndexMax - workExpIndex - workExpStr.Length)).Replace("'", "''");
+                                    F22 = strHtm.Substring(workExpIndex + workExpStr.Length, (nextLabelIndex - workExpIndex - workExpStr.Length)).Replace("'", "''");
                                 }
-                                else if (Flag20_IndexMax == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     F22 = strHtm.Substring(workExpIndex + workExpStr.Length, (strHtm.Length - workExpIndex - workExpStr.Length)).Replace("'", "''");
                                     if (F22.Length > 800)
@@ -1491,20 +1491,20 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else if (workExpBeginIndex > 0)
                             {
-                                int Flag20_IndexMax = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem item in al)
                                 {
 
-                                    if (item.Index > workExpBeginIndex && item.Index < Flag20_IndexMax && item.Value != A0117Str && item.Value != zhuanye)
+                                    if (item.Index > workExpBeginIndex && item.Index < nextLabelIndex && item.Value != A0117Str && item.Value != zhuanye)
                                     {
-                                        Flag20_IndexMax = item.Index;
+                                        nextLabelIndex = item.Index;
                                     }
                                 }
-                                if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - workExpBeginIndex - workExp.Length) < strHtm.Length)
+                                if (nextLabelIndex != 1000000 && (nextLabelIndex - workExpBeginIndex - workExp.Length) < strHtm.Length)
                                 {
-                                    F22 = strHtm.Substring(workExpBeginIndex + workExp.Length, (Flag20_IndexMax - workExpBeginIndex - workExp.Length)).Replace("'", "''");
+                                    F22 = strHtm.Substring(workExpBeginIndex + workExp.Length, (nextLabelIndex - workExpBeginIndex - workExp.Length)).Replace("'", "''");
                                 }
-                                else if (Flag20_IndexMax == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     F22 = strHtm.Substring(workExpBeginIndex + workExp.Length, (strHtm.Length - workExpBeginIndex - workExp.Length)).Replace("'", "''");
                                     if (F22.Length > 800)
@@ -1516,19 +1516,19 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             if (E0104_Index > 0)
                             {
-                                int Flag20_IndexMax = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem item in al)
                                 {
-                                    if (item.Index > E0104_Index && item.Index < Flag20_IndexMax && item.Value != A0117Str)
+                                    if (item.Index > E0104_Index && item.Index < nextLabelIndex && item.Value != A0117Str)
                                     {
-                                        Flag20_IndexMax = item.Index;
+                                        nextLabelIndex = item.Index;
                                     }
                                 }
-                                if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - E0104_Index - strYyNl.Length) < strHtm.Length)
+                                if (nextLabelIndex != 1000000 && (nextLabelIndex - E0104_Index - strYyNl.Length) < strHtm.Length)
                                 {
-                                    F23 = strHtm.Substring(E0104_Index + strYyNl.Length, (Flag20_IndexMax - E0104_Index - strYyNl.Length)).Replace("'", "''");
+                                    F23 = strHtm.Substring(E0104_Index + strYyNl.Length, (nextLabelIndex - E0104_Index - strYyNl.Length)).Replace("'", "''");
                                 }
-                                else if (Flag20_IndexMax == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     F23 = strHtm.Substring(E0104_Index + strYyNl.Length, (strHtm.Length - E0104_Index - strYyNl.Length)).Replace("'", "''");
                                     if (F23.Length > 100)
@@ -2001,19 +2001,19 @@ namespace TelleLia.Resume.RecAnaly
             if (A0101Index >= 0)
             {
 
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 string Flag20_Value = "";
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > A0101Index && item.Index < Flag20_IndexMax)
+                    if (item.Index > A0101Index && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                         Flag20_Value = item.Value;
                     }
                 }
-                if (getTxt.Length > (Flag20_IndexMax - A0101Index - A0101Str.Length))
+                if (getTxt.Length > (nextLabelIndex - A0101Index - A0101Str.Length))
                 {
-                    A0101Txt = getTxt.Substring(A0101Index + A0101Str.Length, (Flag20_IndexMax - A0101Index - A0101Str.Length)).Replace("：", "").Replace(":", "");
+                    A0101Txt = getTxt.Substring(A0101Index + A0101Str.Length, (nextLabelIndex - A0101Index - A0101Str.Length)).Replace("：", "").Replace(":", "");
                 }
                 if (A0101Txt.Length > 3 && Flag20_Value != "性别")
                 {
@@ -2029,47 +2029,47 @@ namespace TelleLia.Resume.RecAnaly
             string A0112TXT = "";
             if (A0117Index > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > A0117Index && item.Index < Flag20_IndexMax && item.Value != "地址")
+                    if (item.Index > A0117Index && item.Index < nextLabelIndex && item.Value != "地址")
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0112TXT = getTxt.Substring(A0117Index + A0117Str.Length, (Flag20_IndexMax - A0117Index - A0117Str.Length)).Replace("：", "").Replace(":", "");
+                    A0112TXT = getTxt.Substring(A0117Index + A0117Str.Length, (nextLabelIndex - A0117Index - A0117Str.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             else if (xianzhuzhiIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > xianzhuzhiIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > xianzhuzhiIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0112TXT = getTxt.Substring(xianzhuzhiIndex + xianzhuzhi.Length, (Flag20_IndexMax - xianzhuzhiIndex - xianzhuzhi.Length)).Replace("：", "").Replace(":", "");
+                    A0112TXT = getTxt.Substring(xianzhuzhiIndex + xianzhuzhi.Length, (nextLabelIndex - xianzhuzhiIndex - xianzhuzhi.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             else if (muqianSzdIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > muqianSzdIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > muqianSzdIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0112TXT = getTxt.Substring(muqianSzdIndex + muqianSzdStr.Length, (Flag20_IndexMax - muqianSzdIndex - muqianSzdStr.Length)).Replace("：", "").Replace(":", "");
+                    A0112TXT = getTxt.Substring(muqianSzdIndex + muqianSzdStr.Length, (nextLabelIndex - muqianSzdIndex - muqianSzdStr.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             if (A0112TXT.Length > 50)
@@ -2080,47 +2080,47 @@ namespace TelleLia.Resume.RecAnaly
             //出生年月
             if (brithDateIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > brithDateIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > brithDateIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0117TXT_02 = getTxt.Substring(brithDateIndex + brithDate.Length, (Flag20_IndexMax - brithDateIndex - brithDate.Length)).Replace("：", "").Replace(":", "");
+                    A0117TXT_02 = getTxt.Substring(brithDateIndex + brithDate.Length, (nextLabelIndex - brithDateIndex - brithDate.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             else if (chushengNianyueIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > chushengNianyueIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > chushengNianyueIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0117TXT_02 = getTxt.Substring(chushengNianyueIndex + chushengNianyue.Length, (Flag20_IndexMax - chushengNianyueIndex - chushengNianyue.Length)).Replace("：", "").Replace(":", "");
+                    A0117TXT_02 = getTxt.Substring(chushengNianyueIndex + chushengNianyue.Length, (nextLabelIndex - chushengNianyueIndex - chushengNianyue.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             else if (chushenNianyue_02Index > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > chushenNianyue_02Index && item.Index < Flag20_IndexMax)
+                    if (item.Index > chushenNianyue_02Index && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0117TXT_02 = getTxt.Substring(chushenNianyue_02Index + chushenNianyue_02.Length, (Flag20_IndexMax - chushenNianyue_02Index - chushenNianyue_02.Length)).Replace("：", "").Replace(":", "");
+                    A0117TXT_02 = getTxt.Substring(chushenNianyue_02Index + chushenNianyue_02.Length, (nextLabelIndex - chushenNianyue_02Index - chushenNianyue_02.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             else if (A0107ComNoIndex > 0)
@@ -2238,17 +2238,17 @@ namespace TelleLia.Resume.RecAnaly
             {
                 if (A0165Index > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0165Index && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0165Index && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        F21 = getTxt.Substring(A0165Index + A0165Str.Length, (Flag20_IndexMax - A0165Index - A0165Str.Length)).Replace("：", "").Replace(":", "");
+                        F21 = getTxt.Substring(A0165Index + A0165Str.Length, (nextLabelIndex - A0165Index - A0165Str.Length)).Replace("：", "").Replace(":", "");
                         if (F21.Length > 50)
                         {
                             F21 = F21.Substring(0, 49);
@@ -2275,17 +2275,17 @@ namespace TelleLia.Resume.RecAnaly
             //目前年薪
             if (A0269Index > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > A0269Index && item.Index < Flag20_IndexMax)
+                    if (item.Index > A0269Index && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if ((Flag20_IndexMax - A0269Index - A0269Str.Length) < getTxt.Length)
+                if ((nextLabelIndex - A0269Index - A0269Str.Length) < getTxt.Length)
                 {
-                    F16 = getTxt.Substring(A0269Index + A0269Str.Length, (Flag20_IndexMax - A0269Index - A0269Str.Length)).Replace("：", "").Replace(":", "");
+                    F16 = getTxt.Substring(A0269Index + A0269Str.Length, (nextLabelIndex - A0269Index - A0269Str.Length)).Replace("：", "").Replace(":", "");
                     if (F16.Length > 50)
                     {
                         F16 = F16.Substring(0, 50);
@@ -2296,19 +2296,19 @@ namespace TelleLia.Resume.RecAnaly
             F4 = "";
             if (eduBegStrIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > eduBegStrIndex && item.Index < Flag20_IndexMax && item.Value != "专业" && item.Value != "毕业院校")
+                    if (item.Index > eduBegStrIndex && item.Index < nextLabelIndex && item.Value != "专业" && item.Value != "毕业院校")
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if ((Flag20_IndexMax - eduBegStrIndex - eduBegStr.Length) < getTxt.Length)
+                if ((nextLabelIndex - eduBegStrIndex - eduBegStr.Length) < getTxt.Length)
                 {
-                    F4 = getTxt.Substring(eduBegStrIndex + eduBegStr.Length, (Flag20_IndexMax - eduBegStrIndex - eduBegStr.Length)).Replace("：", "").Replace(":", "");
+                    F4 = getTxt.Substring(eduBegStrIndex + eduBegStr.Length, (nextLabelIndex - eduBegStrIndex - eduBegStr.Length)).Replace("：", "").Replace(":", "");
                 }
-                else if (Flag20_IndexMax == 1000000)
+                else if (nextLabelIndex == 1000000)
                 {
                     F4 = getTxt.Substring(eduBegStrIndex + eduBegStr.Length, (getTxt.Length - eduBegStrIndex - eduBegStr.Length)).Replace("'", "''");
                     if (F4.Length > 400)
@@ -2320,20 +2320,20 @@ namespace TelleLia.Resume.RecAnaly
             }
             else if (edExpStrIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
 
-                    if (item.Index > edExpStrIndex && item.Index < Flag20_IndexMax && item.Value != "专业")
+                    if (item.Index > edExpStrIndex && item.Index < nextLabelIndex && item.Value != "专业")
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if ((Flag20_IndexMax - edExpStrIndex - edExpStr.Length) < getTxt.Length)
+                if ((nextLabelIndex - edExpStrIndex - edExpStr.Length) < getTxt.Length)
                 {
-                    F4 = getTxt.Substring(edExpStrIndex + edExpStr.Length, (Flag20_IndexMax - edExpStrIndex - edExpStr.Length)).Replace("：", "").Replace(":", "");
+                    F4 = getTxt.Substring(edExpStrIndex + edExpStr.Length, (nextLabelIndex - edExpStrIndex - edExpStr.Length)).Replace("：", "").Replace(":", "");
                 }
-                else if (Flag20_IndexMax == 1000000)
+                else if (nextLabelIndex == 1000000)
                 {
                     F4 = getTxt.Substring(edExpStrIndex + edExpStr.Length, (getTxt.Length - edExpStrIndex - edExpStr.Length)).Replace("'", "''");
                     if (F4.Length > 400)
@@ -2345,20 +2345,20 @@ namespace TelleLia.Resume.RecAnaly
             }
             else if (jyPxIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
 
-                    if (item.Index > jyPxIndex && item.Index < Flag20_IndexMax && item.Value != "专业")
+                    if (item.Index > jyPxIndex && item.Index < nextLabelIndex && item.Value != "专业")
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if ((Flag20_IndexMax - jyPxIndex - jyPxStr.Length) < getTxt.Length)
+                if ((nextLabelIndex - jyPxIndex - jyPxStr.Length) < getTxt.Length)
                 {
-                    F4 = getTxt.Substring(jyPxIndex + jyPxStr.Length, (Flag20_IndexMax - jyPxIndex - jyPxStr.Length)).Replace("：", "").Replace(":", "");
+                    F4 = getTxt.Substring(jyPxIndex + jyPxStr.Length, (nextLabelIndex - jyPxIndex - jyPxStr.Length)).Replace("：", "").Replace(":", "");
                 }
-                else if (Flag20_IndexMax == 1000000)
+                else if (nextLabelIndex == 1000000)
                 {
                     F4 = getTxt.Substring(jyPxIndex + jyPxStr.Length, (getTxt.Length - jyPxIndex - jyPxStr.Length)).Replace("'", "''");
                     if (F4.Length > 400)
@@ -2383,33 +2383,33 @@ namespace TelleLia.Resume.RecAnaly
             {
                 if (xueweiProjectIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > xueweiProjectIndex && item.Index < Flag20_IndexMax && item.Value != zhuanye)
+                        if (item.Index > xueweiProjectIndex && item.Index < nextLabelIndex && item.Value != zhuanye)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((Flag20_IndexMax - xueweiProjectIndex - xueweiProject.Length) < getTxt.Length)
+                    if ((nextLabelIndex - xueweiProjectIndex - xueweiProject.Length) < getTxt.Length)
                     {
-                        F20ST = getTxt.Substring(xueweiProjectIndex + xueweiProject.Length, (Flag20_IndexMax - xueweiProjectIndex - xueweiProject.Length)).Replace("：", "").Replace(":", "");
+                        F20ST = getTxt.Substring(xueweiProjectIndex + xueweiProject.Length, (nextLabelIndex - xueweiProjectIndex - xueweiProject.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (A0134Index > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
 
-                        if (item.Index > A0134Index && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0134Index && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((Flag20_IndexMax - A0134Index - A0134Str.Length) < getTxt.Length)
+                    if ((nextLabelIndex - A0134Index - A0134Str.Length) < getTxt.Length)
                     {
-                        F20ST = getTxt.Substring(A0134Index + A0134Str.Length, (Flag20_IndexMax - A0134Index - A0134Str.Length)).Replace("：", "").Replace(":", "");
+                        F20ST = getTxt.Substring(A0134Index + A0134Str.Length, (nextLabelIndex - A0134Index - A0134Str.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (F20ST.Length > 20)
@@ -2421,79 +2421,79 @@ namespace TelleLia.Resume.RecAnaly
             string A0111 = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             if (A0113Index > 0 && getphone.Trim() == "")
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > A0113Index && item.Index < Flag20_IndexMax && item.Value != "电话")
+                    if (item.Index > A0113Index && item.Index < nextLabelIndex && item.Value != "电话")
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    getphone = getTxt.Substring(A0113Index + A0113Str.Length, (Flag20_IndexMax - A0113Index - A0113Str.Length)).Replace("：", "").Replace(":", "");
+                    getphone = getTxt.Substring(A0113Index + A0113Str.Length, (nextLabelIndex - A0113Index - A0113Str.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             if (A0113Index == -1 && A0123Index == -1 && A0128Index == -1 && getphone.Trim() == "")
             {
                 if (A0115PhoneIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
 
-                        if (item.Index > A0115PhoneIndex && item.Index < Flag20_IndexMax && item.Value != A0187PhoneStr)
+                        if (item.Index > A0115PhoneIndex && item.Index < nextLabelIndex && item.Value != A0187PhoneStr)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0115PhoneIndex - A0115PhoneStr.Length) > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || (nextLabelIndex - A0115PhoneIndex - A0115PhoneStr.Length) > getTxt.Length)
                     {
                         getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, Math.Min(8, getTxt.Length - A0115PhoneIndex - A0115PhoneStr.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, (Flag20_IndexMax - A0115PhoneIndex - A0115PhoneStr.Length)).Replace("：", "").Replace(":", "");
+                        getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, (nextLabelIndex - A0115PhoneIndex - A0115PhoneStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (A0187PhoneIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
 
-                        if (item.Index > A0187PhoneIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0187PhoneIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0187PhoneIndex - A0187PhoneStr.Length) > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || (nextLabelIndex - A0187PhoneIndex - A0187PhoneStr.Length) > getTxt.Length)
                     {
                         getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, Math.Min(8, getTxt.Length - A0187PhoneIndex - A0187PhoneStr.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, (Flag20_IndexMax - A0187PhoneIndex - A0187PhoneStr.Length)).Replace("：", "").Replace(":", "");
+                        getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, (nextLabelIndex - A0187PhoneIndex - A0187PhoneStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (shoujihaoIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
 
-                        if (item.Index > shoujihaoIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > shoujihaoIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - shoujihaoIndex - shoujihaoStr.Length) > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || (nextLabelIndex - shoujihaoIndex - shoujihaoStr.Length) > getTxt.Length)
                     {
                         getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, Math.Min(11, getTxt.Length - shoujihaoIndex - shoujihaoStr.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, (Flag20_IndexMax - shoujihaoIndex - shoujihaoStr.Length)).Replace("：", "").Replace(":", "");
+                        getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, (nextLabelIndex - shoujihaoIndex - shoujihaoStr.Length)).Replace("：", "").Replace(":", "");
                     }
 
                 }
@@ -2509,82 +2509,82 @@ namespace TelleLia.Resume.RecAnaly
             string B70 = "";
             if (hukouDidanIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > hukouDidanIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > hukouDidanIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
 
-                if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length) > getTxt.Length || (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length) < 0)
+                if (nextLabelIndex == 1000000 || (nextLabelIndex - hukouDidanIndex - hukouDidanStr.Length) > getTxt.Length || (nextLabelIndex - hukouDidanIndex - hukouDidanStr.Length) < 0)
                 {
                     B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, Math.Min(4, getTxt.Length - hukouDidanIndex - hukouDidanStr.Length)).Replace("：", "").Replace(":", "");
                 }
                 else
                 {
-                    B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length)).Replace("：", "").Replace(":", "");
+                    B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, (nextLabelIndex - hukouDidanIndex - hukouDidanStr.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             else if (A0177Index > 0 && A0177Index > A0101Index)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > A0177Index && item.Index < Flag20_IndexMax)
+                    if (item.Index > A0177Index && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    B70 = getTxt.Substring(A0177Index + A0177Str.Length, (Flag20_IndexMax - A0177Index - A0177Str.Length)).Replace("：", "").Replace(":", "");
+                    B70 = getTxt.Substring(A0177Index + A0177Str.Length, (nextLabelIndex - A0177Index - A0177Str.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             else if (Old_ancestralStrIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > Old_ancestralStrIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > Old_ancestralStrIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    B70 = getTxt.Substring(Old_ancestralStrIndex + Old_ancestralStr.Length, (Flag20_IndexMax - Old_ancestralStrIndex - Old_ancestralStr.Length)).Replace("：", "").Replace(":", "");
+                    B70 = getTxt.Substring(Old_ancestralStrIndex + Old_ancestralStr.Length, (nextLabelIndex - Old_ancestralStrIndex - Old_ancestralStr.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             else if (jiguanIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > jiguanIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > jiguanIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    B70 = getTxt.Substring(jiguanIndex + jiguanStr.Length, (Flag20_IndexMax - jiguanIndex - jiguanStr.Length)).Replace("：", "").Replace(":", "");
+                    B70 = getTxt.Substring(jiguanIndex + jiguanStr.Length, (nextLabelIndex - jiguanIndex - jiguanStr.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             else if (hukouIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > hukouIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > hukouIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    B70 = getTxt.Substring(hukouIndex + hukouStr.Length, (Flag20_IndexMax - hukouIndex - hukouStr.Length)).Replace("：", "").Replace(":", "");
+                    B70 = getTxt.Substring(hukouIndex + hukouStr.Length, (nextLabelIndex - hukouIndex - hukouStr.Length)).Replace("：", "").Replace(":", "");
                 }
             }
 
@@ -2613,47 +2613,47 @@ namespace TelleLia.Resume.RecAnaly
             string F2 = "";//行业
             if (xiwangHyIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > xiwangHyIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > xiwangHyIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    F2 = getTxt.Substring(xiwangHyIndex + xiwangHyStr.Length, (Flag20_IndexMax - xiwangHyIndex - xiwangHyStr.Length)).Replace("：", "").Replace(":", "");
+                    F2 = getTxt.Substring(xiwangHyIndex + xiwangHyStr.Length, (nextLabelIndex - xiwangHyIndex - xiwangHyStr.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             if (mubiaoDidanIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > mubiaoDidanIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > mubiaoDidanIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    E03z9 = getTxt.Substring(mubiaoDidanIndex + mubiaoDidanStr.Length, (Flag20_IndexMax - mubiaoDidanIndex - mubiaoDidanStr.Length)).Replace("：", "").Replace(":", "");
+                    E03z9 = getTxt.Substring(mubiaoDidanIndex + mubiaoDidanStr.Length, (nextLabelIndex - mubiaoDidanIndex - mubiaoDidanStr.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             if (xiwangGzIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > xiwangGzIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > xiwangGzIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    str_seek = getTxt.Substring(xiwangGzIndex + xiwangGzStr.Length, (Flag20_IndexMax - xiwangGzIndex - xiwangGzStr.Length)).Replace("：", "").Replace(":", "");
+                    str_seek = getTxt.Substring(xiwangGzIndex + xiwangGzStr.Length, (nextLabelIndex - xiwangGzIndex - xiwangGzStr.Length)).Replace("：", "").Replace(":", "");
                 }
                 if (str_seek.Length > 20)
                 {
@@ -2662,33 +2662,33 @@ namespace TelleLia.Resume.RecAnaly
             }
             if (mubiaoZhinengIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
 
-                    if (item.Index > mubiaoZhinengIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > mubiaoZhinengIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if ((Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length) > 0 && (Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length) < getTxt.Length)
+                if ((nextLabelIndex - mubiaoZhinengIndex - mubiaoZhinengStr.Length) > 0 && (nextLabelIndex - mubiaoZhinengIndex - mubiaoZhinengStr.Length) < getTxt.Length)
                 {
-                    E03z1 = getTxt.Substring(mubiaoZhinengIndex + mubiaoZhinengStr.Length, (Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length)).Replace("：", "").Replace(":", "");
+                    E03z1 = getTxt.Substring(mubiaoZhinengIndex + mubiaoZhinengStr.Length, (nextLabelIndex - mubiaoZhinengIndex - mubiaoZhinengStr.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             if (xiwangHyIndex < 0 && A0177EmpIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > A0177EmpIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > A0177EmpIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177EmpIndex - A0177EmpStr.Length) > 0)
+                if (nextLabelIndex != 1000000 && (nextLabelIndex - A0177EmpIndex - A0177EmpStr.Length) > 0)
                 {
-                    F2 = getTxt.Substring(A0177EmpIndex + A0177EmpStr.Length, (Flag20_IndexMax - A0177EmpIndex - A0177EmpStr.Length)).Replace("：", "").Replace(":", "");
+                    F2 = getTxt.Substring(A0177EmpIndex + A0177EmpStr.Length, (nextLabelIndex - A0177EmpIndex - A0177EmpStr.Length)).Replace("：", "").Replace(":", "");
                     if (F2.Length > 500)
                     {
                         F2 = F2.Substring(0, 500);
@@ -2702,17 +2702,17 @@ namespace TelleLia.Resume.RecAnaly
             }
             if (mubiaoDidanIndex < 0 && A0177AreaIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > A0177AreaIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > A0177AreaIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177AreaIndex - A0177AreaStr.Length) > 0)
+                if (nextLabelIndex != 1000000 && (nextLabelIndex - A0177AreaIndex - A0177AreaStr.Length) > 0)
                 {
-                    E03z9 = getTxt.Substring(A0177AreaIndex + A0177AreaStr.Length, (Flag20_IndexMax - A0177AreaIndex - A0177AreaStr.Length)).Replace("：", "").Replace(":", "");
+                    E03z9 = getTxt.Substring(A0177AreaIndex + A0177AreaStr.Length, (nextLabelIndex - A0177AreaIndex - A0177AreaStr.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             if (E03z9.Length > 90)
@@ -2721,17 +2721,17 @@ namespace TelleLia.Resume.RecAnaly
             }
             if (mubiaoZhinengIndex < 0 && A0177ExaIndex > 0)
             {
-                int Flag20_IndexMax = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem item in al)
                 {
-                    if (item.Index > A0177ExaIndex && item.Index < Flag20_IndexMax)
+                    if (item.Index > A0177ExaIndex && item.Index < nextLabelIndex)
                     {
-                        Flag20_IndexMax = item.Index;
+                        nextLabelIndex = item.Index;
                     }
                 }
-                if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177ExaIndex - A0177ExaStr.Length) > 0)
+                if (nextLabelIndex != 1000000 && (nextLabelIndex - A0177ExaIndex - A0177ExaStr.Length) > 0)
                 {
-                    E03z1 = getTxt.Substring(A0177ExaIndex + A0177ExaStr.Length, (Flag20_IndexMax - A0177ExaIndex - A0177ExaStr.Length)).Replace("：", "").Replace(":", "");
+                    E03z1 = getTxt.Substring(A0177ExaIndex + A0177ExaStr.Length, (nextLabelIndex - A0177ExaIndex - A0177ExaStr.Length)).Replace("：", "").Replace(":", "");
                 }
             }
             E03z1 = E03z1.Replace("'", "''");
@@ -2815,20 +2815,20 @@ namespace TelleLia.Resume.RecAnaly
                         System.Data.SqlClient.SqlCommand cmd3;
                         if (workExpIndex > 0)
                         {
-                            int Flag20_IndexMax = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem item in al)
                             {
 
-                                if (item.Index > workExpIndex && item.Index < Flag20_IndexMax && item.Value != A0117Str && item.Value != zhuanye)
+                                if (item.Index > workExpIndex && item.Index < nextLabelIndex && item.Value != A0117Str && item.Value != zhuanye)
                                 {
-                                    Flag20_IndexMax = item.Index;
+                                    nextLabelIndex = item.Index;
                                 }
                             }
-                            if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - workExpIndex - workExpStr.Length) < strHtm.Length)
+                            if (nextLabelIndex != 1000000 && (nextLabelIndex - workExpIndex - workExpStr.Length) < strHtm.Length)
                             {
-                                F22 = strHtm.Substring(workExpIndex + workExpStr.Length, (Flag20_IndexMax - workExpIndex - workExpStr.Length)).Replace("'", "''");
+                                F22 = strHtm.Substring(workExpIndex + workExpStr.Length, (nextLabelIndex - workExpIndex - workExpStr.Length)).Replace("'", "''");
                             }
-                            else if (Flag20_IndexMax == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 F22 = strHtm.Substring(workExpIndex + workExpStr.Length, (strHtm.Length - workExpIndex - workExpStr.Length)).Replace("'", "''");
                                 if (F22.Length > 800)
@@ -2854,20 +2854,20 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             if (workExpBeginIndex > 0)
                             {
-                                int Flag20_IndexMax = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem item in al)
                                 {
 
-                                    if (item.Index > workExpBeginIndex && item.Index < Flag20_IndexMax && item.Value != A0117Str && item.Value != zhuanye)
+                                    if (item.Index > workExpBeginIndex && item.Index < nextLabelIndex && item.Value != A0117Str && item.Value != zhuanye)
                                     {
-                                        Flag20_IndexMax = item.Index;
+                                        nextLabelIndex = item.Index;
                                     }
                                 }
-                                if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - workExpBeginIndex - workExp.Length) < strHtm.Length)
+                                if (nextLabelIndex != 1000000 && (nextLabelIndex - workExpBeginIndex - workExp.Length) < strHtm.Length)
                                 {
-                                    F22 = strHtm.Substring(workExpBeginIndex + workExp.Length, (Flag20_IndexMax - workExpBeginIndex - workExp.Length)).Replace("'", "''");
+                                    F22 = strHtm.Substring(workExpBeginIndex + workExp.Length, (nextLabelIndex - workExpBeginIndex - workExp.Length)).Replace("'", "''");
                                 }
-                                else if (Flag20_IndexMax == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     F22 = strHtm.Substring(workExpBeginIndex + workExp.Length, (strHtm.Length - workExpBeginIndex - workExp.Length)).Replace("'", "''");
                                     if (F22.Length > 800)
@@ -2881,19 +2881,19 @@ namespace TelleLia.Resume.RecAnaly
 
                         if (E0104_Index > 0)
                         {
-                            int Flag20_IndexMax = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem item in al)
                             {
-                                if (item.Index > E0104_Index && item.Index < Flag20_IndexMax && item.Value != A0117Str)
+                                if (item.Index > E0104_Index && item.Index < nextLabelIndex && item.Value != A0117Str)
                                 {
-                                    Flag20_IndexMax = item.Index;
+                                    nextLabelIndex = item.Index;
                                 }
                             }
-                            if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - E0104_Index - strYyNl.Length) < strHtm.Length)
+                            if (nextLabelIndex != 1000000 && (nextLabelIndex - E0104_Index - strYyNl.Length) < strHtm.Length)
                             {
-                                F23 = strHtm.Substring(E0104_Index + strYyNl.Length, (Flag20_IndexMax - E0104_Index - strYyNl.Length)).Replace("'", "''");
+                                F23 = strHtm.Substring(E0104_Index + strYyNl.Length, (nextLabelIndex - E0104_Index - strYyNl.Length)).Replace("'", "''");
                             }
-                            else if (Flag20_IndexMax == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 F23 = strHtm.Substring(E0104_Index + strYyNl.Length, (strHtm.Length - E0104_Index - strYyNl.Length)).Replace("'", "''");
                                 if (F23.Length > 100)
@@ -3294,20 +3294,20 @@ namespace TelleLia.Resume.RecAnaly
                 else if (A0101Index >= 0)
                 {
 
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     string Flag20_Value = "";
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0101Index && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0101Index && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                             Flag20_Value = item.Value;
                         }
                     }
 
-                    if (getTxt.Length > (Flag20_IndexMax - A0101Index - A0101Str.Length))
+                    if (getTxt.Length > (nextLabelIndex - A0101Index - A0101Str.Length))
                     {
-                        A0101Txt = getTxt.Substring(A0101Index + A0101Str.Length, (Flag20_IndexMax - A0101Index - A0101Str.Length)).Replace("：", "").Replace(":", "");
+                        A0101Txt = getTxt.Substring(A0101Index + A0101Str.Length, (nextLabelIndex - A0101Index - A0101Str.Length)).Replace("：", "").Replace(":", "");
                     }
                     if (A0101Txt.Length > 3 && Flag20_Value != "性别")
                     {
@@ -3435,63 +3435,63 @@ namespace TelleLia.Resume.RecAnaly
                 //出生年月
                 if (brithDateIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > brithDateIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > brithDateIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > (Flag20_IndexMax - brithDateIndex - brithDate.Length))
+                    if (getTxt.Length > (nextLabelIndex - brithDateIndex - brithDate.Length))
                     {
-                        A0117TXT_02 = getTxt.Substring(brithDateIndex + brithDate.Length, (Flag20_IndexMax - brithDateIndex - brithDate.Length)).Replace("：", "").Replace(":", "");
+                        A0117TXT_02 = getTxt.Substring(brithDateIndex + brithDate.Length, (nextLabelIndex - brithDateIndex - brithDate.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (chushengNianyueIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > chushengNianyueIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > chushengNianyueIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > (Flag20_IndexMax - chushengNianyueIndex - chushengNianyue.Length))
+                    if (getTxt.Length > (nextLabelIndex - chushengNianyueIndex - chushengNianyue.Length))
                     {
-                        A0117TXT_02 = getTxt.Substring(chushengNianyueIndex + chushengNianyue.Length, (Flag20_IndexMax - chushengNianyueIndex - chushengNianyue.Length)).Replace("：", "").Replace(":", "");
+                        A0117TXT_02 = getTxt.Substring(chushengNianyueIndex + chushengNianyue.Length, (nextLabelIndex - chushengNianyueIndex - chushengNianyue.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (chushenNianyue_02Index > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > chushenNianyue_02Index && item.Index < Flag20_IndexMax)
+                        if (item.Index > chushenNianyue_02Index && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > (Flag20_IndexMax - chushenNianyue_02Index - chushenNianyue_02.Length))
+                    if (getTxt.Length > (nextLabelIndex - chushenNianyue_02Index - chushenNianyue_02.Length))
                     {
-                        A0117TXT_02 = getTxt.Substring(chushenNianyue_02Index + chushenNianyue_02.Length, (Flag20_IndexMax - chushenNianyue_02Index - chushenNianyue_02.Length)).Replace("：", "").Replace(":", "");
+                        A0117TXT_02 = getTxt.Substring(chushenNianyue_02Index + chushenNianyue_02.Length, (nextLabelIndex - chushenNianyue_02Index - chushenNianyue_02.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (stBithdayIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
 
-                        if (item.Index > stBithdayIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > stBithdayIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > (Flag20_IndexMax - stBithdayIndex - stBithdayStr.Length))
+                    if (getTxt.Length > (nextLabelIndex - stBithdayIndex - stBithdayStr.Length))
                     {
-                        A0117TXT_02 = getTxt.Substring(stBithdayIndex + stBithdayStr.Length, (Flag20_IndexMax - stBithdayIndex - stBithdayStr.Length)).Replace("：", "").Replace(":", "");
+                        A0117TXT_02 = getTxt.Substring(stBithdayIndex + stBithdayStr.Length, (nextLabelIndex - stBithdayIndex - stBithdayStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (A0107ComNoIndex > 0)
@@ -3664,32 +3664,32 @@ namespace TelleLia.Resume.RecAnaly
                 string A0112TXT = "";
                 if (A0117Index > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0117Index && item.Index < Flag20_IndexMax && item.Value != "地址")
+                        if (item.Index > A0117Index && item.Index < nextLabelIndex && item.Value != "地址")
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > (Flag20_IndexMax - A0117Index - A0117Str.Length))
+                    if (getTxt.Length > (nextLabelIndex - A0117Index - A0117Str.Length))
                     {
-                        A0112TXT = getTxt.Substring(A0117Index + A0117Str.Length, (Flag20_IndexMax - A0117Index - A0117Str.Length)).Replace("：", "").Replace(":", "");
+                        A0112TXT = getTxt.Substring(A0117Index + A0117Str.Length, (nextLabelIndex - A0117Index - A0117Str.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (xianzhuzhiIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > xianzhuzhiIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > xianzhuzhiIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > (Flag20_IndexMax - xianzhuzhiIndex - xianzhuzhi.Length))
+                    if (getTxt.Length > (nextLabelIndex - xianzhuzhiIndex - xianzhuzhi.Length))
                     {
-                        A0112TXT = getTxt.Substring(xianzhuzhiIndex + xianzhuzhi.Length, (Flag20_IndexMax - xianzhuzhiIndex - xianzhuzhi.Length)).Replace("：", "").Replace(":", "");
+                        A0112TXT = getTxt.Substring(xianzhuzhiIndex + xianzhuzhi.Length, (nextLabelIndex - xianzhuzhiIndex - xianzhuzhi.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (A0112TXT.Length > 50)
@@ -3704,17 +3704,17 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (A0165Index > 0)
                     {
-                        int Flag20_IndexMax = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem item in al)
                         {
-                            if (item.Index > A0165Index && item.Index < Flag20_IndexMax)
+                            if (item.Index > A0165Index && item.Index < nextLabelIndex)
                             {
-                                Flag20_IndexMax = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (Flag20_IndexMax != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            F21 = getTxt.Substring(A0165Index + A0165Str.Length, (Flag20_IndexMax - A0165Index - A0165Str.Length)).Replace("：", "").Replace(":", "");
+                            F21 = getTxt.Substring(A0165Index + A0165Str.Length, (nextLabelIndex - A0165Index - A0165Str.Length)).Replace("：", "").Replace(":", "");
                             if (F21.Length > 50)
                             {
                                 F21 = F21.Substring(0, 49);
@@ -3741,17 +3741,17 @@ namespace TelleLia.Resume.RecAnaly
                 //目前年薪
                 if (A0269Index > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0269Index && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0269Index && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((Flag20_IndexMax - A0269Index - A0269Str.Length) < getTxt.Length)
+                    if ((nextLabelIndex - A0269Index - A0269Str.Length) < getTxt.Length)
                     {
-                        F16 = getTxt.Substring(A0269Index + A0269Str.Length, (Flag20_IndexMax - A0269Index - A0269Str.Length)).Replace("：", "").Replace(":", "");
+                        F16 = getTxt.Substring(A0269Index + A0269Str.Length, (nextLabelIndex - A0269Index - A0269Str.Length)).Replace("：", "").Replace(":", "");
                         if (F16.Length > 50)
                         {
                             F16 = F16.Substring(0, 50);
@@ -3762,19 +3762,19 @@ namespace TelleLia.Resume.RecAnaly
                 F4 = "";
                 if (eduBegStrIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > eduBegStrIndex && item.Index < Flag20_IndexMax && item.Value != "专业" && item.Value != "毕业院校")
+                        if (item.Index > eduBegStrIndex && item.Index < nextLabelIndex && item.Value != "专业" && item.Value != "毕业院校")
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((Flag20_IndexMax - eduBegStrIndex - eduBegStr.Length) < getTxt.Length)
+                    if ((nextLabelIndex - eduBegStrIndex - eduBegStr.Length) < getTxt.Length)
                     {
-                        F4 = getTxt.Substring(eduBegStrIndex + eduBegStr.Length, (Flag20_IndexMax - eduBegStrIndex - eduBegStr.Length)).Replace("：", "").Replace(":", "");
+                        F4 = getTxt.Substring(eduBegStrIndex + eduBegStr.Length, (nextLabelIndex - eduBegStrIndex - eduBegStr.Length)).Replace("：", "").Replace(":", "");
                     }
-                    else if (Flag20_IndexMax == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         F4 = getTxt.Substring(eduBegStrIndex + eduBegStr.Length, (getTxt.Length - eduBegStrIndex - eduBegStr.Length)).Replace("'", "''");
                         if (F4.Length > 400)
@@ -3786,19 +3786,19 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (edExpStrIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > edExpStrIndex && item.Index < Flag20_IndexMax && item.Value != "专业")
+                        if (item.Index > edExpStrIndex && item.Index < nextLabelIndex && item.Value != "专业")
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((Flag20_IndexMax - edExpStrIndex - edExpStr.Length) < getTxt.Length)
+                    if ((nextLabelIndex - edExpStrIndex - edExpStr.Length) < getTxt.Length)
                     {
-                        F4 = getTxt.Substring(edExpStrIndex + edExpStr.Length, (Flag20_IndexMax - edExpStrIndex - edExpStr.Length)).Replace("：", "").Replace(":", "");
+                        F4 = getTxt.Substring(edExpStrIndex + edExpStr.Length, (nextLabelIndex - edExpStrIndex - edExpStr.Length)).Replace("：", "").Replace(":", "");
                     }
-                    else if (Flag20_IndexMax == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         F4 = getTxt.Substring(edExpStrIndex + edExpStr.Length, (getTxt.Length - edExpStrIndex - edExpStr.Length)).Replace("'", "''");
                         if (F4.Length > 400)
@@ -3810,20 +3810,20 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (jyPxIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
 
-                        if (item.Index > jyPxIndex && item.Index < Flag20_IndexMax && item.Value != "专业")
+                        if (item.Index > jyPxIndex && item.Index < nextLabelIndex && item.Value != "专业")
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((Flag20_IndexMax - jyPxIndex - jyPxStr.Length) < getTxt.Length)
+                    if ((nextLabelIndex - jyPxIndex - jyPxStr.Length) < getTxt.Length)
                     {
-                        F4 = getTxt.Substring(jyPxIndex + jyPxStr.Length, (Flag20_IndexMax - jyPxIndex - jyPxStr.Length)).Replace("：", "").Replace(":", "");
+                        F4 = getTxt.Substring(jyPxIndex + jyPxStr.Length, (nextLabelIndex - jyPxIndex - jyPxStr.Length)).Replace("：", "").Replace(":", "");
                     }
-                    else if (Flag20_IndexMax == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         F4 = getTxt.Substring(jyPxIndex + jyPxStr.Length, (getTxt.Length - jyPxIndex - jyPxStr.Length)).Replace("'", "''");
                         if (F4.Length > 400)
@@ -3848,33 +3848,33 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (xueweiProjectIndex > 0)
                     {
-                        int Flag20_IndexMax = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem item in al)
                         {
-                            if (item.Index > xueweiProjectIndex && item.Index < Flag20_IndexMax && item.Value != zhuanye)
+                            if (item.Index > xueweiProjectIndex && item.Index < nextLabelIndex && item.Value != zhuanye)
                             {
-                                Flag20_IndexMax = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (Flag20_IndexMax != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            F20ST = getTxt.Substring(xueweiProjectIndex + xueweiProject.Length, (Flag20_IndexMax - xueweiProjectIndex - xueweiProject.Length)).Replace("：", "").Replace(":", "");
+                            F20ST = getTxt.Substring(xueweiProjectIndex + xueweiProject.Length, (nextLabelIndex - xueweiProjectIndex - xueweiProject.Length)).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (A0134Index > 0)
                     {
-                        int Flag20_IndexMax = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem item in al)
                         {
 
-                            if (item.Index > A0134Index && item.Index < Flag20_IndexMax)
+                            if (item.Index > A0134Index && item.Index < nextLabelIndex)
                             {
-                                Flag20_IndexMax = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if ((Flag20_IndexMax - A0134Index - A0134Str.Length) < getTxt.Length)
+                        if ((nextLabelIndex - A0134Index - A0134Str.Length) < getTxt.Length)
                         {
-                            F20ST = getTxt.Substring(A0134Index + A0134Str.Length, (Flag20_IndexMax - A0134Index - A0134Str.Length)).Replace("：", "").Replace(":", "");
+                            F20ST = getTxt.Substring(A0134Index + A0134Str.Length, (nextLabelIndex - A0134Index - A0134Str.Length)).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (F20ST.Length > 20)
@@ -3887,19 +3887,19 @@ namespace TelleLia.Resume.RecAnaly
 
                 if (A0113Index > 0 && getphone.Trim() == "")
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0113Index && item.Index < Flag20_IndexMax && item.Value != "电话")
+                        if (item.Index > A0113Index && item.Index < nextLabelIndex && item.Value != "电话")
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((Flag20_IndexMax - A0113Index - A0113Str.Length) < getTxt.Length)
+                    if ((nextLabelIndex - A0113Index - A0113Str.Length) < getTxt.Length)
                     {
-                        getphone = getTxt.Substring(A0113Index + A0113Str.Length, (Flag20_IndexMax - A0113Index - A0113Str.Length)).Replace("：", "").Replace(":", "");
+                        getphone = getTxt.Substring(A0113Index + A0113Str.Length, (nextLabelIndex - A0113Index - A0113Str.Length)).Replace("：", "").Replace(":", "");
                     }
-                    else if (Flag20_IndexMax == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         getphone = getTxt.Substring(A0113Index + A0113Str.Length, (getTxt.Length - A0113Index - A0113Str.Length)).Replace("：", "").Replace(":", "");
                     }
@@ -3908,62 +3908,62 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (A0115PhoneIndex > 0)
                     {
-                        int Flag20_IndexMax = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem item in al)
                         {
 
-                            if (item.Index > A0115PhoneIndex && item.Index < Flag20_IndexMax && item.Value != A0187PhoneStr)
+                            if (item.Index > A0115PhoneIndex && item.Index < nextLabelIndex && item.Value != A0187PhoneStr)
                             {
-                                Flag20_IndexMax = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0115PhoneIndex - A0115PhoneStr.Length) > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || (nextLabelIndex - A0115PhoneIndex - A0115PhoneStr.Length) > getTxt.Length)
                         {
                             getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, Math.Min(8, getTxt.Length - A0115PhoneIndex - A0115PhoneStr.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, (Flag20_IndexMax - A0115PhoneIndex - A0115PhoneStr.Length)).Replace("：", "").Replace(":", "");
+                            getphone = getTxt.Substring(A0115PhoneIndex + A0115PhoneStr.Length, (nextLabelIndex - A0115PhoneIndex - A0115PhoneStr.Length)).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (A0187PhoneIndex > 0)
                     {
-                        int Flag20_IndexMax = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem item in al)
                         {
 
-                            if (item.Index > A0187PhoneIndex && item.Index < Flag20_IndexMax)
+                            if (item.Index > A0187PhoneIndex && item.Index < nextLabelIndex)
                             {
-                                Flag20_IndexMax = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - A0187PhoneIndex - A0187PhoneStr.Length) > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || (nextLabelIndex - A0187PhoneIndex - A0187PhoneStr.Length) > getTxt.Length)
                         {
                             getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, Math.Min(8, getTxt.Length - A0187PhoneIndex - A0187PhoneStr.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, (Flag20_IndexMax - A0187PhoneIndex - A0187PhoneStr.Length)).Replace("：", "").Replace(":", "");
+                            getphone = getTxt.Substring(A0187PhoneIndex + A0187PhoneStr.Length, (nextLabelIndex - A0187PhoneIndex - A0187PhoneStr.Length)).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (shoujihaoIndex > 0)
                     {
-                        int Flag20_IndexMax = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem item in al)
                         {
 
-                            if (item.Index > shoujihaoIndex && item.Index < Flag20_IndexMax)
+                            if (item.Index > shoujihaoIndex && item.Index < nextLabelIndex)
                             {
-                                Flag20_IndexMax = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - shoujihaoIndex - shoujihaoStr.Length) > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || (nextLabelIndex - shoujihaoIndex - shoujihaoStr.Length) > getTxt.Length)
                         {
                             getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, Math.Min(11, getTxt.Length - shoujihaoIndex - shoujihaoStr.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, (Flag20_IndexMax - shoujihaoIndex - shoujihaoStr.Length)).Replace("：", "").Replace(":", "");
+                            getphone = getTxt.Substring(shoujihaoIndex + shoujihaoStr.Length, (nextLabelIndex - shoujihaoIndex - shoujihaoStr.Length)).Replace("：", "").Replace(":", "");
                         }
 
                     }
@@ -3987,82 +3987,82 @@ namespace TelleLia.Resume.RecAnaly
                 string B70 = "";
                 if (hukouDidanIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > hukouDidanIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > hukouDidanIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
 
-                    if (Flag20_IndexMax == 1000000 || (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length) > getTxt.Length || (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length) < 0)
+                    if (nextLabelIndex == 1000000 || (nextLabelIndex - hukouDidanIndex - hukouDidanStr.Length) > getTxt.Length || (nextLabelIndex - hukouDidanIndex - hukouDidanStr.Length) < 0)
                     {
                         B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, Math.Min(4, getTxt.Length - hukouDidanIndex - hukouDidanStr.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, (Flag20_IndexMax - hukouDidanIndex - hukouDidanStr.Length)).Replace("：", "").Replace(":", "");
+                        B70 = getTxt.Substring(hukouDidanIndex + hukouDidanStr.Length, (nextLabelIndex - hukouDidanIndex - hukouDidanStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (A0177Index > 0 && A0177Index > A0101Index)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0177Index && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0177Index && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        B70 = getTxt.Substring(A0177Index + A0177Str.Length, (Flag20_IndexMax - A0177Index - A0177Str.Length)).Replace("：", "").Replace(":", "");
+                        B70 = getTxt.Substring(A0177Index + A0177Str.Length, (nextLabelIndex - A0177Index - A0177Str.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (Old_ancestralStrIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > Old_ancestralStrIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > Old_ancestralStrIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        B70 = getTxt.Substring(Old_ancestralStrIndex + Old_ancestralStr.Length, (Flag20_IndexMax - Old_ancestralStrIndex - Old_ancestralStr.Length)).Replace("：", "").Replace(":", "");
+                        B70 = getTxt.Substring(Old_ancestralStrIndex + Old_ancestralStr.Length, (nextLabelIndex - Old_ancestralStrIndex - Old_ancestralStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (jiguanIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > jiguanIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > jiguanIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        B70 = getTxt.Substring(jiguanIndex + jiguanStr.Length, (Flag20_IndexMax - jiguanIndex - jiguanStr.Length)).Replace("：", "").Replace(":", "");
+                        B70 = getTxt.Substring(jiguanIndex + jiguanStr.Length, (nextLabelIndex - jiguanIndex - jiguanStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (hukouIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > hukouIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > hukouIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        B70 = getTxt.Substring(hukouIndex + hukouStr.Length, (Flag20_IndexMax - hukouIndex - hukouStr.Length)).Replace("：", "").Replace(":", "");
+                        B70 = getTxt.Substring(hukouIndex + hukouStr.Length, (nextLabelIndex - hukouIndex - hukouStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
 
@@ -4091,32 +4091,32 @@ namespace TelleLia.Resume.RecAnaly
                 string F2 = "";//行业
                 if (mubiaoDidanIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > mubiaoDidanIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > mubiaoDidanIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        E03z9 = getTxt.Substring(mubiaoDidanIndex + mubiaoDidanStr.Length, (Flag20_IndexMax - mubiaoDidanIndex - mubiaoDidanStr.Length)).Replace("：", "").Replace(":", "");
+                        E03z9 = getTxt.Substring(mubiaoDidanIndex + mubiaoDidanStr.Length, (nextLabelIndex - mubiaoDidanIndex - mubiaoDidanStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (xiwangGzIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > xiwangGzIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > xiwangGzIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        str_seek = getTxt.Substring(xiwangGzIndex + xiwangGzStr.Length, (Flag20_IndexMax - xiwangGzIndex - xiwangGzStr.Length)).Replace("：", "").Replace(":", "");
+                        str_seek = getTxt.Substring(xiwangGzIndex + xiwangGzStr.Length, (nextLabelIndex - xiwangGzIndex - xiwangGzStr.Length)).Replace("：", "").Replace(":", "");
                     }
                     if (str_seek.Length > 20)
                     {
@@ -4125,17 +4125,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (xiwangYxIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > xiwangYxIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > xiwangYxIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        str_seek = getTxt.Substring(xiwangYxIndex + xiwangYxStr.Length, (Flag20_IndexMax - xiwangYxIndex - xiwangYxStr.Length)).Replace("：", "").Replace(":", "");
+                        str_seek = getTxt.Substring(xiwangYxIndex + xiwangYxStr.Length, (nextLabelIndex - xiwangYxIndex - xiwangYxStr.Length)).Replace("：", "").Replace(":", "");
                     }
                     if (str_seek.Length > 20)
                     {
@@ -4144,33 +4144,33 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (mubiaoZhinengIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
 
-                        if (item.Index > mubiaoZhinengIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > mubiaoZhinengIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length) > 0 && (Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length) < getTxt.Length)
+                    if ((nextLabelIndex - mubiaoZhinengIndex - mubiaoZhinengStr.Length) > 0 && (nextLabelIndex - mubiaoZhinengIndex - mubiaoZhinengStr.Length) < getTxt.Length)
                     {
-                        E03z1 = getTxt.Substring(mubiaoZhinengIndex + mubiaoZhinengStr.Length, (Flag20_IndexMax - mubiaoZhinengIndex - mubiaoZhinengStr.Length)).Replace("：", "").Replace(":", "");
+                        E03z1 = getTxt.Substring(mubiaoZhinengIndex + mubiaoZhinengStr.Length, (nextLabelIndex - mubiaoZhinengIndex - mubiaoZhinengStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (xiwangHyIndex < 0 && A0177EmpIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0177EmpIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0177EmpIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177EmpIndex - A0177EmpStr.Length) > 0)
+                    if (nextLabelIndex != 1000000 && (nextLabelIndex - A0177EmpIndex - A0177EmpStr.Length) > 0)
                     {
-                        F2 = getTxt.Substring(A0177EmpIndex + A0177EmpStr.Length, (Flag20_IndexMax - A0177EmpIndex - A0177EmpStr.Length)).Replace("：", "").Replace(":", "");
+                        F2 = getTxt.Substring(A0177EmpIndex + A0177EmpStr.Length, (nextLabelIndex - A0177EmpIndex - A0177EmpStr.Length)).Replace("：", "").Replace(":", "");
                         if (F2.Length > 500)
                         {
                             F2 = F2.Substring(0, 500);
@@ -4184,17 +4184,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (mubiaoDidanIndex < 0 && A0177AreaIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0177AreaIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0177AreaIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177AreaIndex - A0177AreaStr.Length) > 0)
+                    if (nextLabelIndex != 1000000 && (nextLabelIndex - A0177AreaIndex - A0177AreaStr.Length) > 0)
                     {
-                        E03z9 = getTxt.Substring(A0177AreaIndex + A0177AreaStr.Length, (Flag20_IndexMax - A0177AreaIndex - A0177AreaStr.Length)).Replace("：", "").Replace(":", "");
+                        E03z9 = getTxt.Substring(A0177AreaIndex + A0177AreaStr.Length, (nextLabelIndex - A0177AreaIndex - A0177AreaStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (E03z9.Length > 90)
@@ -4203,17 +4203,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (mubiaoZhinengIndex < 0 && A0177ExaIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
-                        if (item.Index > A0177ExaIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > A0177ExaIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - A0177ExaIndex - A0177ExaStr.Length) > 0)
+                    if (nextLabelIndex != 1000000 && (nextLabelIndex - A0177ExaIndex - A0177ExaStr.Length) > 0)
                     {
-                        E03z1 = getTxt.Substring(A0177ExaIndex + A0177ExaStr.Length, (Flag20_IndexMax - A0177ExaIndex - A0177ExaStr.Length)).Replace("：", "").Replace(":", "");
+                        E03z1 = getTxt.Substring(A0177ExaIndex + A0177ExaStr.Length, (nextLabelIndex - A0177ExaIndex - A0177ExaStr.Length)).Replace("：", "").Replace(":", "");
                     }
                 }
                 E03z1 = E03z1.Replace("'", "''");
@@ -4224,18 +4224,18 @@ namespace TelleLia.Resume.RecAnaly
                 string A1806 = "";
                 if (companyIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
 
-                        if (item.Index > companyIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > companyIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - companyIndex - companyStr.Length) > 0)
+                    if (nextLabelIndex != 1000000 && (nextLabelIndex - companyIndex - companyStr.Length) > 0)
                     {
-                        A1806 = getTxt.Substring(companyIndex + companyStr.Length, (Flag20_IndexMax - companyIndex - companyStr.Length)).Replace("：", "");
+                        A1806 = getTxt.Substring(companyIndex + companyStr.Length, (nextLabelIndex - companyIndex - companyStr.Length)).Replace("：", "");
 
                         if (A1806.Length > 99)
                         {
@@ -4246,18 +4246,18 @@ namespace TelleLia.Resume.RecAnaly
                 string A1801 = "";
                 if (positionIndex > 0)
                 {
-                    int Flag20_IndexMax = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem item in al)
                     {
 
-                        if (item.Index > positionIndex && item.Index < Flag20_IndexMax)
+                        if (item.Index > positionIndex && item.Index < nextLabelIndex)
                         {
-                            Flag20_IndexMax = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (Flag20_IndexMax != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A1801 = getTxt.Substring(positionIndex + positionStr.Length, (Flag20_IndexMax - positionIndex - positionStr.Length)).Replace("：", "");
+                        A1801 = getTxt.Substring(positionIndex + positionStr.Length, (nextLabelIndex - positionIndex - positionStr.Length)).Replace("：", "");
 
                         if (A1801.Length > 140)
                         {
@@ -4349,20 +4349,20 @@ namespace TelleLia.Resume.RecAnaly
                             System.Data.SqlClient.SqlCommand cmd3;
                             if (workExpIndex > 0)
                             {
-                                int Flag20_IndexMax = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem item in al)
                                 {
 
-                                    if (item.Index > workExpIndex && item.Index < Flag20_IndexMax && item.Value != A0117Str && item.Value != zhuanye)
+                                    if (item.Index > workExpIndex && item.Index < nextLabelIndex && item.Value != A0117Str && item.Value != zhuanye)
                                     {
-                                        Flag20_IndexMax = item.Index;
+                                        nextLabelIndex = item.Index;
                                     }
                                 }
-                                if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - workExpIndex - workExpStr.Length) < strHtm.Length)
+                                if (nextLabelIndex != 1000000 && (nextLabelIndex - workExpIndex - workExpStr.Length) < strHtm.Length)
                                 {
-                                    F22 = strHtm.Substring(workExpIndex + workExpStr.Length, (Flag20_IndexMax - workExpIndex - workExpStr.Length)).Replace("'", "''");
+                                    F22 = strHtm.Substring(workExpIndex + workExpStr.Length, (nextLabelIndex - workExpIndex - workExpStr.Length)).Replace("'", "''");
                                 }
-                                else if (Flag20_IndexMax == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     F22 = strHtm.Substring(workExpIndex + workExpStr.Length, (strHtm.Length - workExpIndex - workExpStr.Length)).Replace("'", "''");
                                     if (F22.Length > 800)
@@ -4373,20 +4373,20 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else if (workExpBeginIndex > 0)
                             {
-                                int Flag20_IndexMax = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem item in al)
                                 {
 
-                                    if (item.Index > workExpBeginIndex && item.Index < Flag20_IndexMax && item.Value != A0117Str && item.Value != zhuanye)
+                                    if (item.Index > workExpBeginIndex && item.Index < nextLabelIndex && item.Value != A0117Str && item.Value != zhuanye)
                                     {
-                                        Flag20_IndexMax = item.Index;
+                                        nextLabelIndex = item.Index;
                                     }
                                 }
-                                if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - workExpBeginIndex - workExp.Length) < strHtm.Length)
+                                if (nextLabelIndex != 1000000 && (nextLabelIndex - workExpBeginIndex - workExp.Length) < strHtm.Length)
                                 {
-                                    F22 = strHtm.Substring(workExpBeginIndex + workExp.Length, (Flag20_IndexMax - workExpBeginIndex - workExp.Length)).Replace("'", "''");
+                                    F22 = strHtm.Substring(workExpBeginIndex + workExp.Length, (nextLabelIndex - workExpBeginIndex - workExp.Length)).Replace("'", "''");
                                 }
-                                else if (Flag20_IndexMax == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     F22 = strHtm.Substring(workExpBeginIndex + workExp.Length, (strHtm.Length - workExpBeginIndex - workExp.Length)).Replace("'", "''");
                                     if (F22.Length > 800)
@@ -4398,19 +4398,19 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             if (E0104_Index > 0)
                             {
-                                int Flag20_IndexMax = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem item in al)
                                 {
-                                    if (item.Index > E0104_Index && item.Index < Flag20_IndexMax && item.Value != A0117Str)
+                                    if (item.Index > E0104_Index && item.Index < nextLabelIndex && item.Value != A0117Str)
                                     {
-                                        Flag20_IndexMax = item.Index;
+                                        nextLabelIndex = item.Index;
                                     }
                                 }
-                                if (Flag20_IndexMax != 1000000 && (Flag20_IndexMax - E0104_Index - strYyNl.Length) < strHtm.Length)
+                                if (nextLabelIndex != 1000000 && (nextLabelIndex - E0104_Index - strYyNl.Length) < strHtm.Length)
                                 {
-                                    F23 = strHtm.Substring(E0104_Index + strYyNl.Length, (Flag20_IndexMax - E0104_Index - strYyNl.Length)).Replace("'", "''");
+                                    F23 = strHtm.Substring(E0104_Index + strYyNl.Length, (nextLabelIndex - E0104_Index - strYyNl.Length)).Replace("'", "''");
                                 }
-                                else if (Flag20_IndexMax == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     F23 = strHtm.Substring(E0104_Index + strYyNl.Length, (strHtm.Length - E0104_Index - strYyNl.Length)).Replace("'", "''");
                                     if (F23.Length > 100)

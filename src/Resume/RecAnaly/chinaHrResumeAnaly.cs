@@ -371,20 +371,20 @@ namespace TelleLia.Resume.RecAnaly
             {
                 // 1000000 is the "no following label" sentinel, and every scan in this method uses
                 // it. A text longer than that would look as if it had no next label.
-                int index_min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem it in arr)
                 {
-                    if (it.Index > index_key_birth && it.Index < index_min)
+                    if (it.Index > index_key_birth && it.Index < nextLabelIndex)
                     {
-                        index_min = it.Index;
+                        nextLabelIndex = it.Index;
                     }
                 }
 
                 // Example: label at 100 with length 5, next label at 118. The substring runs from
                 // 105 for 13 characters.
-                if (index_min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0107_day = getTxt.Substring(index_key_birth + key_birth.Length, index_min - index_key_birth - key_birth.Length).Replace("：", "").Replace(":", "");
+                    A0107_day = getTxt.Substring(index_key_birth + key_birth.Length, nextLabelIndex - index_key_birth - key_birth.Length).Replace("：", "").Replace(":", "");
                     // Over 20 characters means the next label was far away. The first 5 characters
                     // are kept, enough for a year and a separator.
                     if (A0107_day.Length > 20)
@@ -479,18 +479,18 @@ namespace TelleLia.Resume.RecAnaly
             // The next-label scan then stops at or before the email.
             if (index_key_phone > 0 && index_key_email>0 && index_key_email>index_key_phone)
             {
-                int index_min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem it in arr)
                 {
-                    if (it.Index > index_key_phone && it.Index < index_min)
+                    if (it.Index > index_key_phone && it.Index < nextLabelIndex)
                     {
-                        index_min = it.Index;
+                        nextLabelIndex = it.Index;
                     }
                 }
 
-                if (index_min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0105_Mobile = getTxt.Substring(index_key_phone + key_phone.Length, index_min - index_key_phone - key_phone.Length).Replace("：", "").Replace(":", "");
+                    A0105_Mobile = getTxt.Substring(index_key_phone + key_phone.Length, nextLabelIndex - index_key_phone - key_phone.Length).Replace("：", "").Replace(":", "");
                     // Over 20 characters means neighbouring text was included, so only an 11-digit
                     // mobile inside it is kept.
                     if (A0105_Mobile.Length > 20)
@@ -563,18 +563,18 @@ namespace TelleLia.Resume.RecAnaly
             // Next fallback is the work-location label, cut to its first two characters.
             if (A0115_Censusregister == "" && index_work_addr > 0)
             {
-                int index_min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem it in arr)
                 {
-                    if (it.Index > index_work_addr && it.Index < index_min)
+                    if (it.Index > index_work_addr && it.Index < nextLabelIndex)
                     {
-                        index_min = it.Index;
+                        nextLabelIndex = it.Index;
                     }
                 }
 
-                if (index_min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0115_Censusregister = getTxt.Substring(index_work_addr + key_work_addr.Length, index_min - index_work_addr - key_work_addr.Length).Replace("：", "").Replace(":", "");
+                    A0115_Censusregister = getTxt.Substring(index_work_addr + key_work_addr.Length, nextLabelIndex - index_work_addr - key_work_addr.Length).Replace("：", "").Replace(":", "");
                     if (A0115_Censusregister.Length>2)
                     {
                         A0115_Censusregister = A0115_Censusregister.Substring(0,2);
@@ -583,21 +583,21 @@ namespace TelleLia.Resume.RecAnaly
             }
             if (A0115_Censusregister == "" && index_key_curr_live > 0)
             {
-                int index_min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem it in arr)
                 {
-                    if (it.Index > index_key_curr_live && it.Index < index_min)
+                    if (it.Index > index_key_curr_live && it.Index < nextLabelIndex)
                     {
-                        index_min = it.Index;
+                        nextLabelIndex = it.Index;
                     }
                 }
 
                 // The extra length check skips an empty or negative span when the next label sits
                 // right after this one. Up to 10 characters are kept, but only if the text is
                 // longer than 11.
-                if (index_min != 1000000 && index_min-index_key_curr_live-key_curr_live.Length>0)
+                if (nextLabelIndex != 1000000 && nextLabelIndex-index_key_curr_live-key_curr_live.Length>0)
                 {
-                    A0115_Censusregister = getTxt.Substring(index_key_curr_live + key_curr_live.Length, index_min - index_key_curr_live - key_curr_live.Length).Replace("：", "").Replace(":", "");
+                    A0115_Censusregister = getTxt.Substring(index_key_curr_live + key_curr_live.Length, nextLabelIndex - index_key_curr_live - key_curr_live.Length).Replace("：", "").Replace(":", "");
                     if (A0115_Censusregister.Length > 11)
                     {
                         A0115_Censusregister = A0115_Censusregister.Substring(0,10);
@@ -745,18 +745,18 @@ namespace TelleLia.Resume.RecAnaly
             {
                 if (index_Expected_salary > 0)
                 {
-                    int index_min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem it in arr)
                     {
-                        if (it.Index > index_Expected_salary && it.Index < index_min)
+                        if (it.Index > index_Expected_salary && it.Index < nextLabelIndex)
                         {
-                            index_min = it.Index;
+                            nextLabelIndex = it.Index;
                         }
                     }
 
-                    if (index_min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0155_wage = getTxt.Substring(index_Expected_salary + flag_Expected_salary.Length, index_min - index_Expected_salary - flag_Expected_salary.Length).Replace("：", "").Replace(":", "");
+                        A0155_wage = getTxt.Substring(index_Expected_salary + flag_Expected_salary.Length, nextLabelIndex - index_Expected_salary - flag_Expected_salary.Length).Replace("：", "").Replace(":", "");
                     }
                 }
             }
@@ -768,18 +768,18 @@ namespace TelleLia.Resume.RecAnaly
             string A0195_present_salary = "";//现在的薪资
             if (index_salary > 0)
             {
-                int index_min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem it in arr)
                 {
-                    if (it.Index > index_salary && it.Index < index_min)
+                    if (it.Index > index_salary && it.Index < nextLabelIndex)
                     {
-                        index_min = it.Index;
+                        nextLabelIndex = it.Index;
                     }
                 }
 
-                if (index_min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0195_present_salary = getTxt.Substring(index_salary + flag_salary.Length, index_min - index_salary - flag_salary.Length).Replace("：", "").Replace(":", "");
+                    A0195_present_salary = getTxt.Substring(index_salary + flag_salary.Length, nextLabelIndex - index_salary - flag_salary.Length).Replace("：", "").Replace(":", "");
                 }
             }
             string A0107_Now_pos = "";//现职业类别
@@ -790,20 +790,20 @@ namespace TelleLia.Resume.RecAnaly
             // industry, job category and experience range all come from inside it.
             if (index_industry > 0)
             {
-                int index_min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem it in arr)
                 {
-                    if (it.Index > index_industry && it.Index < index_min)
+                    if (it.Index > index_industry && it.Index < nextLabelIndex)
                     {
-                        index_min = it.Index;
+                        nextLabelIndex = it.Index;
                     }
                 }
 
-                if (index_min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
                     // Colons, pipes and surrounding blanks are removed so that the text can be
                     // matched against the code table.
-                    move_Trade_advantage = getTxt.Substring(index_industry + key_industry.Length, index_min - index_industry - key_industry.Length).Replace("：", "").Replace(":", "").Replace("|", "").Trim();
+                    move_Trade_advantage = getTxt.Substring(index_industry + key_industry.Length, nextLabelIndex - index_industry - key_industry.Length).Replace("：", "").Replace(":", "").Replace("|", "").Trim();
                 }
 
                 if (move_Trade_advantage != "")
@@ -823,9 +823,9 @@ namespace TelleLia.Resume.RecAnaly
 
                 // The text between the field after the industry and the work-location label is
                 // taken only when the labels appear in the order industry, location, work type.
-                if (index_min > 0 && index_work_addr > index_min && index_work_class > index_work_addr)
+                if (nextLabelIndex > 0 && index_work_addr > nextLabelIndex && index_work_class > index_work_addr)
                 {
-                    move_jl_info = getTxt.Substring(index_min, index_work_addr - index_min);
+                    move_jl_info = getTxt.Substring(nextLabelIndex, index_work_addr - nextLabelIndex);
                     // Keeps what follows the last "月" (month), which drops the date range. "-至今"
                     // ("to now") is removed.
                     int index_move_jl_info = move_jl_info.LastIndexOf("月");
@@ -837,18 +837,18 @@ namespace TelleLia.Resume.RecAnaly
 
                 if (index_pos_cate > 0)
                 {
-                    index_min = 1000000;
+                    nextLabelIndex = 1000000;
                     foreach (FlagItem it in arr)
                     {
-                        if (it.Index > index_pos_cate && it.Index < index_min)
+                        if (it.Index > index_pos_cate && it.Index < nextLabelIndex)
                         {
-                            index_min = it.Index;
+                            nextLabelIndex = it.Index;
                         }
                     }
 
-                    if (index_min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0107_Now_pos = getTxt.Substring(index_pos_cate + key_pos_cate.Length, index_min - index_pos_cate - key_pos_cate.Length).Replace("：", "").Replace(":", "").Replace("|", "");
+                        A0107_Now_pos = getTxt.Substring(index_pos_cate + key_pos_cate.Length, nextLabelIndex - index_pos_cate - key_pos_cate.Length).Replace("：", "").Replace(":", "").Replace("|", "");
                     }
                 }
                 // Moves the experience start to the last "工作经验" before the industry label. The
@@ -861,34 +861,34 @@ namespace TelleLia.Resume.RecAnaly
                 // job-goal section are used instead.
                 if (index_Expected_Industry > 0)
                 {
-                    int index_min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem it in arr)
                     {
-                        if (it.Index > index_Expected_Industry && it.Index < index_min)
+                        if (it.Index > index_Expected_Industry && it.Index < nextLabelIndex)
                         {
-                            index_min = it.Index;
+                            nextLabelIndex = it.Index;
                         }
                     }
 
-                    if (index_min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        move_Trade_advantage = getTxt.Substring(index_Expected_Industry + flag_Expected_Industry.Length, index_min - index_Expected_Industry - flag_Expected_Industry.Length).Replace("：", "").Replace(":", "");
+                        move_Trade_advantage = getTxt.Substring(index_Expected_Industry + flag_Expected_Industry.Length, nextLabelIndex - index_Expected_Industry - flag_Expected_Industry.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (index_Expected_profession > 0)
                 {
-                    int index_min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem it in arr)
                     {
-                        if (it.Index > index_Expected_profession && it.Index < index_min)
+                        if (it.Index > index_Expected_profession && it.Index < nextLabelIndex)
                         {
-                            index_min = it.Index;
+                            nextLabelIndex = it.Index;
                         }
                     }
 
-                    if (index_min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0107_Now_pos = getTxt.Substring(index_Expected_profession + flag_Expected_profession.Length, index_min - index_Expected_profession - flag_Expected_profession.Length).Replace("：", "").Replace(":", "");
+                        A0107_Now_pos = getTxt.Substring(index_Expected_profession + flag_Expected_profession.Length, nextLabelIndex - index_Expected_profession - flag_Expected_profession.Length).Replace("：", "").Replace(":", "");
                         // The job category is capped at 499 characters.
                         if (A0107_Now_pos.Trim().Length > 499)
                         {
@@ -1038,22 +1038,22 @@ namespace TelleLia.Resume.RecAnaly
                         string A0110_Special_Skills_info = "";
                         if (index_edu > 0)
                         {
-                            int index_min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem it in arr)
                             {
-                                if (it.Index > index_edu && it.Index < index_min)
+                                if (it.Index > index_edu && it.Index < nextLabelIndex)
                                 {
-                                    index_min = it.Index;
+                                    nextLabelIndex = it.Index;
                                 }
                             }
 
                         // The length check is always true for a positive span. The span is used
                         // when a later heading exists.
-                        if (index_min != 1000000 && (index_min - index_edu - flag_edu.Length) < getTxt.Length)
+                        if (nextLabelIndex != 1000000 && (nextLabelIndex - index_edu - flag_edu.Length) < getTxt.Length)
                         {
-                            A0181 = getTxt.Substring(index_edu + flag_edu.Length, index_min - index_edu - flag_edu.Length);
+                            A0181 = getTxt.Substring(index_edu + flag_edu.Length, nextLabelIndex - index_edu - flag_edu.Length);
                         }
-                        else if (index_min == 1000000)//参考模糊匹配实现
+                        else if (nextLabelIndex == 1000000)//参考模糊匹配实现
                         {
                             A0181 = getTxt.Substring(index_edu + flag_edu.Length, getTxt.Length - index_edu - flag_edu.Length);
                             if (A0181.Length > 400)
@@ -1066,20 +1066,20 @@ namespace TelleLia.Resume.RecAnaly
                     else if (index_edu_exper > 0)
                         {
 
-                            int index_min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem it in arr)
                             {
-                                if (it.Index > index_edu_exper && it.Index < index_min)
+                                if (it.Index > index_edu_exper && it.Index < nextLabelIndex)
                                 {
-                                    index_min = it.Index;
+                                    nextLabelIndex = it.Index;
                                 }
                             }
 
-                        if (index_min != 1000000 && (index_min - index_edu_exper - flag_edu_train.Length) < getTxt.Length)
+                        if (nextLabelIndex != 1000000 && (nextLabelIndex - index_edu_exper - flag_edu_train.Length) < getTxt.Length)
                         {
-                            A0181 = getTxt.Substring(index_edu_exper + flag_edu_train.Length, index_min - index_edu_exper - flag_edu_train.Length);
+                            A0181 = getTxt.Substring(index_edu_exper + flag_edu_train.Length, nextLabelIndex - index_edu_exper - flag_edu_train.Length);
                         }
-                        else if (index_min == 1000000)  //参考模糊匹配实现
+                        else if (nextLabelIndex == 1000000)  //参考模糊匹配实现
                         {
                             A0181 = getTxt.Substring(index_edu_exper + flag_edu_train.Length, getTxt.Length - index_edu_exper - flag_edu_train.Length);
                             if (A0181.Length > 400)
@@ -1096,18 +1096,18 @@ namespace TelleLia.Resume.RecAnaly
                         if (index_experienc1e > 0)
                         {
 
-                            int index_min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem it in arr)
                             {
-                                if (it.Index > index_experienc1e && it.Index < index_min)
+                                if (it.Index > index_experienc1e && it.Index < nextLabelIndex)
                                 {
-                                    index_min = it.Index;
+                                    nextLabelIndex = it.Index;
                                 }
                             }
 
-                        if (index_min != 1000000 && index_min - index_experienc1e - flag_experience.Length < getTxt.Length)
+                        if (nextLabelIndex != 1000000 && nextLabelIndex - index_experienc1e - flag_experience.Length < getTxt.Length)
                         {
-                            A0187_P_exper = getTxt.Substring(index_experienc1e + flag_experience.Length, index_min - index_experienc1e - flag_experience.Length).Replace("'", "''");
+                            A0187_P_exper = getTxt.Substring(index_experienc1e + flag_experience.Length, nextLabelIndex - index_experienc1e - flag_experience.Length).Replace("'", "''");
                         }
                     }
 
@@ -1117,20 +1117,20 @@ namespace TelleLia.Resume.RecAnaly
                     if (index_langExper > 0)
                         {
 
-                            int index_min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem it in arr)
                             {
-                                if (it.Index > index_langExper && it.Index < index_min)
+                                if (it.Index > index_langExper && it.Index < nextLabelIndex)
                                 {
-                                    index_min = it.Index;
+                                    nextLabelIndex = it.Index;
                                 }
                             }
 
-                        if (index_min != 1000000 && (index_min - index_langExper - flag_language.Length) < getTxt.Length)
+                        if (nextLabelIndex != 1000000 && (nextLabelIndex - index_langExper - flag_language.Length) < getTxt.Length)
                         {
-                            A0110_Special_Skills_info = getTxt.Substring(index_langExper + flag_language.Length, index_min - index_langExper - flag_language.Length);
+                            A0110_Special_Skills_info = getTxt.Substring(index_langExper + flag_language.Length, nextLabelIndex - index_langExper - flag_language.Length);
                         }
-                        else if (index_min == 1000000)//参考模糊匹配实现
+                        else if (nextLabelIndex == 1000000)//参考模糊匹配实现
                         {
                             A0110_Special_Skills_info = getTxt.Substring(index_langExper + flag_language.Length, getTxt.Length - index_langExper - flag_language.Length);
                             if (A0110_Special_Skills_info.Length > 200)
@@ -1143,20 +1143,20 @@ namespace TelleLia.Resume.RecAnaly
                     else if (index_language2 > 0)
                         {
 
-                            int index_min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem it in arr)
                             {
-                                if (it.Index > index_language2 && it.Index < index_min)
+                                if (it.Index > index_language2 && it.Index < nextLabelIndex)
                                 {
-                                    index_min = it.Index;
+                                    nextLabelIndex = it.Index;
                                 }
                             }
 
-                        if (index_min != 1000000 && (index_min - index_language2 - flag_language2.Length) < getTxt.Length)
+                        if (nextLabelIndex != 1000000 && (nextLabelIndex - index_language2 - flag_language2.Length) < getTxt.Length)
                         {
-                            A0110_Special_Skills_info = getTxt.Substring(index_language2 + flag_language2.Length, index_min - index_language2 - flag_language2.Length);
+                            A0110_Special_Skills_info = getTxt.Substring(index_language2 + flag_language2.Length, nextLabelIndex - index_language2 - flag_language2.Length);
                         }
-                        else if (index_min == 1000000)//参考模糊匹配实现 
+                        else if (nextLabelIndex == 1000000)//参考模糊匹配实现 
                         {
                             A0110_Special_Skills_info = getTxt.Substring(index_language2 + flag_language2.Length, getTxt.Length - index_language2 - flag_language2.Length);
                             if (A0110_Special_Skills_info.Length > 200)
@@ -1169,20 +1169,20 @@ namespace TelleLia.Resume.RecAnaly
                     else if (index_language1 > 0)
                         {
 
-                            int index_min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem it in arr)
                             {
-                                if (it.Index > index_language1 && it.Index < index_min)
+                                if (it.Index > index_language1 && it.Index < nextLabelIndex)
                                 {
-                                    index_min = it.Index;
+                                    nextLabelIndex = it.Index;
                                 }
                             }
 
-                        if (index_min != 1000000 && index_min - index_language1 - flag_language1.Length < getTxt.Length)
+                        if (nextLabelIndex != 1000000 && nextLabelIndex - index_language1 - flag_language1.Length < getTxt.Length)
                         {
-                            A0110_Special_Skills_info = getTxt.Substring(index_language1 + flag_language1.Length, index_min - index_language1 - flag_language1.Length);
+                            A0110_Special_Skills_info = getTxt.Substring(index_language1 + flag_language1.Length, nextLabelIndex - index_language1 - flag_language1.Length);
                         }
-                        else if (index_min == 1000000)  //参考模糊匹配实现
+                        else if (nextLabelIndex == 1000000)  //参考模糊匹配实现
                         {
                             A0110_Special_Skills_info = getTxt.Substring(index_language1 + flag_language1.Length, getTxt.Length - index_language1 - flag_language1.Length);
                             if (A0110_Special_Skills_info.Length > 200)
@@ -1195,20 +1195,20 @@ namespace TelleLia.Resume.RecAnaly
                     else if (index_language3 > 0)
                         {
 
-                            int index_min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem it in arr)
                             {
-                                if (it.Index > index_language3 && it.Index < index_min)
+                                if (it.Index > index_language3 && it.Index < nextLabelIndex)
                                 {
-                                    index_min = it.Index;
+                                    nextLabelIndex = it.Index;
                                 }
                             }
 
-                        if (index_min != 1000000 && index_min - index_language3 - flag_language3.Length < getTxt.Length)
+                        if (nextLabelIndex != 1000000 && nextLabelIndex - index_language3 - flag_language3.Length < getTxt.Length)
                         {
-                            A0110_Special_Skills_info = getTxt.Substring(index_language3 + flag_language3.Length, index_min - index_language3 - flag_language3.Length);
+                            A0110_Special_Skills_info = getTxt.Substring(index_language3 + flag_language3.Length, nextLabelIndex - index_language3 - flag_language3.Length);
                         }
-                        else if (index_min == 1000000)  //参考模糊匹配实现
+                        else if (nextLabelIndex == 1000000)  //参考模糊匹配实现
                         {
                             A0110_Special_Skills_info = getTxt.Substring(index_language3 + flag_language3.Length, getTxt.Length - index_language3 - flag_language3.Length);
                             if (A0110_Special_Skills_info.Length > 200)
@@ -1741,17 +1741,17 @@ namespace TelleLia.Resume.RecAnaly
             {
                 if (index_yqSalary > 0)
                 {
-                    int index_min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem it in arr)
                     {
-                        if (it.Index > index_yqSalary && it.Index < index_min)
+                        if (it.Index > index_yqSalary && it.Index < nextLabelIndex)
                         {
-                            index_min = it.Index;
+                            nextLabelIndex = it.Index;
                         }
                     }
-                    if (index_min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0155_wage = getTxt.Substring(index_yqSalary + flag_yqSalary.Length, index_min - index_yqSalary - flag_yqSalary.Length).Replace("：", "").Replace(":", "");
+                        A0155_wage = getTxt.Substring(index_yqSalary + flag_yqSalary.Length, nextLabelIndex - index_yqSalary - flag_yqSalary.Length).Replace("：", "").Replace(":", "");
                     }
                 }
             }
@@ -1764,18 +1764,18 @@ namespace TelleLia.Resume.RecAnaly
             
             if (index_jwSalary > 0)
             {
-                int index_min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem it in arr)
                 {
-                    if (it.Index > index_jwSalary && it.Index < index_min)
+                    if (it.Index > index_jwSalary && it.Index < nextLabelIndex)
                     {
-                        index_min = it.Index;
+                        nextLabelIndex = it.Index;
                     }
                 }
 
-                if (index_min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0195_present_salary = getTxt.Substring(index_jwSalary + flag_jwSalary.Length, index_min - index_jwSalary - flag_jwSalary.Length).Replace("：", "").Replace(":", "");
+                    A0195_present_salary = getTxt.Substring(index_jwSalary + flag_jwSalary.Length, nextLabelIndex - index_jwSalary - flag_jwSalary.Length).Replace("：", "").Replace(":", "");
                 }
             }
 
@@ -1787,18 +1787,18 @@ namespace TelleLia.Resume.RecAnaly
             A0117_Title_study = "";
             if (index_industry > 0)
             {
-                int index_min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem it in arr)
                 {
-                    if (it.Index > index_industry && it.Index < index_min)
+                    if (it.Index > index_industry && it.Index < nextLabelIndex)
                     {
-                        index_min = it.Index;
+                        nextLabelIndex = it.Index;
                     }
                 }
 
-                if (index_min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    move_Trade_advantage = getTxt.Substring(index_industry + key_industry.Length, index_min - index_industry - key_industry.Length).Replace("：", "").Replace(":", "").Replace("|", "");
+                    move_Trade_advantage = getTxt.Substring(index_industry + key_industry.Length, nextLabelIndex - index_industry - key_industry.Length).Replace("：", "").Replace(":", "").Replace("|", "");
                 }
 
                 if (move_Trade_advantage != "")
@@ -1811,9 +1811,9 @@ namespace TelleLia.Resume.RecAnaly
                     }
                 }
                
-                if (index_min > 0 && index_work_addr > index_min && index_work_class > index_work_addr)
+                if (nextLabelIndex > 0 && index_work_addr > nextLabelIndex && index_work_class > index_work_addr)
                 {
-                    move_jl_info = getTxt.Substring(index_min, index_work_addr - index_min);
+                    move_jl_info = getTxt.Substring(nextLabelIndex, index_work_addr - nextLabelIndex);
                     int index_move_jl_info = move_jl_info.LastIndexOf("月");
                     if (index_move_jl_info > 0)
                     {
@@ -1822,18 +1822,18 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (index_pos_cate > 0)
                 {
-                    index_min = 1000000;
+                    nextLabelIndex = 1000000;
                     foreach (FlagItem it in arr)
                     {
-                        if (it.Index > index_pos_cate && it.Index < index_min)
+                        if (it.Index > index_pos_cate && it.Index < nextLabelIndex)
                         {
-                            index_min = it.Index;
+                            nextLabelIndex = it.Index;
                         }
                     }
 
-                    if (index_min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0107_Now_pos = getTxt.Substring(index_pos_cate + key_pos_cate.Length, index_min - index_pos_cate - key_pos_cate.Length).Replace("：", "").Replace(":", "").Replace("|", "");
+                        A0107_Now_pos = getTxt.Substring(index_pos_cate + key_pos_cate.Length, nextLabelIndex - index_pos_cate - key_pos_cate.Length).Replace("：", "").Replace(":", "").Replace("|", "");
                     }
                 }
 
@@ -1853,35 +1853,35 @@ namespace TelleLia.Resume.RecAnaly
             {
                 if (index_bus > 0)
                 {
-                    int index_min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem it in arr)
                     {
-                        if (it.Index > index_bus && it.Index < index_min)
+                        if (it.Index > index_bus && it.Index < nextLabelIndex)
                         {
-                            index_min = it.Index;
+                            nextLabelIndex = it.Index;
                         }
                     }
 
-                    if (index_min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        move_Trade_advantage = getTxt.Substring(index_bus + flag_bus.Length, index_min - index_bus - flag_bus.Length).Replace("：", "").Replace(":", "");
+                        move_Trade_advantage = getTxt.Substring(index_bus + flag_bus.Length, nextLabelIndex - index_bus - flag_bus.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
                 if (index_kind > 0)
                 {
-                    int index_min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem it in arr)
                     {
-                        if (it.Index > index_kind && it.Index < index_min)
+                        if (it.Index > index_kind && it.Index < nextLabelIndex)
                         {
-                            index_min = it.Index;
+                            nextLabelIndex = it.Index;
                         }
                     }
 
-                    if (index_min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0107_Now_pos = getTxt.Substring(index_kind + flag_kind.Length, index_min - index_kind - flag_kind.Length).Replace("：", "").Replace(":", "");
+                        A0107_Now_pos = getTxt.Substring(index_kind + flag_kind.Length, nextLabelIndex - index_kind - flag_kind.Length).Replace("：", "").Replace(":", "");
                         if (A0107_Now_pos.Trim().Length > 499)
                         {
                             A0107_Now_pos = A0107_Now_pos.Substring(0, 499);
@@ -2014,20 +2014,20 @@ namespace TelleLia.Resume.RecAnaly
                         if (index_edu > 0)
                         {
 
-                            int index_min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem it in arr)
                             {
-                                if (it.Index > index_edu && it.Index < index_min)
+                                if (it.Index > index_edu && it.Index < nextLabelIndex)
                                 {
-                                    index_min = it.Index;
+                                    nextLabelIndex = it.Index;
                                 }
                             }
 
-                        if (index_min != 1000000 && (index_min - index_edu - flag_edu.Length)<getTxt.Length)
+                        if (nextLabelIndex != 1000000 && (nextLabelIndex - index_edu - flag_edu.Length)<getTxt.Length)
                         {
-                            A0181 = getTxt.Substring(index_edu + flag_edu.Length, index_min - index_edu - flag_edu.Length);
+                            A0181 = getTxt.Substring(index_edu + flag_edu.Length, nextLabelIndex - index_edu - flag_edu.Length);
                         }
-                        else if (index_min == 1000000)//参考模糊匹配实现
+                        else if (nextLabelIndex == 1000000)//参考模糊匹配实现
                         {
                             A0181 = getTxt.Substring(index_edu + flag_edu.Length, getTxt.Length - index_edu - flag_edu.Length);
                             if (A0181.Length > 400)
@@ -2040,20 +2040,20 @@ namespace TelleLia.Resume.RecAnaly
                     else if (index_edu_exper > 0)
                         {
 
-                            int index_min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem it in arr)
                             {
-                                if (it.Index > index_edu_exper && it.Index < index_min)
+                                if (it.Index > index_edu_exper && it.Index < nextLabelIndex)
                                 {
-                                    index_min = it.Index;
+                                    nextLabelIndex = it.Index;
                                 }
                             }
 
-                        if (index_min != 1000000 && (index_min - index_edu_exper - flag_edu_train.Length)<getTxt.Length)
+                        if (nextLabelIndex != 1000000 && (nextLabelIndex - index_edu_exper - flag_edu_train.Length)<getTxt.Length)
                         {
-                            A0181 = getTxt.Substring(index_edu_exper + flag_edu_train.Length, index_min - index_edu_exper - flag_edu_train.Length);
+                            A0181 = getTxt.Substring(index_edu_exper + flag_edu_train.Length, nextLabelIndex - index_edu_exper - flag_edu_train.Length);
                         }
-                        else if (index_min == 1000000)  //参考模糊匹配实现
+                        else if (nextLabelIndex == 1000000)  //参考模糊匹配实现
                         {
                             A0181 = getTxt.Substring(index_edu_exper + flag_edu_train.Length, getTxt.Length - index_edu_exper - flag_edu_train.Length);
                             if (A0181.Length > 400)
@@ -2067,38 +2067,38 @@ namespace TelleLia.Resume.RecAnaly
                         if (index_experienc1e > 0)
                         {
 
-                            int index_min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem it in arr)
                             {
-                                if (it.Index > index_experienc1e && it.Index < index_min)
+                                if (it.Index > index_experienc1e && it.Index < nextLabelIndex)
                                 {
-                                    index_min = it.Index;
+                                    nextLabelIndex = it.Index;
                                 }
                             }
 
-                        if (index_min != 1000000 && index_min - index_experienc1e - flag_experience.Length < getTxt.Length)
+                        if (nextLabelIndex != 1000000 && nextLabelIndex - index_experienc1e - flag_experience.Length < getTxt.Length)
                         {
-                            A0187_P_exper = getTxt.Substring(index_experienc1e + flag_experience.Length, index_min - index_experienc1e - flag_experience.Length).Replace("'", "''");
+                            A0187_P_exper = getTxt.Substring(index_experienc1e + flag_experience.Length, nextLabelIndex - index_experienc1e - flag_experience.Length).Replace("'", "''");
                         }
                     }
 
                     if (index_langExper > 0)
                         {
 
-                            int index_min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem it in arr)
                             {
-                                if (it.Index > index_langExper && it.Index < index_min)
+                                if (it.Index > index_langExper && it.Index < nextLabelIndex)
                                 {
-                                    index_min = it.Index;
+                                    nextLabelIndex = it.Index;
                                 }
                             }
 
-                        if (index_min != 1000000 && (index_min - index_langExper - flag_language.Length) < getTxt.Length)
+                        if (nextLabelIndex != 1000000 && (nextLabelIndex - index_langExper - flag_language.Length) < getTxt.Length)
                         {
-                            A0110_Special_Skills_info = getTxt.Substring(index_langExper + flag_language.Length, index_min - index_langExper - flag_language.Length);
+                            A0110_Special_Skills_info = getTxt.Substring(index_langExper + flag_language.Length, nextLabelIndex - index_langExper - flag_language.Length);
                         }
-                        else if (index_min == 1000000)//参考模糊匹配实现
+                        else if (nextLabelIndex == 1000000)//参考模糊匹配实现
                         {
                             A0110_Special_Skills_info = getTxt.Substring(index_langExper + flag_language.Length, getTxt.Length - index_langExper - flag_language.Length);
                             if (A0110_Special_Skills_info.Length > 200)
@@ -2111,20 +2111,20 @@ namespace TelleLia.Resume.RecAnaly
                     else if (index_language2 > 0)
                         {
 
-                            int index_min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem it in arr)
                             {
-                                if (it.Index > index_language2 && it.Index < index_min)
+                                if (it.Index > index_language2 && it.Index < nextLabelIndex)
                                 {
-                                    index_min = it.Index;
+                                    nextLabelIndex = it.Index;
                                 }
                             }
 
-                        if (index_min != 1000000 && (index_min - index_language2 - flag_language2.Length) < getTxt.Length)
+                        if (nextLabelIndex != 1000000 && (nextLabelIndex - index_language2 - flag_language2.Length) < getTxt.Length)
                         {
-                            A0110_Special_Skills_info = getTxt.Substring(index_language2 + flag_language2.Length, index_min - index_language2 - flag_language2.Length);
+                            A0110_Special_Skills_info = getTxt.Substring(index_language2 + flag_language2.Length, nextLabelIndex - index_language2 - flag_language2.Length);
                         }
-                        else if (index_min == 1000000)//参考模糊匹配实现 
+                        else if (nextLabelIndex == 1000000)//参考模糊匹配实现 
                         {
                             A0110_Special_Skills_info = getTxt.Substring(index_language2 + flag_language2.Length, getTxt.Length - index_language2 - flag_language2.Length);
                             if (A0110_Special_Skills_info.Length > 200)
@@ -2137,20 +2137,20 @@ namespace TelleLia.Resume.RecAnaly
                     else if (index_language1 > 0)
                         {
 
-                            int index_min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem it in arr)
                             {
-                                if (it.Index > index_language1 && it.Index < index_min)
+                                if (it.Index > index_language1 && it.Index < nextLabelIndex)
                                 {
-                                    index_min = it.Index;
+                                    nextLabelIndex = it.Index;
                                 }
                             }
 
-                        if (index_min != 1000000 && index_min - index_language1 - flag_language1.Length < getTxt.Length)
+                        if (nextLabelIndex != 1000000 && nextLabelIndex - index_language1 - flag_language1.Length < getTxt.Length)
                         {
-                            A0110_Special_Skills_info = getTxt.Substring(index_language1 + flag_language1.Length, index_min - index_language1 - flag_language1.Length);
+                            A0110_Special_Skills_info = getTxt.Substring(index_language1 + flag_language1.Length, nextLabelIndex - index_language1 - flag_language1.Length);
                         }
-                        else if (index_min == 1000000)  //参考模糊匹配实现
+                        else if (nextLabelIndex == 1000000)  //参考模糊匹配实现
                         {
                             A0110_Special_Skills_info = getTxt.Substring(index_language1 + flag_language1.Length, getTxt.Length - index_language1 - flag_language1.Length);
                             if (A0110_Special_Skills_info.Length > 200)
@@ -2163,20 +2163,20 @@ namespace TelleLia.Resume.RecAnaly
                     else if (index_language3 > 0)
                         {
 
-                            int index_min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem it in arr)
                             {
-                                if (it.Index > index_language3 && it.Index < index_min)
+                                if (it.Index > index_language3 && it.Index < nextLabelIndex)
                                 {
-                                    index_min = it.Index;
+                                    nextLabelIndex = it.Index;
                                 }
                             }
 
-                        if (index_min != 1000000 && index_min - index_language3 - flag_language3.Length < getTxt.Length)
+                        if (nextLabelIndex != 1000000 && nextLabelIndex - index_language3 - flag_language3.Length < getTxt.Length)
                         {
-                            A0110_Special_Skills_info = getTxt.Substring(index_language3 + flag_language3.Length, index_min - index_language3 - flag_language3.Length);
+                            A0110_Special_Skills_info = getTxt.Substring(index_language3 + flag_language3.Length, nextLabelIndex - index_language3 - flag_language3.Length);
                         }
-                        else if (index_min == 1000000)  //参考模糊匹配实现
+                        else if (nextLabelIndex == 1000000)  //参考模糊匹配实现
                         {
                             A0110_Special_Skills_info = getTxt.Substring(index_language3 + flag_language3.Length, getTxt.Length - index_language3 - flag_language3.Length);
                             if (A0110_Special_Skills_info.Length > 200)

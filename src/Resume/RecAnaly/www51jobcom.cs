@@ -361,21 +361,21 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     // 1000000 is the "no later label" sentinel. It must exceed any real text
                     // length, or a genuine label position could be mistaken for "none found".
-                    var num9 = 1000000;
+                    var nextLabelIndex = 1000000;
                     var nextMark = "";
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > nameIndex) && (item.Index < num9))
+                        if ((item.Index > nameIndex) && (item.Index < nextLabelIndex))
                         {
-                            num9 = item.Index;
+                            nextLabelIndex = item.Index;
                             nextMark = item.Value;
                         }
                     }
                     // Guards the Substring length. When no later label exists the sentinel makes
                     // the length far too large, this check fails, and the name stays empty.
-                    if (getTxt.Length > ((num9 - nameIndex) - mark15name.Length))
+                    if (getTxt.Length > ((nextLabelIndex - nameIndex) - mark15name.Length))
                     {
-                        strA0101 = getTxt.Substring(nameIndex + mark15name.Length, (num9 - nameIndex) - mark15name.Length).Replace("：", "").Replace(":", "");
+                        strA0101 = getTxt.Substring(nameIndex + mark15name.Length, (nextLabelIndex - nameIndex) - mark15name.Length).Replace("：", "").Replace(":", "");
                     }
                     // A name is cut to 3 characters unless the next label is 性别. In that layout
                     // the value between the two labels is taken whole, and only over-long values
@@ -525,17 +525,17 @@ namespace TelleLia.Resume.RecAnaly
                 // are tried in turn.
                 if (mark12birthIndex > 0)
                 {
-                    var num13 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark12birthIndex) && (item.Index < num13))
+                        if ((item.Index > mark12birthIndex) && (item.Index < nextLabelIndex))
                         {
-                            num13 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > ((num13 - mark12birthIndex) - mark12birth.Length))
+                    if (getTxt.Length > ((nextLabelIndex - mark12birthIndex) - mark12birth.Length))
                     {
-                        strA0115 = getTxt.Substring(mark12birthIndex + mark12birth.Length, (num13 - mark12birthIndex) - mark12birth.Length).Replace("：", "").Replace(":", "");
+                        strA0115 = getTxt.Substring(mark12birthIndex + mark12birth.Length, (nextLabelIndex - mark12birthIndex) - mark12birth.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else
@@ -606,19 +606,19 @@ namespace TelleLia.Resume.RecAnaly
                 var residence = "";
                 if (mark17Index > 0)
                 {
-                    var num16 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
                         // 地址 is skipped as a terminator because it is also part of the residence
                         // label's neighbourhood; stopping there would cut the residence short.
-                        if (((item.Index > mark17Index) && (item.Index < num16)) && (item.Value != "地址"))
+                        if (((item.Index > mark17Index) && (item.Index < nextLabelIndex)) && (item.Value != "地址"))
                         {
-                            num16 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > ((num16 - mark17Index) - mark17addr.Length))
+                    if (getTxt.Length > ((nextLabelIndex - mark17Index) - mark17addr.Length))
                     {
-                        residence = getTxt.Substring(mark17Index + mark17addr.Length, (num16 - mark17Index) - mark17addr.Length).Replace("：", "").Replace(":", "");
+                        residence = getTxt.Substring(mark17Index + mark17addr.Length, (nextLabelIndex - mark17Index) - mark17addr.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 // Residence is stored as at most 10 characters.
@@ -642,19 +642,19 @@ namespace TelleLia.Resume.RecAnaly
                 var workYears = "";
                 if ((workYears.Trim() == "") && (mark18Index > 0))
                 {
-                    var num17 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark18Index) && (item.Index < num17))
+                        if ((item.Index > mark18Index) && (item.Index < nextLabelIndex))
                         {
-                            num17 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
                     // Work years are cut by label only when a later label exists; otherwise the
                     // phrase list below is used.
-                    if (num17 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        workYears = getTxt.Substring(mark18Index + mark18workyear.Length, (num17 - mark18Index) - mark18workyear.Length).Replace("：", "").Replace(":", "");
+                        workYears = getTxt.Substring(mark18Index + mark18workyear.Length, (nextLabelIndex - mark18Index) - mark18workyear.Length).Replace("：", "").Replace(":", "");
                     }
                     // Values over 10 characters are cut to 9.
                     if (workYears.Length > 10)
@@ -686,20 +686,20 @@ namespace TelleLia.Resume.RecAnaly
                 var eduText = "";
                 if (mark20Index > 0)
                 {
-                    var num18 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark20Index) && (item.Index < num18))
+                        if ((item.Index > mark20Index) && (item.Index < nextLabelIndex))
                         {
-                            num18 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
                     // Unlike most fields, current salary is sliced even when no later label exists
                     // only if the sentinel length passes this check, which it cannot for normal
                     // text lengths. The value is capped at 9 characters.
-                    if ((num18 - mark20Index) - mark20salary.Length < getTxt.Length)
+                    if ((nextLabelIndex - mark20Index) - mark20salary.Length < getTxt.Length)
                     {
-                        currentSalary = getTxt.Substring(mark20Index + mark20salary.Length, (num18 - mark20Index) - mark20salary.Length).Replace("：", "").Replace(":", "");
+                        currentSalary = getTxt.Substring(mark20Index + mark20salary.Length, (nextLabelIndex - mark20Index) - mark20salary.Length).Replace("：", "").Replace(":", "");
                         if (currentSalary.Length > 9)
                         {
                             currentSalary = currentSalary.Substring(0, 9);
@@ -712,19 +712,19 @@ namespace TelleLia.Resume.RecAnaly
                 // sub-labels.
                 if (jihuaojiaoyuIndex > 0)
                 {
-                    var num19 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if (((item.Index > jihuaojiaoyuIndex) && (item.Index < num19)) && ((item.Value != "专业") && (item.Value != "毕业院校")))
+                        if (((item.Index > jihuaojiaoyuIndex) && (item.Index < nextLabelIndex)) && ((item.Value != "专业") && (item.Value != "毕业院校")))
                         {
-                            num19 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num19 - jihuaojiaoyuIndex) - mark26edu.Length < getTxt.Length)
+                    if ((nextLabelIndex - jihuaojiaoyuIndex) - mark26edu.Length < getTxt.Length)
                     {
-                        eduText = getTxt.Substring(jihuaojiaoyuIndex + mark26edu.Length, (num19 - jihuaojiaoyuIndex) - mark26edu.Length).Replace("：", "").Replace(":", "");
+                        eduText = getTxt.Substring(jihuaojiaoyuIndex + mark26edu.Length, (nextLabelIndex - jihuaojiaoyuIndex) - mark26edu.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (num19 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         eduText = getTxt.Substring(jihuaojiaoyuIndex + mark26edu.Length, (getTxt.Length - jihuaojiaoyuIndex) - mark26edu.Length).Replace("'", "''");
                         if (eduText.Length > 400)
@@ -735,19 +735,19 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (mark27workIndex > 0)
                 {
-                    var num20 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if (((item.Index > mark27workIndex) && (item.Index < num20)) && (item.Value != "专业"))
+                        if (((item.Index > mark27workIndex) && (item.Index < nextLabelIndex)) && (item.Value != "专业"))
                         {
-                            num20 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num20 - mark27workIndex) - mark27work.Length < getTxt.Length)
+                    if ((nextLabelIndex - mark27workIndex) - mark27work.Length < getTxt.Length)
                     {
-                        eduText = getTxt.Substring(mark27workIndex + mark27work.Length, (num20 - mark27workIndex) - mark27work.Length).Replace("：", "").Replace(":", "");
+                        eduText = getTxt.Substring(mark27workIndex + mark27work.Length, (nextLabelIndex - mark27workIndex) - mark27work.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (num20 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         eduText = getTxt.Substring(mark27workIndex + mark27work.Length, (getTxt.Length - mark27workIndex) - mark27work.Length).Replace("'", "''");
                         if (eduText.Length > 400)
@@ -773,23 +773,23 @@ namespace TelleLia.Resume.RecAnaly
                 var a0206 = "";
                 if (zhiweiIndexNameIndex > 0)
                 {
-                    var num21 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > zhiweiIndexNameIndex) && (item.Index < num21))
+                        if ((item.Index > zhiweiIndexNameIndex) && (item.Index < nextLabelIndex))
                         {
-                            num21 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
                     // With no later label, the post is taken as up to 11 characters after 职位：,
                     // fewer when the text ends sooner.
-                    if ((num21 == 1000000) || ((num21 - zhiweiIndexNameIndex) - zhiweiIndexName.Length > getTxt.Length))
+                    if ((nextLabelIndex == 1000000) || ((nextLabelIndex - zhiweiIndexNameIndex) - zhiweiIndexName.Length > getTxt.Length))
                     {
                         a0206 = getTxt.Substring(zhiweiIndexNameIndex + zhiweiIndexName.Length, Math.Min(11, getTxt.Length - (zhiweiIndexNameIndex + zhiweiIndexName.Length))).Replace("：", "").Replace(":", "").Replace("'", "''");
                     }
                     else
                     {
-                        a0206 = getTxt.Substring(zhiweiIndexNameIndex + zhiweiIndexName.Length, (num21 - zhiweiIndexNameIndex) - zhiweiIndexName.Length).Replace("：", "").Replace(":", "").Replace("'", "''");
+                        a0206 = getTxt.Substring(zhiweiIndexNameIndex + zhiweiIndexName.Length, (nextLabelIndex - zhiweiIndexNameIndex) - zhiweiIndexName.Length).Replace("：", "").Replace(":", "").Replace("'", "''");
                     }
                 }
                 // The post is capped at 138 characters once it exceeds 140.
@@ -810,20 +810,20 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if ((mark6phoneIndex > 0) && (phone.Trim() == ""))
                 {
-                    var num22 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
                         // The 电话 label never ends the mobile-phone value.
-                        if (((item.Index > mark6phoneIndex) && (item.Index < num22)) && (item.Value != "电话"))
+                        if (((item.Index > mark6phoneIndex) && (item.Index < nextLabelIndex)) && (item.Value != "电话"))
                         {
-                            num22 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num22 - mark6phoneIndex) - mark6phone.Length < getTxt.Length)
+                    if ((nextLabelIndex - mark6phoneIndex) - mark6phone.Length < getTxt.Length)
                     {
-                        phone = getTxt.Substring(mark6phoneIndex + mark6phone.Length, (num22 - mark6phoneIndex) - mark6phone.Length).Replace("：", "").Replace(":", "");
+                        phone = getTxt.Substring(mark6phoneIndex + mark6phone.Length, (nextLabelIndex - mark6phoneIndex) - mark6phone.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (num22 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         phone = getTxt.Substring(mark6phoneIndex + mark6phone.Length, (getTxt.Length - mark6phoneIndex) - mark6phone.Length).Replace("：", "").Replace(":", "");
                     }
@@ -832,21 +832,21 @@ namespace TelleLia.Resume.RecAnaly
                 // all and no number was found yet.
                 if ((((mark6phoneIndex == -1) && (mark5homephoneIndex == -1)) && (mark27workphoneIndex == -1)) && ((phone == "") && (mark42cellIndex > 0)))
                 {
-                    var num23 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark42cellIndex) && (item.Index < num23))
+                        if ((item.Index > mark42cellIndex) && (item.Index < nextLabelIndex))
                         {
-                            num23 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num23 == 1000000) || ((num23 - mark42cellIndex) - mark42cell.Length > getTxt.Length))
+                    if ((nextLabelIndex == 1000000) || ((nextLabelIndex - mark42cellIndex) - mark42cell.Length > getTxt.Length))
                     {
                         phone = getTxt.Substring(mark42cellIndex + mark42cell.Length, Math.Min(11, getTxt.Length - mark42cellIndex - mark42cell.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        phone = getTxt.Substring(mark42cellIndex + mark42cell.Length, (num23 - mark42cellIndex) - mark42cell.Length).Replace("：", "").Replace(":", "");
+                        phone = getTxt.Substring(mark42cellIndex + mark42cell.Length, (nextLabelIndex - mark42cellIndex) - mark42cell.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 // Removes every non-ASCII character and every Latin letter, leaving digits and
@@ -855,17 +855,17 @@ namespace TelleLia.Resume.RecAnaly
                 var hukou = "";
                 if (HukouIndex > 0)
                 {
-                    var num24 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > HukouIndex) && (item.Index < num24))
+                        if ((item.Index > HukouIndex) && (item.Index < nextLabelIndex))
                         {
-                            num24 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (num24 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        hukou = getTxt.Substring(HukouIndex + mark19hukou.Length, (num24 - HukouIndex) - mark19hukou.Length).Replace("：", "").Replace(":", "");
+                        hukou = getTxt.Substring(HukouIndex + mark19hukou.Length, (nextLabelIndex - HukouIndex) - mark19hukou.Length).Replace("：", "").Replace(":", "");
                     }
                     // A value over 50 characters ran past the household registration, so only the
                     // first 3 characters are kept.
@@ -940,34 +940,34 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (mark30industryIndex > 0)
                     {
-                        var num26 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark30industryIndex) && (item.Index < num26))
+                            if ((item.Index > mark30industryIndex) && (item.Index < nextLabelIndex))
                             {
-                                num26 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
                         // The length is required to be positive, so two adjacent labels yield no
                         // value instead of an empty one.
-                        if (((num26 != 1000000) && ((num26 - mark30industryIndex) - mark30industry.Length < getTxt.Length)) && ((num26 - mark30industryIndex) - mark30industry.Length > 0))
+                        if (((nextLabelIndex != 1000000) && ((nextLabelIndex - mark30industryIndex) - mark30industry.Length < getTxt.Length)) && ((nextLabelIndex - mark30industryIndex) - mark30industry.Length > 0))
                         {
-                            a0203 = getTxt.Substring(mark30industryIndex + mark30industry.Length, (num26 - mark30industryIndex) - mark30industry.Length).Replace("：", "").Replace(":", "");
+                            a0203 = getTxt.Substring(mark30industryIndex + mark30industry.Length, (nextLabelIndex - mark30industryIndex) - mark30industry.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (mark33aimIndex > 0)
                     {
-                        var num27 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark33aimIndex) && (item.Index < num27))
+                            if ((item.Index > mark33aimIndex) && (item.Index < nextLabelIndex))
                             {
-                                num27 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num27 != 1000000) && ((num27 - mark33aimIndex) - mark33aim.Length < getTxt.Length)) && ((num27 - mark33aimIndex) - mark33aim.Length > 0))
+                        if (((nextLabelIndex != 1000000) && ((nextLabelIndex - mark33aimIndex) - mark33aim.Length < getTxt.Length)) && ((nextLabelIndex - mark33aimIndex) - mark33aim.Length > 0))
                         {
-                            a0204 = getTxt.Substring(mark33aimIndex + mark33aim.Length, (num27 - mark33aimIndex) - mark33aim.Length).Replace("：", "").Replace(":", "");
+                            a0204 = getTxt.Substring(mark33aimIndex + mark33aim.Length, (nextLabelIndex - mark33aimIndex) - mark33aim.Length).Replace("：", "").Replace(":", "");
                             if (a0204.Length > 400)
                             {
                                 a0204 = a0204.Substring(0, 400);
@@ -977,17 +977,17 @@ namespace TelleLia.Resume.RecAnaly
                     // 期望行业 is used only when 希望行业 is absent.
                     if ((mark30industryIndex < 0) && (mark14expertIndex > 0))
                     {
-                        var num28 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark14expertIndex) && (item.Index < num28))
+                            if ((item.Index > mark14expertIndex) && (item.Index < nextLabelIndex))
                             {
-                                num28 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (num28 != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            a0203 = getTxt.Substring(mark14expertIndex + mark14expert.Length, (num28 - mark14expertIndex) - mark14expert.Length).Replace("：", "").Replace(":", "");
+                            a0203 = getTxt.Substring(mark14expertIndex + mark14expert.Length, (nextLabelIndex - mark14expertIndex) - mark14expert.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (a0203 != "")
@@ -1002,17 +1002,17 @@ namespace TelleLia.Resume.RecAnaly
                     // 期望职位 is used only when neither 目标职能 nor 寻求职位 was found.
                     if ((mark33aimIndex < 0) && (mark7jobIndex > 0))
                     {
-                        var num29 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark7jobIndex) && (item.Index < num29))
+                            if ((item.Index > mark7jobIndex) && (item.Index < nextLabelIndex))
                             {
-                                num29 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num29 != 1000000) && ((num29 - mark7jobIndex) - mark7job.Length > 0)) && (getTxt.Length > (mark7jobIndex + mark7job.Length)))
+                        if (((nextLabelIndex != 1000000) && ((nextLabelIndex - mark7jobIndex) - mark7job.Length > 0)) && (getTxt.Length > (mark7jobIndex + mark7job.Length)))
                         {
-                            a0204 = getTxt.Substring(mark7jobIndex + mark7job.Length, (num29 - mark7jobIndex) - mark7job.Length).Replace("：", "").Replace(":", "");
+                            a0204 = getTxt.Substring(mark7jobIndex + mark7job.Length, (nextLabelIndex - mark7jobIndex) - mark7job.Length).Replace("：", "").Replace(":", "");
                             if (a0204.Length > 400)
                             {
                                 a0204 = a0204.Substring(0, 400);
@@ -1024,17 +1024,17 @@ namespace TelleLia.Resume.RecAnaly
                 // is absent.
                 if (mark31workaddrIndex > 0)
                 {
-                    var num30 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark31workaddrIndex) && (item.Index < num30))
+                        if ((item.Index > mark31workaddrIndex) && (item.Index < nextLabelIndex))
                         {
-                            num30 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (num30 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        a0202 = getTxt.Substring(mark31workaddrIndex + mark31workaddr.Length, (num30 - mark31workaddrIndex) - mark31workaddr.Length).Replace("：", "").Replace(":", "");
+                        a0202 = getTxt.Substring(mark31workaddrIndex + mark31workaddr.Length, (nextLabelIndex - mark31workaddrIndex) - mark31workaddr.Length).Replace("：", "").Replace(":", "");
                         if (a0202.Length > 10)
                         {
                             a0202 = a0202.Substring(0, 10);
@@ -1043,32 +1043,32 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (mark32salaryIndex > 0)
                 {
-                    var num31 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark32salaryIndex) && (item.Index < num31))
+                        if ((item.Index > mark32salaryIndex) && (item.Index < nextLabelIndex))
                         {
-                            num31 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (((num31 != 1000000) && ((num31 - mark32salaryIndex) - mark32salary.Length < getTxt.Length)) && ((num31 - mark32salaryIndex) - mark32salary.Length > 0))
+                    if (((nextLabelIndex != 1000000) && ((nextLabelIndex - mark32salaryIndex) - mark32salary.Length < getTxt.Length)) && ((nextLabelIndex - mark32salaryIndex) - mark32salary.Length > 0))
                     {
-                        a0205 = getTxt.Substring(mark32salaryIndex + mark32salary.Length, (num31 - mark32salaryIndex) - mark32salary.Length).Replace("：", "").Replace(":", "");
+                        a0205 = getTxt.Substring(mark32salaryIndex + mark32salary.Length, (nextLabelIndex - mark32salaryIndex) - mark32salary.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if ((mark31workaddrIndex < 0) && (mark9workaddrIndex > 0))
                 {
-                    var num32 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark9workaddrIndex) && (item.Index < num32))
+                        if ((item.Index > mark9workaddrIndex) && (item.Index < nextLabelIndex))
                         {
-                            num32 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (num32 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        a0202 = getTxt.Substring(mark9workaddrIndex + mark9workaddr.Length, (num32 - mark9workaddrIndex) - mark9workaddr.Length).Replace("：", "").Replace(":", "");
+                        a0202 = getTxt.Substring(mark9workaddrIndex + mark9workaddr.Length, (nextLabelIndex - mark9workaddrIndex) - mark9workaddr.Length).Replace("：", "").Replace(":", "");
                         if (a0202.Length > 10)
                         {
                             a0202 = a0202.Substring(0, 10);
@@ -1081,32 +1081,32 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (mark8salaryIndex > 0)
                     {
-                        var num33 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark8salaryIndex) && (item.Index < num33))
+                            if ((item.Index > mark8salaryIndex) && (item.Index < nextLabelIndex))
                             {
-                                num33 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num33 - mark8salaryIndex) - mark8salary.Length < getTxt.Length) && ((num33 - mark8salaryIndex) - mark8salary.Length > 0))
+                        if (((nextLabelIndex - mark8salaryIndex) - mark8salary.Length < getTxt.Length) && ((nextLabelIndex - mark8salaryIndex) - mark8salary.Length > 0))
                         {
-                            a0205 = getTxt.Substring(mark8salaryIndex + mark8salary.Length, (num33 - mark8salaryIndex) - mark8salary.Length).Replace("：", "").Replace(":", "");
+                            a0205 = getTxt.Substring(mark8salaryIndex + mark8salary.Length, (nextLabelIndex - mark8salaryIndex) - mark8salary.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (mark34salaryIndex > 0)
                     {
-                        var num34 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark34salaryIndex) && (item.Index < num34))
+                            if ((item.Index > mark34salaryIndex) && (item.Index < nextLabelIndex))
                             {
-                                num34 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num34 - mark34salaryIndex) - mark34salary.Length < getTxt.Length) && ((num34 - mark34salaryIndex) - mark34salary.Length > 0))
+                        if (((nextLabelIndex - mark34salaryIndex) - mark34salary.Length < getTxt.Length) && ((nextLabelIndex - mark34salaryIndex) - mark34salary.Length > 0))
                         {
-                            a0205 = getTxt.Substring(mark34salaryIndex + mark34salary.Length, (num34 - mark34salaryIndex) - mark34salary.Length).Replace("：", "").Replace(":", "");
+                            a0205 = getTxt.Substring(mark34salaryIndex + mark34salary.Length, (nextLabelIndex - mark34salaryIndex) - mark34salary.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                 }
@@ -1161,21 +1161,21 @@ namespace TelleLia.Resume.RecAnaly
                             var languageText = "";
                             if (workMarkIndex > 0)
                             {
-                                var num35 = 1000000;
+                                var nextLabelIndex = 1000000;
                                 foreach (FlagItem item in list)
                                 {
                                     // Residence and the 所属行业： label occur inside work entries, so
                                     // neither ends the work section.
-                                    if (((item.Index > workMarkIndex) && (item.Index < num35)) && ((item.Value != mark17addr) && (item.Value != workIndustry)))
+                                    if (((item.Index > workMarkIndex) && (item.Index < nextLabelIndex)) && ((item.Value != mark17addr) && (item.Value != workIndustry)))
                                     {
-                                        num35 = item.Index;
+                                        nextLabelIndex = item.Index;
                                     }
                                 }
-                                if ((num35 != 1000000) && ((num35 - workMarkIndex) - mark3.Length < getTxt.Length))
+                                if ((nextLabelIndex != 1000000) && ((nextLabelIndex - workMarkIndex) - mark3.Length < getTxt.Length))
                                 {
-                                    workText = getTxt.Substring(workMarkIndex + mark3.Length, (num35 - workMarkIndex) - mark3.Length).Replace("'", "''");
+                                    workText = getTxt.Substring(workMarkIndex + mark3.Length, (nextLabelIndex - workMarkIndex) - mark3.Length).Replace("'", "''");
                                 }
-                                else if (num35 == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     workText = getTxt.Substring(workMarkIndex + mark3.Length, (getTxt.Length - workMarkIndex) - mark3.Length).Replace("'", "''");
                                     // With no later label, the rest of the text is taken, capped
@@ -1188,19 +1188,19 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else if (mark36workIndex > 0)
                             {
-                                var num36 = 1000000;
+                                var nextLabelIndex = 1000000;
                                 foreach (FlagItem item in list)
                                 {
-                                    if (((item.Index > mark36workIndex) && (item.Index < num36)) && ((item.Value != mark17addr) && (item.Value != workIndustry)))
+                                    if (((item.Index > mark36workIndex) && (item.Index < nextLabelIndex)) && ((item.Value != mark17addr) && (item.Value != workIndustry)))
                                     {
-                                        num36 = item.Index;
+                                        nextLabelIndex = item.Index;
                                     }
                                 }
-                                if ((num36 != 1000000) && ((num36 - mark36workIndex) - mark36work.Length < getTxt.Length))
+                                if ((nextLabelIndex != 1000000) && ((nextLabelIndex - mark36workIndex) - mark36work.Length < getTxt.Length))
                                 {
-                                    workText = getTxt.Substring(mark36workIndex + mark36work.Length, (num36 - mark36workIndex) - mark36work.Length).Replace("'", "''");
+                                    workText = getTxt.Substring(mark36workIndex + mark36work.Length, (nextLabelIndex - mark36workIndex) - mark36work.Length).Replace("'", "''");
                                 }
-                                else if (num36 == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     workText = getTxt.Substring(mark36workIndex + mark36work.Length, (getTxt.Length - mark36workIndex) - mark36work.Length).Replace("'", "''");
                                     if (workText.Length > 800)
@@ -1216,19 +1216,19 @@ namespace TelleLia.Resume.RecAnaly
                             list.Add(new FlagItem(extraIndex, extraMark));
                             if (mark7Index > 0)
                             {
-                                var num37 = 1000000;
+                                var nextLabelIndex = 1000000;
                                 foreach (FlagItem item in list)
                                 {
-                                    if (((item.Index > mark7Index) && (item.Index < num37)) && (item.Value != mark17addr))
+                                    if (((item.Index > mark7Index) && (item.Index < nextLabelIndex)) && (item.Value != mark17addr))
                                     {
-                                        num37 = item.Index;
+                                        nextLabelIndex = item.Index;
                                     }
                                 }
-                                if ((num37 != 1000000) && ((num37 - mark7Index) - mark7.Length < getTxt.Length))
+                                if ((nextLabelIndex != 1000000) && ((nextLabelIndex - mark7Index) - mark7.Length < getTxt.Length))
                                 {
-                                    languageText = getTxt.Substring(mark7Index + mark7.Length, (num37 - mark7Index) - mark7.Length);
+                                    languageText = getTxt.Substring(mark7Index + mark7.Length, (nextLabelIndex - mark7Index) - mark7.Length);
                                 }
-                                else if (num37 == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     languageText = getTxt.Substring(mark7Index + mark7.Length, (getTxt.Length - mark7Index) - mark7.Length);
                                     // The language section is capped at 100 characters when it
@@ -1559,19 +1559,19 @@ namespace TelleLia.Resume.RecAnaly
                 var strA0101 = "";
                 if (nameIndex >= 0)
                 {
-                    var num20 = 1000000;
+                    var nextLabelIndex = 1000000;
                     var nextMark = "";
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > nameIndex) && (item.Index < num20))
+                        if ((item.Index > nameIndex) && (item.Index < nextLabelIndex))
                         {
-                            num20 = item.Index;
+                            nextLabelIndex = item.Index;
                             nextMark = item.Value;
                         }
                     }
-                    if (getTxt.Length > ((num20 - nameIndex) - mark11name.Length))
+                    if (getTxt.Length > ((nextLabelIndex - nameIndex) - mark11name.Length))
                     {
-                        strA0101 = getTxt.Substring(nameIndex + mark11name.Length, (num20 - nameIndex) - mark11name.Length).Replace("：", "").Replace(":", "");
+                        strA0101 = getTxt.Substring(nameIndex + mark11name.Length, (nextLabelIndex - nameIndex) - mark11name.Length).Replace("：", "").Replace(":", "");
                     }
                     if ((strA0101.Length > 3) && (nextMark != "性别"))
                     {
@@ -1651,17 +1651,17 @@ namespace TelleLia.Resume.RecAnaly
                 var residence = "";
                 if (mark13Index > 0)
                 {
-                    var num22 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if (((item.Index > mark13Index) && (item.Index < num22)) && (item.Value != "地址"))
+                        if (((item.Index > mark13Index) && (item.Index < nextLabelIndex)) && (item.Value != "地址"))
                         {
-                            num22 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > ((num22 - mark13Index) - mark13addr.Length))
+                    if (getTxt.Length > ((nextLabelIndex - mark13Index) - mark13addr.Length))
                     {
-                        residence = getTxt.Substring(mark13Index + mark13addr.Length, (num22 - mark13Index) - mark13addr.Length).Replace("：", "").Replace(":", "");
+                        residence = getTxt.Substring(mark13Index + mark13addr.Length, (nextLabelIndex - mark13Index) - mark13addr.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 // A residence over 80 characters is treated as a misparse and cleared rather than
@@ -1673,17 +1673,17 @@ namespace TelleLia.Resume.RecAnaly
                 var strA0115 = "";
                 if (mark38Index > 0)
                 {
-                    var num23 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark38Index) && (item.Index < num23))
+                        if ((item.Index > mark38Index) && (item.Index < nextLabelIndex))
                         {
-                            num23 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > ((num23 - mark38Index) - mark38birth.Length))
+                    if (getTxt.Length > ((nextLabelIndex - mark38Index) - mark38birth.Length))
                     {
-                        strA0115 = getTxt.Substring(mark38Index + mark38birth.Length, (num23 - mark38Index) - mark38birth.Length).Replace("：", "").Replace(":", "");
+                        strA0115 = getTxt.Substring(mark38Index + mark38birth.Length, (nextLabelIndex - mark38Index) - mark38birth.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else
@@ -1750,17 +1750,17 @@ namespace TelleLia.Resume.RecAnaly
                 var workYears = "";
                 if ((workYears.Trim() == "") && (mark14Index > 0))
                 {
-                    var num24 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark14Index) && (item.Index < num24))
+                        if ((item.Index > mark14Index) && (item.Index < nextLabelIndex))
                         {
-                            num24 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (num24 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        workYears = getTxt.Substring(mark14Index + mark14workyear.Length, (num24 - mark14Index) - mark14workyear.Length).Replace("：", "").Replace(":", "");
+                        workYears = getTxt.Substring(mark14Index + mark14workyear.Length, (nextLabelIndex - mark14Index) - mark14workyear.Length).Replace("：", "").Replace(":", "");
                     }
                     if (workYears.Length > 10)
                     {
@@ -1787,17 +1787,17 @@ namespace TelleLia.Resume.RecAnaly
                 var eduText = "";
                 if (mark16Index > 0)
                 {
-                    var num26 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark16Index) && (item.Index < num26))
+                        if ((item.Index > mark16Index) && (item.Index < nextLabelIndex))
                         {
-                            num26 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num26 - mark16Index) - mark16salary.Length < getTxt.Length)
+                    if ((nextLabelIndex - mark16Index) - mark16salary.Length < getTxt.Length)
                     {
-                        currentSalary = getTxt.Substring(mark16Index + mark16salary.Length, (num26 - mark16Index) - mark16salary.Length).Replace("：", "").Replace(":", "");
+                        currentSalary = getTxt.Substring(mark16Index + mark16salary.Length, (nextLabelIndex - mark16Index) - mark16salary.Length).Replace("：", "").Replace(":", "");
                         if (currentSalary.Length > 9)
                         {
                             currentSalary = currentSalary.Substring(0, 9);
@@ -1807,19 +1807,19 @@ namespace TelleLia.Resume.RecAnaly
                 eduText = "";
                 if (mark42Index > 0)
                 {
-                    var num27 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if (((item.Index > mark42Index) && (item.Index < num27)) && ((item.Value != "专业") && (item.Value != "毕业院校")))
+                        if (((item.Index > mark42Index) && (item.Index < nextLabelIndex)) && ((item.Value != "专业") && (item.Value != "毕业院校")))
                         {
-                            num27 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num27 - mark42Index) - mark42edu.Length < getTxt.Length)
+                    if ((nextLabelIndex - mark42Index) - mark42edu.Length < getTxt.Length)
                     {
-                        eduText = getTxt.Substring(mark42Index + mark42edu.Length, (num27 - mark42Index) - mark42edu.Length).Replace("：", "").Replace(":", "");
+                        eduText = getTxt.Substring(mark42Index + mark42edu.Length, (nextLabelIndex - mark42Index) - mark42edu.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (num27 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         eduText = getTxt.Substring(mark42Index + mark42edu.Length, (getTxt.Length - mark42Index) - mark42edu.Length).Replace("'", "''");
                         if (eduText.Length > 400)
@@ -1830,19 +1830,19 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (mark43Index > 0)
                 {
-                    var num28 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if (((item.Index > mark43Index) && (item.Index < num28)) && (item.Value != "专业"))
+                        if (((item.Index > mark43Index) && (item.Index < nextLabelIndex)) && (item.Value != "专业"))
                         {
-                            num28 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num28 - mark43Index) - mark43edu.Length < getTxt.Length)
+                    if ((nextLabelIndex - mark43Index) - mark43edu.Length < getTxt.Length)
                     {
-                        eduText = getTxt.Substring(mark43Index + mark43edu.Length, (num28 - mark43Index) - mark43edu.Length).Replace("：", "").Replace(":", "");
+                        eduText = getTxt.Substring(mark43Index + mark43edu.Length, (nextLabelIndex - mark43Index) - mark43edu.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (num28 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         eduText = getTxt.Substring(mark43Index + mark43edu.Length, (getTxt.Length - mark43Index) - mark43edu.Length).Replace("'", "''");
                         if (eduText.Length > 400)
@@ -1867,57 +1867,57 @@ namespace TelleLia.Resume.RecAnaly
                 phone = Getphone51job(getTxt);
                 if ((mark20Index > 0) && (phone.Trim() == ""))
                 {
-                    var num29 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if (((item.Index > mark20Index) && (item.Index < num29)) && (item.Value != "电话"))
+                        if (((item.Index > mark20Index) && (item.Index < nextLabelIndex)) && (item.Value != "电话"))
                         {
-                            num29 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num29 - mark20Index) - mark20phone.Length < getTxt.Length)
+                    if ((nextLabelIndex - mark20Index) - mark20phone.Length < getTxt.Length)
                     {
-                        phone = getTxt.Substring(mark20Index + mark20phone.Length, (num29 - mark20Index) - mark20phone.Length).Replace("：", "").Replace(":", "");
+                        phone = getTxt.Substring(mark20Index + mark20phone.Length, (nextLabelIndex - mark20Index) - mark20phone.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (num29 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         phone = getTxt.Substring(mark20Index + mark20phone.Length, (getTxt.Length - mark20Index) - mark20phone.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if ((((mark20Index == -1) && (mark19Index == -1)) && (mark22Index == -1)) && ((phone == "") && (mark58Index > 0)))
                 {
-                    var num30 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark58Index) && (item.Index < num30))
+                        if ((item.Index > mark58Index) && (item.Index < nextLabelIndex))
                         {
-                            num30 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num30 == 1000000) || ((num30 - mark58Index) - mark58cell.Length > getTxt.Length))
+                    if ((nextLabelIndex == 1000000) || ((nextLabelIndex - mark58Index) - mark58cell.Length > getTxt.Length))
                     {
                         phone = getTxt.Substring(mark58Index + mark58cell.Length, Math.Min(11, getTxt.Length - mark58Index - mark58cell.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        phone = getTxt.Substring(mark58Index + mark58cell.Length, (num30 - mark58Index) - mark58cell.Length).Replace("：", "").Replace(":", "");
+                        phone = getTxt.Substring(mark58Index + mark58cell.Length, (nextLabelIndex - mark58Index) - mark58cell.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 phone = Regex.Replace(phone, "[^\\x00-\\xff]{0,1}[a-zA-Z]{0,1}", "");
                 var hukou = "";
                 if (mark15Index > 0)
                 {
-                    var num31 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark15Index) && (item.Index < num31))
+                        if ((item.Index > mark15Index) && (item.Index < nextLabelIndex))
                         {
-                            num31 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (num31 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        hukou = getTxt.Substring(mark15Index + mark15hukou.Length, (num31 - mark15Index) - mark15hukou.Length).Replace("：", "").Replace(":", "");
+                        hukou = getTxt.Substring(mark15Index + mark15hukou.Length, (nextLabelIndex - mark15Index) - mark15hukou.Length).Replace("：", "").Replace(":", "");
                     }
                     if (hukou.Length > 50)
                     {
@@ -1985,32 +1985,32 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (mark46Index > 0)
                     {
-                        var num33 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark46Index) && (item.Index < num33))
+                            if ((item.Index > mark46Index) && (item.Index < nextLabelIndex))
                             {
-                                num33 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num33 != 1000000) && ((num33 - mark46Index) - mark46hang.Length > 0)) && ((num33 - mark46Index) - mark46hang.Length < getTxt.Length))
+                        if (((nextLabelIndex != 1000000) && ((nextLabelIndex - mark46Index) - mark46hang.Length > 0)) && ((nextLabelIndex - mark46Index) - mark46hang.Length < getTxt.Length))
                         {
-                            a0203 = getTxt.Substring(mark46Index + mark46hang.Length, (num33 - mark46Index) - mark46hang.Length).Replace("：", "").Replace(":", "");
+                            a0203 = getTxt.Substring(mark46Index + mark46hang.Length, (nextLabelIndex - mark46Index) - mark46hang.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (mark49Index > 0)
                     {
-                        var num34 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark49Index) && (item.Index < num34))
+                            if ((item.Index > mark49Index) && (item.Index < nextLabelIndex))
                             {
-                                num34 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num34 - mark49Index) - mark49goal.Length < getTxt.Length) && ((num34 - mark49Index) - mark49goal.Length > 0))
+                        if (((nextLabelIndex - mark49Index) - mark49goal.Length < getTxt.Length) && ((nextLabelIndex - mark49Index) - mark49goal.Length > 0))
                         {
-                            a0204 = getTxt.Substring(mark49Index + mark49goal.Length, (num34 - mark49Index) - mark49goal.Length).Replace("：", "").Replace(":", "");
+                            a0204 = getTxt.Substring(mark49Index + mark49goal.Length, (nextLabelIndex - mark49Index) - mark49goal.Length).Replace("：", "").Replace(":", "");
                             if (a0204.Length > 400)
                             {
                                 a0204 = a0204.Substring(0, 400);
@@ -2019,17 +2019,17 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if ((mark46Index < 0) && (mark33Index > 0))
                     {
-                        var num35 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark33Index) && (item.Index < num35))
+                            if ((item.Index > mark33Index) && (item.Index < nextLabelIndex))
                             {
-                                num35 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (num35 != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            a0203 = getTxt.Substring(mark33Index + mark33hang.Length, (num35 - mark33Index) - mark33hang.Length).Replace("：", "").Replace(":", "");
+                            a0203 = getTxt.Substring(mark33Index + mark33hang.Length, (nextLabelIndex - mark33Index) - mark33hang.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (a0203 != "")
@@ -2043,17 +2043,17 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if ((mark49Index < 0) && (mark30Index > 0))
                     {
-                        var num36 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark30Index) && (item.Index < num36))
+                            if ((item.Index > mark30Index) && (item.Index < nextLabelIndex))
                             {
-                                num36 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (num36 != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            a0204 = getTxt.Substring(mark30Index + mark30job.Length, (num36 - mark30Index) - mark30job.Length).Replace("：", "").Replace(":", "");
+                            a0204 = getTxt.Substring(mark30Index + mark30job.Length, (nextLabelIndex - mark30Index) - mark30job.Length).Replace("：", "").Replace(":", "");
                             if (a0204.Length > 400)
                             {
                                 a0204 = a0204.Substring(0, 400);
@@ -2067,32 +2067,32 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (mark48Index > 0)
                 {
-                    var num37 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark48Index) && (item.Index < num37))
+                        if ((item.Index > mark48Index) && (item.Index < nextLabelIndex))
                         {
-                            num37 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (((num37 != 1000000) && ((num37 - mark48Index) - mark48salary.Length > 0)) && ((num37 - mark48Index) - mark48salary.Length < getTxt.Length))
+                    if (((nextLabelIndex != 1000000) && ((nextLabelIndex - mark48Index) - mark48salary.Length > 0)) && ((nextLabelIndex - mark48Index) - mark48salary.Length < getTxt.Length))
                     {
-                        a0205 = getTxt.Substring(mark48Index + mark48salary.Length, (num37 - mark48Index) - mark48salary.Length).Replace("：", "").Replace(":", "");
+                        a0205 = getTxt.Substring(mark48Index + mark48salary.Length, (nextLabelIndex - mark48Index) - mark48salary.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (mark47Index > 0)
                 {
-                    var num38 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark47Index) && (item.Index < num38))
+                        if ((item.Index > mark47Index) && (item.Index < nextLabelIndex))
                         {
-                            num38 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (((num38 != 1000000) && ((num38 - mark47Index) - mark47addr.Length > 0)) && ((num38 - mark47Index) - mark47addr.Length < getTxt.Length))
+                    if (((nextLabelIndex != 1000000) && ((nextLabelIndex - mark47Index) - mark47addr.Length > 0)) && ((nextLabelIndex - mark47Index) - mark47addr.Length < getTxt.Length))
                     {
-                        a0202 = getTxt.Substring(mark47Index + mark47addr.Length, (num38 - mark47Index) - mark47addr.Length).Replace("：", "").Replace(":", "");
+                        a0202 = getTxt.Substring(mark47Index + mark47addr.Length, (nextLabelIndex - mark47Index) - mark47addr.Length).Replace("：", "").Replace(":", "");
                         if (a0202.Length > 10)
                         {
                             a0202 = a0202.Substring(0, 10);
@@ -2101,17 +2101,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if ((mark47Index < 0) && (mark32Index > 0))
                 {
-                    var num39 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark32Index) && (item.Index < num39))
+                        if ((item.Index > mark32Index) && (item.Index < nextLabelIndex))
                         {
-                            num39 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num39 != 1000000) && ((num39 - mark32Index) - mark32addr.Length > 0))
+                    if ((nextLabelIndex != 1000000) && ((nextLabelIndex - mark32Index) - mark32addr.Length > 0))
                     {
-                        a0202 = getTxt.Substring(mark32Index + mark32addr.Length, (num39 - mark32Index) - mark32addr.Length).Replace("：", "").Replace(":", "");
+                        a0202 = getTxt.Substring(mark32Index + mark32addr.Length, (nextLabelIndex - mark32Index) - mark32addr.Length).Replace("：", "").Replace(":", "");
                         if (a0202.Length > 10)
                         {
                             a0202 = a0202.Substring(0, 10);
@@ -2122,32 +2122,32 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (mark31Index > 0)
                     {
-                        var num40 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark31Index) && (item.Index < num40))
+                            if ((item.Index > mark31Index) && (item.Index < nextLabelIndex))
                             {
-                                num40 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num40 - mark31Index) - mark31salary.Length < getTxt.Length) && ((num40 - mark31Index) - mark31salary.Length > 0))
+                        if (((nextLabelIndex - mark31Index) - mark31salary.Length < getTxt.Length) && ((nextLabelIndex - mark31Index) - mark31salary.Length > 0))
                         {
-                            a0205 = getTxt.Substring(mark31Index + mark31salary.Length, (num40 - mark31Index) - mark31salary.Length).Replace("：", "").Replace(":", "");
+                            a0205 = getTxt.Substring(mark31Index + mark31salary.Length, (nextLabelIndex - mark31Index) - mark31salary.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (mark50Index > 0)
                     {
-                        var num41 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark50Index) && (item.Index < num41))
+                            if ((item.Index > mark50Index) && (item.Index < nextLabelIndex))
                             {
-                                num41 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num41 - mark50Index) - mark50salary.Length < getTxt.Length) && ((num41 - mark50Index) - mark50salary.Length > 0))
+                        if (((nextLabelIndex - mark50Index) - mark50salary.Length < getTxt.Length) && ((nextLabelIndex - mark50Index) - mark50salary.Length > 0))
                         {
-                            a0205 = getTxt.Substring(mark50Index + mark50salary.Length, (num41 - mark50Index) - mark50salary.Length).Replace("：", "").Replace(":", "");
+                            a0205 = getTxt.Substring(mark50Index + mark50salary.Length, (nextLabelIndex - mark50Index) - mark50salary.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                 }
@@ -2178,19 +2178,19 @@ namespace TelleLia.Resume.RecAnaly
                         var languageText = "";
                         if (workMarkIndex > 0)
                         {
-                            var num42 = 1000000;
+                            var nextLabelIndex = 1000000;
                             foreach (FlagItem item in list)
                             {
-                                if (((item.Index > workMarkIndex) && (item.Index < num42)) && ((item.Value != mark13addr) && (item.Value != mark60)))
+                                if (((item.Index > workMarkIndex) && (item.Index < nextLabelIndex)) && ((item.Value != mark13addr) && (item.Value != mark60)))
                                 {
-                                    num42 = item.Index;
+                                    nextLabelIndex = item.Index;
                                 }
                             }
-                            if ((num42 != 1000000) && ((num42 - workMarkIndex) - mark3.Length < getTxt.Length))
+                            if ((nextLabelIndex != 1000000) && ((nextLabelIndex - workMarkIndex) - mark3.Length < getTxt.Length))
                             {
-                                workText = getTxt.Substring(workMarkIndex + mark3.Length, (num42 - workMarkIndex) - mark3.Length).Replace("'", "''");
+                                workText = getTxt.Substring(workMarkIndex + mark3.Length, (nextLabelIndex - workMarkIndex) - mark3.Length).Replace("'", "''");
                             }
-                            else if (num42 == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 workText = getTxt.Substring(workMarkIndex + mark3.Length, (getTxt.Length - workMarkIndex) - mark3.Length).Replace("'", "''");
                                 if (workText.Length > 800)
@@ -2201,19 +2201,19 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         else if (mark52Index > 0)
                         {
-                            var num43 = 1000000;
+                            var nextLabelIndex = 1000000;
                             foreach (FlagItem item in list)
                             {
-                                if (((item.Index > mark52Index) && (item.Index < num43)) && ((item.Value != mark13addr) && (item.Value != mark60)))
+                                if (((item.Index > mark52Index) && (item.Index < nextLabelIndex)) && ((item.Value != mark13addr) && (item.Value != mark60)))
                                 {
-                                    num43 = item.Index;
+                                    nextLabelIndex = item.Index;
                                 }
                             }
-                            if ((num43 != 1000000) && ((num43 - mark52Index) - mark52work.Length < getTxt.Length))
+                            if ((nextLabelIndex != 1000000) && ((nextLabelIndex - mark52Index) - mark52work.Length < getTxt.Length))
                             {
-                                workText = getTxt.Substring(mark52Index + mark52work.Length, (num43 - mark52Index) - mark52work.Length).Replace("'", "''");
+                                workText = getTxt.Substring(mark52Index + mark52work.Length, (nextLabelIndex - mark52Index) - mark52work.Length).Replace("'", "''");
                             }
-                            else if (num43 == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 workText = getTxt.Substring(mark52Index + mark52work.Length, (getTxt.Length - mark52Index) - mark52work.Length).Replace("'", "''");
                                 if (workText.Length > 800)
@@ -2227,19 +2227,19 @@ namespace TelleLia.Resume.RecAnaly
                         list.Add(new FlagItem(extraIndex, extraMark));
                         if (mark7Index > 0)
                         {
-                            var num44 = 1000000;
+                            var nextLabelIndex = 1000000;
                             foreach (FlagItem item in list)
                             {
-                                if (((item.Index > mark7Index) && (item.Index < num44)) && (item.Value != mark13addr))
+                                if (((item.Index > mark7Index) && (item.Index < nextLabelIndex)) && (item.Value != mark13addr))
                                 {
-                                    num44 = item.Index;
+                                    nextLabelIndex = item.Index;
                                 }
                             }
-                            if ((num44 != 1000000) && ((num44 - mark7Index) - mark7.Length < getTxt.Length))
+                            if ((nextLabelIndex != 1000000) && ((nextLabelIndex - mark7Index) - mark7.Length < getTxt.Length))
                             {
-                                languageText = getTxt.Substring(mark7Index + mark7.Length, (num44 - mark7Index) - mark7.Length);
+                                languageText = getTxt.Substring(mark7Index + mark7.Length, (nextLabelIndex - mark7Index) - mark7.Length);
                             }
-                            else if (num44 == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 languageText = getTxt.Substring(mark7Index + mark7.Length, (getTxt.Length - mark7Index) - mark7.Length);
                                 if (languageText.Length > 100)
@@ -2553,19 +2553,19 @@ namespace TelleLia.Resume.RecAnaly
                 var strA0101 = "";
                 if (nameIndex >= 0)
                 {
-                    var num20 = 1000000;
+                    var nextLabelIndex = 1000000;
                     var nextMark = "";
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > nameIndex) && (item.Index < num20))
+                        if ((item.Index > nameIndex) && (item.Index < nextLabelIndex))
                         {
-                            num20 = item.Index;
+                            nextLabelIndex = item.Index;
                             nextMark = item.Value;
                         }
                     }
-                    if (getTxt.Length > ((num20 - nameIndex) - mark11name.Length))
+                    if (getTxt.Length > ((nextLabelIndex - nameIndex) - mark11name.Length))
                     {
-                        strA0101 = getTxt.Substring(nameIndex + mark11name.Length, (num20 - nameIndex) - mark11name.Length).Replace("：", "").Replace(":", "");
+                        strA0101 = getTxt.Substring(nameIndex + mark11name.Length, (nextLabelIndex - nameIndex) - mark11name.Length).Replace("：", "").Replace(":", "");
                     }
                     if ((strA0101.Length > 3) && (nextMark != "性别"))
                     {
@@ -2649,17 +2649,17 @@ namespace TelleLia.Resume.RecAnaly
                 var residence = "";
                 if (mark13Index > 0)
                 {
-                    var num22 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if (((item.Index > mark13Index) && (item.Index < num22)) && (item.Value != "地址"))
+                        if (((item.Index > mark13Index) && (item.Index < nextLabelIndex)) && (item.Value != "地址"))
                         {
-                            num22 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > ((num22 - mark13Index) - mark13addr.Length))
+                    if (getTxt.Length > ((nextLabelIndex - mark13Index) - mark13addr.Length))
                     {
-                        residence = getTxt.Substring(mark13Index + mark13addr.Length, (num22 - mark13Index) - mark13addr.Length).Replace("：", "").Replace(":", "");
+                        residence = getTxt.Substring(mark13Index + mark13addr.Length, (nextLabelIndex - mark13Index) - mark13addr.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (residence.Length > 80)
@@ -2669,17 +2669,17 @@ namespace TelleLia.Resume.RecAnaly
                 var strA0115 = "";
                 if (mark38Index > 0)
                 {
-                    var num23 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark38Index) && (item.Index < num23))
+                        if ((item.Index > mark38Index) && (item.Index < nextLabelIndex))
                         {
-                            num23 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > ((num23 - mark38Index) - mark38birth.Length))
+                    if (getTxt.Length > ((nextLabelIndex - mark38Index) - mark38birth.Length))
                     {
-                        strA0115 = getTxt.Substring(mark38Index + mark38birth.Length, (num23 - mark38Index) - mark38birth.Length).Replace("：", "").Replace(":", "");
+                        strA0115 = getTxt.Substring(mark38Index + mark38birth.Length, (nextLabelIndex - mark38Index) - mark38birth.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else
@@ -2743,17 +2743,17 @@ namespace TelleLia.Resume.RecAnaly
                 var workYears = "";
                 if ((workYears.Trim() == "") && (mark14Index > 0))
                 {
-                    var num24 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark14Index) && (item.Index < num24))
+                        if ((item.Index > mark14Index) && (item.Index < nextLabelIndex))
                         {
-                            num24 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (num24 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        workYears = getTxt.Substring(mark14Index + mark14workyear.Length, (num24 - mark14Index) - mark14workyear.Length).Replace("：", "").Replace(":", "");
+                        workYears = getTxt.Substring(mark14Index + mark14workyear.Length, (nextLabelIndex - mark14Index) - mark14workyear.Length).Replace("：", "").Replace(":", "");
                     }
                     if (workYears.Length > 10)
                     {
@@ -2780,17 +2780,17 @@ namespace TelleLia.Resume.RecAnaly
                 var eduText = "";
                 if (mark16Index > 0)
                 {
-                    var num26 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark16Index) && (item.Index < num26))
+                        if ((item.Index > mark16Index) && (item.Index < nextLabelIndex))
                         {
-                            num26 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num26 - mark16Index) - mark16salary.Length < getTxt.Length)
+                    if ((nextLabelIndex - mark16Index) - mark16salary.Length < getTxt.Length)
                     {
-                        currentSalary = getTxt.Substring(mark16Index + mark16salary.Length, (num26 - mark16Index) - mark16salary.Length).Replace("：", "").Replace(":", "");
+                        currentSalary = getTxt.Substring(mark16Index + mark16salary.Length, (nextLabelIndex - mark16Index) - mark16salary.Length).Replace("：", "").Replace(":", "");
                         if (currentSalary.Length > 9)
                         {
                             currentSalary = currentSalary.Substring(0, 9);
@@ -2800,19 +2800,19 @@ namespace TelleLia.Resume.RecAnaly
                 eduText = "";
                 if (mark42Index > 0)
                 {
-                    var num27 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if (((item.Index > mark42Index) && (item.Index < num27)) && ((item.Value != "专业") && (item.Value != "毕业院校")))
+                        if (((item.Index > mark42Index) && (item.Index < nextLabelIndex)) && ((item.Value != "专业") && (item.Value != "毕业院校")))
                         {
-                            num27 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num27 - mark42Index) - mark42edu.Length < getTxt.Length)
+                    if ((nextLabelIndex - mark42Index) - mark42edu.Length < getTxt.Length)
                     {
-                        eduText = getTxt.Substring(mark42Index + mark42edu.Length, (num27 - mark42Index) - mark42edu.Length).Replace("：", "").Replace(":", "");
+                        eduText = getTxt.Substring(mark42Index + mark42edu.Length, (nextLabelIndex - mark42Index) - mark42edu.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (num27 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         eduText = getTxt.Substring(mark42Index + mark42edu.Length, (getTxt.Length - mark42Index) - mark42edu.Length).Replace("'", "''");
                         if (eduText.Length > 400)
@@ -2823,19 +2823,19 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (mark43Index > 0)
                 {
-                    var num28 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if (((item.Index > mark43Index) && (item.Index < num28)) && (item.Value != "专业"))
+                        if (((item.Index > mark43Index) && (item.Index < nextLabelIndex)) && (item.Value != "专业"))
                         {
-                            num28 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num28 - mark43Index) - mark43edu.Length < getTxt.Length)
+                    if ((nextLabelIndex - mark43Index) - mark43edu.Length < getTxt.Length)
                     {
-                        eduText = getTxt.Substring(mark43Index + mark43edu.Length, (num28 - mark43Index) - mark43edu.Length).Replace("：", "").Replace(":", "");
+                        eduText = getTxt.Substring(mark43Index + mark43edu.Length, (nextLabelIndex - mark43Index) - mark43edu.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (num28 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         eduText = getTxt.Substring(mark43Index + mark43edu.Length, (getTxt.Length - mark43Index) - mark43edu.Length).Replace("'", "''");
                         if (eduText.Length > 400)
@@ -2860,57 +2860,57 @@ namespace TelleLia.Resume.RecAnaly
                 phone = Getphone51job(getTxt);
                 if ((mark20Index > 0) && (phone.Trim() == ""))
                 {
-                    var num29 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if (((item.Index > mark20Index) && (item.Index < num29)) && (item.Value != "电话"))
+                        if (((item.Index > mark20Index) && (item.Index < nextLabelIndex)) && (item.Value != "电话"))
                         {
-                            num29 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num29 - mark20Index) - mark20phone.Length < getTxt.Length)
+                    if ((nextLabelIndex - mark20Index) - mark20phone.Length < getTxt.Length)
                     {
-                        phone = getTxt.Substring(mark20Index + mark20phone.Length, (num29 - mark20Index) - mark20phone.Length).Replace("：", "").Replace(":", "");
+                        phone = getTxt.Substring(mark20Index + mark20phone.Length, (nextLabelIndex - mark20Index) - mark20phone.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (num29 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         phone = getTxt.Substring(mark20Index + mark20phone.Length, (getTxt.Length - mark20Index) - mark20phone.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if ((((mark20Index == -1) && (mark19Index == -1)) && (mark22Index == -1)) && ((phone == "") && (mark58Index > 0)))
                 {
-                    var num30 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark58Index) && (item.Index < num30))
+                        if ((item.Index > mark58Index) && (item.Index < nextLabelIndex))
                         {
-                            num30 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num30 == 1000000) || ((num30 - mark58Index) - mark58cell.Length > getTxt.Length))
+                    if ((nextLabelIndex == 1000000) || ((nextLabelIndex - mark58Index) - mark58cell.Length > getTxt.Length))
                     {
                         phone = getTxt.Substring(mark58Index + mark58cell.Length, Math.Min(11, getTxt.Length - mark58Index - mark58cell.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        phone = getTxt.Substring(mark58Index + mark58cell.Length, (num30 - mark58Index) - mark58cell.Length).Replace("：", "").Replace(":", "");
+                        phone = getTxt.Substring(mark58Index + mark58cell.Length, (nextLabelIndex - mark58Index) - mark58cell.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 phone = Regex.Replace(phone, "[^\\x00-\\xff]{0,1}[a-zA-Z]{0,1}", "");
                 var hukou = "";
                 if (mark15Index > 0)
                 {
-                    var num31 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark15Index) && (item.Index < num31))
+                        if ((item.Index > mark15Index) && (item.Index < nextLabelIndex))
                         {
-                            num31 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (num31 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        hukou = getTxt.Substring(mark15Index + mark15hukou.Length, (num31 - mark15Index) - mark15hukou.Length).Replace("：", "").Replace(":", "");
+                        hukou = getTxt.Substring(mark15Index + mark15hukou.Length, (nextLabelIndex - mark15Index) - mark15hukou.Length).Replace("：", "").Replace(":", "");
                     }
                     if (hukou.Length > 50)
                     {
@@ -2976,32 +2976,32 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (mark46Index > 0)
                     {
-                        var num33 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark46Index) && (item.Index < num33))
+                            if ((item.Index > mark46Index) && (item.Index < nextLabelIndex))
                             {
-                                num33 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num33 != 1000000) && ((num33 - mark46Index) - mark46hang.Length > 0)) && ((num33 - mark46Index) - mark46hang.Length < getTxt.Length))
+                        if (((nextLabelIndex != 1000000) && ((nextLabelIndex - mark46Index) - mark46hang.Length > 0)) && ((nextLabelIndex - mark46Index) - mark46hang.Length < getTxt.Length))
                         {
-                            a0203 = getTxt.Substring(mark46Index + mark46hang.Length, (num33 - mark46Index) - mark46hang.Length).Replace("：", "").Replace(":", "");
+                            a0203 = getTxt.Substring(mark46Index + mark46hang.Length, (nextLabelIndex - mark46Index) - mark46hang.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (mark49Index > 0)
                     {
-                        var num34 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark49Index) && (item.Index < num34))
+                            if ((item.Index > mark49Index) && (item.Index < nextLabelIndex))
                             {
-                                num34 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num34 - mark49Index) - mark49goal.Length < getTxt.Length) && ((num34 - mark49Index) - mark49goal.Length > 0))
+                        if (((nextLabelIndex - mark49Index) - mark49goal.Length < getTxt.Length) && ((nextLabelIndex - mark49Index) - mark49goal.Length > 0))
                         {
-                            a0204 = getTxt.Substring(mark49Index + mark49goal.Length, (num34 - mark49Index) - mark49goal.Length).Replace("：", "").Replace(":", "");
+                            a0204 = getTxt.Substring(mark49Index + mark49goal.Length, (nextLabelIndex - mark49Index) - mark49goal.Length).Replace("：", "").Replace(":", "");
                             if (a0204.Length > 400)
                             {
                                 a0204 = a0204.Substring(0, 400);
@@ -3010,17 +3010,17 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if ((mark46Index < 0) && (mark33Index > 0))
                     {
-                        var num35 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark33Index) && (item.Index < num35))
+                            if ((item.Index > mark33Index) && (item.Index < nextLabelIndex))
                             {
-                                num35 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (num35 != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            a0203 = getTxt.Substring(mark33Index + mark33hang.Length, (num35 - mark33Index) - mark33hang.Length).Replace("：", "").Replace(":", "");
+                            a0203 = getTxt.Substring(mark33Index + mark33hang.Length, (nextLabelIndex - mark33Index) - mark33hang.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (a0203 != "")
@@ -3034,17 +3034,17 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if ((mark49Index < 0) && (mark30Index > 0))
                     {
-                        var num36 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark30Index) && (item.Index < num36))
+                            if ((item.Index > mark30Index) && (item.Index < nextLabelIndex))
                             {
-                                num36 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (num36 != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            a0204 = getTxt.Substring(mark30Index + mark30job.Length, (num36 - mark30Index) - mark30job.Length).Replace("：", "").Replace(":", "");
+                            a0204 = getTxt.Substring(mark30Index + mark30job.Length, (nextLabelIndex - mark30Index) - mark30job.Length).Replace("：", "").Replace(":", "");
                             if (a0204.Length > 400)
                             {
                                 a0204 = a0204.Substring(0, 400);
@@ -3067,32 +3067,32 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (mark48Index > 0)
                 {
-                    var num37 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark48Index) && (item.Index < num37))
+                        if ((item.Index > mark48Index) && (item.Index < nextLabelIndex))
                         {
-                            num37 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (((num37 != 1000000) && ((num37 - mark48Index) - mark48salary.Length > 0)) && ((num37 - mark48Index) - mark48salary.Length < getTxt.Length))
+                    if (((nextLabelIndex != 1000000) && ((nextLabelIndex - mark48Index) - mark48salary.Length > 0)) && ((nextLabelIndex - mark48Index) - mark48salary.Length < getTxt.Length))
                     {
-                        a0205 = getTxt.Substring(mark48Index + mark48salary.Length, (num37 - mark48Index) - mark48salary.Length).Replace("：", "").Replace(":", "");
+                        a0205 = getTxt.Substring(mark48Index + mark48salary.Length, (nextLabelIndex - mark48Index) - mark48salary.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (mark47Index > 0)
                 {
-                    var num38 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark47Index) && (item.Index < num38))
+                        if ((item.Index > mark47Index) && (item.Index < nextLabelIndex))
                         {
-                            num38 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (((num38 != 1000000) && ((num38 - mark47Index) - mark47addr.Length > 0)) && ((num38 - mark47Index) - mark47addr.Length < getTxt.Length))
+                    if (((nextLabelIndex != 1000000) && ((nextLabelIndex - mark47Index) - mark47addr.Length > 0)) && ((nextLabelIndex - mark47Index) - mark47addr.Length < getTxt.Length))
                     {
-                        a0202 = getTxt.Substring(mark47Index + mark47addr.Length, (num38 - mark47Index) - mark47addr.Length).Replace("：", "").Replace(":", "");
+                        a0202 = getTxt.Substring(mark47Index + mark47addr.Length, (nextLabelIndex - mark47Index) - mark47addr.Length).Replace("：", "").Replace(":", "");
                         if (a0202.Length > 10)
                         {
                             a0202 = a0202.Substring(0, 10);
@@ -3101,17 +3101,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if ((mark47Index < 0) && (mark32Index > 0))
                 {
-                    var num39 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark32Index) && (item.Index < num39))
+                        if ((item.Index > mark32Index) && (item.Index < nextLabelIndex))
                         {
-                            num39 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num39 != 1000000) && ((num39 - mark32Index) - mark32addr.Length > 0))
+                    if ((nextLabelIndex != 1000000) && ((nextLabelIndex - mark32Index) - mark32addr.Length > 0))
                     {
-                        a0202 = getTxt.Substring(mark32Index + mark32addr.Length, (num39 - mark32Index) - mark32addr.Length).Replace("：", "").Replace(":", "");
+                        a0202 = getTxt.Substring(mark32Index + mark32addr.Length, (nextLabelIndex - mark32Index) - mark32addr.Length).Replace("：", "").Replace(":", "");
                         if (a0202.Length > 10)
                         {
                             a0202 = a0202.Substring(0, 10);
@@ -3122,32 +3122,32 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (mark31Index > 0)
                     {
-                        var num40 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark31Index) && (item.Index < num40))
+                            if ((item.Index > mark31Index) && (item.Index < nextLabelIndex))
                             {
-                                num40 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num40 - mark31Index) - mark31salary.Length < getTxt.Length) && ((num40 - mark31Index) - mark31salary.Length > 0))
+                        if (((nextLabelIndex - mark31Index) - mark31salary.Length < getTxt.Length) && ((nextLabelIndex - mark31Index) - mark31salary.Length > 0))
                         {
-                            a0205 = getTxt.Substring(mark31Index + mark31salary.Length, (num40 - mark31Index) - mark31salary.Length).Replace("：", "").Replace(":", "");
+                            a0205 = getTxt.Substring(mark31Index + mark31salary.Length, (nextLabelIndex - mark31Index) - mark31salary.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (mark50Index > 0)
                     {
-                        var num41 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark50Index) && (item.Index < num41))
+                            if ((item.Index > mark50Index) && (item.Index < nextLabelIndex))
                             {
-                                num41 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num41 - mark50Index) - mark50salary.Length < getTxt.Length) && ((num41 - mark50Index) - mark50salary.Length > 0))
+                        if (((nextLabelIndex - mark50Index) - mark50salary.Length < getTxt.Length) && ((nextLabelIndex - mark50Index) - mark50salary.Length > 0))
                         {
-                            a0205 = getTxt.Substring(mark50Index + mark50salary.Length, (num41 - mark50Index) - mark50salary.Length).Replace("：", "").Replace(":", "");
+                            a0205 = getTxt.Substring(mark50Index + mark50salary.Length, (nextLabelIndex - mark50Index) - mark50salary.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                 }
@@ -3176,19 +3176,19 @@ namespace TelleLia.Resume.RecAnaly
                         var languageText = "";
                         if (workMarkIndex > 0)
                         {
-                            var num42 = 1000000;
+                            var nextLabelIndex = 1000000;
                             foreach (FlagItem item in list)
                             {
-                                if (((item.Index > workMarkIndex) && (item.Index < num42)) && ((item.Value != mark13addr) && (item.Value != mark60)))
+                                if (((item.Index > workMarkIndex) && (item.Index < nextLabelIndex)) && ((item.Value != mark13addr) && (item.Value != mark60)))
                                 {
-                                    num42 = item.Index;
+                                    nextLabelIndex = item.Index;
                                 }
                             }
-                            if ((num42 != 1000000) && ((num42 - workMarkIndex) - mark3.Length < getTxt.Length))
+                            if ((nextLabelIndex != 1000000) && ((nextLabelIndex - workMarkIndex) - mark3.Length < getTxt.Length))
                             {
-                                workText = getTxt.Substring(workMarkIndex + mark3.Length, (num42 - workMarkIndex) - mark3.Length).Replace("'", "''");
+                                workText = getTxt.Substring(workMarkIndex + mark3.Length, (nextLabelIndex - workMarkIndex) - mark3.Length).Replace("'", "''");
                             }
-                            else if (num42 == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 workText = getTxt.Substring(workMarkIndex + mark3.Length, (getTxt.Length - workMarkIndex) - mark3.Length).Replace("'", "''");
                                 if (workText.Length > 800)
@@ -3199,19 +3199,19 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         else if (mark52Index > 0)
                         {
-                            var num43 = 1000000;
+                            var nextLabelIndex = 1000000;
                             foreach (FlagItem item in list)
                             {
-                                if (((item.Index > mark52Index) && (item.Index < num43)) && ((item.Value != mark13addr) && (item.Value != mark60)))
+                                if (((item.Index > mark52Index) && (item.Index < nextLabelIndex)) && ((item.Value != mark13addr) && (item.Value != mark60)))
                                 {
-                                    num43 = item.Index;
+                                    nextLabelIndex = item.Index;
                                 }
                             }
-                            if ((num43 != 1000000) && ((num43 - mark52Index) - mark52work.Length < getTxt.Length))
+                            if ((nextLabelIndex != 1000000) && ((nextLabelIndex - mark52Index) - mark52work.Length < getTxt.Length))
                             {
-                                workText = getTxt.Substring(mark52Index + mark52work.Length, (num43 - mark52Index) - mark52work.Length).Replace("'", "''");
+                                workText = getTxt.Substring(mark52Index + mark52work.Length, (nextLabelIndex - mark52Index) - mark52work.Length).Replace("'", "''");
                             }
-                            else if (num43 == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 workText = getTxt.Substring(mark52Index + mark52work.Length, (getTxt.Length - mark52Index) - mark52work.Length).Replace("'", "''");
                                 if (workText.Length > 800)
@@ -3225,19 +3225,19 @@ namespace TelleLia.Resume.RecAnaly
                         list.Add(new FlagItem(extraIndex, extraMark));
                         if (mark7Index > 0)
                         {
-                            var num44 = 1000000;
+                            var nextLabelIndex = 1000000;
                             foreach (FlagItem item in list)
                             {
-                                if (((item.Index > mark7Index) && (item.Index < num44)) && (item.Value != mark13addr))
+                                if (((item.Index > mark7Index) && (item.Index < nextLabelIndex)) && (item.Value != mark13addr))
                                 {
-                                    num44 = item.Index;
+                                    nextLabelIndex = item.Index;
                                 }
                             }
-                            if ((num44 != 1000000) && ((num44 - mark7Index) - mark7.Length < getTxt.Length))
+                            if ((nextLabelIndex != 1000000) && ((nextLabelIndex - mark7Index) - mark7.Length < getTxt.Length))
                             {
-                                languageText = getTxt.Substring(mark7Index + mark7.Length, (num44 - mark7Index) - mark7.Length);
+                                languageText = getTxt.Substring(mark7Index + mark7.Length, (nextLabelIndex - mark7Index) - mark7.Length);
                             }
-                            else if (num44 == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 languageText = getTxt.Substring(mark7Index + mark7.Length, (getTxt.Length - mark7Index) - mark7.Length);
                                 if (languageText.Length > 100)
@@ -3578,19 +3578,19 @@ namespace TelleLia.Resume.RecAnaly
                 var strA0101 = "";
                 if (nameIndex >= 0)
                 {
-                    var num9 = 1000000;
+                    var nextLabelIndex = 1000000;
                     var nextMark = "";
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > nameIndex) && (item.Index < num9))
+                        if ((item.Index > nameIndex) && (item.Index < nextLabelIndex))
                         {
-                            num9 = item.Index;
+                            nextLabelIndex = item.Index;
                             nextMark = item.Value;
                         }
                     }
-                    if (getTxt.Length > ((num9 - nameIndex) - mark15name.Length))
+                    if (getTxt.Length > ((nextLabelIndex - nameIndex) - mark15name.Length))
                     {
-                        strA0101 = getTxt.Substring(nameIndex + mark15name.Length, (num9 - nameIndex) - mark15name.Length).Replace("：", "").Replace(":", "");
+                        strA0101 = getTxt.Substring(nameIndex + mark15name.Length, (nextLabelIndex - nameIndex) - mark15name.Length).Replace("：", "").Replace(":", "");
                     }
                     if ((strA0101.Length > 3) && (nextMark != "性别"))
                     {
@@ -3706,17 +3706,17 @@ namespace TelleLia.Resume.RecAnaly
                 var strA0115 = "";
                 if (mark12birthIndex > 0)
                 {
-                    var num13 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark12birthIndex) && (item.Index < num13))
+                        if ((item.Index > mark12birthIndex) && (item.Index < nextLabelIndex))
                         {
-                            num13 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > ((num13 - mark12birthIndex) - mark12birth.Length))
+                    if (getTxt.Length > ((nextLabelIndex - mark12birthIndex) - mark12birth.Length))
                     {
-                        strA0115 = getTxt.Substring(mark12birthIndex + mark12birth.Length, (num13 - mark12birthIndex) - mark12birth.Length).Replace("：", "").Replace(":", "");
+                        strA0115 = getTxt.Substring(mark12birthIndex + mark12birth.Length, (nextLabelIndex - mark12birthIndex) - mark12birth.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else
@@ -3768,40 +3768,40 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if ((mark6phoneIndex > 0) && (phone.Trim() == ""))
                 {
-                    var num20 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if (((item.Index > mark6phoneIndex) && (item.Index < num20)) && (item.Value != "电话"))
+                        if (((item.Index > mark6phoneIndex) && (item.Index < nextLabelIndex)) && (item.Value != "电话"))
                         {
-                            num20 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num20 - mark6phoneIndex) - mark6phone.Length < getTxt.Length)
+                    if ((nextLabelIndex - mark6phoneIndex) - mark6phone.Length < getTxt.Length)
                     {
-                        phone = getTxt.Substring(mark6phoneIndex + mark6phone.Length, (num20 - mark6phoneIndex) - mark6phone.Length).Replace("：", "").Replace(":", "");
+                        phone = getTxt.Substring(mark6phoneIndex + mark6phone.Length, (nextLabelIndex - mark6phoneIndex) - mark6phone.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (num20 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         phone = getTxt.Substring(mark6phoneIndex + mark6phone.Length, (getTxt.Length - mark6phoneIndex) - mark6phone.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if ((((mark6phoneIndex == -1) && (mark5homephoneIndex == -1)) && (mark27workphoneIndex == -1)) && ((phone == "") && (mark42cellIndex > 0)))
                 {
-                    var num21 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark42cellIndex) && (item.Index < num21))
+                        if ((item.Index > mark42cellIndex) && (item.Index < nextLabelIndex))
                         {
-                            num21 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num21 == 1000000) || ((num21 - mark42cellIndex) - mark42cell.Length > getTxt.Length))
+                    if ((nextLabelIndex == 1000000) || ((nextLabelIndex - mark42cellIndex) - mark42cell.Length > getTxt.Length))
                     {
                         phone = getTxt.Substring(mark42cellIndex + mark42cell.Length, Math.Min(11, getTxt.Length - mark42cellIndex - mark42cell.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        phone = getTxt.Substring(mark42cellIndex + mark42cell.Length, (num21 - mark42cellIndex) - mark42cell.Length).Replace("：", "").Replace(":", "");
+                        phone = getTxt.Substring(mark42cellIndex + mark42cell.Length, (nextLabelIndex - mark42cellIndex) - mark42cell.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 phone = Regex.Replace(phone, "[^\\x00-\\xff]{0,1}[a-zA-Z]{0,1}", "");
@@ -3826,17 +3826,17 @@ namespace TelleLia.Resume.RecAnaly
                 var residence = "";
                 if (mark17Index > 0)
                 {
-                    var num24 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if (((item.Index > mark17Index) && (item.Index < num24)) && (item.Value != "地址"))
+                        if (((item.Index > mark17Index) && (item.Index < nextLabelIndex)) && (item.Value != "地址"))
                         {
-                            num24 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (getTxt.Length > ((num24 - mark17Index) - mark17addr.Length))
+                    if (getTxt.Length > ((nextLabelIndex - mark17Index) - mark17addr.Length))
                     {
-                        residence = getTxt.Substring(mark17Index + mark17addr.Length, (num24 - mark17Index) - mark17addr.Length).Replace("：", "").Replace(":", "");
+                        residence = getTxt.Substring(mark17Index + mark17addr.Length, (nextLabelIndex - mark17Index) - mark17addr.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (residence.Length > 80)
@@ -3855,17 +3855,17 @@ namespace TelleLia.Resume.RecAnaly
                 var workYears = "";
                 if ((workYears.Trim() == "") && (mark18Index > 0))
                 {
-                    var num25 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark18Index) && (item.Index < num25))
+                        if ((item.Index > mark18Index) && (item.Index < nextLabelIndex))
                         {
-                            num25 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (num25 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        workYears = getTxt.Substring(mark18Index + mark18workyear.Length, (num25 - mark18Index) - mark18workyear.Length).Replace("：", "").Replace(":", "");
+                        workYears = getTxt.Substring(mark18Index + mark18workyear.Length, (nextLabelIndex - mark18Index) - mark18workyear.Length).Replace("：", "").Replace(":", "");
                     }
                     if (workYears.Length > 10)
                     {
@@ -3892,17 +3892,17 @@ namespace TelleLia.Resume.RecAnaly
                 var eduText = "";
                 if (mark20Index > 0)
                 {
-                    var num26 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark20Index) && (item.Index < num26))
+                        if ((item.Index > mark20Index) && (item.Index < nextLabelIndex))
                         {
-                            num26 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num26 - mark20Index) - mark20salary.Length < getTxt.Length)
+                    if ((nextLabelIndex - mark20Index) - mark20salary.Length < getTxt.Length)
                     {
-                        currentSalary = getTxt.Substring(mark20Index + mark20salary.Length, (num26 - mark20Index) - mark20salary.Length).Replace("：", "").Replace(":", "");
+                        currentSalary = getTxt.Substring(mark20Index + mark20salary.Length, (nextLabelIndex - mark20Index) - mark20salary.Length).Replace("：", "").Replace(":", "");
                         if (currentSalary.Length > 9)
                         {
                             currentSalary = currentSalary.Substring(0, 9);
@@ -3912,19 +3912,19 @@ namespace TelleLia.Resume.RecAnaly
                 eduText = "";
                 if (jihuaojiaoyuIndex > 0)
                 {
-                    var num27 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if (((item.Index > jihuaojiaoyuIndex) && (item.Index < num27)) && ((item.Value != "专业") && (item.Value != "毕业院校")))
+                        if (((item.Index > jihuaojiaoyuIndex) && (item.Index < nextLabelIndex)) && ((item.Value != "专业") && (item.Value != "毕业院校")))
                         {
-                            num27 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num27 - jihuaojiaoyuIndex) - mark26edu.Length < getTxt.Length)
+                    if ((nextLabelIndex - jihuaojiaoyuIndex) - mark26edu.Length < getTxt.Length)
                     {
-                        eduText = getTxt.Substring(jihuaojiaoyuIndex + mark26edu.Length, (num27 - jihuaojiaoyuIndex) - mark26edu.Length).Replace("：", "").Replace(":", "");
+                        eduText = getTxt.Substring(jihuaojiaoyuIndex + mark26edu.Length, (nextLabelIndex - jihuaojiaoyuIndex) - mark26edu.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (num27 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         eduText = getTxt.Substring(jihuaojiaoyuIndex + mark26edu.Length, (getTxt.Length - jihuaojiaoyuIndex) - mark26edu.Length).Replace("'", "''");
                         if (eduText.Length > 400)
@@ -3935,19 +3935,19 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (mark27workIndex > 0)
                 {
-                    var num28 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if (((item.Index > mark27workIndex) && (item.Index < num28)) && (item.Value != "专业"))
+                        if (((item.Index > mark27workIndex) && (item.Index < nextLabelIndex)) && (item.Value != "专业"))
                         {
-                            num28 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num28 - mark27workIndex) - mark27work.Length < getTxt.Length)
+                    if ((nextLabelIndex - mark27workIndex) - mark27work.Length < getTxt.Length)
                     {
-                        eduText = getTxt.Substring(mark27workIndex + mark27work.Length, (num28 - mark27workIndex) - mark27work.Length).Replace("：", "").Replace(":", "");
+                        eduText = getTxt.Substring(mark27workIndex + mark27work.Length, (nextLabelIndex - mark27workIndex) - mark27work.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (num28 == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         eduText = getTxt.Substring(mark27workIndex + mark27work.Length, (getTxt.Length - mark27workIndex) - mark27work.Length).Replace("'", "''");
                         if (eduText.Length > 400)
@@ -3969,21 +3969,21 @@ namespace TelleLia.Resume.RecAnaly
                 var a0206 = "";
                 if (zhiweiIndexNameIndex > 0)
                 {
-                    var num29 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > zhiweiIndexNameIndex) && (item.Index < num29))
+                        if ((item.Index > zhiweiIndexNameIndex) && (item.Index < nextLabelIndex))
                         {
-                            num29 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num29 == 1000000) || ((num29 - zhiweiIndexNameIndex) - zhiweiIndexName.Length > getTxt.Length))
+                    if ((nextLabelIndex == 1000000) || ((nextLabelIndex - zhiweiIndexNameIndex) - zhiweiIndexName.Length > getTxt.Length))
                     {
                         a0206 = getTxt.Substring(zhiweiIndexNameIndex + zhiweiIndexName.Length, Math.Min(11, getTxt.Length - (zhiweiIndexNameIndex + zhiweiIndexName.Length))).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        a0206 = getTxt.Substring(zhiweiIndexNameIndex + zhiweiIndexName.Length, (num29 - zhiweiIndexNameIndex) - zhiweiIndexName.Length).Replace("：", "").Replace(":", "");
+                        a0206 = getTxt.Substring(zhiweiIndexNameIndex + zhiweiIndexName.Length, (nextLabelIndex - zhiweiIndexNameIndex) - zhiweiIndexName.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (a0206.Length > 140)
@@ -3995,21 +3995,21 @@ namespace TelleLia.Resume.RecAnaly
                 // With no later label the next 11 characters are taken.
                 if (workingnameIndex > 0)
                 {
-                    var num30 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > workingnameIndex) && (item.Index < num30))
+                        if ((item.Index > workingnameIndex) && (item.Index < nextLabelIndex))
                         {
-                            num30 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if ((num30 == 1000000) || ((num30 - workingnameIndex) - workingname.Length > getTxt.Length))
+                    if ((nextLabelIndex == 1000000) || ((nextLabelIndex - workingnameIndex) - workingname.Length > getTxt.Length))
                     {
                         f4 = getTxt.Substring(workingnameIndex + workingname.Length, Math.Min(11, getTxt.Length - workingnameIndex - workingname.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        f4 = getTxt.Substring(workingnameIndex + workingname.Length, (num30 - workingnameIndex) - workingname.Length).Replace("：", "").Replace(":", "");
+                        f4 = getTxt.Substring(workingnameIndex + workingname.Length, (nextLabelIndex - workingnameIndex) - workingname.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (f4.Length > 98)
@@ -4021,17 +4021,17 @@ namespace TelleLia.Resume.RecAnaly
                 var hukou = "";
                 if (HukouIndex > 0)
                 {
-                    var num31 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > HukouIndex) && (item.Index < num31))
+                        if ((item.Index > HukouIndex) && (item.Index < nextLabelIndex))
                         {
-                            num31 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (num31 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        hukou = getTxt.Substring(HukouIndex + mark19hukou.Length, (num31 - HukouIndex) - mark19hukou.Length).Replace("：", "").Replace(":", "");
+                        hukou = getTxt.Substring(HukouIndex + mark19hukou.Length, (nextLabelIndex - HukouIndex) - mark19hukou.Length).Replace("：", "").Replace(":", "");
                     }
                     if (hukou.Length > 50)
                     {
@@ -4102,32 +4102,32 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (mark30industryIndex > 0)
                     {
-                        var num33 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark30industryIndex) && (item.Index < num33))
+                            if ((item.Index > mark30industryIndex) && (item.Index < nextLabelIndex))
                             {
-                                num33 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num33 != 1000000) && ((num33 - mark30industryIndex) - mark30industry.Length < getTxt.Length)) && ((num33 - mark30industryIndex) - mark30industry.Length > 0))
+                        if (((nextLabelIndex != 1000000) && ((nextLabelIndex - mark30industryIndex) - mark30industry.Length < getTxt.Length)) && ((nextLabelIndex - mark30industryIndex) - mark30industry.Length > 0))
                         {
-                            a0203 = getTxt.Substring(mark30industryIndex + mark30industry.Length, (num33 - mark30industryIndex) - mark30industry.Length).Replace("：", "").Replace(":", "");
+                            a0203 = getTxt.Substring(mark30industryIndex + mark30industry.Length, (nextLabelIndex - mark30industryIndex) - mark30industry.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (mark33aimIndex > 0)
                     {
-                        var num34 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark33aimIndex) && (item.Index < num34))
+                            if ((item.Index > mark33aimIndex) && (item.Index < nextLabelIndex))
                             {
-                                num34 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num34 != 1000000) && ((num34 - mark33aimIndex) - mark33aim.Length < getTxt.Length)) && ((num34 - mark33aimIndex) - mark33aim.Length > 0))
+                        if (((nextLabelIndex != 1000000) && ((nextLabelIndex - mark33aimIndex) - mark33aim.Length < getTxt.Length)) && ((nextLabelIndex - mark33aimIndex) - mark33aim.Length > 0))
                         {
-                            a0204 = getTxt.Substring(mark33aimIndex + mark33aim.Length, (num34 - mark33aimIndex) - mark33aim.Length).Replace("：", "").Replace(":", "");
+                            a0204 = getTxt.Substring(mark33aimIndex + mark33aim.Length, (nextLabelIndex - mark33aimIndex) - mark33aim.Length).Replace("：", "").Replace(":", "");
                             if (a0204.Length > 400)
                             {
                                 a0204 = a0204.Substring(0, 400);
@@ -4136,17 +4136,17 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if ((mark30industryIndex < 0) && (mark14expertIndex > 0))
                     {
-                        var num35 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark14expertIndex) && (item.Index < num35))
+                            if ((item.Index > mark14expertIndex) && (item.Index < nextLabelIndex))
                             {
-                                num35 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (num35 != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            a0203 = getTxt.Substring(mark14expertIndex + mark14expert.Length, (num35 - mark14expertIndex) - mark14expert.Length).Replace("：", "").Replace(":", "");
+                            a0203 = getTxt.Substring(mark14expertIndex + mark14expert.Length, (nextLabelIndex - mark14expertIndex) - mark14expert.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (a0203 != "")
@@ -4160,17 +4160,17 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     if ((mark33aimIndex < 0) && (mark7jobIndex > 0))
                     {
-                        var num36 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark7jobIndex) && (item.Index < num36))
+                            if ((item.Index > mark7jobIndex) && (item.Index < nextLabelIndex))
                             {
-                                num36 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num36 != 1000000) && ((num36 - mark7jobIndex) - mark7job.Length > 0)) && (getTxt.Length > (mark7jobIndex + mark7job.Length)))
+                        if (((nextLabelIndex != 1000000) && ((nextLabelIndex - mark7jobIndex) - mark7job.Length > 0)) && (getTxt.Length > (mark7jobIndex + mark7job.Length)))
                         {
-                            a0204 = getTxt.Substring(mark7jobIndex + mark7job.Length, (num36 - mark7jobIndex) - mark7job.Length).Replace("：", "").Replace(":", "");
+                            a0204 = getTxt.Substring(mark7jobIndex + mark7job.Length, (nextLabelIndex - mark7jobIndex) - mark7job.Length).Replace("：", "").Replace(":", "");
                             if (a0204.Length > 400)
                             {
                                 a0204 = a0204.Substring(0, 400);
@@ -4180,17 +4180,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (mark31workaddrIndex > 0)
                 {
-                    var num37 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark31workaddrIndex) && (item.Index < num37))
+                        if ((item.Index > mark31workaddrIndex) && (item.Index < nextLabelIndex))
                         {
-                            num37 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (num37 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        a0202 = getTxt.Substring(mark31workaddrIndex + mark31workaddr.Length, (num37 - mark31workaddrIndex) - mark31workaddr.Length).Replace("：", "").Replace(":", "");
+                        a0202 = getTxt.Substring(mark31workaddrIndex + mark31workaddr.Length, (nextLabelIndex - mark31workaddrIndex) - mark31workaddr.Length).Replace("：", "").Replace(":", "");
                         if (a0202.Length > 10)
                         {
                             a0202 = a0202.Substring(0, 10);
@@ -4199,32 +4199,32 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (mark32salaryIndex > 0)
                 {
-                    var num38 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark32salaryIndex) && (item.Index < num38))
+                        if ((item.Index > mark32salaryIndex) && (item.Index < nextLabelIndex))
                         {
-                            num38 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (((num38 != 1000000) && ((num38 - mark32salaryIndex) - mark32salary.Length < getTxt.Length)) && ((num38 - mark32salaryIndex) - mark32salary.Length > 0))
+                    if (((nextLabelIndex != 1000000) && ((nextLabelIndex - mark32salaryIndex) - mark32salary.Length < getTxt.Length)) && ((nextLabelIndex - mark32salaryIndex) - mark32salary.Length > 0))
                     {
-                        a0205 = getTxt.Substring(mark32salaryIndex + mark32salary.Length, (num38 - mark32salaryIndex) - mark32salary.Length).Replace("：", "").Replace(":", "");
+                        a0205 = getTxt.Substring(mark32salaryIndex + mark32salary.Length, (nextLabelIndex - mark32salaryIndex) - mark32salary.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if ((mark31workaddrIndex < 0) && (mark9workaddrIndex > 0))
                 {
-                    var num39 = 1000000;
+                    var nextLabelIndex = 1000000;
                     foreach (FlagItem item in list)
                     {
-                        if ((item.Index > mark9workaddrIndex) && (item.Index < num39))
+                        if ((item.Index > mark9workaddrIndex) && (item.Index < nextLabelIndex))
                         {
-                            num39 = item.Index;
+                            nextLabelIndex = item.Index;
                         }
                     }
-                    if (num39 != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        a0202 = getTxt.Substring(mark9workaddrIndex + mark9workaddr.Length, (num39 - mark9workaddrIndex) - mark9workaddr.Length).Replace("：", "").Replace(":", "");
+                        a0202 = getTxt.Substring(mark9workaddrIndex + mark9workaddr.Length, (nextLabelIndex - mark9workaddrIndex) - mark9workaddr.Length).Replace("：", "").Replace(":", "");
                         if (a0202.Length > 10)
                         {
                             a0202 = a0202.Substring(0, 10);
@@ -4235,32 +4235,32 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (mark8salaryIndex > 0)
                     {
-                        var num40 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark8salaryIndex) && (item.Index < num40))
+                            if ((item.Index > mark8salaryIndex) && (item.Index < nextLabelIndex))
                             {
-                                num40 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num40 - mark8salaryIndex) - mark8salary.Length < getTxt.Length) && ((num40 - mark8salaryIndex) - mark8salary.Length > 0))
+                        if (((nextLabelIndex - mark8salaryIndex) - mark8salary.Length < getTxt.Length) && ((nextLabelIndex - mark8salaryIndex) - mark8salary.Length > 0))
                         {
-                            a0205 = getTxt.Substring(mark8salaryIndex + mark8salary.Length, (num40 - mark8salaryIndex) - mark8salary.Length).Replace("：", "").Replace(":", "");
+                            a0205 = getTxt.Substring(mark8salaryIndex + mark8salary.Length, (nextLabelIndex - mark8salaryIndex) - mark8salary.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (mark34salaryIndex > 0)
                     {
-                        var num41 = 1000000;
+                        var nextLabelIndex = 1000000;
                         foreach (FlagItem item in list)
                         {
-                            if ((item.Index > mark34salaryIndex) && (item.Index < num41))
+                            if ((item.Index > mark34salaryIndex) && (item.Index < nextLabelIndex))
                             {
-                                num41 = item.Index;
+                                nextLabelIndex = item.Index;
                             }
                         }
-                        if (((num41 - mark34salaryIndex) - mark34salary.Length < getTxt.Length) && ((num41 - mark34salaryIndex) - mark34salary.Length > 0))
+                        if (((nextLabelIndex - mark34salaryIndex) - mark34salary.Length < getTxt.Length) && ((nextLabelIndex - mark34salaryIndex) - mark34salary.Length > 0))
                         {
-                            a0205 = getTxt.Substring(mark34salaryIndex + mark34salary.Length, (num41 - mark34salaryIndex) - mark34salary.Length).Replace("：", "").Replace(":", "");
+                            a0205 = getTxt.Substring(mark34salaryIndex + mark34salary.Length, (nextLabelIndex - mark34salaryIndex) - mark34salary.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                 }
@@ -4297,19 +4297,19 @@ namespace TelleLia.Resume.RecAnaly
                             var languageText = "";
                             if (workMarkIndex > 0)
                             {
-                                var num42 = 1000000;
+                                var nextLabelIndex = 1000000;
                                 foreach (FlagItem item in list)
                                 {
-                                    if (((item.Index > workMarkIndex) && (item.Index < num42)) && ((item.Value != mark17addr) && (item.Value != workIndustry)))
+                                    if (((item.Index > workMarkIndex) && (item.Index < nextLabelIndex)) && ((item.Value != mark17addr) && (item.Value != workIndustry)))
                                     {
-                                        num42 = item.Index;
+                                        nextLabelIndex = item.Index;
                                     }
                                 }
-                                if ((num42 != 1000000) && ((num42 - workMarkIndex) - mark3.Length < getTxt.Length))
+                                if ((nextLabelIndex != 1000000) && ((nextLabelIndex - workMarkIndex) - mark3.Length < getTxt.Length))
                                 {
-                                    workText = getTxt.Substring(workMarkIndex + mark3.Length, (num42 - workMarkIndex) - mark3.Length).Replace("'", "''");
+                                    workText = getTxt.Substring(workMarkIndex + mark3.Length, (nextLabelIndex - workMarkIndex) - mark3.Length).Replace("'", "''");
                                 }
-                                else if (num42 == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     workText = getTxt.Substring(workMarkIndex + mark3.Length, (getTxt.Length - workMarkIndex) - mark3.Length).Replace("'", "''");
                                     if (workText.Length > 800)
@@ -4320,19 +4320,19 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else if (mark36workIndex > 0)
                             {
-                                var num43 = 1000000;
+                                var nextLabelIndex = 1000000;
                                 foreach (FlagItem item in list)
                                 {
-                                    if (((item.Index > mark36workIndex) && (item.Index < num43)) && ((item.Value != mark17addr) && (item.Value != workIndustry)))
+                                    if (((item.Index > mark36workIndex) && (item.Index < nextLabelIndex)) && ((item.Value != mark17addr) && (item.Value != workIndustry)))
                                     {
-                                        num43 = item.Index;
+                                        nextLabelIndex = item.Index;
                                     }
                                 }
-                                if ((num43 != 1000000) && ((num43 - mark36workIndex) - mark36work.Length < getTxt.Length))
+                                if ((nextLabelIndex != 1000000) && ((nextLabelIndex - mark36workIndex) - mark36work.Length < getTxt.Length))
                                 {
-                                    workText = getTxt.Substring(mark36workIndex + mark36work.Length, (num43 - mark36workIndex) - mark36work.Length).Replace("'", "''");
+                                    workText = getTxt.Substring(mark36workIndex + mark36work.Length, (nextLabelIndex - mark36workIndex) - mark36work.Length).Replace("'", "''");
                                 }
-                                else if (num43 == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     workText = getTxt.Substring(mark36workIndex + mark36work.Length, (getTxt.Length - mark36workIndex) - mark36work.Length).Replace("'", "''");
                                     if (workText.Length > 800)
@@ -4346,19 +4346,19 @@ namespace TelleLia.Resume.RecAnaly
                             list.Add(new FlagItem(extraIndex, extraMark));
                             if (mark7Index > 0)
                             {
-                                var num44 = 1000000;
+                                var nextLabelIndex = 1000000;
                                 foreach (FlagItem item in list)
                                 {
-                                    if (((item.Index > mark7Index) && (item.Index < num44)) && (item.Value != mark17addr))
+                                    if (((item.Index > mark7Index) && (item.Index < nextLabelIndex)) && (item.Value != mark17addr))
                                     {
-                                        num44 = item.Index;
+                                        nextLabelIndex = item.Index;
                                     }
                                 }
-                                if ((num44 != 1000000) && ((num44 - mark7Index) - mark7.Length < getTxt.Length))
+                                if ((nextLabelIndex != 1000000) && ((nextLabelIndex - mark7Index) - mark7.Length < getTxt.Length))
                                 {
-                                    languageText = getTxt.Substring(mark7Index + mark7.Length, (num44 - mark7Index) - mark7.Length);
+                                    languageText = getTxt.Substring(mark7Index + mark7.Length, (nextLabelIndex - mark7Index) - mark7.Length);
                                 }
-                                else if (num44 == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     languageText = getTxt.Substring(mark7Index + mark7.Length, (getTxt.Length - mark7Index) - mark7.Length);
                                     if (languageText.Length > 100)

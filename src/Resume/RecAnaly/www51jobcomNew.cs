@@ -515,21 +515,21 @@ namespace TelleLia.Resume.RecAnaly
                 // label". Example: "姓名" at 10 and the next label at 17 give Substring(12, 5).
                 if (A0101.Length == 0 && b1Flag >= 0)
                 {
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     string i = "";
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b1Flag && a.Index < indexTemp)
+                        if (a.Index > b1Flag && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                             i = a.Value;
                         }
                     }
-                    // If no later label exists, indexTemp stays 1000000. The length is then far
+                    // If no later label exists, nextLabelIndex stays 1000000. The length is then far
                     // past the text, so this guard skips the Substring.
-                    if (getTxt.Length > indexTemp - b1Flag - b1.Length)
+                    if (getTxt.Length > nextLabelIndex - b1Flag - b1.Length)
                     {
-                        A0101 = getTxt.Substring(b1Flag + b1.Length, indexTemp - b1Flag - b1.Length).Replace("：", "").Replace(":", "");
+                        A0101 = getTxt.Substring(b1Flag + b1.Length, nextLabelIndex - b1Flag - b1.Length).Replace("：", "").Replace(":", "");
                     }
                     // A name is cut to 3 characters unless the very next label is "性别". In that
                     // case the span is kept, and only a span over 30 characters is re-read with
@@ -657,17 +657,17 @@ namespace TelleLia.Resume.RecAnaly
                 // it in the whole text.
                 if (b28Flag > 0)
                 {
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b28Flag && a.Index < indexTemp)
+                        if (a.Index > b28Flag && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (getTxt.Length > indexTemp - b28Flag - b28.Length)
+                    if (getTxt.Length > nextLabelIndex - b28Flag - b28.Length)
                     {
-                        A0107Birth = getTxt.Substring(b28Flag + b28.Length, indexTemp - b28Flag - b28.Length).Replace("：", "").Replace(":", "");
+                        A0107Birth = getTxt.Substring(b28Flag + b28.Length, nextLabelIndex - b28Flag - b28.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else
@@ -729,21 +729,21 @@ namespace TelleLia.Resume.RecAnaly
                 if (b3Flag > 0)
                 {
                     //获取居住地
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
                         // "地址" is skipped as a terminator for the residence, so a residence
                         // followed by an address label keeps going to the next different label.
-                        if (a.Index > b3Flag && a.Index < indexTemp && a.Value != "地址")
+                        if (a.Index > b3Flag && a.Index < nextLabelIndex && a.Value != "地址")
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
                     // Skipped when no later label exists, because the length would then be near
                     // 1000000.
-                    if (getTxt.Length > indexTemp - b3Flag - b3.Length)
+                    if (getTxt.Length > nextLabelIndex - b3Flag - b3.Length)
                     {
-                        A0104 = getTxt.Substring(b3Flag + b3.Length, indexTemp - b3Flag - b3.Length).Replace("：", "").Replace(":", "");
+                        A0104 = getTxt.Substring(b3Flag + b3.Length, nextLabelIndex - b3Flag - b3.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 string A0117 = "";
@@ -764,19 +764,19 @@ namespace TelleLia.Resume.RecAnaly
                     //获取工作年限
                     if (b4Flag > 0)
                     {
-                        int indexTemp = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem a in al)
                         {
-                            if (a.Index > b4Flag && a.Index < indexTemp)
+                            if (a.Index > b4Flag && a.Index < nextLabelIndex)
                             {
-                                indexTemp = a.Index;
+                                nextLabelIndex = a.Index;
                             }
                         }
                         // The work years value is read only when some label follows. A value over
                         // 10 characters is cut to 9.
-                        if (indexTemp != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            A0111 = getTxt.Substring(b4Flag + b4.Length, indexTemp - b4Flag - b4.Length).Replace("：", "").Replace(":", "");
+                            A0111 = getTxt.Substring(b4Flag + b4.Length, nextLabelIndex - b4Flag - b4.Length).Replace("：", "").Replace(":", "");
                         }
                         if (A0111.Length > 10)
                         {
@@ -838,19 +838,19 @@ namespace TelleLia.Resume.RecAnaly
                 if (b6Flag > 0)
                 {
                     //获取目前年薪
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b6Flag && a.Index < indexTemp)
+                        if (a.Index > b6Flag && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
                     // Current salary up to the next label, capped at 9 characters. With no later
                     // label the length is about 1000000, so the check fails and nothing is read.
-                    if (indexTemp - b6Flag - b6.Length < getTxt.Length)
+                    if (nextLabelIndex - b6Flag - b6.Length < getTxt.Length)
                     {
-                        A0112 = getTxt.Substring(b6Flag + b6.Length, indexTemp - b6Flag - b6.Length).Replace("：", "").Replace(":", "");
+                        A0112 = getTxt.Substring(b6Flag + b6.Length, nextLabelIndex - b6Flag - b6.Length).Replace("：", "").Replace(":", "");
                         if (A0112.Length > 9)
                         {
                             A0112 = A0112.Substring(0, 9);
@@ -862,21 +862,21 @@ namespace TelleLia.Resume.RecAnaly
                 if (b32Flag > 0)
                 {
                     //获取最高学历
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
                         // "专业" and "毕业院校" are listed as excluded terminators. They only have an
                         // effect if such entries are in al.
-                        if (a.Index > b32Flag && a.Index < indexTemp && a.Value != "专业" && a.Value != "毕业院校")
+                        if (a.Index > b32Flag && a.Index < nextLabelIndex && a.Value != "专业" && a.Value != "毕业院校")
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp - b32Flag - b32.Length < getTxt.Length)
+                    if (nextLabelIndex - b32Flag - b32.Length < getTxt.Length)
                     {
-                        F2A0116 = getTxt.Substring(b32Flag + b32.Length, indexTemp - b32Flag - b32.Length).Replace("：", "").Replace(":", "");
+                        F2A0116 = getTxt.Substring(b32Flag + b32.Length, nextLabelIndex - b32Flag - b32.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (indexTemp == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         F2A0116 = getTxt.Substring(b32Flag + b32.Length, getTxt.Length - b32Flag - b32.Length).Replace("'", "''");
                         if (F2A0116.Length > 400)
@@ -888,19 +888,19 @@ namespace TelleLia.Resume.RecAnaly
                 else if (b33Flag > 0)
                 {
                     //获取教育经历
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b33Flag && a.Index < indexTemp && a.Value != "专业")
+                        if (a.Index > b33Flag && a.Index < nextLabelIndex && a.Value != "专业")
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp - b33Flag - b33.Length < getTxt.Length)
+                    if (nextLabelIndex - b33Flag - b33.Length < getTxt.Length)
                     {
-                        F2A0116 = getTxt.Substring(b33Flag + b33.Length, indexTemp - b33Flag - b33.Length).Replace("：", "").Replace(":", "");
+                        F2A0116 = getTxt.Substring(b33Flag + b33.Length, nextLabelIndex - b33Flag - b33.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (indexTemp == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         F2A0116 = getTxt.Substring(b33Flag + b33.Length, getTxt.Length - b33Flag - b33.Length).Replace("'", "''");
                         if (F2A0116.Length > 400)
@@ -940,21 +940,21 @@ namespace TelleLia.Resume.RecAnaly
                 if (b10Flag > 0 && A0191.Trim() == "")
                 {
                     //获取手机
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
                         // The "电话" entry in al is "电话：" with a colon, so this exclusion does not
                         // match it.
-                        if (a.Index > b10Flag && a.Index < indexTemp && a.Value != "电话")
+                        if (a.Index > b10Flag && a.Index < nextLabelIndex && a.Value != "电话")
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp - b10Flag - b10.Length < getTxt.Length)
+                    if (nextLabelIndex - b10Flag - b10.Length < getTxt.Length)
                     {
-                        A0191 = getTxt.Substring(b10Flag + b10.Length, indexTemp - b10Flag - b10.Length).Replace("：", "").Replace(":", "");
+                        A0191 = getTxt.Substring(b10Flag + b10.Length, nextLabelIndex - b10Flag - b10.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (indexTemp == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         A0191 = getTxt.Substring(b10Flag + b10.Length, getTxt.Length - b10Flag - b10.Length).Replace("：", "").Replace(":", "");
                     }
@@ -968,17 +968,17 @@ namespace TelleLia.Resume.RecAnaly
                 if (b5Flag > 0)
                 {
                     //获取户口
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b5Flag && a.Index < indexTemp)
+                        if (a.Index > b5Flag && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        F1 = getTxt.Substring(b5Flag + b5.Length, indexTemp - b5Flag - b5.Length).Replace("：", "").Replace(":", "");
+                        F1 = getTxt.Substring(b5Flag + b5.Length, nextLabelIndex - b5Flag - b5.Length).Replace("：", "").Replace(":", "");
                     }
                     // A registered residence over 50 characters is taken to be caught text, so
                     // only the first 3 characters are kept.
@@ -1007,37 +1007,37 @@ namespace TelleLia.Resume.RecAnaly
                 if (b36Flag > 0)
                 {
                     //获取期望行业
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b36Flag && a.Index < indexTemp)
+                        if (a.Index > b36Flag && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0203 = getTxt.Substring(b36Flag + b36.Length, indexTemp - b36Flag - b36.Length).Replace("：", "").Replace(":", "");
+                        A0203 = getTxt.Substring(b36Flag + b36.Length, nextLabelIndex - b36Flag - b36.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
                 if (b37Flag > 0)
                 {
                     //获取期望工作地点
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
                         // The "地点：" entry is excluded because "目标地点" contains "地点". The target
                         // place would otherwise end at its own label. The value is capped at 10
                         // characters.
-                        if (a.Index > b37Flag && a.Index < indexTemp && a.Index != b57Flag)
+                        if (a.Index > b37Flag && a.Index < nextLabelIndex && a.Index != b57Flag)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0202 = getTxt.Substring(b37Flag + b37.Length, indexTemp - b37Flag - b37.Length).Replace("：", "").Replace(":", "");
+                        A0202 = getTxt.Substring(b37Flag + b37.Length, nextLabelIndex - b37Flag - b37.Length).Replace("：", "").Replace(":", "");
                         if (A0202.Length > 10)
                         {
                             A0202 = A0202.Substring(0, 10);
@@ -1046,17 +1046,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else if (b57Flag > 0)
                 {
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b57Flag && a.Index < indexTemp)
+                        if (a.Index > b57Flag && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0202 = getTxt.Substring(b57Flag + b57.Length, indexTemp - b57Flag - b57.Length).Replace("：", "").Replace(":", "");
+                        A0202 = getTxt.Substring(b57Flag + b57.Length, nextLabelIndex - b57Flag - b57.Length).Replace("：", "").Replace(":", "");
                         if (A0202.Length > 50)
                         {
                             A0202 = A0202.Substring(0, 50);
@@ -1066,51 +1066,51 @@ namespace TelleLia.Resume.RecAnaly
                 if (b38Flag > 0)
                 {
                     //获取期望工资
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b38Flag && a.Index < indexTemp)
+                        if (a.Index > b38Flag && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
                     // The length check avoids an exception when the next label starts inside this
                     // one's span.
-                    if (indexTemp != 1000000 && indexTemp - b38Flag - b38.Length > 0)
+                    if (nextLabelIndex != 1000000 && nextLabelIndex - b38Flag - b38.Length > 0)
                     {
-                        A0205 = getTxt.Substring(b38Flag + b38.Length, indexTemp - b38Flag - b38.Length).Replace("：", "").Replace(":", "");
+                        A0205 = getTxt.Substring(b38Flag + b38.Length, nextLabelIndex - b38Flag - b38.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
                 if (b39Flag > 0)
                 {
                     //获取期望职能
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b39Flag && a.Index < indexTemp)
+                        if (a.Index > b39Flag && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp - b39Flag - b39.Length > 0 && indexTemp - b39Flag - b39.Length < getTxt.Length)
+                    if (nextLabelIndex - b39Flag - b39.Length > 0 && nextLabelIndex - b39Flag - b39.Length < getTxt.Length)
                     {
-                        A0204 = getTxt.Substring(b39Flag + b39.Length, indexTemp - b39Flag - b39.Length).Replace("：", "").Replace(":", "");
+                        A0204 = getTxt.Substring(b39Flag + b39.Length, nextLabelIndex - b39Flag - b39.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (b58Flag > 0)
                 {
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index >= b58Flag + b58.Length && a.Index < indexTemp)
+                        if (a.Index >= b58Flag + b58.Length && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0204 = getTxt.Substring(b58Flag + b58.Length, indexTemp - b58Flag - b58.Length).Replace("：", "").Replace(":", "");
+                        A0204 = getTxt.Substring(b58Flag + b58.Length, nextLabelIndex - b58Flag - b58.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
@@ -1119,34 +1119,34 @@ namespace TelleLia.Resume.RecAnaly
                 if (b36Flag < 0 && b23Flag > 0)
                 {
                     //期望行业
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b23Flag && a.Index < indexTemp)
+                        if (a.Index > b23Flag && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp != 1000000 && indexTemp - b23Flag - b23.Length > 0)
+                    if (nextLabelIndex != 1000000 && nextLabelIndex - b23Flag - b23.Length > 0)
                     {
-                        A0203 = getTxt.Substring(b23Flag + b23.Length, indexTemp - b23Flag - b23.Length).Replace("：", "").Replace(":", "");
+                        A0203 = getTxt.Substring(b23Flag + b23.Length, nextLabelIndex - b23Flag - b23.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
                 if (b37Flag < 0 && b22Flag > 0)
                 {
                     //期望工作地点
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b22Flag && a.Index < indexTemp)
+                        if (a.Index > b22Flag && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp != 1000000 && indexTemp - b22Flag - b22.Length > 0 && indexTemp - b22Flag - b22.Length < getTxt.Length)
+                    if (nextLabelIndex != 1000000 && nextLabelIndex - b22Flag - b22.Length > 0 && nextLabelIndex - b22Flag - b22.Length < getTxt.Length)
                     {
-                        A0202 = getTxt.Substring(b22Flag + b22.Length, indexTemp - b22Flag - b22.Length).Replace("：", "").Replace(":", "");
+                        A0202 = getTxt.Substring(b22Flag + b22.Length, nextLabelIndex - b22Flag - b22.Length).Replace("：", "").Replace(":", "");
                         if (A0202.Length > 10)
                         {
                             A0202 = A0202.Substring(0, 10);
@@ -1160,33 +1160,33 @@ namespace TelleLia.Resume.RecAnaly
                     if (b21Flag > 0)
                     {
                         //期望薪水
-                        int indexTemp = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem a in al)
                         {
-                            if (a.Index > b21Flag && a.Index < indexTemp)
+                            if (a.Index > b21Flag && a.Index < nextLabelIndex)
                             {
-                                indexTemp = a.Index;
+                                nextLabelIndex = a.Index;
                             }
                         }
-                        if (indexTemp - b21Flag - b21.Length > 0 && indexTemp - b21Flag - b21.Length < getTxt.Length)
+                        if (nextLabelIndex - b21Flag - b21.Length > 0 && nextLabelIndex - b21Flag - b21.Length < getTxt.Length)
                         {
-                            A0205 = getTxt.Substring(b21Flag + b21.Length, indexTemp - b21Flag - b21.Length).Replace("：", "").Replace(":", "");
+                            A0205 = getTxt.Substring(b21Flag + b21.Length, nextLabelIndex - b21Flag - b21.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (b40Flag > 0)
                     {
                         //期望薪金
-                        int indexTemp = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem a in al)
                         {
-                            if (a.Index > b40Flag && a.Index < indexTemp)
+                            if (a.Index > b40Flag && a.Index < nextLabelIndex)
                             {
-                                indexTemp = a.Index;
+                                nextLabelIndex = a.Index;
                             }
                         }
-                        if (indexTemp - b40Flag - b40.Length > 0 && indexTemp - b40Flag - b40.Length < getTxt.Length)
+                        if (nextLabelIndex - b40Flag - b40.Length > 0 && nextLabelIndex - b40Flag - b40.Length < getTxt.Length)
                         {
-                            A0205 = getTxt.Substring(b40Flag + b40.Length, indexTemp - b40Flag - b40.Length).Replace("：", "").Replace(":", "");
+                            A0205 = getTxt.Substring(b40Flag + b40.Length, nextLabelIndex - b40Flag - b40.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                 }
@@ -1194,17 +1194,17 @@ namespace TelleLia.Resume.RecAnaly
                 if (b39Flag < 0 && b20Flag > 0)
                 {
                     //期望职位
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index >= b20Flag + b20.Length && a.Index < indexTemp)
+                        if (a.Index >= b20Flag + b20.Length && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0204 = getTxt.Substring(b20Flag + b20.Length, indexTemp - b20Flag - b20.Length).Replace("：", "").Replace(":", "");
+                        A0204 = getTxt.Substring(b20Flag + b20.Length, nextLabelIndex - b20Flag - b20.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
@@ -1215,21 +1215,21 @@ namespace TelleLia.Resume.RecAnaly
                 // ends sooner. The outer catch then returns false.
                 if (b52Flag > 0 && b53Flag > 0)
                 {
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b52Flag && a.Index < indexTemp)
+                        if (a.Index > b52Flag && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp == 1000000 || (indexTemp - b52Flag - b52.Length) > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || (nextLabelIndex - b52Flag - b52.Length) > getTxt.Length)
                     {
                         employeeOffer = (getTxt.Substring(b52Flag + b52.Length, Math.Min(11, getTxt.Length - b52Flag - b52.Length))).Replace("：", "").Replace(":", "").Replace("'", "''");
                     }
                     else
                     {
-                        employeeOffer = (getTxt.Substring(b52Flag + b52.Length, indexTemp - b52Flag - b52.Length)).Replace("：", "").Replace(":", "").Replace("'", "''");
+                        employeeOffer = (getTxt.Substring(b52Flag + b52.Length, nextLabelIndex - b52Flag - b52.Length)).Replace("：", "").Replace(":", "").Replace("'", "''");
                     }
                 }
 
@@ -1280,19 +1280,19 @@ namespace TelleLia.Resume.RecAnaly
                             // characters.
                             if (a3Flag > 0)
                             {
-                                int indexTemp = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem a in al)
                                 {
-                                    if (a.Index > a3Flag && a.Index < indexTemp && a.Value != b3)
+                                    if (a.Index > a3Flag && a.Index < nextLabelIndex && a.Value != b3)
                                     {
-                                        indexTemp = a.Index;
+                                        nextLabelIndex = a.Index;
                                     }
                                 }
-                                if (indexTemp != 1000000 && indexTemp - a3Flag - a3.Length < getTxt.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - a3Flag - a3.Length < getTxt.Length)
                                 {
-                                    F2A0129 = getTxt.Substring(a3Flag + a3.Length, indexTemp - a3Flag - a3.Length).Replace("'", "''");
+                                    F2A0129 = getTxt.Substring(a3Flag + a3.Length, nextLabelIndex - a3Flag - a3.Length).Replace("'", "''");
                                 }
-                                else if (indexTemp == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     F2A0129 = getTxt.Substring(a3Flag + a3.Length, getTxt.Length - a3Flag - a3.Length).Replace("'", "''");
                                     if (F2A0129.Length > 800)
@@ -1304,19 +1304,19 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else if (b42Flag > 0)
                             {
-                                int indexTemp = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem a in al)
                                 {
-                                    if (a.Index > b42Flag && a.Index < indexTemp && a.Value != b3)
+                                    if (a.Index > b42Flag && a.Index < nextLabelIndex && a.Value != b3)
                                     {
-                                        indexTemp = a.Index;
+                                        nextLabelIndex = a.Index;
                                     }
                                 }
-                                if (indexTemp != 1000000 && indexTemp - b42Flag - b42.Length < getTxt.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - b42Flag - b42.Length < getTxt.Length)
                                 {
-                                    F2A0129 = getTxt.Substring(b42Flag + b42.Length, indexTemp - b42Flag - b42.Length).Replace("'", "''");
+                                    F2A0129 = getTxt.Substring(b42Flag + b42.Length, nextLabelIndex - b42Flag - b42.Length).Replace("'", "''");
                                 }
-                                else if (indexTemp == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     F2A0129 = getTxt.Substring(b42Flag + b42.Length, getTxt.Length - b42Flag - b42.Length).Replace("'", "''");
                                     if (F2A0129.Length > 800)
@@ -1336,19 +1336,19 @@ namespace TelleLia.Resume.RecAnaly
                             //语言能力
                             if (a7Flag > 0)
                             {
-                                int indexTemp = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem a in al)
                                 {
-                                    if (a.Index > a7Flag && a.Index < indexTemp && a.Value != b3)
+                                    if (a.Index > a7Flag && a.Index < nextLabelIndex && a.Value != b3)
                                     {
-                                        indexTemp = a.Index;
+                                        nextLabelIndex = a.Index;
                                     }
                                 }
-                                if (indexTemp != 1000000 && indexTemp - a7Flag - a7.Length < getTxt.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - a7Flag - a7.Length < getTxt.Length)
                                 {
-                                    F2 = getTxt.Substring(a7Flag + a7.Length, indexTemp - a7Flag - a7.Length).Replace("'", "''");
+                                    F2 = getTxt.Substring(a7Flag + a7.Length, nextLabelIndex - a7Flag - a7.Length).Replace("'", "''");
                                 }
-                                else if (indexTemp == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     F2 = getTxt.Substring(a7Flag + a7.Length, getTxt.Length - a7Flag - a7.Length).Replace("'", "''");
                                     if (F2.Length > 100)
@@ -1865,19 +1865,19 @@ namespace TelleLia.Resume.RecAnaly
             if (b1Flag >= 0)
             {
                 //获取姓名
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 string i = "";
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b1Flag && a.Index < indexTemp)
+                    if (a.Index > b1Flag && a.Index < nextLabelIndex)
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                         i = a.Value;
                     }
                 }
-                if (getTxt.Length > indexTemp - b1Flag - b1.Length)
+                if (getTxt.Length > nextLabelIndex - b1Flag - b1.Length)
                 {
-                    A0101 = getTxt.Substring(b1Flag + b1.Length, indexTemp - b1Flag - b1.Length).Replace("：", "").Replace(":", "");
+                    A0101 = getTxt.Substring(b1Flag + b1.Length, nextLabelIndex - b1Flag - b1.Length).Replace("：", "").Replace(":", "");
                 }
                 if (A0101.Length > 3 && i != b2)
                 {
@@ -1978,34 +1978,34 @@ namespace TelleLia.Resume.RecAnaly
             if (b3Flag > 0)
             {
                 //获取居住地
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b3Flag && a.Index < indexTemp && a.Value != b7)
+                    if (a.Index > b3Flag && a.Index < nextLabelIndex && a.Value != b7)
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (getTxt.Length > indexTemp - b3Flag - b3.Length)
+                if (getTxt.Length > nextLabelIndex - b3Flag - b3.Length)
                 {
-                    A0104 = getTxt.Substring(b3Flag + b3.Length, indexTemp - b3Flag - b3.Length).Replace("：", "").Replace(":", "");
+                    A0104 = getTxt.Substring(b3Flag + b3.Length, nextLabelIndex - b3Flag - b3.Length).Replace("：", "").Replace(":", "");
                 }
             }
             string A0107Birth = "";
             if (b28Flag > 0)
             {
                 //获取出生日期
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b28Flag && a.Index < indexTemp)
+                    if (a.Index > b28Flag && a.Index < nextLabelIndex)
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (getTxt.Length > indexTemp - b28Flag - b28.Length)
+                if (getTxt.Length > nextLabelIndex - b28Flag - b28.Length)
                 {
-                    A0107Birth = getTxt.Substring(b28Flag + b28.Length, indexTemp - b28Flag - b28.Length).Replace("：", "").Replace(":", "");
+                    A0107Birth = getTxt.Substring(b28Flag + b28.Length, nextLabelIndex - b28Flag - b28.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else
@@ -2075,17 +2075,17 @@ namespace TelleLia.Resume.RecAnaly
                 //获取工作年限
                 if (b4Flag > 0)
                 {
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b4Flag && a.Index < indexTemp)
+                        if (a.Index > b4Flag && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        A0111 = getTxt.Substring(b4Flag + b4.Length, indexTemp - b4Flag - b4.Length).Replace("：", "").Replace(":", "");
+                        A0111 = getTxt.Substring(b4Flag + b4.Length, nextLabelIndex - b4Flag - b4.Length).Replace("：", "").Replace(":", "");
                     }
                     if (A0111.Length > 10)
                     {
@@ -2140,17 +2140,17 @@ namespace TelleLia.Resume.RecAnaly
             if (b6Flag > 0)
             {
                 //获取目前年薪
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b6Flag && a.Index < indexTemp)
+                    if (a.Index > b6Flag && a.Index < nextLabelIndex)
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (indexTemp - b6Flag - b6.Length < getTxt.Length)
+                if (nextLabelIndex - b6Flag - b6.Length < getTxt.Length)
                 {
-                    A0112 = getTxt.Substring(b6Flag + b6.Length, indexTemp - b6Flag - b6.Length).Replace("：", "").Replace(":", "");
+                    A0112 = getTxt.Substring(b6Flag + b6.Length, nextLabelIndex - b6Flag - b6.Length).Replace("：", "").Replace(":", "");
                     if (A0112.Length > 9)
                     {
                         A0112 = A0112.Substring(0, 9);
@@ -2162,19 +2162,19 @@ namespace TelleLia.Resume.RecAnaly
             if (b32Flag > 0)
             {
                 //获取最高学历
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b32Flag && a.Index < indexTemp && a.Value != "专业" && a.Value != "毕业院校")
+                    if (a.Index > b32Flag && a.Index < nextLabelIndex && a.Value != "专业" && a.Value != "毕业院校")
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (indexTemp - b32Flag - b32.Length < getTxt.Length)
+                if (nextLabelIndex - b32Flag - b32.Length < getTxt.Length)
                 {
-                    F2A0116 = getTxt.Substring(b32Flag + b32.Length, indexTemp - b32Flag - b32.Length).Replace("：", "").Replace(":", "");
+                    F2A0116 = getTxt.Substring(b32Flag + b32.Length, nextLabelIndex - b32Flag - b32.Length).Replace("：", "").Replace(":", "");
                 }
-                else if (indexTemp == 1000000)
+                else if (nextLabelIndex == 1000000)
                 {
                     F2A0116 = getTxt.Substring(b32Flag + b32.Length, getTxt.Length - b32Flag - b32.Length).Replace("'", "''");
                     if (F2A0116.Length > 400)
@@ -2186,19 +2186,19 @@ namespace TelleLia.Resume.RecAnaly
             else if (b33Flag > 0)
             {
                 //获取教育经历
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b33Flag && a.Index < indexTemp && a.Value != "专业")
+                    if (a.Index > b33Flag && a.Index < nextLabelIndex && a.Value != "专业")
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (indexTemp - b33Flag - b33.Length < getTxt.Length)
+                if (nextLabelIndex - b33Flag - b33.Length < getTxt.Length)
                 {
-                    F2A0116 = getTxt.Substring(b33Flag + b33.Length, indexTemp - b33Flag - b33.Length).Replace("：", "").Replace(":", "");
+                    F2A0116 = getTxt.Substring(b33Flag + b33.Length, nextLabelIndex - b33Flag - b33.Length).Replace("：", "").Replace(":", "");
                 }
-                else if (indexTemp == 1000000)
+                else if (nextLabelIndex == 1000000)
                 {
                     F2A0116 = getTxt.Substring(b33Flag + b33.Length, getTxt.Length - b33Flag - b33.Length).Replace("'", "''");
                     if (F2A0116.Length > 400)
@@ -2236,19 +2236,19 @@ namespace TelleLia.Resume.RecAnaly
             if (b10Flag > 0 && string.IsNullOrWhiteSpace(A0191))
             {
                 //获取手机
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b10Flag && a.Index < indexTemp && a.Value != "电话")
+                    if (a.Index > b10Flag && a.Index < nextLabelIndex && a.Value != "电话")
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (indexTemp - b10Flag - b10.Length < getTxt.Length)
+                if (nextLabelIndex - b10Flag - b10.Length < getTxt.Length)
                 {
-                    A0191 = getTxt.Substring(b10Flag + b10.Length, indexTemp - b10Flag - b10.Length).Replace("：", "").Replace(":", "");
+                    A0191 = getTxt.Substring(b10Flag + b10.Length, nextLabelIndex - b10Flag - b10.Length).Replace("：", "").Replace(":", "");
                 }
-                else if (indexTemp == 1000000)
+                else if (nextLabelIndex == 1000000)
                 {
                     A0191 = getTxt.Substring(b10Flag + b10.Length, getTxt.Length - b10Flag - b10.Length).Replace("：", "").Replace(":", "");
                 }
@@ -2260,17 +2260,17 @@ namespace TelleLia.Resume.RecAnaly
             if (b5Flag > 0)
             {
                 //获取户口
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b5Flag && a.Index < indexTemp)
+                    if (a.Index > b5Flag && a.Index < nextLabelIndex)
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (indexTemp != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    F1 = getTxt.Substring(b5Flag + b5.Length, indexTemp - b5Flag - b5.Length).Replace("：", "").Replace(":", "");
+                    F1 = getTxt.Substring(b5Flag + b5.Length, nextLabelIndex - b5Flag - b5.Length).Replace("：", "").Replace(":", "");
                 }
                 if (F1.Length > 50)
                 {
@@ -2295,34 +2295,34 @@ namespace TelleLia.Resume.RecAnaly
             if (b36Flag > 0)
             {
                 //获取期望行业
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b36Flag && a.Index < indexTemp)
+                    if (a.Index > b36Flag && a.Index < nextLabelIndex)
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (indexTemp != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0203 = getTxt.Substring(b36Flag + b36.Length, indexTemp - b36Flag - b36.Length).Replace("：", "").Replace(":", "");
+                    A0203 = getTxt.Substring(b36Flag + b36.Length, nextLabelIndex - b36Flag - b36.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (b37Flag > 0)
             {
                 //获取期望工作地点
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
                     // The "地点：" entry is excluded so that "目标地点" does not end at its own suffix.
-                    if (a.Index > b37Flag && a.Index < indexTemp && a.Index != b53Flag)
+                    if (a.Index > b37Flag && a.Index < nextLabelIndex && a.Index != b53Flag)
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (indexTemp != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0202 = getTxt.Substring(b37Flag + b37.Length, indexTemp - b37Flag - b37.Length).Replace("：", "").Replace(":", "");
+                    A0202 = getTxt.Substring(b37Flag + b37.Length, nextLabelIndex - b37Flag - b37.Length).Replace("：", "").Replace(":", "");
                     if (A0202.Length > 10)
                     {
                         A0202 = A0202.Substring(0, 10);
@@ -2331,17 +2331,17 @@ namespace TelleLia.Resume.RecAnaly
             }
             else if (b53Flag > 0)
             {
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b53Flag && a.Index < indexTemp)
+                    if (a.Index > b53Flag && a.Index < nextLabelIndex)
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (indexTemp != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0202 = getTxt.Substring(b53Flag + b53.Length, indexTemp - b53Flag - b53.Length).Replace("：", "").Replace(":", "");
+                    A0202 = getTxt.Substring(b53Flag + b53.Length, nextLabelIndex - b53Flag - b53.Length).Replace("：", "").Replace(":", "");
                     if (A0202.Length > 50)
                     {
                         A0202 = A0202.Substring(0, 50);
@@ -2351,80 +2351,80 @@ namespace TelleLia.Resume.RecAnaly
             if (b38Flag > 0)
             {
                 //获取期望工资
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b38Flag && a.Index < indexTemp)
+                    if (a.Index > b38Flag && a.Index < nextLabelIndex)
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (indexTemp != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0205 = getTxt.Substring(b38Flag + b38.Length, indexTemp - b38Flag - b38.Length).Replace("：", "").Replace(":", "");
+                    A0205 = getTxt.Substring(b38Flag + b38.Length, nextLabelIndex - b38Flag - b38.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (b39Flag > 0)
             {
                 //获取期望职能
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b39Flag && a.Index < indexTemp)
+                    if (a.Index > b39Flag && a.Index < nextLabelIndex)
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (indexTemp - b39Flag - b39.Length > 0 && indexTemp - b39Flag - b39.Length < getTxt.Length)
+                if (nextLabelIndex - b39Flag - b39.Length > 0 && nextLabelIndex - b39Flag - b39.Length < getTxt.Length)
                 {
-                    A0204 = getTxt.Substring(b39Flag + b39.Length, indexTemp - b39Flag - b39.Length).Replace("：", "").Replace(":", "");
+                    A0204 = getTxt.Substring(b39Flag + b39.Length, nextLabelIndex - b39Flag - b39.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (b54Flag > 0)
             {
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b54Flag && a.Index < indexTemp)
+                    if (a.Index > b54Flag && a.Index < nextLabelIndex)
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (indexTemp != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    A0204 = getTxt.Substring(b54Flag + b54.Length, indexTemp - b54Flag - b54.Length).Replace("：", "").Replace(":", "");
+                    A0204 = getTxt.Substring(b54Flag + b54.Length, nextLabelIndex - b54Flag - b54.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (b36Flag < 0 && b23Flag > 0)
             {
                 //期望行业
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b23Flag && a.Index < indexTemp)
+                    if (a.Index > b23Flag && a.Index < nextLabelIndex)
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (indexTemp != 1000000 && indexTemp - b23Flag - b23.Length > 0)
+                if (nextLabelIndex != 1000000 && nextLabelIndex - b23Flag - b23.Length > 0)
                 {
-                    A0203 = getTxt.Substring(b23Flag + b23.Length, indexTemp - b23Flag - b23.Length).Replace("：", "").Replace(":", "");
+                    A0203 = getTxt.Substring(b23Flag + b23.Length, nextLabelIndex - b23Flag - b23.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (b37Flag < 0 && b22Flag > 0)
             {
                 //期望工作地点
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b22Flag && a.Index < indexTemp)
+                    if (a.Index > b22Flag && a.Index < nextLabelIndex)
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (indexTemp != 1000000 && indexTemp - b22Flag - b22.Length > 0)
+                if (nextLabelIndex != 1000000 && nextLabelIndex - b22Flag - b22.Length > 0)
                 {
-                    A0202 = getTxt.Substring(b22Flag + b22.Length, indexTemp - b22Flag - b22.Length).Replace("：", "").Replace(":", "");
+                    A0202 = getTxt.Substring(b22Flag + b22.Length, nextLabelIndex - b22Flag - b22.Length).Replace("：", "").Replace(":", "");
                     if (A0202.Length > 10)
                     {
                         A0202 = A0202.Substring(0, 10);
@@ -2436,50 +2436,50 @@ namespace TelleLia.Resume.RecAnaly
                 if (b21Flag > 0)
                 {
                     // 期望薪水
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b21Flag && a.Index < indexTemp)
+                        if (a.Index > b21Flag && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp - b21Flag - b21.Length > 0 && indexTemp - b21Flag - b21.Length < getTxt.Length)
+                    if (nextLabelIndex - b21Flag - b21.Length > 0 && nextLabelIndex - b21Flag - b21.Length < getTxt.Length)
                     {
-                        A0205 = getTxt.Substring(b21Flag + b21.Length, indexTemp - b21Flag - b21.Length).Replace("：", "").Replace(":", "");
+                        A0205 = getTxt.Substring(b21Flag + b21.Length, nextLabelIndex - b21Flag - b21.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (b40Flag > 0)
                 {
                     // 期望薪金
-                    int indexTemp = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem a in al)
                     {
-                        if (a.Index > b40Flag && a.Index < indexTemp)
+                        if (a.Index > b40Flag && a.Index < nextLabelIndex)
                         {
-                            indexTemp = a.Index;
+                            nextLabelIndex = a.Index;
                         }
                     }
-                    if (indexTemp - b40Flag - b40.Length > 0 && indexTemp - b40Flag - b40.Length < getTxt.Length)
+                    if (nextLabelIndex - b40Flag - b40.Length > 0 && nextLabelIndex - b40Flag - b40.Length < getTxt.Length)
                     {
-                        A0205 = getTxt.Substring(b40Flag + b40.Length, indexTemp - b40Flag - b40.Length).Replace("：", "").Replace(":", "");
+                        A0205 = getTxt.Substring(b40Flag + b40.Length, nextLabelIndex - b40Flag - b40.Length).Replace("：", "").Replace(":", "");
                     }
                 }
             }
             if (b39Flag < 0 && b20Flag > 0)
             {
                 //期望职位
-                int indexTemp = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem a in al)
                 {
-                    if (a.Index > b20Flag && a.Index < indexTemp)
+                    if (a.Index > b20Flag && a.Index < nextLabelIndex)
                     {
-                        indexTemp = a.Index;
+                        nextLabelIndex = a.Index;
                     }
                 }
-                if (indexTemp != 1000000 && indexTemp - b20Flag - b20.Length > 0)
+                if (nextLabelIndex != 1000000 && nextLabelIndex - b20Flag - b20.Length > 0)
                 {
-                    A0204 = getTxt.Substring(b20Flag + b20.Length, indexTemp - b20Flag - b20.Length).Replace("：", "").Replace(":", "");
+                    A0204 = getTxt.Substring(b20Flag + b20.Length, nextLabelIndex - b20Flag - b20.Length).Replace("：", "").Replace(":", "");
                 }
             }
 
@@ -2513,19 +2513,19 @@ namespace TelleLia.Resume.RecAnaly
                         string F2A0129 = "";//工作经历
                         if (a3Flag > 0)
                         {
-                            int indexTemp = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem a in al)
                             {
-                                if (a.Index > a3Flag && a.Index < indexTemp && a.Value != b3)
+                                if (a.Index > a3Flag && a.Index < nextLabelIndex && a.Value != b3)
                                 {
-                                    indexTemp = a.Index;
+                                    nextLabelIndex = a.Index;
                                 }
                             }
-                            if (indexTemp != 1000000 && indexTemp - a3Flag - a3.Length < getTxt.Length)
+                            if (nextLabelIndex != 1000000 && nextLabelIndex - a3Flag - a3.Length < getTxt.Length)
                             {
-                                F2A0129 = getTxt.Substring(a3Flag + a3.Length, indexTemp - a3Flag - a3.Length).Replace("'", "''");
+                                F2A0129 = getTxt.Substring(a3Flag + a3.Length, nextLabelIndex - a3Flag - a3.Length).Replace("'", "''");
                             }
-                            else if (indexTemp == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 F2A0129 = getTxt.Substring(a3Flag + a3.Length, getTxt.Length - a3Flag - a3.Length).Replace("'", "''");
                                 if (F2A0129.Length > 800)
@@ -2536,19 +2536,19 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         else if (b42Flag > 0)
                         {
-                            int indexTemp = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem a in al)
                             {
-                                if (a.Index > b42Flag && a.Index < indexTemp && a.Value != b3)
+                                if (a.Index > b42Flag && a.Index < nextLabelIndex && a.Value != b3)
                                 {
-                                    indexTemp = a.Index;
+                                    nextLabelIndex = a.Index;
                                 }
                             }
-                            if (indexTemp != 1000000 && indexTemp - b42Flag - b42.Length < getTxt.Length)
+                            if (nextLabelIndex != 1000000 && nextLabelIndex - b42Flag - b42.Length < getTxt.Length)
                             {
-                                F2A0129 = getTxt.Substring(b42Flag + b42.Length, indexTemp - b42Flag - b42.Length).Replace("'", "''");
+                                F2A0129 = getTxt.Substring(b42Flag + b42.Length, nextLabelIndex - b42Flag - b42.Length).Replace("'", "''");
                             }
-                            else if (indexTemp == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 F2A0129 = getTxt.Substring(b42Flag + b42.Length, getTxt.Length - b42Flag - b42.Length).Replace("'", "''");
                                 if (F2A0129.Length > 800)
@@ -2566,19 +2566,19 @@ namespace TelleLia.Resume.RecAnaly
                         //语言能力
                         if (a7Flag > 0)
                         {
-                            int indexTemp = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem a in al)
                             {
-                                if (a.Index > a7Flag && a.Index < indexTemp && a.Value != b3)
+                                if (a.Index > a7Flag && a.Index < nextLabelIndex && a.Value != b3)
                                 {
-                                    indexTemp = a.Index;
+                                    nextLabelIndex = a.Index;
                                 }
                             }
-                            if (indexTemp != 1000000 && indexTemp - a7Flag - a7.Length < getTxt.Length)
+                            if (nextLabelIndex != 1000000 && nextLabelIndex - a7Flag - a7.Length < getTxt.Length)
                             {
-                                F2 = getTxt.Substring(a7Flag + a7.Length, indexTemp - a7Flag - a7.Length).Replace("'", "''");
+                                F2 = getTxt.Substring(a7Flag + a7.Length, nextLabelIndex - a7Flag - a7.Length).Replace("'", "''");
                             }
-                            else if (indexTemp == 1000000)
+                            else if (nextLabelIndex == 1000000)
                             {
                                 F2 = getTxt.Substring(a7Flag + a7.Length, getTxt.Length - a7Flag - a7.Length).Replace("'", "''");
                                 if (F2.Length > 100)

@@ -482,20 +482,20 @@ namespace TelleLia.Resume.RecAnaly
 
                 if (i_XM >= 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     string sbx = "";
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_XM && fi.Index < min)
+                        if (fi.Index > i_XM && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                             sbx = fi.Value;
                         }
                     }
 
-                    if (getTxt.Length > min - i_XM - labXM.Length)
+                    if (getTxt.Length > nextLabelIndex - i_XM - labXM.Length)
                     {
-                        xm = getTxt.Substring(i_XM + labXM.Length, min - i_XM - labXM.Length).Replace("：", "").Replace(":", "");
+                        xm = getTxt.Substring(i_XM + labXM.Length, nextLabelIndex - i_XM - labXM.Length).Replace("：", "").Replace(":", "");
                     }
                     if (xm.Length > 3)
                         if (sbx != "性别")
@@ -511,94 +511,94 @@ namespace TelleLia.Resume.RecAnaly
                 string gzdd = "";
                 if (i_XZZ > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_XZZ && fi.Index < min && fi.Value != "地址")
+                        if (fi.Index > i_XZZ && fi.Index < nextLabelIndex && fi.Value != "地址")
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (getTxt.Length > min - i_XZZ - labJlWeb.Length)
+                    if (getTxt.Length > nextLabelIndex - i_XZZ - labJlWeb.Length)
                     {
-                        gzdd = getTxt.Substring(i_XZZ + labJlWeb.Length, min - i_XZZ - labJlWeb.Length).Replace("：", "").Replace(":", "");
+                        gzdd = getTxt.Substring(i_XZZ + labJlWeb.Length, nextLabelIndex - i_XZZ - labJlWeb.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (i_XzZ > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_XzZ && fi.Index < min)
+                        if (fi.Index > i_XzZ && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (getTxt.Length > min - i_XzZ - labXzz.Length)
+                    if (getTxt.Length > nextLabelIndex - i_XzZ - labXzz.Length)
                     {
-                        gzdd = getTxt.Substring(i_XzZ + labXzz.Length, min - i_XzZ - labXzz.Length).Replace("：", "").Replace(":", "");
+                        gzdd = getTxt.Substring(i_XzZ + labXzz.Length, nextLabelIndex - i_XzZ - labXzz.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
                 string csny = "";
                 if (i_CsNy > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CsNy && fi.Index < min)
+                        if (fi.Index > i_CsNy && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (getTxt.Length > min - i_CsNy - labCsNy.Length)
+                    if (getTxt.Length > nextLabelIndex - i_CsNy - labCsNy.Length)
                     {
-                        csny = getTxt.Substring(i_CsNy + labCsNy.Length, min - i_CsNy - labCsNy.Length).Replace("：", "").Replace(":", "");
+                        csny = getTxt.Substring(i_CsNy + labCsNy.Length, nextLabelIndex - i_CsNy - labCsNy.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (i_CSNY2 > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY2 && fi.Index < min)
+                        if (fi.Index > i_CSNY2 && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (getTxt.Length > min - i_CSNY2 - lbCSYY2.Length)
+                    if (getTxt.Length > nextLabelIndex - i_CSNY2 - lbCSYY2.Length)
                     {
-                        csny = getTxt.Substring(i_CSNY2 + lbCSYY2.Length, min - i_CSNY2 - lbCSYY2.Length).Replace("：", "").Replace(":", "");
+                        csny = getTxt.Substring(i_CSNY2 + lbCSYY2.Length, nextLabelIndex - i_CSNY2 - lbCSYY2.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (i_CSNY3 > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY3 && fi.Index < min)
+                        if (fi.Index > i_CSNY3 && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (getTxt.Length > min - i_CSNY3 - lbCSYY3.Length)
+                    if (getTxt.Length > nextLabelIndex - i_CSNY3 - lbCSYY3.Length)
                     {
-                        csny = getTxt.Substring(i_CSNY3 + lbCSYY3.Length, min - i_CSNY3 - lbCSYY3.Length).Replace("：", "").Replace(":", "");
+                        csny = getTxt.Substring(i_CSNY3 + lbCSYY3.Length, nextLabelIndex - i_CSNY3 - lbCSYY3.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (i_NL > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_NL && fi.Index < min)
+                        if (fi.Index > i_NL && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (getTxt.Length > min - i_NL - labDH.Length)
+                    if (getTxt.Length > nextLabelIndex - i_NL - labDH.Length)
                     {
-                        csny = getTxt.Substring(i_NL + labDH.Length, min - i_NL - labDH.Length).Replace("：", "").Replace(":", "");
+                        csny = getTxt.Substring(i_NL + labDH.Length, nextLabelIndex - i_NL - labDH.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else
@@ -654,17 +654,17 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (i_Nx > 0)
                     {
-                        int min = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem fi in jblst)
                         {
-                            if (fi.Index > i_Nx && fi.Index < min)
+                            if (fi.Index > i_Nx && fi.Index < nextLabelIndex)
                             {
-                                min = fi.Index;
+                                nextLabelIndex = fi.Index;
                             }
                         }
-                        if (min != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            nx1 = getTxt.Substring(i_Nx + labGZNX.Length, min - i_Nx - labGZNX.Length).Replace("：", "").Replace(":", "");
+                            nx1 = getTxt.Substring(i_Nx + labGZNX.Length, nextLabelIndex - i_Nx - labGZNX.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                 }
@@ -713,17 +713,17 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (Flag_GZJL_Index > 0 && Flag_ZWPJ_Index > Flag_GZJL_Index)
                     {
-                        int gzjlmin = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem fi in jblst)
                         {
-                            if (fi.Index > Flag_GZJL_Index && fi.Index < gzjlmin)
+                            if (fi.Index > Flag_GZJL_Index && fi.Index < nextLabelIndex)
                             {
-                                gzjlmin = fi.Index;
+                                nextLabelIndex = fi.Index;
                             }
                         }
-                        if (gzjlmin != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            nx1 = getTxt.Substring(Flag_GZJL_Index + lbSGYY4.Length, gzjlmin - Flag_GZJL_Index - lbSGYY4.Length).Replace("：", "").Replace(":", "");
+                            nx1 = getTxt.Substring(Flag_GZJL_Index + lbSGYY4.Length, nextLabelIndex - Flag_GZJL_Index - lbSGYY4.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                 }
@@ -733,17 +733,17 @@ namespace TelleLia.Resume.RecAnaly
                 string mqnx = "";
                 if (i_MQNX > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_MQNX && fi.Index < min)
+                        if (fi.Index > i_MQNX && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min - i_MQNX - labMQNX.Length < getTxt.Length)
+                    if (nextLabelIndex - i_MQNX - labMQNX.Length < getTxt.Length)
                     {
-                        mqnx = getTxt.Substring(i_MQNX + labMQNX.Length, min - i_MQNX - labMQNX.Length).Replace("：", "").Replace(":", "");
+                        mqnx = getTxt.Substring(i_MQNX + labMQNX.Length, nextLabelIndex - i_MQNX - labMQNX.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
@@ -751,47 +751,47 @@ namespace TelleLia.Resume.RecAnaly
                 string cursubject = "";
                 if (i_CSNY12 > 0)
                 {
-                    int mincur = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY12 && fi.Index < mincur && fi.Value != "专业")
+                        if (fi.Index > i_CSNY12 && fi.Index < nextLabelIndex && fi.Value != "专业")
                         {
-                            mincur = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (mincur - i_CSNY12 - lbSQYY12.Length < getTxt.Length)
+                    if (nextLabelIndex - i_CSNY12 - lbSQYY12.Length < getTxt.Length)
                     {
-                        cursubject = getTxt.Substring(i_CSNY12 + lbSQYY12.Length, mincur - i_CSNY12 - lbSQYY12.Length).Replace("：", "").Replace(":", "");
+                        cursubject = getTxt.Substring(i_CSNY12 + lbSQYY12.Length, nextLabelIndex - i_CSNY12 - lbSQYY12.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (i_CSNY13 > 0)
                 {
-                    int mincur = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY13 && fi.Index < mincur && fi.Value != "专业")
+                        if (fi.Index > i_CSNY13 && fi.Index < nextLabelIndex && fi.Value != "专业")
                         {
-                            mincur = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (mincur - i_CSNY13 - lbSQYY13.Length < getTxt.Length)
+                    if (nextLabelIndex - i_CSNY13 - lbSQYY13.Length < getTxt.Length)
                     {
-                        cursubject = getTxt.Substring(i_CSNY13 + lbSQYY13.Length, mincur - i_CSNY13 - lbSQYY13.Length).Replace("：", "").Replace(":", "");
+                        cursubject = getTxt.Substring(i_CSNY13 + lbSQYY13.Length, nextLabelIndex - i_CSNY13 - lbSQYY13.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (i_CSNY34 > 0)
                 {
-                    int mincur = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY34 && fi.Index < mincur && fi.Value != "专业")
+                        if (fi.Index > i_CSNY34 && fi.Index < nextLabelIndex && fi.Value != "专业")
                         {
-                            mincur = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (mincur - i_CSNY34 - lbSQYY34.Length < getTxt.Length)
+                    if (nextLabelIndex - i_CSNY34 - lbSQYY34.Length < getTxt.Length)
                     {
-                        cursubject = getTxt.Substring(i_CSNY34 + lbSQYY34.Length, mincur - i_CSNY34 - lbSQYY34.Length).Replace("：", "").Replace(":", "");
+                        cursubject = getTxt.Substring(i_CSNY34 + lbSQYY34.Length, nextLabelIndex - i_CSNY34 - lbSQYY34.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
@@ -801,19 +801,19 @@ namespace TelleLia.Resume.RecAnaly
                 //电话求出基本信息
                 if (i_YDDH > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_YDDH && fi.Index < min && fi.Value != "电话")
+                        if (fi.Index > i_YDDH && fi.Index < nextLabelIndex && fi.Value != "电话")
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min - i_YDDH - labYDDH.Length < getTxt.Length)
+                    if (nextLabelIndex - i_YDDH - labYDDH.Length < getTxt.Length)
                     {
-                        dw = getTxt.Substring(i_YDDH + labYDDH.Length, min - i_YDDH - labYDDH.Length).Replace("：", "").Replace(":", "");
+                        dw = getTxt.Substring(i_YDDH + labYDDH.Length, nextLabelIndex - i_YDDH - labYDDH.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (min == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         dw = getTxt.Substring(i_YDDH + labYDDH.Length, getTxt.Length - i_YDDH - labYDDH.Length).Replace("：", "").Replace(":", "");
                     }
@@ -822,59 +822,59 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (i_GzjlJ > 0)
                     {
-                        int min = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem fi in jblst)
                         {
-                            if (fi.Index > i_GzjlJ && fi.Index < min && fi.Value != labDzyXsX)
+                            if (fi.Index > i_GzjlJ && fi.Index < nextLabelIndex && fi.Value != labDzyXsX)
                             {
-                                min = fi.Index;
+                                nextLabelIndex = fi.Index;
                             }
                         }
-                        if (min == 1000000 || min - i_GzjlJ - labYXK.Length > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || nextLabelIndex - i_GzjlJ - labYXK.Length > getTxt.Length)
                         {
                             dw = getTxt.Substring(i_GzjlJ + labYXK.Length, Math.Min(11, getTxt.Length - i_GzjlJ - labYXK.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            dw = getTxt.Substring(i_GzjlJ + labYXK.Length, min - i_GzjlJ - labYXK.Length).Replace("：", "").Replace(":", "");
+                            dw = getTxt.Substring(i_GzjlJ + labYXK.Length, nextLabelIndex - i_GzjlJ - labYXK.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (i_DZYXW > 0)
                     {
-                        int min = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem fi in jblst)
                         {
-                            if (fi.Index > i_DZYXW && fi.Index < min)
+                            if (fi.Index > i_DZYXW && fi.Index < nextLabelIndex)
                             {
-                                min = fi.Index;
+                                nextLabelIndex = fi.Index;
                             }
                         }
-                        if (min == 1000000 || min - i_DZYXW - labDzyXsX.Length > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || nextLabelIndex - i_DZYXW - labDzyXsX.Length > getTxt.Length)
                         {
                             dw = getTxt.Substring(i_DZYXW + labDzyXsX.Length, Math.Min(11, getTxt.Length - i_DZYXW - labDzyXsX.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            dw = getTxt.Substring(i_DZYXW + labDzyXsX.Length, min - i_DZYXW - labDzyXsX.Length).Replace("：", "").Replace(":", "");
+                            dw = getTxt.Substring(i_DZYXW + labDzyXsX.Length, nextLabelIndex - i_DZYXW - labDzyXsX.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (i_CSNY17 > 0)
                     {
-                        int min = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem fi in jblst)
                         {
-                            if (fi.Index > i_CSNY17 && fi.Index < min)
+                            if (fi.Index > i_CSNY17 && fi.Index < nextLabelIndex)
                             {
-                                min = fi.Index;
+                                nextLabelIndex = fi.Index;
                             }
                         }
-                        if (min == 1000000 || min - i_CSNY17 - lbSQYY17.Length > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || nextLabelIndex - i_CSNY17 - lbSQYY17.Length > getTxt.Length)
                         {
                             dw = getTxt.Substring(i_CSNY17 + lbSQYY17.Length, Math.Min(11, getTxt.Length - i_CSNY17 - lbSQYY17.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            dw = getTxt.Substring(i_CSNY17 + lbSQYY17.Length, min - i_CSNY17 - lbSQYY17.Length).Replace("：", "").Replace(":", "");
+                            dw = getTxt.Substring(i_CSNY17 + lbSQYY17.Length, nextLabelIndex - i_CSNY17 - lbSQYY17.Length).Replace("：", "").Replace(":", "");
                         }
                     }
 
@@ -889,81 +889,81 @@ namespace TelleLia.Resume.RecAnaly
                 string hj = "";
                 if (i_CSNY32 > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY32 && fi.Index < min)
+                        if (fi.Index > i_CSNY32 && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min == 1000000 || min - i_CSNY32 - lbSQYY32.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - i_CSNY32 - lbSQYY32.Length > getTxt.Length)
                     {
                         hj = getTxt.Substring(i_CSNY32 + lbSQYY32.Length, Math.Min(4, getTxt.Length - i_CSNY32 - lbSQYY32.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        hj = getTxt.Substring(i_CSNY32 + lbSQYY32.Length, min - i_CSNY32 - lbSQYY32.Length).Replace("：", "").Replace(":", "");
+                        hj = getTxt.Substring(i_CSNY32 + lbSQYY32.Length, nextLabelIndex - i_CSNY32 - lbSQYY32.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (i_H_k > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_H_k && fi.Index < min)
+                        if (fi.Index > i_H_k && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        hj = getTxt.Substring(i_H_k + labHJSZD.Length, min - i_H_k - labHJSZD.Length).Replace("：", "").Replace(":", "");
+                        hj = getTxt.Substring(i_H_k + labHJSZD.Length, nextLabelIndex - i_H_k - labHJSZD.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (i_CSNY7 > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY7 && fi.Index < min)
+                        if (fi.Index > i_CSNY7 && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        hj = getTxt.Substring(i_CSNY7 + lbSQYY7.Length, min - i_CSNY7 - lbSQYY7.Length).Replace("：", "").Replace(":", "");
+                        hj = getTxt.Substring(i_CSNY7 + lbSQYY7.Length, nextLabelIndex - i_CSNY7 - lbSQYY7.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (i_CSNY22 > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY22 && fi.Index < min)
+                        if (fi.Index > i_CSNY22 && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        hj = getTxt.Substring(i_CSNY22 + lbSQYY22.Length, min - i_CSNY22 - lbSQYY22.Length).Replace("：", "").Replace(":", "");
+                        hj = getTxt.Substring(i_CSNY22 + lbSQYY22.Length, nextLabelIndex - i_CSNY22 - lbSQYY22.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (i_CSNY37 > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY37 && fi.Index < min)
+                        if (fi.Index > i_CSNY37 && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        hj = getTxt.Substring(i_CSNY37 + lbSQYY37.Length, min - i_CSNY37 - lbSQYY37.Length).Replace("：", "").Replace(":", "");
+                        hj = getTxt.Substring(i_CSNY37 + lbSQYY37.Length, nextLabelIndex - i_CSNY37 - lbSQYY37.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
@@ -973,32 +973,32 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (i_CSNY5 > 0)
                     {
-                        int min = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem fi in jblst)
                         {
-                            if (fi.Index > i_CSNY5 && fi.Index < min && fi.Value != labZY)
+                            if (fi.Index > i_CSNY5 && fi.Index < nextLabelIndex && fi.Value != labZY)
                             {
-                                min = fi.Index;
+                                nextLabelIndex = fi.Index;
                             }
                         }
-                        if (min != 1000000)
+                        if (nextLabelIndex != 1000000)
                         {
-                            xlgx = getTxt.Substring(i_CSNY5 + lbSGYY5.Length, min - i_CSNY5 - lbSGYY5.Length).Replace("：", "").Replace(":", "");
+                            xlgx = getTxt.Substring(i_CSNY5 + lbSGYY5.Length, nextLabelIndex - i_CSNY5 - lbSGYY5.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (i_XLG > 0)
                     {
-                        int min = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem fi in jblst)
                         {
-                            if (fi.Index > i_XLG && fi.Index < min)
+                            if (fi.Index > i_XLG && fi.Index < nextLabelIndex)
                             {
-                                min = fi.Index;
+                                nextLabelIndex = fi.Index;
                             }
                         }
-                        if (min - i_XLG - labXLK.Length < getTxt.Length)
+                        if (nextLabelIndex - i_XLG - labXLK.Length < getTxt.Length)
                         {
-                            xlgx = getTxt.Substring(i_XLG + labXLK.Length, min - i_XLG - labXLK.Length).Replace("：", "").Replace(":", "");
+                            xlgx = getTxt.Substring(i_XLG + labXLK.Length, nextLabelIndex - i_XLG - labXLK.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     if (xlgx == "" || xlgx == "未填写")
@@ -1037,140 +1037,140 @@ namespace TelleLia.Resume.RecAnaly
                 string szhy = "";
                 if (i_CSNY23 > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY23 && fi.Index < min)
+                        if (fi.Index > i_CSNY23 && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        qwz = getTxt.Substring(i_CSNY23 + lbSQYY23.Length, min - i_CSNY23 - lbSQYY23.Length).Replace("：", "").Replace(":", "");
+                        qwz = getTxt.Substring(i_CSNY23 + lbSQYY23.Length, nextLabelIndex - i_CSNY23 - lbSQYY23.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (i_CSNY24 > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY24 && fi.Index < min)
+                        if (fi.Index > i_CSNY24 && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        qwdq = getTxt.Substring(i_CSNY24 + lbSQYY24.Length, min - i_CSNY24 - lbSQYY24.Length).Replace("：", "").Replace(":", "");
+                        qwdq = getTxt.Substring(i_CSNY24 + lbSQYY24.Length, nextLabelIndex - i_CSNY24 - lbSQYY24.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (i_CSNY25 > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY25 && fi.Index < min)
+                        if (fi.Index > i_CSNY25 && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        yqgz = getTxt.Substring(i_CSNY25 + lbSQYY25.Length, min - i_CSNY25 - lbSQYY25.Length).Replace("：", "").Replace(":", "");
+                        yqgz = getTxt.Substring(i_CSNY25 + lbSQYY25.Length, nextLabelIndex - i_CSNY25 - lbSQYY25.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (i_CSNY26 > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY26 && fi.Index < min)
+                        if (fi.Index > i_CSNY26 && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min - i_CSNY26 - lbSQYY26.Length < getTxt.Length)
+                    if (nextLabelIndex - i_CSNY26 - lbSQYY26.Length < getTxt.Length)
                     {
-                        szhy = getTxt.Substring(i_CSNY26 + lbSQYY26.Length, min - i_CSNY26 - lbSQYY26.Length).Replace("：", "").Replace(":", "");
+                        szhy = getTxt.Substring(i_CSNY26 + lbSQYY26.Length, nextLabelIndex - i_CSNY26 - lbSQYY26.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (i_CSNY23 < 0 && i_QWHY > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_QWHY && fi.Index < min)
+                        if (fi.Index > i_QWHY && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        qwz = getTxt.Substring(i_QWHY + labQWHY.Length, min - i_QWHY - labQWHY.Length).Replace("：", "").Replace(":", "");
+                        qwz = getTxt.Substring(i_QWHY + labQWHY.Length, nextLabelIndex - i_QWHY - labQWHY.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (i_CSNY24 < 0 && i_WGZDD > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_WGZDD && fi.Index < min)
+                        if (fi.Index > i_WGZDD && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        qwdq = getTxt.Substring(i_WGZDD + labQWGZDD.Length, min - i_WGZDD - labQWGZDD.Length).Replace("：", "").Replace(":", "");
+                        qwdq = getTxt.Substring(i_WGZDD + labQWGZDD.Length, nextLabelIndex - i_WGZDD - labQWGZDD.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (i_CSNY25 < 0)
                 {
                     if (i_WXZ > 0)
                     {
-                        int min = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem fi in jblst)
                         {
-                            if (fi.Index > i_WXZ && fi.Index < min)
+                            if (fi.Index > i_WXZ && fi.Index < nextLabelIndex)
                             {
-                                min = fi.Index;
+                                nextLabelIndex = fi.Index;
                             }
                         }
-                        if (min - i_WXZ - labQWXZ.Length < getTxt.Length)
+                        if (nextLabelIndex - i_WXZ - labQWXZ.Length < getTxt.Length)
                         {
-                            yqgz = getTxt.Substring(i_WXZ + labQWXZ.Length, min - i_WXZ - labQWXZ.Length).Replace("：", "").Replace(":", "");
+                            yqgz = getTxt.Substring(i_WXZ + labQWXZ.Length, nextLabelIndex - i_WXZ - labQWXZ.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (i_CSNY27 > 0)
                     {
-                        int min = 1000000;
+                        int nextLabelIndex = 1000000;
                         foreach (FlagItem fi in jblst)
                         {
-                            if (fi.Index > i_CSNY27 && fi.Index < min)
+                            if (fi.Index > i_CSNY27 && fi.Index < nextLabelIndex)
                             {
-                                min = fi.Index;
+                                nextLabelIndex = fi.Index;
                             }
                         }
-                        if (min - i_CSNY27 - lbSQYY27.Length < getTxt.Length)
+                        if (nextLabelIndex - i_CSNY27 - lbSQYY27.Length < getTxt.Length)
                         {
-                            yqgz = getTxt.Substring(i_CSNY27 + lbSQYY27.Length, min - i_CSNY27 - lbSQYY27.Length).Replace("：", "").Replace(":", "");
+                            yqgz = getTxt.Substring(i_CSNY27 + lbSQYY27.Length, nextLabelIndex - i_CSNY27 - lbSQYY27.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                 }
                 if (i_CSNY26 < 0 && i_YX > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_YX && fi.Index < min)
+                        if (fi.Index > i_YX && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        szhy = getTxt.Substring(i_YX + labQWZW.Length, min - i_YX - labQWZW.Length).Replace("：", "").Replace(":", "");
+                        szhy = getTxt.Substring(i_YX + labQWZW.Length, nextLabelIndex - i_YX - labQWZW.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
@@ -1276,47 +1276,47 @@ namespace TelleLia.Resume.RecAnaly
 
                             if (hblta_JYJL_Index > 0)
                             {
-                                int min = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem fi in jblst)
                                 {
-                                    if (fi.Index > hblta_JYJL_Index && fi.Index < min && fi.Value != labJlWeb)
+                                    if (fi.Index > hblta_JYJL_Index && fi.Index < nextLabelIndex && fi.Value != labJlWeb)
                                     {
-                                        min = fi.Index;
+                                        nextLabelIndex = fi.Index;
                                     }
                                 }
-                                if (min != 1000000 && min - hblta_JYJL_Index - JYJLBQ.Length < strhlta.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - hblta_JYJL_Index - JYJLBQ.Length < strhlta.Length)
                                 {
-                                    strzxsc = strhlta.Substring(hblta_JYJL_Index + JYJLBQ.Length, min - hblta_JYJL_Index - JYJLBQ.Length).Replace("'", "''");
+                                    strzxsc = strhlta.Substring(hblta_JYJL_Index + JYJLBQ.Length, nextLabelIndex - hblta_JYJL_Index - JYJLBQ.Length).Replace("'", "''");
                                 }
                             }
                             if (hblta_GZJL_Index > 0)
                             {
-                                int min = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem fi in jblst)
                                 {
-                                    if (fi.Index > hblta_GZJL_Index && fi.Index < min && fi.Value != labJlWeb)
+                                    if (fi.Index > hblta_GZJL_Index && fi.Index < nextLabelIndex && fi.Value != labJlWeb)
                                     {
-                                        min = fi.Index;
+                                        nextLabelIndex = fi.Index;
                                     }
                                 }
-                                if (min != 1000000 && min - hblta_GZJL_Index - GZJLBQ.Length < strhlta.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - hblta_GZJL_Index - GZJLBQ.Length < strhlta.Length)
                                 {
-                                    strYyps = strhlta.Substring(hblta_GZJL_Index + GZJLBQ.Length, min - hblta_GZJL_Index - GZJLBQ.Length).Replace("'", "''");
+                                    strYyps = strhlta.Substring(hblta_GZJL_Index + GZJLBQ.Length, nextLabelIndex - hblta_GZJL_Index - GZJLBQ.Length).Replace("'", "''");
                                 }
                             }
                             if (hblta_YY_Index > 0)
                             {
-                                int min = 1000000;
+                                int nextLabelIndex = 1000000;
                                 foreach (FlagItem fi in jblst)
                                 {
-                                    if (fi.Index > hblta_YY_Index && fi.Index < min && fi.Value != labJlWeb)
+                                    if (fi.Index > hblta_YY_Index && fi.Index < nextLabelIndex && fi.Value != labJlWeb)
                                     {
-                                        min = fi.Index;
+                                        nextLabelIndex = fi.Index;
                                     }
                                 }
-                                if (min != 1000000 && min - hblta_YY_Index - YYBQ.Length < strhlta.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - hblta_YY_Index - YYBQ.Length < strhlta.Length)
                                 {
-                                    strZxss = strhlta.Substring(hblta_YY_Index + YYBQ.Length, min - hblta_YY_Index - YYBQ.Length).Replace("'", "''");
+                                    strZxss = strhlta.Substring(hblta_YY_Index + YYBQ.Length, nextLabelIndex - hblta_YY_Index - YYBQ.Length).Replace("'", "''");
                                 }
                             }
 
@@ -1824,20 +1824,20 @@ namespace TelleLia.Resume.RecAnaly
 
             if (i_XM >= 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 string sbx = "";
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_XM && fi.Index < min)
+                    if (fi.Index > i_XM && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                         sbx = fi.Value;
                     }
                 }
 
-                if (getTxt.Length > min - i_XM - labXM.Length)
+                if (getTxt.Length > nextLabelIndex - i_XM - labXM.Length)
                 {
-                    xm = getTxt.Substring(i_XM + labXM.Length, min - i_XM - labXM.Length).Replace("：", "").Replace(":", "");
+                    xm = getTxt.Substring(i_XM + labXM.Length, nextLabelIndex - i_XM - labXM.Length).Replace("：", "").Replace(":", "");
                 }
                 if (xm.Length > 3)
                     if (sbx != "性别")
@@ -1853,93 +1853,93 @@ namespace TelleLia.Resume.RecAnaly
             string gzdd = "";
             if (i_XZZ > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_XZZ && fi.Index < min && fi.Value != "地址")
+                    if (fi.Index > i_XZZ && fi.Index < nextLabelIndex && fi.Value != "地址")
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    gzdd = getTxt.Substring(i_XZZ + labJlWeb.Length, min - i_XZZ - labJlWeb.Length).Replace("：", "").Replace(":", "");
+                    gzdd = getTxt.Substring(i_XZZ + labJlWeb.Length, nextLabelIndex - i_XZZ - labJlWeb.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (i_XzZ > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_XzZ && fi.Index < min)
+                    if (fi.Index > i_XzZ && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    gzdd = getTxt.Substring(i_XzZ + labXzz.Length, min - i_XzZ - labXzz.Length).Replace("：", "").Replace(":", "");
+                    gzdd = getTxt.Substring(i_XzZ + labXzz.Length, nextLabelIndex - i_XzZ - labXzz.Length).Replace("：", "").Replace(":", "");
                 }
             }
             string csny = "";
             if (i_CsNy > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_CsNy && fi.Index < min)
+                    if (fi.Index > i_CsNy && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    csny = getTxt.Substring(i_CsNy + labCsNy.Length, min - i_CsNy - labCsNy.Length).Replace("：", "").Replace(":", "");
+                    csny = getTxt.Substring(i_CsNy + labCsNy.Length, nextLabelIndex - i_CsNy - labCsNy.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (i_CSNY2 > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_CSNY2 && fi.Index < min)
+                    if (fi.Index > i_CSNY2 && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    csny = getTxt.Substring(i_CSNY2 + lbCSYY2.Length, min - i_CSNY2 - lbCSYY2.Length).Replace("：", "").Replace(":", "");
+                    csny = getTxt.Substring(i_CSNY2 + lbCSYY2.Length, nextLabelIndex - i_CSNY2 - lbCSYY2.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (i_CSNY3 > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_CSNY3 && fi.Index < min)
+                    if (fi.Index > i_CSNY3 && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    csny = getTxt.Substring(i_CSNY3 + lbCSYY3.Length, min - i_CSNY3 - lbCSYY3.Length).Replace("：", "").Replace(":", "");
+                    csny = getTxt.Substring(i_CSNY3 + lbCSYY3.Length, nextLabelIndex - i_CSNY3 - lbCSYY3.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (i_NL > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_NL && fi.Index < min)
+                    if (fi.Index > i_NL && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    csny = getTxt.Substring(i_NL + labDH.Length, min - i_NL - labDH.Length).Replace("：", "").Replace(":", "");
+                    csny = getTxt.Substring(i_NL + labDH.Length, nextLabelIndex - i_NL - labDH.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else
@@ -1995,17 +1995,17 @@ namespace TelleLia.Resume.RecAnaly
             {
                 if (i_Nx > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_Nx && fi.Index < min)
+                        if (fi.Index > i_Nx && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        gzjy = getTxt.Substring(i_Nx + labGZNX.Length, min - i_Nx - labGZNX.Length).Replace("：", "").Replace(":", "");
+                        gzjy = getTxt.Substring(i_Nx + labGZNX.Length, nextLabelIndex - i_Nx - labGZNX.Length).Replace("：", "").Replace(":", "");
                     }
                 }
             }
@@ -2054,17 +2054,17 @@ namespace TelleLia.Resume.RecAnaly
             {
                 if (Flag_GZJL_Index > 0 && FlagZwpj > Flag_GZJL_Index)
                 {
-                    int gzjlmin = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > Flag_GZJL_Index && fi.Index < gzjlmin)
+                        if (fi.Index > Flag_GZJL_Index && fi.Index < nextLabelIndex)
                         {
-                            gzjlmin = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (gzjlmin != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        gzjy = getTxt.Substring(Flag_GZJL_Index + lbSGYY4.Length, gzjlmin - Flag_GZJL_Index - lbSGYY4.Length).Replace("：", "").Replace(":", "");
+                        gzjy = getTxt.Substring(Flag_GZJL_Index + lbSGYY4.Length, nextLabelIndex - Flag_GZJL_Index - lbSGYY4.Length).Replace("：", "").Replace(":", "");
                     }
                 }
             }
@@ -2074,17 +2074,17 @@ namespace TelleLia.Resume.RecAnaly
             string mqnx = "";
             if (i_MQNX > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_MQNX && fi.Index < min)
+                    if (fi.Index > i_MQNX && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min - i_MQNX - labMQNX.Length < getTxt.Length)
+                if (nextLabelIndex - i_MQNX - labMQNX.Length < getTxt.Length)
                 {
-                    mqnx = getTxt.Substring(i_MQNX + labMQNX.Length, min - i_MQNX - labMQNX.Length).Replace("：", "").Replace(":", "");
+                    mqnx = getTxt.Substring(i_MQNX + labMQNX.Length, nextLabelIndex - i_MQNX - labMQNX.Length).Replace("：", "").Replace(":", "");
                 }
             }
 
@@ -2092,47 +2092,47 @@ namespace TelleLia.Resume.RecAnaly
             string cursubject = "";
             if (i_CSNY12 > 0)
             {
-                int mincur = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_CSNY12 && fi.Index < mincur && fi.Value != "专业")
+                    if (fi.Index > i_CSNY12 && fi.Index < nextLabelIndex && fi.Value != "专业")
                     {
-                        mincur = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (mincur - i_CSNY12 - lbSQYY12.Length < getTxt.Length)
+                if (nextLabelIndex - i_CSNY12 - lbSQYY12.Length < getTxt.Length)
                 {
-                    cursubject = getTxt.Substring(i_CSNY12 + lbSQYY12.Length, mincur - i_CSNY12 - lbSQYY12.Length).Replace("：", "").Replace(":", "");
+                    cursubject = getTxt.Substring(i_CSNY12 + lbSQYY12.Length, nextLabelIndex - i_CSNY12 - lbSQYY12.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (i_CSNY13 > 0)
             {
-                int mincur = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_CSNY13 && fi.Index < mincur && fi.Value != "专业")
+                    if (fi.Index > i_CSNY13 && fi.Index < nextLabelIndex && fi.Value != "专业")
                     {
-                        mincur = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (mincur - i_CSNY13 - lbSQYY13.Length < getTxt.Length)
+                if (nextLabelIndex - i_CSNY13 - lbSQYY13.Length < getTxt.Length)
                 {
-                    cursubject = getTxt.Substring(i_CSNY13 + lbSQYY13.Length, mincur - i_CSNY13 - lbSQYY13.Length).Replace("：", "").Replace(":", "");
+                    cursubject = getTxt.Substring(i_CSNY13 + lbSQYY13.Length, nextLabelIndex - i_CSNY13 - lbSQYY13.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (i_CSNY34 > 0)
             {
-                int mincur = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_CSNY34 && fi.Index < mincur && fi.Value != "专业")
+                    if (fi.Index > i_CSNY34 && fi.Index < nextLabelIndex && fi.Value != "专业")
                     {
-                        mincur = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (mincur - i_CSNY34 - lbSQYY34.Length < getTxt.Length)
+                if (nextLabelIndex - i_CSNY34 - lbSQYY34.Length < getTxt.Length)
                 {
-                    cursubject = getTxt.Substring(i_CSNY34 + lbSQYY34.Length, mincur - i_CSNY34 - lbSQYY34.Length).Replace("：", "").Replace(":", "");
+                    cursubject = getTxt.Substring(i_CSNY34 + lbSQYY34.Length, nextLabelIndex - i_CSNY34 - lbSQYY34.Length).Replace("：", "").Replace(":", "");
                 }
             }
 
@@ -2142,76 +2142,76 @@ namespace TelleLia.Resume.RecAnaly
             //电话求出基本信息
             if (i_YDDH > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_YDDH && fi.Index < min && fi.Value != "电话")
+                    if (fi.Index > i_YDDH && fi.Index < nextLabelIndex && fi.Value != "电话")
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    dw = getTxt.Substring(i_YDDH + labYDDH.Length, min - i_YDDH - labYDDH.Length).Replace("：", "").Replace(":", "");
+                    dw = getTxt.Substring(i_YDDH + labYDDH.Length, nextLabelIndex - i_YDDH - labYDDH.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (i_YDDH == -1 && i_JTDH == -1 && i_GSDH == -1)
             {
                 if (i_GzjlJ > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_GzjlJ && fi.Index < min && fi.Value != labDzyxsx)
+                        if (fi.Index > i_GzjlJ && fi.Index < nextLabelIndex && fi.Value != labDzyxsx)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min == 1000000 || min - i_GzjlJ - labYXK.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - i_GzjlJ - labYXK.Length > getTxt.Length)
                     {
                         dw = getTxt.Substring(i_GzjlJ + labYXK.Length, Math.Min(11, getTxt.Length - i_GzjlJ - labYXK.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        dw = getTxt.Substring(i_GzjlJ + labYXK.Length, min - i_GzjlJ - labYXK.Length).Replace("：", "").Replace(":", "");
+                        dw = getTxt.Substring(i_GzjlJ + labYXK.Length, nextLabelIndex - i_GzjlJ - labYXK.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (i_DZYXW > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_DZYXW && fi.Index < min)
+                        if (fi.Index > i_DZYXW && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min == 1000000 || min - i_DZYXW - labDzyxsx.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - i_DZYXW - labDzyxsx.Length > getTxt.Length)
                     {
                         dw = getTxt.Substring(i_DZYXW + labDzyxsx.Length, Math.Min(11, getTxt.Length - i_DZYXW - labDzyxsx.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        dw = getTxt.Substring(i_DZYXW + labDzyxsx.Length, min - i_DZYXW - labDzyxsx.Length).Replace("：", "").Replace(":", "");
+                        dw = getTxt.Substring(i_DZYXW + labDzyxsx.Length, nextLabelIndex - i_DZYXW - labDzyxsx.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (i_CSNY17 > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY17 && fi.Index < min)
+                        if (fi.Index > i_CSNY17 && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min == 1000000 || min - i_CSNY17 - lbSQYY17.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - i_CSNY17 - lbSQYY17.Length > getTxt.Length)
                     {
                         dw = getTxt.Substring(i_CSNY17 + lbSQYY17.Length, Math.Min(11, getTxt.Length - i_CSNY17 - lbSQYY17.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        dw = getTxt.Substring(i_CSNY17 + lbSQYY17.Length, min - i_CSNY17 - lbSQYY17.Length).Replace("：", "").Replace(":", "");
+                        dw = getTxt.Substring(i_CSNY17 + lbSQYY17.Length, nextLabelIndex - i_CSNY17 - lbSQYY17.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
@@ -2225,81 +2225,81 @@ namespace TelleLia.Resume.RecAnaly
             string hj = "";
             if (i_CSNY32 > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_CSNY32 && fi.Index < min)
+                    if (fi.Index > i_CSNY32 && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min == 1000000 || min - i_CSNY32 - lbSQYY32.Length > getTxt.Length)
+                if (nextLabelIndex == 1000000 || nextLabelIndex - i_CSNY32 - lbSQYY32.Length > getTxt.Length)
                 {
                     hj = getTxt.Substring(i_CSNY32 + lbSQYY32.Length, Math.Min(4, getTxt.Length - i_CSNY32 - lbSQYY32.Length)).Replace("：", "").Replace(":", "");
                 }
                 else
                 {
-                    hj = getTxt.Substring(i_CSNY32 + lbSQYY32.Length, min - i_CSNY32 - lbSQYY32.Length).Replace("：", "").Replace(":", "");
+                    hj = getTxt.Substring(i_CSNY32 + lbSQYY32.Length, nextLabelIndex - i_CSNY32 - lbSQYY32.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (i_H_k > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_H_k && fi.Index < min)
+                    if (fi.Index > i_H_k && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    hj = getTxt.Substring(i_H_k + labHJSZD.Length, min - i_H_k - labHJSZD.Length).Replace("：", "").Replace(":", "");
+                    hj = getTxt.Substring(i_H_k + labHJSZD.Length, nextLabelIndex - i_H_k - labHJSZD.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (i_CSNY7 > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_CSNY7 && fi.Index < min)
+                    if (fi.Index > i_CSNY7 && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    hj = getTxt.Substring(i_CSNY7 + lbSQYY7.Length, min - i_CSNY7 - lbSQYY7.Length).Replace("：", "").Replace(":", "");
+                    hj = getTxt.Substring(i_CSNY7 + lbSQYY7.Length, nextLabelIndex - i_CSNY7 - lbSQYY7.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (i_CSNY22 > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_CSNY22 && fi.Index < min)
+                    if (fi.Index > i_CSNY22 && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    hj = getTxt.Substring(i_CSNY22 + lbSQYY22.Length, min - i_CSNY22 - lbSQYY22.Length).Replace("：", "").Replace(":", "");
+                    hj = getTxt.Substring(i_CSNY22 + lbSQYY22.Length, nextLabelIndex - i_CSNY22 - lbSQYY22.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (i_CSNY40 > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_CSNY40 && fi.Index < min)
+                    if (fi.Index > i_CSNY40 && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    hj = getTxt.Substring(i_CSNY40 + lbSQYY40.Length, min - i_CSNY40 - lbSQYY40.Length).Replace("：", "").Replace(":", "");
+                    hj = getTxt.Substring(i_CSNY40 + lbSQYY40.Length, nextLabelIndex - i_CSNY40 - lbSQYY40.Length).Replace("：", "").Replace(":", "");
                 }
             }
 
@@ -2309,32 +2309,32 @@ namespace TelleLia.Resume.RecAnaly
             {
                 if (i_CSNY5 > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY5 && fi.Index < min && fi.Value != labZy)
+                        if (fi.Index > i_CSNY5 && fi.Index < nextLabelIndex && fi.Value != labZy)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min - i_CSNY5 - lbSGYY5.Length < getTxt.Length)
+                    if (nextLabelIndex - i_CSNY5 - lbSGYY5.Length < getTxt.Length)
                     {
-                        xlgx = getTxt.Substring(i_CSNY5 + lbSGYY5.Length, min - i_CSNY5 - lbSGYY5.Length).Replace("：", "").Replace(":", "");
+                        xlgx = getTxt.Substring(i_CSNY5 + lbSGYY5.Length, nextLabelIndex - i_CSNY5 - lbSGYY5.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (i_XLG > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_XLG && fi.Index < min)
+                        if (fi.Index > i_XLG && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min - i_XLG - labXLK.Length < getTxt.Length)
+                    if (nextLabelIndex - i_XLG - labXLK.Length < getTxt.Length)
                     {
-                        xlgx = getTxt.Substring(i_XLG + labXLK.Length, min - i_XLG - labXLK.Length).Replace("：", "").Replace(":", "");
+                        xlgx = getTxt.Substring(i_XLG + labXLK.Length, nextLabelIndex - i_XLG - labXLK.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (xlgx == "" || xlgx == "未填写")
@@ -2373,140 +2373,140 @@ namespace TelleLia.Resume.RecAnaly
             string szhy = "";
             if (i_CSNY23 > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_CSNY23 && fi.Index < min)
+                    if (fi.Index > i_CSNY23 && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    qwz = getTxt.Substring(i_CSNY23 + lbSQYY23.Length, min - i_CSNY23 - lbSQYY23.Length).Replace("：", "").Replace(":", "");
+                    qwz = getTxt.Substring(i_CSNY23 + lbSQYY23.Length, nextLabelIndex - i_CSNY23 - lbSQYY23.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (i_CSNY24 > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_CSNY24 && fi.Index < min)
+                    if (fi.Index > i_CSNY24 && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    qwdq = getTxt.Substring(i_CSNY24 + lbSQYY24.Length, min - i_CSNY24 - lbSQYY24.Length).Replace("：", "").Replace(":", "");
+                    qwdq = getTxt.Substring(i_CSNY24 + lbSQYY24.Length, nextLabelIndex - i_CSNY24 - lbSQYY24.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (i_CSNY25 > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_CSNY25 && fi.Index < min)
+                    if (fi.Index > i_CSNY25 && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    yqgz = getTxt.Substring(i_CSNY25 + lbSQYY25.Length, min - i_CSNY25 - lbSQYY25.Length).Replace("：", "").Replace(":", "");
+                    yqgz = getTxt.Substring(i_CSNY25 + lbSQYY25.Length, nextLabelIndex - i_CSNY25 - lbSQYY25.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (i_CSNY26 > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_CSNY26 && fi.Index < min)
+                    if (fi.Index > i_CSNY26 && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min - i_CSNY26 - lbSQYY26.Length < getTxt.Length)
+                if (nextLabelIndex - i_CSNY26 - lbSQYY26.Length < getTxt.Length)
                 {
-                    szhy = getTxt.Substring(i_CSNY26 + lbSQYY26.Length, min - i_CSNY26 - lbSQYY26.Length).Replace("：", "").Replace(":", "");
+                    szhy = getTxt.Substring(i_CSNY26 + lbSQYY26.Length, nextLabelIndex - i_CSNY26 - lbSQYY26.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (i_CSNY23 < 0 && i_QWHY > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_QWHY && fi.Index < min)
+                    if (fi.Index > i_QWHY && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    qwz = getTxt.Substring(i_QWHY + labQwhy.Length, min - i_QWHY - labQwhy.Length).Replace("：", "").Replace(":", "");
+                    qwz = getTxt.Substring(i_QWHY + labQwhy.Length, nextLabelIndex - i_QWHY - labQwhy.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (i_CSNY24 < 0 && i_WGZDD > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_WGZDD && fi.Index < min)
+                    if (fi.Index > i_WGZDD && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    qwdq = getTxt.Substring(i_WGZDD + labQwgzdd.Length, min - i_WGZDD - labQwgzdd.Length).Replace("：", "").Replace(":", "");
+                    qwdq = getTxt.Substring(i_WGZDD + labQwgzdd.Length, nextLabelIndex - i_WGZDD - labQwgzdd.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (i_CSNY25 < 0)
             {
                 if (i_WXZ > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_WXZ && fi.Index < min)
+                        if (fi.Index > i_WXZ && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        yqgz = getTxt.Substring(i_WXZ + labQwxz.Length, min - i_WXZ - labQwxz.Length).Replace("：", "").Replace(":", "");
+                        yqgz = getTxt.Substring(i_WXZ + labQwxz.Length, nextLabelIndex - i_WXZ - labQwxz.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (i_CSNY27 > 0)
                 {
-                    int min = 1000000;
+                    int nextLabelIndex = 1000000;
                     foreach (FlagItem fi in jblst)
                     {
-                        if (fi.Index > i_CSNY27 && fi.Index < min)
+                        if (fi.Index > i_CSNY27 && fi.Index < nextLabelIndex)
                         {
-                            min = fi.Index;
+                            nextLabelIndex = fi.Index;
                         }
                     }
-                    if (min != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        yqgz = getTxt.Substring(i_CSNY27 + lbSQYY27.Length, min - i_CSNY27 - lbSQYY27.Length).Replace("：", "").Replace(":", "");
+                        yqgz = getTxt.Substring(i_CSNY27 + lbSQYY27.Length, nextLabelIndex - i_CSNY27 - lbSQYY27.Length).Replace("：", "").Replace(":", "");
                     }
                 }
             }
             if (i_CSNY26 < 0 && i_YX > 0)
             {
-                int min = 1000000;
+                int nextLabelIndex = 1000000;
                 foreach (FlagItem fi in jblst)
                 {
-                    if (fi.Index > i_YX && fi.Index < min)
+                    if (fi.Index > i_YX && fi.Index < nextLabelIndex)
                     {
-                        min = fi.Index;
+                        nextLabelIndex = fi.Index;
                     }
                 }
-                if (min != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    szhy = getTxt.Substring(i_YX + labQwgzdu.Length, min - i_YX - labQwgzdu.Length).Replace("：", "").Replace(":", "");
+                    szhy = getTxt.Substring(i_YX + labQwgzdu.Length, nextLabelIndex - i_YX - labQwgzdu.Length).Replace("：", "").Replace(":", "");
                 }
             }
 
@@ -2603,47 +2603,47 @@ namespace TelleLia.Resume.RecAnaly
 
                         if (hblta_JYJL_Index > 0)
                         {
-                            int min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem fi in jblst)
                             {
-                                if (fi.Index > hblta_JYJL_Index && fi.Index < min && fi.Value != labJlWeb)
+                                if (fi.Index > hblta_JYJL_Index && fi.Index < nextLabelIndex && fi.Value != labJlWeb)
                                 {
-                                    min = fi.Index;
+                                    nextLabelIndex = fi.Index;
                                 }
                             }
-                            if (min != 1000000 && min - hblta_JYJL_Index - JYJLBQ.Length < strhlta.Length)
+                            if (nextLabelIndex != 1000000 && nextLabelIndex - hblta_JYJL_Index - JYJLBQ.Length < strhlta.Length)
                             {
-                                strzxsc = strhlta.Substring(hblta_JYJL_Index + JYJLBQ.Length, min - hblta_JYJL_Index - JYJLBQ.Length).Replace("'", "''");
+                                strzxsc = strhlta.Substring(hblta_JYJL_Index + JYJLBQ.Length, nextLabelIndex - hblta_JYJL_Index - JYJLBQ.Length).Replace("'", "''");
                             }
                         }
                         if (hblta_GZJL_Index > 0)
                         {
-                            int min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem fi in jblst)
                             {
-                                if (fi.Index > hblta_GZJL_Index && fi.Index < min && fi.Value != labJlWeb)
+                                if (fi.Index > hblta_GZJL_Index && fi.Index < nextLabelIndex && fi.Value != labJlWeb)
                                 {
-                                    min = fi.Index;
+                                    nextLabelIndex = fi.Index;
                                 }
                             }
-                            if (min != 1000000 && min - hblta_GZJL_Index - GZJLBQ.Length < strhlta.Length)
+                            if (nextLabelIndex != 1000000 && nextLabelIndex - hblta_GZJL_Index - GZJLBQ.Length < strhlta.Length)
                             {
-                                strYyps = strhlta.Substring(hblta_GZJL_Index + GZJLBQ.Length, min - hblta_GZJL_Index - GZJLBQ.Length).Replace("'", "''");
+                                strYyps = strhlta.Substring(hblta_GZJL_Index + GZJLBQ.Length, nextLabelIndex - hblta_GZJL_Index - GZJLBQ.Length).Replace("'", "''");
                             }
                         }
                         if (hblta_YY_Index > 0)
                         {
-                            int min = 1000000;
+                            int nextLabelIndex = 1000000;
                             foreach (FlagItem fi in jblst)
                             {
-                                if (fi.Index > hblta_YY_Index && fi.Index < min && fi.Value != labJlWeb)
+                                if (fi.Index > hblta_YY_Index && fi.Index < nextLabelIndex && fi.Value != labJlWeb)
                                 {
-                                    min = fi.Index;
+                                    nextLabelIndex = fi.Index;
                                 }
                             }
-                            if (min != 1000000 && min - hblta_YY_Index - YYBQ.Length < strhlta.Length)
+                            if (nextLabelIndex != 1000000 && nextLabelIndex - hblta_YY_Index - YYBQ.Length < strhlta.Length)
                             {
-                                strZxss = strhlta.Substring(hblta_YY_Index + YYBQ.Length, min - hblta_YY_Index - YYBQ.Length).Replace("'", "''");
+                                strZxss = strhlta.Substring(hblta_YY_Index + YYBQ.Length, nextLabelIndex - hblta_YY_Index - YYBQ.Length).Replace("'", "''");
                             }
                         }
 

@@ -310,18 +310,18 @@ namespace TelleLia.Resume.RecAnaly
                 string nameStr = "";
                 if (perNameNum >= 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > perNameNum && myItem.Index < indexbase)
+                        if (myItem.Index > perNameNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (getTxt.Length > indexbase - perNameNum - perName.Length)
+                    if (getTxt.Length > nextLabelIndex - perNameNum - perName.Length)
                     {
-                        nameStr = getTxt.Substring(perNameNum + perName.Length, indexbase - perNameNum - perName.Length).Replace("：", "").Replace(":", "");
+                        nameStr = getTxt.Substring(perNameNum + perName.Length, nextLabelIndex - perNameNum - perName.Length).Replace("：", "").Replace(":", "");
                     }
                     if (nameStr.Length > 3)
                     {
@@ -336,34 +336,34 @@ namespace TelleLia.Resume.RecAnaly
                 string homeAddressStr = "";
                 if (perHomeNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > perHomeNum && myItem.Index < indexbase && myItem.Value != "地址")
+                        if (myItem.Index > perHomeNum && myItem.Index < nextLabelIndex && myItem.Value != "地址")
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (getTxt.Length > indexbase - perHomeNum - perHome.Length)
+                    if (getTxt.Length > nextLabelIndex - perHomeNum - perHome.Length)
                     {
-                        homeAddressStr = getTxt.Substring(perHomeNum + perHome.Length, indexbase - perHomeNum - perHome.Length).Replace("：", "").Replace(":", "");
+                        homeAddressStr = getTxt.Substring(perHomeNum + perHome.Length, nextLabelIndex - perHomeNum - perHome.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (addressNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > addressNum && myItem.Index < indexbase && myItem.Value != "地址")
+                        if (myItem.Index > addressNum && myItem.Index < nextLabelIndex && myItem.Value != "地址")
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (getTxt.Length > indexbase - addressNum - address.Length)
+                    if (getTxt.Length > nextLabelIndex - addressNum - address.Length)
                     {
-                        homeAddressStr = getTxt.Substring(addressNum + address.Length, indexbase - addressNum - address.Length).Replace("：", "").Replace(":", "");
+                        homeAddressStr = getTxt.Substring(addressNum + address.Length, nextLabelIndex - addressNum - address.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 #endregion
@@ -372,66 +372,66 @@ namespace TelleLia.Resume.RecAnaly
                 string birthStr = "";
                 if (birthdayNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > birthdayNum && myItem.Index < indexbase)
+                        if (myItem.Index > birthdayNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (getTxt.Length > indexbase - birthdayNum - birthday.Length)
+                    if (getTxt.Length > nextLabelIndex - birthdayNum - birthday.Length)
                     {
-                        birthStr = getTxt.Substring(birthdayNum + birthday.Length, indexbase - birthdayNum - birthday.Length).Replace("：", "").Replace(":", "");
+                        birthStr = getTxt.Substring(birthdayNum + birthday.Length, nextLabelIndex - birthdayNum - birthday.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (birthNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > birthNum && myItem.Index < indexbase)
+                        if (myItem.Index > birthNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (getTxt.Length > indexbase - birthNum - birth.Length)
+                    if (getTxt.Length > nextLabelIndex - birthNum - birth.Length)
                     {
-                        birthStr = getTxt.Substring(birthNum + birth.Length, indexbase - birthNum - birth.Length).Replace("：", "").Replace(":", "");
+                        birthStr = getTxt.Substring(birthNum + birth.Length, nextLabelIndex - birthNum - birth.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (birth2Num > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > birth2Num && myItem.Index < indexbase)
+                        if (myItem.Index > birth2Num && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (getTxt.Length > indexbase - birth2Num - birth2.Length)
+                    if (getTxt.Length > nextLabelIndex - birth2Num - birth2.Length)
                     {
-                        birthStr = getTxt.Substring(birth2Num + birth2.Length, indexbase - birth2Num - birth2.Length).Replace("：", "").Replace(":", "");
+                        birthStr = getTxt.Substring(birth2Num + birth2.Length, nextLabelIndex - birth2Num - birth2.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (ageNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > ageNum && myItem.Index < indexbase)
+                        if (myItem.Index > ageNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (getTxt.Length > indexbase - ageNum - age.Length)
+                    if (getTxt.Length > nextLabelIndex - ageNum - age.Length)
                     {
-                        birthStr = getTxt.Substring(ageNum + age.Length, indexbase - ageNum - age.Length).Replace("：", "").Replace(":", "");
+                        birthStr = getTxt.Substring(ageNum + age.Length, nextLabelIndex - ageNum - age.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else
@@ -470,18 +470,18 @@ namespace TelleLia.Resume.RecAnaly
                 getnianxian = this.GetnianxianJob(getTxt);
                 if (getnianxian.Trim() == "" && workTimeNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > workTimeNum && myItem.Index < indexbase)
+                        if (myItem.Index > workTimeNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        getnianxian = getTxt.Substring(workTimeNum + workTime.Length, indexbase - workTimeNum - workTime.Length).Replace("：", "").Replace(":", "");
+                        getnianxian = getTxt.Substring(workTimeNum + workTime.Length, nextLabelIndex - workTimeNum - workTime.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
@@ -522,18 +522,18 @@ namespace TelleLia.Resume.RecAnaly
 
                 if (getnianxian.Trim() == "" && workStrNum > 0 && selfEvaluationNum > workStrNum)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > workStrNum && myItem.Index < indexbase)
+                        if (myItem.Index > workStrNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        getnianxian = getTxt.Substring(workStrNum + workStr.Length, indexbase - workStrNum - workStr.Length).Replace("：", "").Replace(":", "");
+                        getnianxian = getTxt.Substring(workStrNum + workStr.Length, nextLabelIndex - workStrNum - workStr.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 #endregion
@@ -543,18 +543,18 @@ namespace TelleLia.Resume.RecAnaly
                 string eduBackStr = "";
                 if (watchNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > watchNum && myItem.Index < indexbase)
+                        if (myItem.Index > watchNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase - watchNum - watch.Length < getTxt.Length)
+                    if (nextLabelIndex - watchNum - watch.Length < getTxt.Length)
                     {
-                        getNianxinq = getTxt.Substring(watchNum + watch.Length, indexbase - watchNum - watch.Length).Replace("：", "").Replace(":", "");
+                        getNianxinq = getTxt.Substring(watchNum + watch.Length, nextLabelIndex - watchNum - watch.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 #endregion
@@ -563,50 +563,50 @@ namespace TelleLia.Resume.RecAnaly
                 eduBackStr = "";
                 if (eduBackNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > eduBackNum && myItem.Index < indexbase && myItem.Value != "专业")
+                        if (myItem.Index > eduBackNum && myItem.Index < nextLabelIndex && myItem.Value != "专业")
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase - eduBackNum - eduBack.Length < getTxt.Length)
+                    if (nextLabelIndex - eduBackNum - eduBack.Length < getTxt.Length)
                     {
-                        eduBackStr = getTxt.Substring(eduBackNum + eduBack.Length, indexbase - eduBackNum - eduBack.Length).Replace("：", "").Replace(":", "");
+                        eduBackStr = getTxt.Substring(eduBackNum + eduBack.Length, nextLabelIndex - eduBackNum - eduBack.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (eduExperNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > eduExperNum && myItem.Index < indexbase && myItem.Value != "专业")
+                        if (myItem.Index > eduExperNum && myItem.Index < nextLabelIndex && myItem.Value != "专业")
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase - eduExperNum - eduExper.Length < getTxt.Length)
+                    if (nextLabelIndex - eduExperNum - eduExper.Length < getTxt.Length)
                     {
-                        eduBackStr = getTxt.Substring(eduExperNum + eduExper.Length, indexbase - eduExperNum - eduExper.Length).Replace("：", "").Replace(":", "");
+                        eduBackStr = getTxt.Substring(eduExperNum + eduExper.Length, nextLabelIndex - eduExperNum - eduExper.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (educationNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > educationNum && myItem.Index < indexbase && myItem.Value != "专业")
+                        if (myItem.Index > educationNum && myItem.Index < nextLabelIndex && myItem.Value != "专业")
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase - educationNum - education.Length < getTxt.Length)
+                    if (nextLabelIndex - educationNum - education.Length < getTxt.Length)
                     {
-                        eduBackStr = getTxt.Substring(educationNum + education.Length, indexbase - educationNum - education.Length).Replace("：", "").Replace(":", "");
+                        eduBackStr = getTxt.Substring(educationNum + education.Length, nextLabelIndex - educationNum - education.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 #endregion
@@ -617,20 +617,20 @@ namespace TelleLia.Resume.RecAnaly
                 string getStrType = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 if (perMobileNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > perMobileNum && myItem.Index < indexbase && myItem.Value != "电话")
+                        if (myItem.Index > perMobileNum && myItem.Index < nextLabelIndex && myItem.Value != "电话")
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase - perMobileNum - perMobile.Length < getTxt.Length)
+                    if (nextLabelIndex - perMobileNum - perMobile.Length < getTxt.Length)
                     {
-                        wantWageStr = getTxt.Substring(perMobileNum + perMobile.Length, indexbase - perMobileNum - perMobile.Length).Replace("：", "").Replace(":", "");
+                        wantWageStr = getTxt.Substring(perMobileNum + perMobile.Length, nextLabelIndex - perMobileNum - perMobile.Length).Replace("：", "").Replace(":", "");
                     }
-                    else if (indexbase == 1000000)
+                    else if (nextLabelIndex == 1000000)
                     {
                         wantWageStr = getTxt.Substring(perMobileNum + perMobile.Length, getTxt.Length - perMobileNum - perMobile.Length).Replace("：", "").Replace(":", "");
                     }
@@ -639,67 +639,67 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     if (telNum > 0)
                     {
-                        int indexbase = 1000000;
+                        int nextLabelIndex = 1000000;
 
                         foreach (FlagItem myItem in list)
                         {
-                            if (myItem.Index > telNum && myItem.Index < indexbase && myItem.Value != homePhone)
+                            if (myItem.Index > telNum && myItem.Index < nextLabelIndex && myItem.Value != homePhone)
                             {
-                                indexbase = myItem.Index;
+                                nextLabelIndex = myItem.Index;
                             }
                         }
 
-                        if (indexbase == 1000000 || indexbase - telNum - tel.Length > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || nextLabelIndex - telNum - tel.Length > getTxt.Length)
                         {
                             wantWageStr = getTxt.Substring(telNum + tel.Length, Math.Min(11, getTxt.Length - telNum - tel.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            wantWageStr = getTxt.Substring(telNum + tel.Length, indexbase - telNum - tel.Length).Replace("：", "").Replace(":", "");
+                            wantWageStr = getTxt.Substring(telNum + tel.Length, nextLabelIndex - telNum - tel.Length).Replace("：", "").Replace(":", "");
                         }
                     }
 
                     else if (homePhoneNum > 0)
                     {
-                        int indexbase = 1000000;
+                        int nextLabelIndex = 1000000;
 
                         foreach (FlagItem myItem in list)
                         {
-                            if (myItem.Index > homePhoneNum && myItem.Index < indexbase)
+                            if (myItem.Index > homePhoneNum && myItem.Index < nextLabelIndex)
                             {
-                                indexbase = myItem.Index;
+                                nextLabelIndex = myItem.Index;
                             }
                         }
 
-                        if (indexbase == 1000000 || indexbase - homePhoneNum - homePhone.Length > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || nextLabelIndex - homePhoneNum - homePhone.Length > getTxt.Length)
                         {
                             wantWageStr = getTxt.Substring(homePhoneNum + homePhone.Length, Math.Min(11, getTxt.Length - homePhoneNum - homePhone.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            wantWageStr = getTxt.Substring(homePhoneNum + homePhone.Length, indexbase - homePhoneNum - homePhone.Length).Replace("：", "").Replace(":", "");
+                            wantWageStr = getTxt.Substring(homePhoneNum + homePhone.Length, nextLabelIndex - homePhoneNum - homePhone.Length).Replace("：", "").Replace(":", "");
                         }
                     }
 
                     else if (cellPhoneNum > 0)
                     {
-                        int indexbase = 1000000;
+                        int nextLabelIndex = 1000000;
 
                         foreach (FlagItem myItem in list)
                         {
-                            if (myItem.Index > cellPhoneNum && myItem.Index < indexbase)
+                            if (myItem.Index > cellPhoneNum && myItem.Index < nextLabelIndex)
                             {
-                                indexbase = myItem.Index;
+                                nextLabelIndex = myItem.Index;
                             }
                         }
 
-                        if (indexbase == 1000000 || indexbase - cellPhoneNum - cellPhone.Length > getTxt.Length)
+                        if (nextLabelIndex == 1000000 || nextLabelIndex - cellPhoneNum - cellPhone.Length > getTxt.Length)
                         {
                             wantWageStr = getTxt.Substring(cellPhoneNum + cellPhone.Length, Math.Min(11, getTxt.Length - cellPhoneNum - cellPhone.Length)).Replace("：", "").Replace(":", "");
                         }
                         else
                         {
-                            wantWageStr = getTxt.Substring(cellPhoneNum + cellPhone.Length, indexbase - cellPhoneNum - cellPhone.Length).Replace("：", "").Replace(":", "");
+                            wantWageStr = getTxt.Substring(cellPhoneNum + cellPhone.Length, nextLabelIndex - cellPhoneNum - cellPhone.Length).Replace("：", "").Replace(":", "");
                         }
                     }
 
@@ -713,87 +713,87 @@ namespace TelleLia.Resume.RecAnaly
                 string wntWorkArea2Str = "";
                 if (residenceNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > residenceNum && myItem.Index < indexbase)
+                        if (myItem.Index > residenceNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase == 1000000 || indexbase - residenceNum - residence.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - residenceNum - residence.Length > getTxt.Length)
                     {
                         wntWorkArea2Str = getTxt.Substring(residenceNum + residence.Length, Math.Min(4, getTxt.Length - residenceNum - residence.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        wntWorkArea2Str = getTxt.Substring(residenceNum + residence.Length, indexbase - residenceNum - residence.Length).Replace("：", "").Replace(":", "");
+                        wntWorkArea2Str = getTxt.Substring(residenceNum + residence.Length, nextLabelIndex - residenceNum - residence.Length).Replace("：", "").Replace(":", "");
                     }
 
                 }
                 else if (perRegisterNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > perRegisterNum && myItem.Index < indexbase)
+                        if (myItem.Index > perRegisterNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        wntWorkArea2Str = getTxt.Substring(perRegisterNum + perRegister.Length, indexbase - perRegisterNum - perRegister.Length).Replace("：", "").Replace(":", "");
+                        wntWorkArea2Str = getTxt.Substring(perRegisterNum + perRegister.Length, nextLabelIndex - perRegisterNum - perRegister.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (origPlaceNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > origPlaceNum && myItem.Index < indexbase)
+                        if (myItem.Index > origPlaceNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        wntWorkArea2Str = getTxt.Substring(origPlaceNum + origPlace.Length, indexbase - origPlaceNum - origPlace.Length).Replace("：", "").Replace(":", "");
+                        wntWorkArea2Str = getTxt.Substring(origPlaceNum + origPlace.Length, nextLabelIndex - origPlaceNum - origPlace.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (originNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > originNum && myItem.Index < indexbase)
+                        if (myItem.Index > originNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        wntWorkArea2Str = getTxt.Substring(originNum + origin.Length, indexbase - originNum - origin.Length).Replace("：", "").Replace(":", "");
+                        wntWorkArea2Str = getTxt.Substring(originNum + origin.Length, nextLabelIndex - originNum - origin.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (flagresidenceNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > flagresidenceNum && myItem.Index < indexbase)
+                        if (myItem.Index > flagresidenceNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        wntWorkArea2Str = getTxt.Substring(flagresidenceNum + flagresidence.Length, indexbase - flagresidenceNum - flagresidence.Length).Replace("：", "").Replace(":", "");
+                        wntWorkArea2Str = getTxt.Substring(flagresidenceNum + flagresidence.Length, nextLabelIndex - flagresidenceNum - flagresidence.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 //学历
@@ -805,34 +805,34 @@ namespace TelleLia.Resume.RecAnaly
                     case "未填写":
                         if (eduStrNum > 0)
                         {
-                            int indexbase = 1000000;
+                            int nextLabelIndex = 1000000;
 
                             foreach (FlagItem myItem in list)
                             {
-                                if (myItem.Index > eduStrNum && myItem.Index < indexbase && myItem.Value != job)
+                                if (myItem.Index > eduStrNum && myItem.Index < nextLabelIndex && myItem.Value != job)
                                 {
-                                    indexbase = myItem.Index;
+                                    nextLabelIndex = myItem.Index;
                                 }
                             }
-                            if (indexbase != 1000000)
+                            if (nextLabelIndex != 1000000)
                             {
-                                gethighschool = getTxt.Substring(eduStrNum + eduStr.Length, indexbase - eduStrNum - eduStr.Length).Replace("：", "").Replace(":", "");
+                                gethighschool = getTxt.Substring(eduStrNum + eduStr.Length, nextLabelIndex - eduStrNum - eduStr.Length).Replace("：", "").Replace(":", "");
                             }
                         }
                         else if (schoolCodeNum > 0)
                         {
-                            int indexbase = 1000000;
+                            int nextLabelIndex = 1000000;
 
                             foreach (FlagItem myItem in list)
                             {
-                                if (myItem.Index > schoolCodeNum && myItem.Index < indexbase)
+                                if (myItem.Index > schoolCodeNum && myItem.Index < nextLabelIndex)
                                 {
-                                    indexbase = myItem.Index;
+                                    nextLabelIndex = myItem.Index;
                                 }
                             }
-                            if (indexbase - schoolCodeNum - schoolCode.Length < getTxt.Length)
+                            if (nextLabelIndex - schoolCodeNum - schoolCode.Length < getTxt.Length)
                             {
-                                gethighschool = getTxt.Substring(schoolCodeNum + schoolCode.Length, indexbase - schoolCodeNum - schoolCode.Length).Replace("：", "").Replace(":", "");
+                                gethighschool = getTxt.Substring(schoolCodeNum + schoolCode.Length, nextLabelIndex - schoolCodeNum - schoolCode.Length).Replace("：", "").Replace(":", "");
                             }
                         }
                         break;
@@ -870,149 +870,149 @@ namespace TelleLia.Resume.RecAnaly
                 string expectStrTypeStr = "";
                 if (expectTypeNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > expectTypeNum && myItem.Index < indexbase)
+                        if (myItem.Index > expectTypeNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        expectTypeStr = getTxt.Substring(expectTypeNum + expectType.Length, indexbase - expectTypeNum - expectType.Length).Replace("：", "").Replace(":", "");
+                        expectTypeStr = getTxt.Substring(expectTypeNum + expectType.Length, nextLabelIndex - expectTypeNum - expectType.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (expectWorkAreaNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > expectWorkAreaNum && myItem.Index < indexbase)
+                        if (myItem.Index > expectWorkAreaNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        expectWorkAreaStr = getTxt.Substring(expectWorkAreaNum + expectWorkArea.Length, indexbase - expectWorkAreaNum - expectWorkArea.Length).Replace("：", "").Replace(":", "");
+                        expectWorkAreaStr = getTxt.Substring(expectWorkAreaNum + expectWorkArea.Length, nextLabelIndex - expectWorkAreaNum - expectWorkArea.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (expectWageNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > expectWageNum && myItem.Index < indexbase)
+                        if (myItem.Index > expectWageNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        expectWageStr = getTxt.Substring(expectWageNum + expectWage.Length, indexbase - expectWageNum - expectWage.Length).Replace("：", "").Replace(":", "");
+                        expectWageStr = getTxt.Substring(expectWageNum + expectWage.Length, nextLabelIndex - expectWageNum - expectWage.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (expectStrTypeNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > expectStrTypeNum && myItem.Index < indexbase)
+                        if (myItem.Index > expectStrTypeNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase - expectStrTypeNum - expectStrType.Length < getTxt.Length)
+                    if (nextLabelIndex - expectStrTypeNum - expectStrType.Length < getTxt.Length)
                     {
-                        expectStrTypeStr = getTxt.Substring(expectStrTypeNum + expectStrType.Length, indexbase - expectStrTypeNum - expectStrType.Length).Replace("：", "").Replace(":", "");
+                        expectStrTypeStr = getTxt.Substring(expectStrTypeNum + expectStrType.Length, nextLabelIndex - expectStrTypeNum - expectStrType.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (expectTypeNum < 0 && wantTypeWorkNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > wantTypeWorkNum && myItem.Index < indexbase)
+                        if (myItem.Index > wantTypeWorkNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        expectTypeStr = getTxt.Substring(wantTypeWorkNum + wantTypeWork.Length, indexbase - wantTypeWorkNum - wantTypeWork.Length).Replace("：", "").Replace(":", "");
+                        expectTypeStr = getTxt.Substring(wantTypeWorkNum + wantTypeWork.Length, nextLabelIndex - wantTypeWorkNum - wantTypeWork.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (expectWorkAreaNum < 0 && wantAreaNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > wantAreaNum && myItem.Index < indexbase)
+                        if (myItem.Index > wantAreaNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        expectWorkAreaStr = getTxt.Substring(wantAreaNum + wantArea.Length, indexbase - wantAreaNum - wantArea.Length).Replace("：", "").Replace(":", "");
+                        expectWorkAreaStr = getTxt.Substring(wantAreaNum + wantArea.Length, nextLabelIndex - wantAreaNum - wantArea.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (expectWageNum < 0)
                 {
                     if (wantWageNum > 0)
                     {
-                        int indexbase = 1000000;
+                        int nextLabelIndex = 1000000;
 
                         foreach (FlagItem myItem in list)
                         {
-                            if (myItem.Index > wantWageNum && myItem.Index < indexbase)
+                            if (myItem.Index > wantWageNum && myItem.Index < nextLabelIndex)
                             {
-                                indexbase = myItem.Index;
+                                nextLabelIndex = myItem.Index;
                             }
                         }
-                        if (indexbase - wantWageNum - wantWage.Length < getTxt.Length)
+                        if (nextLabelIndex - wantWageNum - wantWage.Length < getTxt.Length)
                         {
-                            expectWageStr = getTxt.Substring(wantWageNum + wantWage.Length, indexbase - wantWageNum - wantWage.Length).Replace("：", "").Replace(":", "");
+                            expectWageStr = getTxt.Substring(wantWageNum + wantWage.Length, nextLabelIndex - wantWageNum - wantWage.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (expectWageMonthNum > 0)
                     {
-                        int indexbase = 1000000;
+                        int nextLabelIndex = 1000000;
 
                         foreach (FlagItem myItem in list)
                         {
-                            if (myItem.Index > expectWageMonthNum && myItem.Index < indexbase)
+                            if (myItem.Index > expectWageMonthNum && myItem.Index < nextLabelIndex)
                             {
-                                indexbase = myItem.Index;
+                                nextLabelIndex = myItem.Index;
                             }
                         }
-                        if (indexbase - expectWageMonthNum - expectWageMonth.Length < getTxt.Length)
+                        if (nextLabelIndex - expectWageMonthNum - expectWageMonth.Length < getTxt.Length)
                         {
-                            expectWageStr = getTxt.Substring(expectWageMonthNum + expectWageMonth.Length, indexbase - expectWageMonthNum - expectWageMonth.Length).Replace("：", "").Replace(":", "");
+                            expectWageStr = getTxt.Substring(expectWageMonthNum + expectWageMonth.Length, nextLabelIndex - expectWageMonthNum - expectWageMonth.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                 }
                 if (expectStrTypeNum < 0 && wantJobNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > wantJobNum && myItem.Index < indexbase)
+                        if (myItem.Index > wantJobNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        expectStrTypeStr = getTxt.Substring(wantJobNum + wantJob.Length, indexbase - wantJobNum - wantJob.Length).Replace("：", "").Replace(":", "");
+                        expectStrTypeStr = getTxt.Substring(wantJobNum + wantJob.Length, nextLabelIndex - wantJobNum - wantJob.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 #endregion
@@ -1107,20 +1107,20 @@ namespace TelleLia.Resume.RecAnaly
                             string language1 = "";
                             if (jobMarkNum2 > 0)
                             {
-                                int indexbase = 1000000;
+                                int nextLabelIndex = 1000000;
 
                                 foreach (FlagItem myItem in list)
                                 {
-                                    if (myItem.Index > jobMarkNum2 && myItem.Index < indexbase && myItem.Value != perHome)
+                                    if (myItem.Index > jobMarkNum2 && myItem.Index < nextLabelIndex && myItem.Value != perHome)
                                     {
-                                        indexbase = myItem.Index;
+                                        nextLabelIndex = myItem.Index;
                                     }
                                 }
-                                if (indexbase != 1000000 && indexbase - jobMarkNum2 - jobMark.Length < textBack.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - jobMarkNum2 - jobMark.Length < textBack.Length)
                                 {
-                                    workExp1 = textBack.Substring(jobMarkNum2 + jobMark.Length, indexbase - jobMarkNum2 - jobMark.Length).Replace("'", "''");
+                                    workExp1 = textBack.Substring(jobMarkNum2 + jobMark.Length, nextLabelIndex - jobMarkNum2 - jobMark.Length).Replace("'", "''");
                                 }
-                                else if (indexbase == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     workExp1 = textBack.Substring(jobMarkNum2 + jobMark.Length, textBack.Length - jobMarkNum2 - jobMark.Length).Replace("'", "''");
                                     if (workExp1.Length > 800)
@@ -1131,20 +1131,20 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else if (workStrExpNum > 0)
                             {
-                                int indexbase = 1000000;
+                                int nextLabelIndex = 1000000;
 
                                 foreach (FlagItem myItem in list)
                                 {
-                                    if (myItem.Index > workStrExpNum && myItem.Index < indexbase && myItem.Value != perHome)
+                                    if (myItem.Index > workStrExpNum && myItem.Index < nextLabelIndex && myItem.Value != perHome)
                                     {
-                                        indexbase = myItem.Index;
+                                        nextLabelIndex = myItem.Index;
                                     }
                                 }
-                                if (indexbase != 1000000 && indexbase - workStrExpNum - workStrExp.Length < textBack.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - workStrExpNum - workStrExp.Length < textBack.Length)
                                 {
-                                    workExp1 = textBack.Substring(workStrExpNum + workStrExp.Length, indexbase - workStrExpNum - workStrExp.Length).Replace("'", "''");
+                                    workExp1 = textBack.Substring(workStrExpNum + workStrExp.Length, nextLabelIndex - workStrExpNum - workStrExp.Length).Replace("'", "''");
                                 }
-                                else if (indexbase == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     workExp1 = textBack.Substring(workStrExpNum + workStrExp.Length, textBack.Length - workStrExpNum - workStrExp.Length).Replace("'", "''");
                                     if (workExp1.Length > 800)
@@ -1161,20 +1161,20 @@ namespace TelleLia.Resume.RecAnaly
                             list.Add(new FlagItem(additionalInfoNum, additionalInfo));
                             if (languageNum2 > 0)
                             {
-                                int indexbase = 1000000;
+                                int nextLabelIndex = 1000000;
 
                                 foreach (FlagItem myItem in list)
                                 {
-                                    if (myItem.Index > languageNum2 && myItem.Index < indexbase && myItem.Value != perHome)
+                                    if (myItem.Index > languageNum2 && myItem.Index < nextLabelIndex && myItem.Value != perHome)
                                     {
-                                        indexbase = myItem.Index;
+                                        nextLabelIndex = myItem.Index;
                                     }
                                 }
-                                if (indexbase != 1000000 && indexbase - languageNum2 - language.Length < textBack.Length)
+                                if (nextLabelIndex != 1000000 && nextLabelIndex - languageNum2 - language.Length < textBack.Length)
                                 {
-                                    language1 = textBack.Substring(languageNum2 + language.Length, indexbase - languageNum2 - language.Length).Replace("'", "''");
+                                    language1 = textBack.Substring(languageNum2 + language.Length, nextLabelIndex - languageNum2 - language.Length).Replace("'", "''");
                                 }
-                                else if (indexbase == 1000000)
+                                else if (nextLabelIndex == 1000000)
                                 {
                                     language1 = textBack.Substring(languageNum2 + language.Length, textBack.Length - languageNum2 - language.Length).Replace("'", "''");
                                     if (language1.Length > 100)
@@ -1506,18 +1506,18 @@ namespace TelleLia.Resume.RecAnaly
             string nameStr = "";
             if (perNameNum >= 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > perNameNum && myItem.Index < indexbase)
+                    if (myItem.Index > perNameNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (getTxt.Length > indexbase - perNameNum - perName.Length)
+                if (getTxt.Length > nextLabelIndex - perNameNum - perName.Length)
                 {
-                    nameStr = getTxt.Substring(perNameNum + perName.Length, indexbase - perNameNum - perName.Length).Replace("：", "").Replace(":", "");
+                    nameStr = getTxt.Substring(perNameNum + perName.Length, nextLabelIndex - perNameNum - perName.Length).Replace("：", "").Replace(":", "");
                 }
                 if (nameStr.Length > 3)
                 {
@@ -1532,34 +1532,34 @@ namespace TelleLia.Resume.RecAnaly
             string homeAddressStr = "";
             if (perHomeNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > perHomeNum && myItem.Index < indexbase && myItem.Value != "地址")
+                    if (myItem.Index > perHomeNum && myItem.Index < nextLabelIndex && myItem.Value != "地址")
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    homeAddressStr = getTxt.Substring(perHomeNum + perHome.Length, indexbase - perHomeNum - perHome.Length).Replace("：", "").Replace(":", "");
+                    homeAddressStr = getTxt.Substring(perHomeNum + perHome.Length, nextLabelIndex - perHomeNum - perHome.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (addressNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > addressNum && myItem.Index < indexbase && myItem.Value != "地址")
+                    if (myItem.Index > addressNum && myItem.Index < nextLabelIndex && myItem.Value != "地址")
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    homeAddressStr = getTxt.Substring(addressNum + address.Length, indexbase - addressNum - address.Length).Replace("：", "").Replace(":", "");
+                    homeAddressStr = getTxt.Substring(addressNum + address.Length, nextLabelIndex - addressNum - address.Length).Replace("：", "").Replace(":", "");
                 }
             }
             #endregion
@@ -1568,66 +1568,66 @@ namespace TelleLia.Resume.RecAnaly
             string birthStr = "";
             if (birthdayNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > birthdayNum && myItem.Index < indexbase)
+                    if (myItem.Index > birthdayNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    birthStr = getTxt.Substring(birthdayNum + birthday.Length, indexbase - birthdayNum - birthday.Length).Replace("：", "").Replace(":", "");
+                    birthStr = getTxt.Substring(birthdayNum + birthday.Length, nextLabelIndex - birthdayNum - birthday.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (birthNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > birthNum && myItem.Index < indexbase)
+                    if (myItem.Index > birthNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    birthStr = getTxt.Substring(birthNum + birth.Length, indexbase - birthNum - birth.Length).Replace("：", "").Replace(":", "");
+                    birthStr = getTxt.Substring(birthNum + birth.Length, nextLabelIndex - birthNum - birth.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (birth2Num > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > birth2Num && myItem.Index < indexbase)
+                    if (myItem.Index > birth2Num && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    birthStr = getTxt.Substring(birth2Num + birth2.Length, indexbase - birth2Num - birth2.Length).Replace("：", "").Replace(":", "");
+                    birthStr = getTxt.Substring(birth2Num + birth2.Length, nextLabelIndex - birth2Num - birth2.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (ageNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > ageNum && myItem.Index < indexbase)
+                    if (myItem.Index > ageNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    birthStr = getTxt.Substring(ageNum + age.Length, indexbase - ageNum - age.Length).Replace("：", "").Replace(":", "");
+                    birthStr = getTxt.Substring(ageNum + age.Length, nextLabelIndex - ageNum - age.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else
@@ -1666,18 +1666,18 @@ namespace TelleLia.Resume.RecAnaly
             getnianxian = this.GetnianxianJob(getTxt);
             if (getnianxian.Trim() == "" && workTimeNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > workTimeNum && myItem.Index < indexbase)
+                    if (myItem.Index > workTimeNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    getnianxian = getTxt.Substring(workTimeNum + workTime.Length, indexbase - workTimeNum - workTime.Length).Replace("：", "").Replace(":", "");
+                    getnianxian = getTxt.Substring(workTimeNum + workTime.Length, nextLabelIndex - workTimeNum - workTime.Length).Replace("：", "").Replace(":", "");
                 }
             }
 
@@ -1718,18 +1718,18 @@ namespace TelleLia.Resume.RecAnaly
 
             if (getnianxian.Trim() == "" && workStrNum > 0 && selfEvaluationNum > workStrNum)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > workStrNum && myItem.Index < indexbase)
+                    if (myItem.Index > workStrNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    getnianxian = getTxt.Substring(workStrNum + workStr.Length, indexbase - workStrNum - workStr.Length).Replace("：", "").Replace(":", "");
+                    getnianxian = getTxt.Substring(workStrNum + workStr.Length, nextLabelIndex - workStrNum - workStr.Length).Replace("：", "").Replace(":", "");
                 }
             }
             #endregion
@@ -1739,18 +1739,18 @@ namespace TelleLia.Resume.RecAnaly
             string eduBackStr = "";
             if (watchNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > watchNum && myItem.Index < indexbase)
+                    if (myItem.Index > watchNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase - watchNum - watch.Length < getTxt.Length)
+                if (nextLabelIndex - watchNum - watch.Length < getTxt.Length)
                 {
-                    getNianxinq = getTxt.Substring(watchNum + watch.Length, indexbase - watchNum - watch.Length).Replace("：", "").Replace(":", "");
+                    getNianxinq = getTxt.Substring(watchNum + watch.Length, nextLabelIndex - watchNum - watch.Length).Replace("：", "").Replace(":", "");
                 }
             }
             #endregion
@@ -1759,50 +1759,50 @@ namespace TelleLia.Resume.RecAnaly
             eduBackStr = "";
             if (eduBackNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > eduBackNum && myItem.Index < indexbase && myItem.Value != "专业")
+                    if (myItem.Index > eduBackNum && myItem.Index < nextLabelIndex && myItem.Value != "专业")
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase - eduBackNum - eduBack.Length < getTxt.Length)
+                if (nextLabelIndex - eduBackNum - eduBack.Length < getTxt.Length)
                 {
-                    eduBackStr = getTxt.Substring(eduBackNum + eduBack.Length, indexbase - eduBackNum - eduBack.Length).Replace("：", "").Replace(":", "");
+                    eduBackStr = getTxt.Substring(eduBackNum + eduBack.Length, nextLabelIndex - eduBackNum - eduBack.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (eduExperNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > eduExperNum && myItem.Index < indexbase && myItem.Value != "专业")
+                    if (myItem.Index > eduExperNum && myItem.Index < nextLabelIndex && myItem.Value != "专业")
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase - eduExperNum - eduExper.Length < getTxt.Length)
+                if (nextLabelIndex - eduExperNum - eduExper.Length < getTxt.Length)
                 {
-                    eduBackStr = getTxt.Substring(eduExperNum + eduExper.Length, indexbase - eduExperNum - eduExper.Length).Replace("：", "").Replace(":", "");
+                    eduBackStr = getTxt.Substring(eduExperNum + eduExper.Length, nextLabelIndex - eduExperNum - eduExper.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (educationNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > educationNum && myItem.Index < indexbase && myItem.Value != "专业")
+                    if (myItem.Index > educationNum && myItem.Index < nextLabelIndex && myItem.Value != "专业")
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase - educationNum - education.Length < getTxt.Length)
+                if (nextLabelIndex - educationNum - education.Length < getTxt.Length)
                 {
-                    eduBackStr = getTxt.Substring(educationNum + education.Length, indexbase - educationNum - education.Length).Replace("：", "").Replace(":", "");
+                    eduBackStr = getTxt.Substring(educationNum + education.Length, nextLabelIndex - educationNum - education.Length).Replace("：", "").Replace(":", "");
                 }
             }
             #endregion
@@ -1813,85 +1813,85 @@ namespace TelleLia.Resume.RecAnaly
             string getStrType = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             if (perMobileNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > perMobileNum && myItem.Index < indexbase && myItem.Value != "电话")
+                    if (myItem.Index > perMobileNum && myItem.Index < nextLabelIndex && myItem.Value != "电话")
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    wantWageStr = getTxt.Substring(perMobileNum + perMobile.Length, indexbase - perMobileNum - perMobile.Length).Replace("：", "").Replace(":", "");
+                    wantWageStr = getTxt.Substring(perMobileNum + perMobile.Length, nextLabelIndex - perMobileNum - perMobile.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (perMobileNum == -1 && perPhoneNum == -1 && compPhoneNum == -1)
             {
                 if (telNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > telNum && myItem.Index < indexbase && myItem.Value != homePhone)
+                        if (myItem.Index > telNum && myItem.Index < nextLabelIndex && myItem.Value != homePhone)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
 
-                    if (indexbase == 1000000 || indexbase - telNum - tel.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - telNum - tel.Length > getTxt.Length)
                     {
                         wantWageStr = getTxt.Substring(telNum + tel.Length, Math.Min(11, getTxt.Length - telNum - tel.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        wantWageStr = getTxt.Substring(telNum + tel.Length, indexbase - telNum - tel.Length).Replace("：", "").Replace(":", "");
+                        wantWageStr = getTxt.Substring(telNum + tel.Length, nextLabelIndex - telNum - tel.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
                 else if (homePhoneNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > homePhoneNum && myItem.Index < indexbase)
+                        if (myItem.Index > homePhoneNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
 
-                    if (indexbase == 1000000 || indexbase - homePhoneNum - homePhone.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - homePhoneNum - homePhone.Length > getTxt.Length)
                     {
                         wantWageStr = getTxt.Substring(homePhoneNum + homePhone.Length, Math.Min(11, getTxt.Length - homePhoneNum - homePhone.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        wantWageStr = getTxt.Substring(homePhoneNum + homePhone.Length, indexbase - homePhoneNum - homePhone.Length).Replace("：", "").Replace(":", "");
+                        wantWageStr = getTxt.Substring(homePhoneNum + homePhone.Length, nextLabelIndex - homePhoneNum - homePhone.Length).Replace("：", "").Replace(":", "");
                     }
                 }
 
                 else if (cellPhoneNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > cellPhoneNum && myItem.Index < indexbase)
+                        if (myItem.Index > cellPhoneNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
 
-                    if (indexbase == 1000000 || indexbase - cellPhoneNum - cellPhone.Length > getTxt.Length)
+                    if (nextLabelIndex == 1000000 || nextLabelIndex - cellPhoneNum - cellPhone.Length > getTxt.Length)
                     {
                         wantWageStr = getTxt.Substring(cellPhoneNum + cellPhone.Length, Math.Min(11, getTxt.Length - cellPhoneNum - cellPhone.Length)).Replace("：", "").Replace(":", "");
                     }
                     else
                     {
-                        wantWageStr = getTxt.Substring(cellPhoneNum + cellPhone.Length, indexbase - cellPhoneNum - cellPhone.Length).Replace("：", "").Replace(":", "");
+                        wantWageStr = getTxt.Substring(cellPhoneNum + cellPhone.Length, nextLabelIndex - cellPhoneNum - cellPhone.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 if (wantWageStr.Trim() == "")
@@ -1904,87 +1904,87 @@ namespace TelleLia.Resume.RecAnaly
             string wntWorkArea2Str = "";
             if (residenceNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > residenceNum && myItem.Index < indexbase)
+                    if (myItem.Index > residenceNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase == 1000000 || indexbase - residenceNum - residence.Length > getTxt.Length)
+                if (nextLabelIndex == 1000000 || nextLabelIndex - residenceNum - residence.Length > getTxt.Length)
                 {
                     wntWorkArea2Str = getTxt.Substring(residenceNum + residence.Length, Math.Min(4, getTxt.Length - residenceNum - residence.Length)).Replace("：", "").Replace(":", "");
                 }
                 else
                 {
-                    wntWorkArea2Str = getTxt.Substring(residenceNum + residence.Length, indexbase - residenceNum - residence.Length).Replace("：", "").Replace(":", "");
+                    wntWorkArea2Str = getTxt.Substring(residenceNum + residence.Length, nextLabelIndex - residenceNum - residence.Length).Replace("：", "").Replace(":", "");
                 }
 
             }
             else if (perRegisterNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > perRegisterNum && myItem.Index < indexbase)
+                    if (myItem.Index > perRegisterNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    wntWorkArea2Str = getTxt.Substring(perRegisterNum + perRegister.Length, indexbase - perRegisterNum - perRegister.Length).Replace("：", "").Replace(":", "");
+                    wntWorkArea2Str = getTxt.Substring(perRegisterNum + perRegister.Length, nextLabelIndex - perRegisterNum - perRegister.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (origPlaceNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > origPlaceNum && myItem.Index < indexbase)
+                    if (myItem.Index > origPlaceNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    wntWorkArea2Str = getTxt.Substring(origPlaceNum + origPlace.Length, indexbase - origPlaceNum - origPlace.Length).Replace("：", "").Replace(":", "");
+                    wntWorkArea2Str = getTxt.Substring(origPlaceNum + origPlace.Length, nextLabelIndex - origPlaceNum - origPlace.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (originNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > originNum && myItem.Index < indexbase)
+                    if (myItem.Index > originNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    wntWorkArea2Str = getTxt.Substring(originNum + origin.Length, indexbase - originNum - origin.Length).Replace("：", "").Replace(":", "");
+                    wntWorkArea2Str = getTxt.Substring(originNum + origin.Length, nextLabelIndex - originNum - origin.Length).Replace("：", "").Replace(":", "");
                 }
             }
             else if (flagresidenceNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > flagresidenceNum && myItem.Index < indexbase)
+                    if (myItem.Index > flagresidenceNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    wntWorkArea2Str = getTxt.Substring(flagresidenceNum + flagresidence.Length, indexbase - flagresidenceNum - flagresidence.Length).Replace("：", "").Replace(":", "");
+                    wntWorkArea2Str = getTxt.Substring(flagresidenceNum + flagresidence.Length, nextLabelIndex - flagresidenceNum - flagresidence.Length).Replace("：", "").Replace(":", "");
                 }
             }
             //学历
@@ -1996,34 +1996,34 @@ namespace TelleLia.Resume.RecAnaly
                 case "未填写":
                     if (eduStrNum > 0)
                     {
-                        int indexbase = 1000000;
+                        int nextLabelIndex = 1000000;
 
                         foreach (FlagItem myItem in list)
                         {
-                            if (myItem.Index > eduStrNum && myItem.Index < indexbase && myItem.Value != job)
+                            if (myItem.Index > eduStrNum && myItem.Index < nextLabelIndex && myItem.Value != job)
                             {
-                                indexbase = myItem.Index;
+                                nextLabelIndex = myItem.Index;
                             }
                         }
-                        if (indexbase - eduStrNum - eduStr.Length < getTxt.Length)
+                        if (nextLabelIndex - eduStrNum - eduStr.Length < getTxt.Length)
                         {
-                            gethighschool = getTxt.Substring(eduStrNum + eduStr.Length, indexbase - eduStrNum - eduStr.Length).Replace("：", "").Replace(":", "");
+                            gethighschool = getTxt.Substring(eduStrNum + eduStr.Length, nextLabelIndex - eduStrNum - eduStr.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     else if (schoolCodeNum > 0)
                     {
-                        int indexbase = 1000000;
+                        int nextLabelIndex = 1000000;
 
                         foreach (FlagItem myItem in list)
                         {
-                            if (myItem.Index > schoolCodeNum && myItem.Index < indexbase)
+                            if (myItem.Index > schoolCodeNum && myItem.Index < nextLabelIndex)
                             {
-                                indexbase = myItem.Index;
+                                nextLabelIndex = myItem.Index;
                             }
                         }
-                        if (indexbase - schoolCodeNum - schoolCode.Length < getTxt.Length)
+                        if (nextLabelIndex - schoolCodeNum - schoolCode.Length < getTxt.Length)
                         {
-                            gethighschool = getTxt.Substring(schoolCodeNum + schoolCode.Length, indexbase - schoolCodeNum - schoolCode.Length).Replace("：", "").Replace(":", "");
+                            gethighschool = getTxt.Substring(schoolCodeNum + schoolCode.Length, nextLabelIndex - schoolCodeNum - schoolCode.Length).Replace("：", "").Replace(":", "");
                         }
                     }
                     break;
@@ -2062,149 +2062,149 @@ namespace TelleLia.Resume.RecAnaly
             string expectStrTypeStr = "";
             if (expectTypeNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > expectTypeNum && myItem.Index < indexbase)
+                    if (myItem.Index > expectTypeNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    expectTypeStr = getTxt.Substring(expectTypeNum + expectType.Length, indexbase - expectTypeNum - expectType.Length).Replace("：", "").Replace(":", "");
+                    expectTypeStr = getTxt.Substring(expectTypeNum + expectType.Length, nextLabelIndex - expectTypeNum - expectType.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (expectWorkAreaNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > expectWorkAreaNum && myItem.Index < indexbase)
+                    if (myItem.Index > expectWorkAreaNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    expectWorkAreaStr = getTxt.Substring(expectWorkAreaNum + expectWorkArea.Length, indexbase - expectWorkAreaNum - expectWorkArea.Length).Replace("：", "").Replace(":", "");
+                    expectWorkAreaStr = getTxt.Substring(expectWorkAreaNum + expectWorkArea.Length, nextLabelIndex - expectWorkAreaNum - expectWorkArea.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (expectWageNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > expectWageNum && myItem.Index < indexbase)
+                    if (myItem.Index > expectWageNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    expectWageStr = getTxt.Substring(expectWageNum + expectWage.Length, indexbase - expectWageNum - expectWage.Length).Replace("：", "").Replace(":", "");
+                    expectWageStr = getTxt.Substring(expectWageNum + expectWage.Length, nextLabelIndex - expectWageNum - expectWage.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (expectStrTypeNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > expectStrTypeNum && myItem.Index < indexbase)
+                    if (myItem.Index > expectStrTypeNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase - expectStrTypeNum - expectStrType.Length < getTxt.Length)
+                if (nextLabelIndex - expectStrTypeNum - expectStrType.Length < getTxt.Length)
                 {
-                    expectStrTypeStr = getTxt.Substring(expectStrTypeNum + expectStrType.Length, indexbase - expectStrTypeNum - expectStrType.Length).Replace("：", "").Replace(":", "");
+                    expectStrTypeStr = getTxt.Substring(expectStrTypeNum + expectStrType.Length, nextLabelIndex - expectStrTypeNum - expectStrType.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (expectTypeNum < 0 && wantTypeWorkNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > wantTypeWorkNum && myItem.Index < indexbase)
+                    if (myItem.Index > wantTypeWorkNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    expectTypeStr = getTxt.Substring(wantTypeWorkNum + wantTypeWork.Length, indexbase - wantTypeWorkNum - wantTypeWork.Length).Replace("：", "").Replace(":", "");
+                    expectTypeStr = getTxt.Substring(wantTypeWorkNum + wantTypeWork.Length, nextLabelIndex - wantTypeWorkNum - wantTypeWork.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (expectWorkAreaNum < 0 && wantAreaNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > wantAreaNum && myItem.Index < indexbase)
+                    if (myItem.Index > wantAreaNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    expectWorkAreaStr = getTxt.Substring(wantAreaNum + wantArea.Length, indexbase - wantAreaNum - wantArea.Length).Replace("：", "").Replace(":", "");
+                    expectWorkAreaStr = getTxt.Substring(wantAreaNum + wantArea.Length, nextLabelIndex - wantAreaNum - wantArea.Length).Replace("：", "").Replace(":", "");
                 }
             }
             if (expectWageNum < 0)
             {
                 if (wantWageNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > wantWageNum && myItem.Index < indexbase)
+                        if (myItem.Index > wantWageNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        expectWageStr = getTxt.Substring(wantWageNum + wantWage.Length, indexbase - wantWageNum - wantWage.Length).Replace("：", "").Replace(":", "");
+                        expectWageStr = getTxt.Substring(wantWageNum + wantWage.Length, nextLabelIndex - wantWageNum - wantWage.Length).Replace("：", "").Replace(":", "");
                     }
                 }
                 else if (expectWageMonthNum > 0)
                 {
-                    int indexbase = 1000000;
+                    int nextLabelIndex = 1000000;
 
                     foreach (FlagItem myItem in list)
                     {
-                        if (myItem.Index > expectWageMonthNum && myItem.Index < indexbase)
+                        if (myItem.Index > expectWageMonthNum && myItem.Index < nextLabelIndex)
                         {
-                            indexbase = myItem.Index;
+                            nextLabelIndex = myItem.Index;
                         }
                     }
-                    if (indexbase != 1000000)
+                    if (nextLabelIndex != 1000000)
                     {
-                        expectWageStr = getTxt.Substring(expectWageMonthNum + expectWageMonth.Length, indexbase - expectWageMonthNum - expectWageMonth.Length).Replace("：", "").Replace(":", "");
+                        expectWageStr = getTxt.Substring(expectWageMonthNum + expectWageMonth.Length, nextLabelIndex - expectWageMonthNum - expectWageMonth.Length).Replace("：", "").Replace(":", "");
                     }
                 }
             }
             if (expectStrTypeNum < 0 && wantJobNum > 0)
             {
-                int indexbase = 1000000;
+                int nextLabelIndex = 1000000;
 
                 foreach (FlagItem myItem in list)
                 {
-                    if (myItem.Index > wantJobNum && myItem.Index < indexbase)
+                    if (myItem.Index > wantJobNum && myItem.Index < nextLabelIndex)
                     {
-                        indexbase = myItem.Index;
+                        nextLabelIndex = myItem.Index;
                     }
                 }
-                if (indexbase != 1000000)
+                if (nextLabelIndex != 1000000)
                 {
-                    expectStrTypeStr = getTxt.Substring(wantJobNum + wantJob.Length, indexbase - wantJobNum - wantJob.Length).Replace("：", "").Replace(":", "");
+                    expectStrTypeStr = getTxt.Substring(wantJobNum + wantJob.Length, nextLabelIndex - wantJobNum - wantJob.Length).Replace("：", "").Replace(":", "");
                 }
             }
             #endregion
@@ -2286,34 +2286,34 @@ namespace TelleLia.Resume.RecAnaly
 
                         if (jobMarkNum2 > 0)
                         {
-                            int indexbase = 1000000;
+                            int nextLabelIndex = 1000000;
 
                             foreach (FlagItem myItem in list)
                             {
-                                if (myItem.Index > jobMarkNum2 && myItem.Index < indexbase && myItem.Value != perHome)
+                                if (myItem.Index > jobMarkNum2 && myItem.Index < nextLabelIndex && myItem.Value != perHome)
                                 {
-                                    indexbase = myItem.Index;
+                                    nextLabelIndex = myItem.Index;
                                 }
                             }
-                            if (indexbase != 1000000 && indexbase - jobMarkNum2 - jobMark.Length < textBack.Length)
+                            if (nextLabelIndex != 1000000 && nextLabelIndex - jobMarkNum2 - jobMark.Length < textBack.Length)
                             {
-                                workExp2 = textBack.Substring(jobMarkNum2 + jobMark.Length, indexbase - jobMarkNum2 - jobMark.Length).Replace("'", "''");
+                                workExp2 = textBack.Substring(jobMarkNum2 + jobMark.Length, nextLabelIndex - jobMarkNum2 - jobMark.Length).Replace("'", "''");
                             }
                         }
                         if (languageNum2 > 0)
                         {
-                            int indexbase = 1000000;
+                            int nextLabelIndex = 1000000;
 
                             foreach (FlagItem myItem in list)
                             {
-                                if (myItem.Index > languageNum2 && myItem.Index < indexbase && myItem.Value != perHome)
+                                if (myItem.Index > languageNum2 && myItem.Index < nextLabelIndex && myItem.Value != perHome)
                                 {
-                                    indexbase = myItem.Index;
+                                    nextLabelIndex = myItem.Index;
                                 }
                             }
-                            if (indexbase != 1000000 && indexbase - languageNum2 - language.Length < textBack.Length)
+                            if (nextLabelIndex != 1000000 && nextLabelIndex - languageNum2 - language.Length < textBack.Length)
                             {
-                                language2 = textBack.Substring(languageNum2 + language.Length, indexbase - languageNum2 - language.Length).Replace("'", "''");
+                                language2 = textBack.Substring(languageNum2 + language.Length, nextLabelIndex - languageNum2 - language.Length).Replace("'", "''");
                             }
                         }
                         #endregion
