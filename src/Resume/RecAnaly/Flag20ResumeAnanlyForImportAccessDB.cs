@@ -527,27 +527,27 @@ namespace TelleLia.Resume.RecAnaly
                     strA0107_D1 = strA0107_D1.ToLower();
                     if (strA0107_D1.IndexOf("电子邮件") >= 0)
                     {
-                        int i1 = strA0107_D1.IndexOf("电子邮件");
-                        strA0107_D1 = strA0107_D1.Substring(i1 + 4,
-                                                          strA0107_D1.Length - i1 - 4);
+                        int labelIndex = strA0107_D1.IndexOf("电子邮件");
+                        strA0107_D1 = strA0107_D1.Substring(labelIndex + 4,
+                                                          strA0107_D1.Length - labelIndex - 4);
                     }
                     else if (strA0107_D1.IndexOf("邮箱") >= 0)
                     {
-                        int i1 = strA0107_D1.IndexOf("邮箱");
-                        strA0107_D1 = strA0107_D1.Substring(i1 + 2,
-                                                          strA0107_D1.Length - i1 - 2);
+                        int labelIndex = strA0107_D1.IndexOf("邮箱");
+                        strA0107_D1 = strA0107_D1.Substring(labelIndex + 2,
+                                                          strA0107_D1.Length - labelIndex - 2);
                     }
                     else if (strA0107_D1.IndexOf("email") >= 0)
                     {
-                        int i1 = strA0107_D1.IndexOf("email");
-                        strA0107_D1 = strA0107_D1.Substring(i1 + 5,
-                                                          strA0107_D1.Length - i1 - 5);
+                        int labelIndex = strA0107_D1.IndexOf("email");
+                        strA0107_D1 = strA0107_D1.Substring(labelIndex + 5,
+                                                          strA0107_D1.Length - labelIndex - 5);
                     }
                     else if (strA0107_D1.IndexOf("e-mail") >= 0)
                     {
-                        int i1 = strA0107_D1.IndexOf("e-mail");
-                        strA0107_D1 = strA0107_D1.Substring(i1 + 6,
-                                                          strA0107_D1.Length - i1 - 6);
+                        int labelIndex = strA0107_D1.IndexOf("e-mail");
+                        strA0107_D1 = strA0107_D1.Substring(labelIndex + 6,
+                                                          strA0107_D1.Length - labelIndex - 6);
                     }
                     if (strA0107_D1.Length > 100)
                     {
@@ -1889,27 +1889,27 @@ namespace TelleLia.Resume.RecAnaly
                 strA0107_D1 = strA0107_D1.ToLower();
                 if (strA0107_D1.IndexOf("电子邮件") >= 0)
                 {
-                    int i1 = strA0107_D1.IndexOf("电子邮件");
-                    strA0107_D1 = strA0107_D1.Substring(i1 + 4,
-                                                                     strA0107_D1.Length - i1 - 4);
+                    int labelIndex = strA0107_D1.IndexOf("电子邮件");
+                    strA0107_D1 = strA0107_D1.Substring(labelIndex + 4,
+                                                                     strA0107_D1.Length - labelIndex - 4);
                 }
                 else if (strA0107_D1.IndexOf("邮箱") >= 0)
                 {
-                    int i1 = strA0107_D1.IndexOf("邮箱");
-                    strA0107_D1 = strA0107_D1.Substring(i1 + 2,
-                                                                     strA0107_D1.Length - i1 - 2);
+                    int labelIndex = strA0107_D1.IndexOf("邮箱");
+                    strA0107_D1 = strA0107_D1.Substring(labelIndex + 2,
+                                                                     strA0107_D1.Length - labelIndex - 2);
                 }
                 else if (strA0107_D1.IndexOf("email") >= 0)
                 {
-                    int i1 = strA0107_D1.IndexOf("email");
-                    strA0107_D1 = strA0107_D1.Substring(i1 + 5,
-                                                                     strA0107_D1.Length - i1 - 5);
+                    int labelIndex = strA0107_D1.IndexOf("email");
+                    strA0107_D1 = strA0107_D1.Substring(labelIndex + 5,
+                                                                     strA0107_D1.Length - labelIndex - 5);
                 }
                 else if (strA0107_D1.IndexOf("e-mail") >= 0)
                 {
-                    int i1 = strA0107_D1.IndexOf("e-mail");
-                    strA0107_D1 = strA0107_D1.Substring(i1 + 6,
-                                                                     strA0107_D1.Length - i1 - 6);
+                    int labelIndex = strA0107_D1.IndexOf("e-mail");
+                    strA0107_D1 = strA0107_D1.Substring(labelIndex + 6,
+                                                                     strA0107_D1.Length - labelIndex - 6);
                 }
                 if (strA0107_D1.Length > 100)
                 {
