@@ -578,18 +578,18 @@ namespace TelleLia.Resume.RecAnaly
                     // is kept.
                     if (strA0122.IndexOf("电子邮件") >= 0)
                     {
-                        var index3 = strA0122.IndexOf("电子邮件");
-                        strA0122 = strA0122.Substring(index3 + 4, (strA0122.Length - index3) - 4);
+                        var labelIndex = strA0122.IndexOf("电子邮件");
+                        strA0122 = strA0122.Substring(labelIndex + 4, (strA0122.Length - labelIndex) - 4);
                     }
                     else if (strA0122.IndexOf("email") >= 0)
                     {
-                        var index4 = strA0122.IndexOf("email");
-                        strA0122 = strA0122.Substring(index4 + 5, (strA0122.Length - index4) - 5);
+                        var labelIndex = strA0122.IndexOf("email");
+                        strA0122 = strA0122.Substring(labelIndex + 5, (strA0122.Length - labelIndex) - 5);
                     }
                     else if (strA0122.IndexOf("e-mail") >= 0)
                     {
-                        var index5 = strA0122.IndexOf("e-mail");
-                        strA0122 = strA0122.Substring(index5 + 6, (strA0122.Length - index5) - 6);
+                        var labelIndex = strA0122.IndexOf("e-mail");
+                        strA0122 = strA0122.Substring(labelIndex + 6, (strA0122.Length - labelIndex) - 6);
                     }
                 }
                 // The duplicate check runs before any field that only matters for a new record is
@@ -906,11 +906,11 @@ namespace TelleLia.Resume.RecAnaly
                             // GetA0203 returns the position of the first known industry name
                             // inside the window. What follows that name in the window is taken as
                             // the post.
-                            var index7 = GetA0203(input, ref industryName);
-                            if ((index7 > 0) && (index7 < input.Length))
+                            var industryNameIndex = GetA0203(input, ref industryName);
+                            if ((industryNameIndex > 0) && (industryNameIndex < input.Length))
                             {
                                 a0203 = industryName;
-                                a0204 = input.Substring(index7 + industryName.Length, input.Length - (index7 + industryName.Length));
+                                a0204 = input.Substring(industryNameIndex + industryName.Length, input.Length - (industryNameIndex + industryName.Length));
                                 a0206 = a0204;
                             }
                             else
@@ -926,10 +926,10 @@ namespace TelleLia.Resume.RecAnaly
                                 // Reverse LIKE: finds a code whose name mc0000 is contained in the
                                 // industry text, rather than the other way round.
                                 sqlText = "select bm0000 from bm_a0203_Find where '" + SqlText(industryName) + "' like '%'+mc0000+'%'";
-                                var obj3 = thrdal2.ExecuteScalar(sqlText);
-                                if (!Convert.IsDBNull(obj3) && (obj3 != null))
+                                var industryCode = thrdal2.ExecuteScalar(sqlText);
+                                if (!Convert.IsDBNull(industryCode) && (industryCode != null))
                                 {
-                                    a02031 = obj3.ToString();
+                                    a02031 = industryCode.ToString();
                                 }
                             }
                         }
@@ -993,10 +993,10 @@ namespace TelleLia.Resume.RecAnaly
                     if (a0203 != "")
                     {
                         sqlText = "select bm0000 from bm_a0203_Find where '" + SqlText(a0203) + "' like '%'+mc0000+'%'";
-                        var obj5 = thrdal2.ExecuteScalar(sqlText);
-                        if (!Convert.IsDBNull(obj5) && (obj5 != null))
+                        var industryCode = thrdal2.ExecuteScalar(sqlText);
+                        if (!Convert.IsDBNull(industryCode) && (industryCode != null))
                         {
-                            a02031 = obj5.ToString();
+                            a02031 = industryCode.ToString();
                         }
                     }
                     // 期望职位 is used only when neither 目标职能 nor 寻求职位 was found.
@@ -1148,8 +1148,8 @@ namespace TelleLia.Resume.RecAnaly
                     // @@IDENTITY returns the ID of the row just inserted. A null result is treated
                     // as a failed insert.
                     var commandText = "insert into ZPResumeInfo(" + columns + ")values(" + values + "); select @@IDentity";
-                    var obj4 = thrdal3.ExecuteScalar(commandText);
-                    if (obj4 != null)
+                    var newResumeId = thrdal3.ExecuteScalar(commandText);
+                    if (newResumeId != null)
                     {
                         // Success is decided by the insert alone. Failures in the follow-up update
                         // below are swallowed and do not change the result.
@@ -1248,7 +1248,7 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             // A0125 is set to the row's own ID. Work text and language text go in
                             // as parameters; apostrophes in the work text become ’ first.
-                            var cmd = new SqlCommand("update ZPResumeInfo set F4=@F4,A0209=@A0209,A0125='" + obj4.ToString() + "',A0201=@A0201,F1=@strF2,F2=@F2 where ID=" + obj4.ToString());
+                            var cmd = new SqlCommand("update ZPResumeInfo set F4=@F4,A0209=@A0209,A0125='" + newResumeId.ToString() + "',A0201=@A0201,F1=@strF2,F2=@F2 where ID=" + newResumeId.ToString());
                             cmd.Parameters.Add("@strF2", SqlDbType.Text).Value = workText.Replace("'", "’");
                             cmd.Parameters.AddWithValue("@F4", f4 ?? "");
                             cmd.Parameters.AddWithValue("@A0209", a0209 ?? "");
@@ -1257,8 +1257,8 @@ namespace TelleLia.Resume.RecAnaly
                             thrdal2.ExecuteNonQuery(cmd);
                             // Delete-then-insert keeps exactly one raw-text row per resume in
                             // ZPResumeInfo_3, even if this step runs again for the same ID.
-                            strSql = "delete from ZPResumeInfo_3 where ResumeID=" + obj4.ToString();
-                            strSql = strSql + " insert into ZPResumeInfo_3 (ResumeID,Content) values (" + obj4.ToString() + ",'" + getTxt.Replace("'", "''") + "')";
+                            strSql = "delete from ZPResumeInfo_3 where ResumeID=" + newResumeId.ToString();
+                            strSql = strSql + " insert into ZPResumeInfo_3 (ResumeID,Content) values (" + newResumeId.ToString() + ",'" + getTxt.Replace("'", "''") + "')";
                             thrdal3.ExecuteNonQuery(strSql);
                         }
                         catch (Exception) { }
@@ -1733,18 +1733,18 @@ namespace TelleLia.Resume.RecAnaly
                     strA0122 = strA0122.ToLower();
                     if (strA0122.IndexOf("电子邮件") >= 0)
                     {
-                        var index3 = strA0122.IndexOf("电子邮件");
-                        strA0122 = strA0122.Substring(index3 + 4, (strA0122.Length - index3) - 4);
+                        var labelIndex = strA0122.IndexOf("电子邮件");
+                        strA0122 = strA0122.Substring(labelIndex + 4, (strA0122.Length - labelIndex) - 4);
                     }
                     else if (strA0122.IndexOf("email") >= 0)
                     {
-                        var index4 = strA0122.IndexOf("email");
-                        strA0122 = strA0122.Substring(index4 + 5, (strA0122.Length - index4) - 5);
+                        var labelIndex = strA0122.IndexOf("email");
+                        strA0122 = strA0122.Substring(labelIndex + 5, (strA0122.Length - labelIndex) - 5);
                     }
                     else if (strA0122.IndexOf("e-mail") >= 0)
                     {
-                        var index5 = strA0122.IndexOf("e-mail");
-                        strA0122 = strA0122.Substring(index5 + 6, (strA0122.Length - index5) - 6);
+                        var labelIndex = strA0122.IndexOf("e-mail");
+                        strA0122 = strA0122.Substring(labelIndex + 6, (strA0122.Length - labelIndex) - 6);
                     }
                 }
                 var workYears = "";
@@ -1770,11 +1770,11 @@ namespace TelleLia.Resume.RecAnaly
                 if (workYears.Trim() == "")
                 {
                     string[] strArray = { "在读学生", "应届毕业生", "一年以上", "二年以上", "三年以上", "五年以上", "八年以上", "十年以上", "一年半", "一年", "二年半", "二年", "三年半", "三年", "四年半", "四年", "五年半", "五年", "半年", "1年以上", "2年以上", "3年以上" };
-                    for (var index6 = 0; index6 < strArray.Length; index6++)
+                    for (var i = 0; i < strArray.Length; i++)
                     {
-                        if (bs.GetMatchIndex(strArray[index6].ToString(), getTxt) > 0)
+                        if (bs.GetMatchIndex(strArray[i].ToString(), getTxt) > 0)
                         {
-                            workYears = strArray[index6].Trim().ToString();
+                            workYears = strArray[i].Trim().ToString();
                             break;
                         }
                     }
@@ -1946,20 +1946,20 @@ namespace TelleLia.Resume.RecAnaly
                         // F4 is the text after the last full-width colon within the 40 characters
                         // before 所属行业：, which is why the label must lie beyond position 50.
                         f4 = getTxt.Substring(mark60Index - 40, 40);
-                        var num32 = f4.LastIndexOf("：");
-                        if (num32 > 0)
+                        var colonIndex = f4.LastIndexOf("：");
+                        if (colonIndex > 0)
                         {
-                            f4 = f4.Substring(num32 + 1, (f4.Length - num32) - 1);
+                            f4 = f4.Substring(colonIndex + 1, (f4.Length - colonIndex) - 1);
                         }
                         if (getTxt.Length > (mark60Index + 50))
                         {
                             var industryName = "";
                             var input = getTxt.Substring(mark60Index, 38);
-                            var index9 = GetA0203(input, ref industryName);
-                            if ((index9 > 0) && (index9 < input.Length))
+                            var industryNameIndex = GetA0203(input, ref industryName);
+                            if ((industryNameIndex > 0) && (industryNameIndex < input.Length))
                             {
                                 a0203 = industryName;
-                                a0204 = input.Substring(index9 + industryName.Length, input.Length - (index9 + industryName.Length));
+                                a0204 = input.Substring(industryNameIndex + industryName.Length, input.Length - (industryNameIndex + industryName.Length));
                                 a0206 = a0204;
                             }
                             else
@@ -1971,10 +1971,10 @@ namespace TelleLia.Resume.RecAnaly
                             if (industryName != "")
                             {
                                 sqlText = "select bm0000 from bm_a0203_Find where '" + SqlText(industryName) + "' like '%'+mc0000+'%'";
-                                var obj3 = thrdal2.ExecuteScalar(sqlText);
-                                if (!Convert.IsDBNull(obj3) && (obj3 != null))
+                                var industryCode = thrdal2.ExecuteScalar(sqlText);
+                                if (!Convert.IsDBNull(industryCode) && (industryCode != null))
                                 {
-                                    a02031 = obj3.ToString();
+                                    a02031 = industryCode.ToString();
                                 }
                             }
                         }
@@ -2035,10 +2035,10 @@ namespace TelleLia.Resume.RecAnaly
                     if (a0203 != "")
                     {
                         sqlText = "select bm0000 from bm_a0203_Find where '" + SqlText(a0203) + "' like '%'+mc0000+'%'";
-                        var obj5 = thrdal2.ExecuteScalar(sqlText);
-                        if (!Convert.IsDBNull(obj5) && (obj5 != null))
+                        var industryCode = thrdal2.ExecuteScalar(sqlText);
+                        if (!Convert.IsDBNull(industryCode) && (industryCode != null))
                         {
-                            a02031 = obj5.ToString();
+                            a02031 = industryCode.ToString();
                         }
                     }
                     if ((mark49Index < 0) && (mark30Index > 0))
@@ -2167,8 +2167,8 @@ namespace TelleLia.Resume.RecAnaly
                 // MessageID … A02031 in the column list. An unparseable Date throws, and false is
                 // returned.
                 var commandText = "insert into ZPResumeInfo(" + columns + ")values(" + values + ",'" + SqlText(MessageID) + "','" + SqlText(ResumeName) + "','" + SqlText(subject) + "','" + Convert.ToDateTime(Date).ToString("yyyy-MM-dd HH:mm:ss") + "','" + marital + "','" + a0206.Replace("'", "''") + "','" + f4.Replace("'", "''") + "','" + SqlText(a02031) + "'); select @@IDentity";
-                var obj4 = thrdal3.ExecuteScalar(commandText);
-                if (obj4 != null)
+                var newResumeId = thrdal3.ExecuteScalar(commandText);
+                if (newResumeId != null)
                 {
                     flag2 = true;
                     try
@@ -2252,13 +2252,13 @@ namespace TelleLia.Resume.RecAnaly
                         {
                             a0201 = bs.GetBeginWorkYearForBZ(workText);
                         }
-                        var cmd = new SqlCommand("update ZPResumeInfo set A0125='" + obj4.ToString() + "',A0201=@A0201,F1=@strF2,F2=@F2 where ID=" + obj4.ToString());
+                        var cmd = new SqlCommand("update ZPResumeInfo set A0125='" + newResumeId.ToString() + "',A0201=@A0201,F1=@strF2,F2=@F2 where ID=" + newResumeId.ToString());
                         cmd.Parameters.Add("@strF2", SqlDbType.Text).Value = workText.Replace("'", "’");
                         cmd.Parameters.AddWithValue("@A0201", a0201 ?? "");
                         cmd.Parameters.AddWithValue("@F2", languageText);
                         thrdal2.ExecuteNonQuery(cmd);
-                        strSql = "delete from ZPResumeInfo_3 where ResumeID=" + obj4.ToString();
-                        strSql = strSql + " insert into ZPResumeInfo_3 (ResumeID,Content) values (" + obj4.ToString() + ",'" + getTxt.Replace("'", "''") + "')";
+                        strSql = "delete from ZPResumeInfo_3 where ResumeID=" + newResumeId.ToString();
+                        strSql = strSql + " insert into ZPResumeInfo_3 (ResumeID,Content) values (" + newResumeId.ToString() + ",'" + getTxt.Replace("'", "''") + "')";
                         thrdal3.ExecuteNonQuery(strSql);
                     }
                     catch (Exception) { }
@@ -2726,18 +2726,18 @@ namespace TelleLia.Resume.RecAnaly
                     strA0122 = strA0122.ToLower();
                     if (strA0122.IndexOf("电子邮件") >= 0)
                     {
-                        var index3 = strA0122.IndexOf("电子邮件");
-                        strA0122 = strA0122.Substring(index3 + 4, (strA0122.Length - index3) - 4);
+                        var labelIndex = strA0122.IndexOf("电子邮件");
+                        strA0122 = strA0122.Substring(labelIndex + 4, (strA0122.Length - labelIndex) - 4);
                     }
                     else if (strA0122.IndexOf("email") >= 0)
                     {
-                        var index4 = strA0122.IndexOf("email");
-                        strA0122 = strA0122.Substring(index4 + 5, (strA0122.Length - index4) - 5);
+                        var labelIndex = strA0122.IndexOf("email");
+                        strA0122 = strA0122.Substring(labelIndex + 5, (strA0122.Length - labelIndex) - 5);
                     }
                     else if (strA0122.IndexOf("e-mail") >= 0)
                     {
-                        var index5 = strA0122.IndexOf("e-mail");
-                        strA0122 = strA0122.Substring(index5 + 6, (strA0122.Length - index5) - 6);
+                        var labelIndex = strA0122.IndexOf("e-mail");
+                        strA0122 = strA0122.Substring(labelIndex + 6, (strA0122.Length - labelIndex) - 6);
                     }
                 }
                 var workYears = "";
@@ -2763,11 +2763,11 @@ namespace TelleLia.Resume.RecAnaly
                 if (workYears.Trim() == "")
                 {
                     string[] strArray = { "在读学生", "应届毕业生", "一年以上", "二年以上", "三年以上", "五年以上", "八年以上", "十年以上", "一年半", "一年", "二年半", "二年", "三年半", "三年", "四年半", "四年", "五年半", "五年", "半年", "1年以上", "2年以上", "3年以上" };
-                    for (var index6 = 0; index6 < strArray.Length; index6++)
+                    for (var i = 0; i < strArray.Length; i++)
                     {
-                        if (bs.GetMatchIndex(strArray[index6].ToString(), getTxt) > 0)
+                        if (bs.GetMatchIndex(strArray[i].ToString(), getTxt) > 0)
                         {
-                            workYears = strArray[index6].Trim().ToString();
+                            workYears = strArray[i].Trim().ToString();
                             break;
                         }
                     }
@@ -2937,20 +2937,20 @@ namespace TelleLia.Resume.RecAnaly
                     try
                     {
                         f4 = getTxt.Substring(mark60Index - 40, 40);
-                        var num32 = f4.LastIndexOf("：");
-                        if (num32 > 0)
+                        var colonIndex = f4.LastIndexOf("：");
+                        if (colonIndex > 0)
                         {
-                            f4 = f4.Substring(num32 + 1, (f4.Length - num32) - 1);
+                            f4 = f4.Substring(colonIndex + 1, (f4.Length - colonIndex) - 1);
                         }
                         if (getTxt.Length > (mark60Index + 50))
                         {
                             var industryName = "";
                             var input = getTxt.Substring(mark60Index, 38);
-                            var index9 = GetA0203(input, ref industryName);
-                            if ((index9 > 0) && (index9 < input.Length))
+                            var industryNameIndex = GetA0203(input, ref industryName);
+                            if ((industryNameIndex > 0) && (industryNameIndex < input.Length))
                             {
                                 a0203 = industryName;
-                                a0204 = input.Substring(index9 + industryName.Length, input.Length - (index9 + industryName.Length));
+                                a0204 = input.Substring(industryNameIndex + industryName.Length, input.Length - (industryNameIndex + industryName.Length));
                                 a0206 = a0204;
                             }
                             else
@@ -2962,10 +2962,10 @@ namespace TelleLia.Resume.RecAnaly
                             if (industryName != "")
                             {
                                 sqlText = "select bm0000 from bm_a0203_Find where '" + SqlText(industryName) + "' like '%'+mc0000+'%'";
-                                var obj3 = thrdal2.ExecuteScalar(sqlText);
-                                if (!Convert.IsDBNull(obj3) && (obj3 != null))
+                                var industryCode = thrdal2.ExecuteScalar(sqlText);
+                                if (!Convert.IsDBNull(industryCode) && (industryCode != null))
                                 {
-                                    a02031 = obj3.ToString();
+                                    a02031 = industryCode.ToString();
                                 }
                             }
                         }
@@ -3026,10 +3026,10 @@ namespace TelleLia.Resume.RecAnaly
                     if (a0203 != "")
                     {
                         sqlText = "select bm0000 from bm_a0203_Find where '" + SqlText(a0203) + "' like '%'+mc0000+'%'";
-                        var obj5 = thrdal2.ExecuteScalar(sqlText);
-                        if (!Convert.IsDBNull(obj5) && (obj5 != null))
+                        var industryCode = thrdal2.ExecuteScalar(sqlText);
+                        if (!Convert.IsDBNull(industryCode) && (industryCode != null))
                         {
-                            a02031 = obj5.ToString();
+                            a02031 = industryCode.ToString();
                         }
                     }
                     if ((mark49Index < 0) && (mark30Index > 0))
@@ -3165,8 +3165,8 @@ namespace TelleLia.Resume.RecAnaly
                 // This insert adds RKName, RKDate and A0209, so values carries 31 entries, in the
                 // column-list order.
                 var commandText = "insert into ZPResumeInfo(" + columns + ")values(" + values + ",'" + SqlText(MessageID) + "','" + SqlText(ResumeName) + "','" + SqlText(subject) + "','" + Convert.ToDateTime(Date).ToString("yyyy-MM-dd HH:mm:ss") + "','" + Convert.ToDateTime(Date).ToString("yyyy-MM-dd HH:mm:ss") + "','" + marital + "','" + a0206.Replace("'", "''") + "','" + f4.Replace("'", "''") + "','" + SqlText(a02031) + "','" + a0209.Replace("'", "''") + "'); select @@IDentity";
-                var obj4 = thrdal3.ExecuteScalar(commandText);
-                if (obj4 != null)
+                var newResumeId = thrdal3.ExecuteScalar(commandText);
+                if (newResumeId != null)
                 {
                     flag2 = true;
                     try
@@ -3250,13 +3250,13 @@ namespace TelleLia.Resume.RecAnaly
                         {
                             a0201 = bs.GetBeginWorkYearForBZ(workText);
                         }
-                        var cmd = new SqlCommand("update ZPResumeInfo set A0125='" + obj4.ToString() + "',A0201=@A0201,F1=@strF2,F2=@F2 where ID=" + obj4.ToString());
+                        var cmd = new SqlCommand("update ZPResumeInfo set A0125='" + newResumeId.ToString() + "',A0201=@A0201,F1=@strF2,F2=@F2 where ID=" + newResumeId.ToString());
                         cmd.Parameters.Add("@strF2", SqlDbType.Text).Value = workText.Replace("'", "’");
                         cmd.Parameters.AddWithValue("@A0201", a0201 ?? "");
                         cmd.Parameters.AddWithValue("@F2", languageText);
                         thrdal2.ExecuteNonQuery(cmd);
-                        strSql = "delete from ZPResumeInfo_3 where ResumeID=" + obj4.ToString();
-                        strSql = strSql + " insert into ZPResumeInfo_3 (ResumeID,Content) values (" + obj4.ToString() + ",'" + getTxt.Replace("'", "''") + "')";
+                        strSql = "delete from ZPResumeInfo_3 where ResumeID=" + newResumeId.ToString();
+                        strSql = strSql + " insert into ZPResumeInfo_3 (ResumeID,Content) values (" + newResumeId.ToString() + ",'" + getTxt.Replace("'", "''") + "')";
                         thrdal3.ExecuteNonQuery(strSql);
                     }
                     catch (Exception) { }
@@ -3746,18 +3746,18 @@ namespace TelleLia.Resume.RecAnaly
                     strA0122 = strA0122.ToLower().Replace(".comd", ".com").Replace(".cnd", ".cn");
                     if (strA0122.IndexOf("电子邮件") >= 0)
                     {
-                        var index3 = strA0122.IndexOf("电子邮件");
-                        strA0122 = strA0122.Substring(index3 + 4, (strA0122.Length - index3) - 4);
+                        var labelIndex = strA0122.IndexOf("电子邮件");
+                        strA0122 = strA0122.Substring(labelIndex + 4, (strA0122.Length - labelIndex) - 4);
                     }
                     else if (strA0122.IndexOf("email") >= 0)
                     {
-                        var index4 = strA0122.IndexOf("email");
-                        strA0122 = strA0122.Substring(index4 + 5, (strA0122.Length - index4) - 5);
+                        var labelIndex = strA0122.IndexOf("email");
+                        strA0122 = strA0122.Substring(labelIndex + 5, (strA0122.Length - labelIndex) - 5);
                     }
                     else if (strA0122.IndexOf("e-mail") >= 0)
                     {
-                        var index5 = strA0122.IndexOf("e-mail");
-                        strA0122 = strA0122.Substring(index5 + 6, (strA0122.Length - index5) - 6);
+                        var labelIndex = strA0122.IndexOf("e-mail");
+                        strA0122 = strA0122.Substring(labelIndex + 6, (strA0122.Length - labelIndex) - 6);
                     }
                 }
                 var phone = "";
@@ -3809,18 +3809,18 @@ namespace TelleLia.Resume.RecAnaly
                 var sqlText = "";
                 // Phone is parsed before the duplicate checks because a second check by phone
                 // follows the one by email, name, sex and birth date.
-                var num23 = AnalyMain.CheckSameResumeBy_A0122_A0101_A0102_A0103_Condition(strA0122, strA0101, strA0104, strA0115, getSubject);
-                if (num23 > 0)
+                var sameResumeId = AnalyMain.CheckSameResumeBy_A0122_A0101_A0102_A0103_Condition(strA0122, strA0101, strA0104, strA0115, getSubject);
+                if (sameResumeId > 0)
                 {
                     SameResume = true;
-                    SameResumeID = num23;
+                    SameResumeID = sameResumeId;
                     return true;
                 }
-                num23 = AnalyMain.CheckSameResumeBy_A0118(phone, getSubject);
-                if (num23 > 0)
+                sameResumeId = AnalyMain.CheckSameResumeBy_A0118(phone, getSubject);
+                if (sameResumeId > 0)
                 {
                     SameResume = true;
-                    SameResumeID = num23;
+                    SameResumeID = sameResumeId;
                     return true;
                 }
                 var residence = "";
@@ -3875,11 +3875,11 @@ namespace TelleLia.Resume.RecAnaly
                 if (workYears.Trim() == "")
                 {
                     string[] strArray3 = { "在读学生", "应届毕业生", "一年以上", "二年以上", "三年以上", "五年以上", "八年以上", "十年以上", "一年半", "一年", "二年半", "二年", "三年半", "三年", "四年半", "四年", "五年半", "五年", "半年", "1年以上", "2年以上", "3年以上" };
-                    for (var index8 = 0; index8 < strArray3.Length; index8++)
+                    for (var i = 0; i < strArray3.Length; i++)
                     {
-                        if (bs.GetMatchIndex(strArray3[index8].ToString(), getTxt) > 0)
+                        if (bs.GetMatchIndex(strArray3[i].ToString(), getTxt) > 0)
                         {
-                            workYears = strArray3[index8].Trim().ToString();
+                            workYears = strArray3[i].Trim().ToString();
                             break;
                         }
                     }
@@ -4061,10 +4061,10 @@ namespace TelleLia.Resume.RecAnaly
                         if (f4.Trim() == "")
                         {
                             prefixText = getTxt.Substring(workIndustryIndex - 40, 40);
-                            var num32 = prefixText.LastIndexOf("：");
-                            if (num32 > 0)
+                            var colonIndex = prefixText.LastIndexOf("：");
+                            if (colonIndex > 0)
                             {
-                                prefixText = prefixText.Substring(num32 + 1, (prefixText.Length - num32) - 1);
+                                prefixText = prefixText.Substring(colonIndex + 1, (prefixText.Length - colonIndex) - 1);
                             }
                             f4 = prefixText;
                         }
@@ -4072,11 +4072,11 @@ namespace TelleLia.Resume.RecAnaly
                         {
                             var industryName = "";
                             var input = getTxt.Substring(workIndustryIndex, 38);
-                            var index9 = GetA0203(input, ref industryName);
-                            if ((index9 > 0) && (index9 < input.Length))
+                            var industryNameIndex = GetA0203(input, ref industryName);
+                            if ((industryNameIndex > 0) && (industryNameIndex < input.Length))
                             {
                                 a0203 = industryName;
-                                a0204 = input.Substring(index9 + industryName.Length, input.Length - (index9 + industryName.Length));
+                                a0204 = input.Substring(industryNameIndex + industryName.Length, input.Length - (industryNameIndex + industryName.Length));
                                 a0206 = a0204;
                             }
                             else
@@ -4088,10 +4088,10 @@ namespace TelleLia.Resume.RecAnaly
                             if (industryName != "")
                             {
                                 sqlText = "select bm0000 from bm_a0203_Find where '" + SqlText(industryName) + "' like '%'+mc0000+'%'";
-                                var obj3 = thrdal2.ExecuteScalar(sqlText);
-                                if (!Convert.IsDBNull(obj3) && (obj3 != null))
+                                var industryCode = thrdal2.ExecuteScalar(sqlText);
+                                if (!Convert.IsDBNull(industryCode) && (industryCode != null))
                                 {
-                                    a02031 = obj3.ToString();
+                                    a02031 = industryCode.ToString();
                                 }
                             }
                         }
@@ -4152,10 +4152,10 @@ namespace TelleLia.Resume.RecAnaly
                     if (a0203 != "")
                     {
                         sqlText = "select bm0000 from bm_a0203_Find where '" + SqlText(a0203) + "' like '%'+mc0000+'%'";
-                        var obj5 = thrdal2.ExecuteScalar(sqlText);
-                        if (!Convert.IsDBNull(obj5) && (obj5 != null))
+                        var industryCode = thrdal2.ExecuteScalar(sqlText);
+                        if (!Convert.IsDBNull(industryCode) && (industryCode != null))
                         {
-                            a02031 = obj5.ToString();
+                            a02031 = industryCode.ToString();
                         }
                     }
                     if ((mark33aimIndex < 0) && (mark7jobIndex > 0))
@@ -4286,8 +4286,8 @@ namespace TelleLia.Resume.RecAnaly
                     columns = "A0201,A0202,A0203,A0204,A0205,A0101,A0102,A0103";
                     columns = columns + ",A0112,A0109,A0110,A0122,A0116,A0117,A0118,A0104,A0111,A0125,A0124,OPName,RKName,subject,OPDate,RKDate,A0105,A0206,F4,A02031 ";
                     var commandText = "insert into ZPResumeInfo(" + columns + ")values(" + values + "); select @@IDentity";
-                    var obj4 = thrdal3.ExecuteScalar(commandText);
-                    if (obj4 != null)
+                    var newResumeId = thrdal3.ExecuteScalar(commandText);
+                    if (newResumeId != null)
                     {
                         flag = true;
                         try
@@ -4371,13 +4371,13 @@ namespace TelleLia.Resume.RecAnaly
                             {
                                 a0201 = bs.GetBeginWorkYearForBZ(workText);
                             }
-                            var cmd = new SqlCommand("update ZPResumeInfo set A0125='" + obj4.ToString() + "',A0201=@A0201,F1=@strF2,F2=@F2 where ID=" + obj4.ToString());
+                            var cmd = new SqlCommand("update ZPResumeInfo set A0125='" + newResumeId.ToString() + "',A0201=@A0201,F1=@strF2,F2=@F2 where ID=" + newResumeId.ToString());
                             cmd.Parameters.Add("@strF2", SqlDbType.Text).Value = workText.Replace("'", "’");
                             cmd.Parameters.AddWithValue("@A0201", a0201 ?? "");
                             cmd.Parameters.AddWithValue("@F2", languageText);
                             thrdal2.ExecuteNonQuery(cmd);
-                            strSql = "delete from ZPResumeInfo_3 where ResumeID=" + obj4.ToString();
-                            strSql = strSql + " insert into ZPResumeInfo_3 (ResumeID,Content) values (" + obj4.ToString() + ",'" + getTxt.Replace("'", "''") + "')";
+                            strSql = "delete from ZPResumeInfo_3 where ResumeID=" + newResumeId.ToString();
+                            strSql = strSql + " insert into ZPResumeInfo_3 (ResumeID,Content) values (" + newResumeId.ToString() + ",'" + getTxt.Replace("'", "''") + "')";
                             thrdal3.ExecuteNonQuery(strSql);
                         }
                         catch (Exception) { }
