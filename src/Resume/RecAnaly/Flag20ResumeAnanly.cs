@@ -12,7 +12,7 @@ namespace TelleLia.Resume.RecAnaly
             try
             {
                 bool mResult = false;
-                GetBaseInfo bc = new GetBaseInfo();
+                GetBaseInfo baseInfo = new GetBaseInfo();
                 string str = "";
                 string str1 = "";
                 string strBaseInfo = "基本信息";
@@ -23,10 +23,10 @@ namespace TelleLia.Resume.RecAnaly
                 string strLangInfo = "语言能力";
                 string strITProf = "IT技能";
                 string strTrainInfo = "培训经历";
-                int posBas = bc.GetMatchIndex(strBaseInfo, getTxt);
+                int posBas = baseInfo.GetMatchIndex(strBaseInfo, getTxt);
                 if (posBas < 0)
                 {
-                    posBas = bc.GetMatchIndex("个人信息", getTxt);
+                    posBas = baseInfo.GetMatchIndex("个人信息", getTxt);
                 }
                 System.Collections.ArrayList alKey = new System.Collections.ArrayList();
 
@@ -125,159 +125,159 @@ namespace TelleLia.Resume.RecAnaly
                 string strPlace = "地点：";
                 string strFuncJob = "职能/职位：";
                 string strIndustry = "行业：";
-                int posDateRange = bc.GetMatchIndex("[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}[-～至—~－]{1,3}[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}", getTxt);
-                int posName = bc.GetMatchIndex(strA0101, getTxt);
+                int posDateRange = baseInfo.GetMatchIndex("[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}[-～至—~－]{1,3}[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}", getTxt);
+                int posName = baseInfo.GetMatchIndex(strA0101, getTxt);
                 alKey.Add(new FlagItem(posName, strA0101));
-                int posSex = bc.GetMatchIndex(strA0104, getTxt);
+                int posSex = baseInfo.GetMatchIndex(strA0104, getTxt);
                 alKey.Add(new FlagItem(posSex, strA0104));
-                int posLive = bc.GetMatchIndex(strA0117, getTxt);
+                int posLive = baseInfo.GetMatchIndex(strA0117, getTxt);
                 alKey.Add(new FlagItem(posLive, strA0117));
-                int posWorkYear = bc.GetMatchIndex(strA0194, getTxt);
+                int posWorkYear = baseInfo.GetMatchIndex(strA0194, getTxt);
                 alKey.Add(new FlagItem(posWorkYear, strA0194));
-                int posHK = bc.GetMatchIndex(strHK, getTxt);
+                int posHK = baseInfo.GetMatchIndex(strHK, getTxt);
                 alKey.Add(new FlagItem(posHK, strHK));
-                int posYearSalary = bc.GetMatchIndex(strA0184, getTxt);
+                int posYearSalary = baseInfo.GetMatchIndex(strA0184, getTxt);
                 alKey.Add(new FlagItem(posYearSalary, strA0184));
-                int posAddress = bc.GetMatchIndex(strSQA0180, getTxt);
+                int posAddress = baseInfo.GetMatchIndex(strSQA0180, getTxt);
                 alKey.Add(new FlagItem(posAddress, strSQA0180));
-                int posPostCode = bc.GetMatchIndex(strA0193, getTxt);
+                int posPostCode = baseInfo.GetMatchIndex(strA0193, getTxt);
                 alKey.Add(new FlagItem(posPostCode, strA0193));
-                int posPhone = bc.GetMatchIndex(strPhone, getTxt);
+                int posPhone = baseInfo.GetMatchIndex(strPhone, getTxt);
                 alKey.Add(new FlagItem(posPhone, strPhone));
-                int posHomePhone = bc.GetMatchIndex(strA0136, getTxt);
+                int posHomePhone = baseInfo.GetMatchIndex(strA0136, getTxt);
                 alKey.Add(new FlagItem(posHomePhone, strA0136));
-                int posHomePage = bc.GetMatchIndex(strHomePage, getTxt);
+                int posHomePage = baseInfo.GetMatchIndex(strHomePage, getTxt);
                 alKey.Add(new FlagItem(posHomePage, strHomePage));
-                int posCompanyPhone = bc.GetMatchIndex(strA0127, getTxt);
+                int posCompanyPhone = baseInfo.GetMatchIndex(strA0127, getTxt);
                 alKey.Add(new FlagItem(posCompanyPhone, strA0127));
-                int posCall = bc.GetMatchIndex(strCall, getTxt);
+                int posCall = baseInfo.GetMatchIndex(strCall, getTxt);
                 alKey.Add(new FlagItem(posCall, strCall));
 
-                int posCardType = bc.GetMatchIndex(strA0178, getTxt);
+                int posCardType = baseInfo.GetMatchIndex(strA0178, getTxt);
                 alKey.Add(new FlagItem(posCardType, strA0178));
-                int posCardNo = bc.GetMatchIndex(strA0179, getTxt);
+                int posCardNo = baseInfo.GetMatchIndex(strA0179, getTxt);
                 alKey.Add(new FlagItem(posCardNo, strA0179));
-                int posSchoolName = bc.GetMatchIndex(strA0156, getTxt);
+                int posSchoolName = baseInfo.GetMatchIndex(strA0156, getTxt);
                 alKey.Add(new FlagItem(posSchoolName, strA0156));
-                int posXL = bc.GetMatchIndex(strA0165, getTxt);
+                int posXL = baseInfo.GetMatchIndex(strA0165, getTxt);
                 alKey.Add(new FlagItem(posXL, strA0165));
-                int posDWPhone = bc.GetMatchIndex(strDWPhone, getTxt);
+                int posDWPhone = baseInfo.GetMatchIndex(strDWPhone, getTxt);
                 alKey.Add(new FlagItem(posDWPhone, strDWPhone));
-                int posAge = bc.GetMatchIndex(strA0107, getTxt);
+                int posAge = baseInfo.GetMatchIndex(strA0107, getTxt);
                 alKey.Add(new FlagItem(posAge, strA0107));
-                int posGZ = bc.GetMatchIndex(strGZ, getTxt);
+                int posGZ = baseInfo.GetMatchIndex(strGZ, getTxt);
                 alKey.Add(new FlagItem(posGZ, strGZ));
-                int posXLf = bc.GetMatchIndex(strFdegree, getTxt);
+                int posXLf = baseInfo.GetMatchIndex(strFdegree, getTxt);
                 alKey.Add(new FlagItem(posXLf, strFdegree));
-                int posQWZW = bc.GetMatchIndex(strA0191, getTxt);
+                int posQWZW = baseInfo.GetMatchIndex(strA0191, getTxt);
                 alKey.Add(new FlagItem(posQWZW, strA0191));
-                int posYQH = bc.GetMatchIndex(strYQH, getTxt);
+                int posYQH = baseInfo.GetMatchIndex(strYQH, getTxt);
                 alKey.Add(new FlagItem(posYQH, strYQH));
-                int posQWGZDD = bc.GetMatchIndex(strA0192, getTxt);
+                int posQWGZDD = baseInfo.GetMatchIndex(strA0192, getTxt);
                 alKey.Add(new FlagItem(posQWGZDD, strA0192));
-                int posQWHY = bc.GetMatchIndex(strA0195, getTxt);
+                int posQWHY = baseInfo.GetMatchIndex(strA0195, getTxt);
                 alKey.Add(new FlagItem(posQWHY, strA0195));
-                int posZYZC = bc.GetMatchIndex(strSpecJob, getTxt);
+                int posZYZC = baseInfo.GetMatchIndex(strSpecJob, getTxt);
                 alKey.Add(new FlagItem(posZYZC, strSpecJob));
-                int posEmail = bc.GetMatchIndex(strEmail, getTxt);
+                int posEmail = baseInfo.GetMatchIndex(strEmail, getTxt);
                 alKey.Add(new FlagItem(posEmail, strEmail));
-                int posA0197 = bc.GetMatchIndex(strA0197, getTxt);
+                int posA0197 = baseInfo.GetMatchIndex(strA0197, getTxt);
                 alKey.Add(new FlagItem(posA0197, strA0197));
-                int posQZYX = bc.GetMatchIndex(strHopeJob, getTxt);
+                int posQZYX = baseInfo.GetMatchIndex(strHopeJob, getTxt);
                 alKey.Add(new FlagItem(posQZYX, strHopeJob));
-                int posMatchTime = bc.GetMatchIndex(strA0128, getTxt);
+                int posMatchTime = baseInfo.GetMatchIndex(strA0128, getTxt);
                 alKey.Add(new FlagItem(posMatchTime, strA0128));
-                int posBirthDay = bc.GetMatchIndex(strA0151, getTxt);
+                int posBirthDay = baseInfo.GetMatchIndex(strA0151, getTxt);
                 alKey.Add(new FlagItem(posBirthDay, strA0151));
-                int posXZZ = bc.GetMatchIndex(strA0202, getTxt);
+                int posXZZ = baseInfo.GetMatchIndex(strA0202, getTxt);
                 alKey.Add(new FlagItem(posXZZ, strA0202));
-                int posMajor = bc.GetMatchIndex(strA0155, getTxt);
+                int posMajor = baseInfo.GetMatchIndex(strA0155, getTxt);
                 alKey.Add(new FlagItem(posMajor, strA0155));
-                int posBirthYear = bc.GetMatchIndex(strA0108, getTxt);
+                int posBirthYear = baseInfo.GetMatchIndex(strA0108, getTxt);
                 alKey.Add(new FlagItem(posBirthYear, strA0108));
-                int posCsyn = bc.GetMatchIndex(strChusheng, getTxt);
+                int posCsyn = baseInfo.GetMatchIndex(strChusheng, getTxt);
                 alKey.Add(new FlagItem(posCsyn, strChusheng));
-                int posEduMajor = bc.GetMatchIndex(strA0163, getTxt);
+                int posEduMajor = baseInfo.GetMatchIndex(strA0163, getTxt);
                 alKey.Add(new FlagItem(posEduMajor, strA0163));
-                int posEmail2 = bc.GetMatchIndex(strA0199, getTxt);
+                int posEmail2 = baseInfo.GetMatchIndex(strA0199, getTxt);
                 alKey.Add(new FlagItem(posEmail2, strA0199));
-                int posYuanjia = bc.GetMatchIndex(strA0120, getTxt);
+                int posYuanjia = baseInfo.GetMatchIndex(strA0120, getTxt);
                 alKey.Add(new FlagItem(posYuanjia, strA0120));
-                int posZzmm = bc.GetMatchIndex(strA0105, getTxt);
+                int posZzmm = baseInfo.GetMatchIndex(strA0105, getTxt);
                 alKey.Add(new FlagItem(posZzmm, strA0105));
-                int posMinzu = bc.GetMatchIndex(strA0106, getTxt);
+                int posMinzu = baseInfo.GetMatchIndex(strA0106, getTxt);
                 alKey.Add(new FlagItem(posMinzu, strA0106));
-                int posBysh = bc.GetMatchIndex(strA0166, getTxt);
+                int posBysh = baseInfo.GetMatchIndex(strA0166, getTxt);
                 alKey.Add(new FlagItem(posBysh, strA0166));
-                int posZWPJ = bc.GetMatchIndex(strPerSelfApp, getTxt);
+                int posZWPJ = baseInfo.GetMatchIndex(strPerSelfApp, getTxt);
                 alKey.Add(new FlagItem(posZWPJ, strPerSelfApp));
-                int posJyeduDesc = bc.GetMatchIndex(strEdudesc, getTxt);
+                int posJyeduDesc = baseInfo.GetMatchIndex(strEdudesc, getTxt);
                 alKey.Add(new FlagItem(posJyeduDesc, strEdudesc));
-                int posyxjl = bc.GetMatchIndex(strConEdu, getTxt);
+                int posyxjl = baseInfo.GetMatchIndex(strConEdu, getTxt);
                 alKey.Add(new FlagItem(posyxjl, strConEdu));
-                int posProje = bc.GetMatchIndex(strProje, getTxt);
+                int posProje = baseInfo.GetMatchIndex(strProje, getTxt);
                 alKey.Add(new FlagItem(posProje, strProje));
-                int posYY = bc.GetMatchIndex(strLang3, getTxt);
+                int posYY = baseInfo.GetMatchIndex(strLang3, getTxt);
                 alKey.Add(new FlagItem(posYY, strLang3));
-                int posXZD = bc.GetMatchIndex(strA0118, getTxt);
+                int posXZD = baseInfo.GetMatchIndex(strA0118, getTxt);
                 alKey.Add(new FlagItem(posXZD, strA0118));
-                int posMobilePhone = bc.GetMatchIndex(strMobilePhone, getTxt);
+                int posMobilePhone = baseInfo.GetMatchIndex(strMobilePhone, getTxt);
                 alKey.Add(new FlagItem(posMobilePhone, strMobilePhone));
                 int posEmail21 = getTxt.ToLower().IndexOf("email");
                 alKey.Add(new FlagItem(posEmail21, strEmail2));
                 int posEmail3 = getTxt.ToLower().IndexOf("it技能");
                 alKey.Add(new FlagItem(posEmail3, strITProf1));
-                int posEmail31 = bc.GetMatchIndex(strEmail3, getTxt);
+                int posEmail31 = baseInfo.GetMatchIndex(strEmail3, getTxt);
                 alKey.Add(new FlagItem(posEmail31, strEmail3));
-                int posTCJN = bc.GetMatchIndex(strTCJN, getTxt);
+                int posTCJN = baseInfo.GetMatchIndex(strTCJN, getTxt);
                 alKey.Add(new FlagItem(posTCJN, strTCJN));
-                int posJG = bc.GetMatchIndex(strJG, getTxt);
+                int posJG = baseInfo.GetMatchIndex(strJG, getTxt);
                 alKey.Add(new FlagItem(posJG, strJG));
-                int posXWhangye = bc.GetMatchIndex(strXWhangye, getTxt);
+                int posXWhangye = baseInfo.GetMatchIndex(strXWhangye, getTxt);
                 alKey.Add(new FlagItem(posXWhangye, strXWhangye));
-                int posXWdedidian = bc.GetMatchIndex(strXWdedidian, getTxt);
+                int posXWdedidian = baseInfo.GetMatchIndex(strXWdedidian, getTxt);
                 alKey.Add(new FlagItem(posXWdedidian, strXWdedidian));
-                int posXWtime = bc.GetMatchIndex(strXWtime, getTxt);
+                int posXWtime = baseInfo.GetMatchIndex(strXWtime, getTxt);
                 alKey.Add(new FlagItem(posXWtime, strXWtime));
-                int posXWzhineng = bc.GetMatchIndex(strXWzhineng, getTxt);
+                int posXWzhineng = baseInfo.GetMatchIndex(strXWzhineng, getTxt);
                 alKey.Add(new FlagItem(posXWzhineng, strXWzhineng));
-                int posXWxj = bc.GetMatchIndex(strA0184a, getTxt);
+                int posXWxj = baseInfo.GetMatchIndex(strA0184a, getTxt);
                 alKey.Add(new FlagItem(posXWxj, strA0184a));
-                int posYingYu = bc.GetMatchIndex(strYingYu, getTxt);
+                int posYingYu = baseInfo.GetMatchIndex(strYingYu, getTxt);
                 alKey.Add(new FlagItem(posYingYu, strYingYu));
-                int posTsJN = bc.GetMatchIndex(strTsJN, getTxt);
+                int posTsJN = baseInfo.GetMatchIndex(strTsJN, getTxt);
                 alKey.Add(new FlagItem(posTsJN, strTsJN));
                 int posWorkjj = -1;
                 int posexp = -1;
 
-                int posShiLi = bc.GetMatchIndex(strShiLi, getTxt);
+                int posShiLi = baseInfo.GetMatchIndex(strShiLi, getTxt);
                 alKey.Add(new FlagItem(posShiLi, strShiLi));
-                int posProjExp = bc.GetMatchIndex(strProjExp, getTxt);
+                int posProjExp = baseInfo.GetMatchIndex(strProjExp, getTxt);
                 alKey.Add(new FlagItem(posProjExp, strProjExp));
-                int posQWDD = bc.GetMatchIndex(strQWDD, getTxt);
+                int posQWDD = baseInfo.GetMatchIndex(strQWDD, getTxt);
                 alKey.Add(new FlagItem(posQWDD, strQWDD));
-                int posQWNX = bc.GetMatchIndex(strQWNX, getTxt);
+                int posQWNX = baseInfo.GetMatchIndex(strQWNX, getTxt);
                 alKey.Add(new FlagItem(posQWNX, strQWNX));
-                int posZYFZ = bc.GetMatchIndex(strZYFZ, getTxt);
+                int posZYFZ = baseInfo.GetMatchIndex(strZYFZ, getTxt);
                 alKey.Add(new FlagItem(posZYFZ, strZYFZ));
-                int posSfz = bc.GetMatchIndex(strSfz, getTxt);
+                int posSfz = baseInfo.GetMatchIndex(strSfz, getTxt);
                 alKey.Add(new FlagItem(posSfz, strSfz));
-                int posNowMonthSalary = bc.GetMatchIndex(strNowMonthSalary, getTxt);
+                int posNowMonthSalary = baseInfo.GetMatchIndex(strNowMonthSalary, getTxt);
                 alKey.Add(new FlagItem(posNowMonthSalary, strNowMonthSalary));
-                int posWeight = bc.GetMatchIndex(strWeight, getTxt);
+                int posWeight = baseInfo.GetMatchIndex(strWeight, getTxt);
                 alKey.Add(new FlagItem(posWeight, strWeight));
-                int posCareerSummary = bc.GetMatchIndex(strCareerSummary, getTxt);
+                int posCareerSummary = baseInfo.GetMatchIndex(strCareerSummary, getTxt);
                 alKey.Add(new FlagItem(posCareerSummary, strCareerSummary));
-                int posTalentName = bc.GetMatchIndex(strTalentName, getTxt);
+                int posTalentName = baseInfo.GetMatchIndex(strTalentName, getTxt);
                 alKey.Add(new FlagItem(posTalentName, strTalentName));
-                int posPlace = bc.GetMatchIndex(strPlace, getTxt);
+                int posPlace = baseInfo.GetMatchIndex(strPlace, getTxt);
                 alKey.Add(new FlagItem(posPlace, strPlace));
-                int posFuncJob = bc.GetMatchIndex(strFuncJob, getTxt);
+                int posFuncJob = baseInfo.GetMatchIndex(strFuncJob, getTxt);
                 alKey.Add(new FlagItem(posFuncJob, strFuncJob));
                 if (posFuncJob >= 0)
                 {
                     string strAfterFuncJob = getTxt.Substring(posFuncJob + strFuncJob.Length);
-                    int posIndustry = bc.GetMatchIndex(strIndustry, strAfterFuncJob);
+                    int posIndustry = baseInfo.GetMatchIndex(strIndustry, strAfterFuncJob);
                     if (posIndustry >= 0)
                     {
                         posIndustry += posFuncJob + strFuncJob.Length;
@@ -326,50 +326,50 @@ namespace TelleLia.Resume.RecAnaly
                     }
                 }
 
-                int posA0183 = bc.GetMatchIndex(strA0183, getTxt);
+                int posA0183 = baseInfo.GetMatchIndex(strA0183, getTxt);
                 alKey.Add(new FlagItem(posA0183, strA0183));
-                int posHukouDi = bc.GetMatchIndex(strHukouDi, getTxt);
+                int posHukouDi = baseInfo.GetMatchIndex(strHukouDi, getTxt);
                 alKey.Add(new FlagItem(posHukouDi, strHukouDi));
-                int posmarriageStaus = bc.GetMatchIndex(StrmarriageStaus, getTxt);
+                int posmarriageStaus = baseInfo.GetMatchIndex(StrmarriageStaus, getTxt);
                 alKey.Add(new FlagItem(posmarriageStaus, StrmarriageStaus));
-                int posPXJY = bc.GetMatchIndex(strTrain, getTxt);
+                int posPXJY = baseInfo.GetMatchIndex(strTrain, getTxt);
                 alKey.Add(new FlagItem(posPXJY, strTrain));
-                int posIsMarriage = bc.GetMatchIndex(strIsMarriage, getTxt);
+                int posIsMarriage = baseInfo.GetMatchIndex(strIsMarriage, getTxt);
                 alKey.Add(new FlagItem(posIsMarriage, strIsMarriage));
-                int posA0125 = bc.GetMatchIndex(strA0125, getTxt);
+                int posA0125 = baseInfo.GetMatchIndex(strA0125, getTxt);
                 alKey.Add(new FlagItem(posA0125, strA0125));
-                int posHukou = bc.GetMatchIndex(strHukou, getTxt);
+                int posHukou = baseInfo.GetMatchIndex(strHukou, getTxt);
                 alKey.Add(new FlagItem(posHukou, strHukou));
-                int posXWZhineng = bc.GetMatchIndex(strXWZhineng, getTxt);
+                int posXWZhineng = baseInfo.GetMatchIndex(strXWZhineng, getTxt);
                 alKey.Add(new FlagItem(posXWZhineng, strXWZhineng));
-                int posLinkWay = bc.GetMatchIndex(strLinkWay, getTxt);
+                int posLinkWay = baseInfo.GetMatchIndex(strLinkWay, getTxt);
                 alKey.Add(new FlagItem(posLinkWay, strLinkWay));
-                int posQuyu = bc.GetMatchIndex(strA0115, getTxt);
+                int posQuyu = baseInfo.GetMatchIndex(strA0115, getTxt);
                 alKey.Add(new FlagItem(posQuyu, strA0115));
-                int posHealth = bc.GetMatchIndex(strA0126, getTxt);
+                int posHealth = baseInfo.GetMatchIndex(strA0126, getTxt);
                 alKey.Add(new FlagItem(posHealth, strA0126));
-                int posBirthDay2 = bc.GetMatchIndex(strBirthDay, getTxt);
+                int posBirthDay2 = baseInfo.GetMatchIndex(strBirthDay, getTxt);
                 alKey.Add(new FlagItem(posBirthDay2, strBirthDay));
-                int posCompanyRK = bc.GetMatchIndex(strCompanyRK, getTxt);
+                int posCompanyRK = baseInfo.GetMatchIndex(strCompanyRK, getTxt);
                 alKey.Add(new FlagItem(posCompanyRK, strCompanyRK));
-                int posJobName = bc.GetMatchIndex(strJobName, getTxt);
+                int posJobName = baseInfo.GetMatchIndex(strJobName, getTxt);
                 alKey.Add(new FlagItem(posJobName, strJobName));
-                int posSchoorlRK = bc.GetMatchIndex(strSchoorlRK, getTxt);
+                int posSchoorlRK = baseInfo.GetMatchIndex(strSchoorlRK, getTxt);
                 alKey.Add(new FlagItem(posSchoorlRK, strSchoorlRK));
-                int posSchoolTypeRK = bc.GetMatchIndex(strSchoolTypeRK, getTxt);
+                int posSchoolTypeRK = baseInfo.GetMatchIndex(strSchoolTypeRK, getTxt);
                 alKey.Add(new FlagItem(posSchoolTypeRK, strSchoolTypeRK));
-                int posBearTimeRK = bc.GetMatchIndex(strBearTimeRK, getTxt);
+                int posBearTimeRK = baseInfo.GetMatchIndex(strBearTimeRK, getTxt);
                 alKey.Add(new FlagItem(posBearTimeRK, strBearTimeRK));
-                int posForecastRK = bc.GetMatchIndex(strA0201a, getTxt);
+                int posForecastRK = baseInfo.GetMatchIndex(strA0201a, getTxt);
                 alKey.Add(new FlagItem(posForecastRK, strA0201a));
-                int posCompanyRK2 = bc.GetMatchIndex(strCompanyRK2, getTxt);
+                int posCompanyRK2 = baseInfo.GetMatchIndex(strCompanyRK2, getTxt);
                 alKey.Add(new FlagItem(posCompanyRK2, strCompanyRK2));
-                int posNowSalary = bc.GetMatchIndex(strNowSalary, getTxt);
+                int posNowSalary = baseInfo.GetMatchIndex(strNowSalary, getTxt);
                 alKey.Add(new FlagItem(posNowSalary, strNowSalary));
                 string strMan = "男";
                 string strWoman = "女";
-                int man = bc.GetMatchIndex(strMan, getTxt);
-                int lady = bc.GetMatchIndex(strWoman, getTxt);
+                int man = baseInfo.GetMatchIndex(strMan, getTxt);
+                int lady = baseInfo.GetMatchIndex(strWoman, getTxt);
                 string strSex = "";
                 if (man > 0 && lady == -1)
                 {
@@ -389,11 +389,11 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     strSex = "女";
                 }
-                else if (bc.GetMatchIndex("先生", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("先生", getTxt) > 0)
                 {
                     strSex = "男";
                 }
-                else if (bc.GetMatchIndex("小姐", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("小姐", getTxt) > 0)
                 {
                     strSex = "女";
                 }
@@ -618,7 +618,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    a0151 = bc.getBirthForOther(getTxt);
+                    a0151 = baseInfo.getBirthForOther(getTxt);
                 }
                 if (a0151.Length > 12)
                 {
@@ -640,11 +640,11 @@ namespace TelleLia.Resume.RecAnaly
                 string strMyEmail = "";
                 if (posName > 0)
                 {
-                    strMyEmail = bc.getEmail(getTxt.Substring(posName, getTxt.Length - posName));
+                    strMyEmail = baseInfo.getEmail(getTxt.Substring(posName, getTxt.Length - posName));
                 }
                 else
                 {
-                    strMyEmail = bc.getEmail(getTxt);
+                    strMyEmail = baseInfo.getEmail(getTxt);
                 }
                 if (strMyEmail != "")
                 {
@@ -723,7 +723,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (a0112.Trim() == "")
                 {
-                    a0112 = bc.GetA0112(getTxt);
+                    a0112 = baseInfo.GetA0112(getTxt);
                 }
                 string A0177 = "";
                 A0177 = GetnianxianJob(getTxt);
@@ -776,7 +776,7 @@ namespace TelleLia.Resume.RecAnaly
                     };
                     for (int ij = 0; ij < menuitem.Length; ij++)
                     {
-                        if (bc.GetMatchIndex(menuitem[ij].ToString(), getTxt) > 0)
+                        if (baseInfo.GetMatchIndex(menuitem[ij].ToString(), getTxt) > 0)
                         {
                             A0177 = menuitem[ij].Trim().ToString();
                             break;
@@ -878,11 +878,11 @@ namespace TelleLia.Resume.RecAnaly
                 string SQA0165 = "";
                 if (strEdu != "")
                 {
-                    SQA0165 = bc.getXueLiWgx2(strEdu);
+                    SQA0165 = baseInfo.getXueLiWgx2(strEdu);
                 }
                 if (SQA0165 == "" || SQA0165 == "未填写")
                 {
-                    SQA0165 = bc.getXueLiWgx2(getTxt);
+                    SQA0165 = baseInfo.getXueLiWgx2(getTxt);
                 }
                 if (SQA0165 == "" || SQA0165 == "未填写")
                 {
@@ -1104,7 +1104,7 @@ namespace TelleLia.Resume.RecAnaly
                 string a0201 = "";
                 if (posXWzhineng < 0)
                 {
-                    posXWzhineng = bc.GetMatchIndex("寻求职位", getTxt);
+                    posXWzhineng = baseInfo.GetMatchIndex("寻求职位", getTxt);
                 }
                 string a0203 = "";
                 string a0205 = "";
@@ -1390,22 +1390,22 @@ namespace TelleLia.Resume.RecAnaly
                             int prez_pos = -1;
                             string exprience = "";
                             exprience = getTxt;
-                            exprience_posBa = bc.GetMatchIndex(strPerSelfAppr, exprience);
+                            exprience_posBa = baseInfo.GetMatchIndex(strPerSelfAppr, exprience);
                             alKey.Add(new FlagItem(exprience_posBa, strPerSelfAppr));
-                            exprience_posXxjl = bc.GetMatchIndex(strProj, exprience);
+                            exprience_posXxjl = baseInfo.GetMatchIndex(strProj, exprience);
                             alKey.Add(new FlagItem(exprience_posXxjl, strProj));
-                            ptrain_pos = bc.GetMatchIndex(strEduDesc, exprience);
+                            ptrain_pos = baseInfo.GetMatchIndex(strEduDesc, exprience);
                             if (ptrain_pos < 0)
                             {
                                 strEduDesc = "教育背景";
-                                ptrain_pos = bc.GetMatchIndex(strEduDesc, exprience);
+                                ptrain_pos = baseInfo.GetMatchIndex(strEduDesc, exprience);
                                 alKey.Add(new FlagItem(ptrain_pos, strEduDesc));
                             }
                             else
                             {
                                 alKey.Add(new FlagItem(ptrain_pos, strEduDesc));
                             }
-                            pqx_pos = bc.GetMatchIndex(strCertif, exprience);
+                            pqx_pos = baseInfo.GetMatchIndex(strCertif, exprience);
                             alKey.Add(new FlagItem(pqx_pos, strCertif));
                             if (ptrain_pos > 0)
                             {
@@ -1419,12 +1419,12 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else
                             {
-                                pyy_pos = bc.GetMatchIndex(strLangInfo, exprience);
+                                pyy_pos = baseInfo.GetMatchIndex(strLangInfo, exprience);
                                 alKey.Add(new FlagItem(pyy_pos, strLangInfo));
                             }
-                            pjn_pos = bc.GetMatchIndex(strITProf, exprience);
+                            pjn_pos = baseInfo.GetMatchIndex(strITProf, exprience);
                             alKey.Add(new FlagItem(pjn_pos, strITProf));
-                            prez_pos = bc.GetMatchIndex(strTrainInfo, exprience);
+                            prez_pos = baseInfo.GetMatchIndex(strTrainInfo, exprience);
                             alKey.Add(new FlagItem(prez_pos, strTrainInfo));
                             string a0155 = "";
                             string a0156 = "";
@@ -1499,15 +1499,15 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             if (a0155.Trim() != "")
                             {
-                                a0201 = bc.GetBeginWorkYear(a0155);
+                                a0201 = baseInfo.GetBeginWorkYear(a0155);
                                 if (strCompany.Trim() == "")
                                 {
-                                    strCompany = bc.GetF4(a0155);
+                                    strCompany = baseInfo.GetF4(a0155);
                                 }
                             }
                             if (strCompany.Trim() == "")
                             {
-                                strCompany = bc.GetF4(getTxt);
+                                strCompany = baseInfo.GetF4(getTxt);
                             }
                             {
                                 System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand("update ZPResumeInfo set F4=@F4,A0125='" + menmberID.ToString() + "',A0201=@A0201,A0110='" + strEdu + "',F1=@strF2,F2=@F2 where ID=" + menmberID.ToString());
@@ -1546,7 +1546,7 @@ namespace TelleLia.Resume.RecAnaly
 
         public bool Flag20Info(string getTxt, string getUser, string MessageID, string ResumeName, string subject, string Date)
         {
-            GetBaseInfo bc = new GetBaseInfo();
+            GetBaseInfo baseInfo = new GetBaseInfo();
             ClearHtml rem = new ClearHtml();
             string str = "";
             string str1 = "";
@@ -1559,10 +1559,10 @@ namespace TelleLia.Resume.RecAnaly
             string strLangInfo = "语言能力";
             string strITProf = "IT技能";
             string strTrainInfo = "培训经历";
-            int posBas = bc.GetMatchIndex(strBaseInfo, getTxt);
+            int posBas = baseInfo.GetMatchIndex(strBaseInfo, getTxt);
             if (posBas < 0)
             {
-                posBas = bc.GetMatchIndex("个人信息", getTxt);
+                posBas = baseInfo.GetMatchIndex("个人信息", getTxt);
             }
             System.Collections.ArrayList alKey = new System.Collections.ArrayList();
 
@@ -1640,129 +1640,129 @@ namespace TelleLia.Resume.RecAnaly
             string strA0125 = "身高";
             string strHukou = "户籍";
             string strXWZhineng = "希望职能";
-            int posDateRange = bc.GetMatchIndex("[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}[-～至—~－]{1,3}[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}", getTxt);
-            int posName = bc.GetMatchIndex(strA0101, getTxt);
+            int posDateRange = baseInfo.GetMatchIndex("[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}[-～至—~－]{1,3}[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}", getTxt);
+            int posName = baseInfo.GetMatchIndex(strA0101, getTxt);
             alKey.Add(new FlagItem(posName, strA0101));
-            int posSex = bc.GetMatchIndex(strA0104, getTxt);
+            int posSex = baseInfo.GetMatchIndex(strA0104, getTxt);
             alKey.Add(new FlagItem(posSex, strA0104));
-            int posLive = bc.GetMatchIndex(strA0117, getTxt);
+            int posLive = baseInfo.GetMatchIndex(strA0117, getTxt);
             alKey.Add(new FlagItem(posLive, strA0117));
-            int posWorkYear = bc.GetMatchIndex(strA0194, getTxt);
+            int posWorkYear = baseInfo.GetMatchIndex(strA0194, getTxt);
             alKey.Add(new FlagItem(posWorkYear, strA0194));
-            int posHK = bc.GetMatchIndex(strHK, getTxt);
+            int posHK = baseInfo.GetMatchIndex(strHK, getTxt);
             alKey.Add(new FlagItem(posHK, strHK));
-            int posYearSalary = bc.GetMatchIndex(strA0184, getTxt);
+            int posYearSalary = baseInfo.GetMatchIndex(strA0184, getTxt);
             alKey.Add(new FlagItem(posYearSalary, strA0184));
-            int posAddress = bc.GetMatchIndex(strSQA0180, getTxt);
+            int posAddress = baseInfo.GetMatchIndex(strSQA0180, getTxt);
             alKey.Add(new FlagItem(posAddress, strSQA0180));
-            int posPostCode = bc.GetMatchIndex(strA0193, getTxt);
+            int posPostCode = baseInfo.GetMatchIndex(strA0193, getTxt);
             alKey.Add(new FlagItem(posPostCode, strA0193));
-            int posPhone = bc.GetMatchIndex(strPhone, getTxt);
+            int posPhone = baseInfo.GetMatchIndex(strPhone, getTxt);
             alKey.Add(new FlagItem(posPhone, strPhone));
-            int posHomePhone = bc.GetMatchIndex(strA0136, getTxt);
+            int posHomePhone = baseInfo.GetMatchIndex(strA0136, getTxt);
             alKey.Add(new FlagItem(posHomePhone, strA0136));
-            int posHomePage = bc.GetMatchIndex(strHomePage, getTxt);
+            int posHomePage = baseInfo.GetMatchIndex(strHomePage, getTxt);
             alKey.Add(new FlagItem(posHomePage, strHomePage));
-            int posCompanyPhone = bc.GetMatchIndex(strA0127, getTxt);
+            int posCompanyPhone = baseInfo.GetMatchIndex(strA0127, getTxt);
             alKey.Add(new FlagItem(posCompanyPhone, strA0127));
-            int posCall = bc.GetMatchIndex(strCall, getTxt);
+            int posCall = baseInfo.GetMatchIndex(strCall, getTxt);
             alKey.Add(new FlagItem(posCall, strCall));
 
-            int posCardType = bc.GetMatchIndex(strA0178, getTxt);
+            int posCardType = baseInfo.GetMatchIndex(strA0178, getTxt);
             alKey.Add(new FlagItem(posCardType, strA0178));
-            int posCardNo = bc.GetMatchIndex(strA0179, getTxt);
+            int posCardNo = baseInfo.GetMatchIndex(strA0179, getTxt);
             alKey.Add(new FlagItem(posCardNo, strA0179));
-            int posSchoolName = bc.GetMatchIndex(strA0156, getTxt);
+            int posSchoolName = baseInfo.GetMatchIndex(strA0156, getTxt);
             alKey.Add(new FlagItem(posSchoolName, strA0156));
-            int posXL = bc.GetMatchIndex(strA0165, getTxt);
+            int posXL = baseInfo.GetMatchIndex(strA0165, getTxt);
             alKey.Add(new FlagItem(posXL, strA0165));
-            int posDWPhone = bc.GetMatchIndex(strDWPhone, getTxt);
+            int posDWPhone = baseInfo.GetMatchIndex(strDWPhone, getTxt);
             alKey.Add(new FlagItem(posDWPhone, strDWPhone));
-            int posAge = bc.GetMatchIndex(strA0107, getTxt);
+            int posAge = baseInfo.GetMatchIndex(strA0107, getTxt);
             alKey.Add(new FlagItem(posAge, strA0107));
-            int posGZ = bc.GetMatchIndex(strGZ, getTxt);
+            int posGZ = baseInfo.GetMatchIndex(strGZ, getTxt);
             alKey.Add(new FlagItem(posGZ, strGZ));
-            int posXLf = bc.GetMatchIndex(strFdegree, getTxt);
+            int posXLf = baseInfo.GetMatchIndex(strFdegree, getTxt);
             alKey.Add(new FlagItem(posXLf, strFdegree));
-            int posQWZW = bc.GetMatchIndex(strA0191, getTxt);
+            int posQWZW = baseInfo.GetMatchIndex(strA0191, getTxt);
             alKey.Add(new FlagItem(posQWZW, strA0191));
-            int posYQH = bc.GetMatchIndex(strYQH, getTxt);
+            int posYQH = baseInfo.GetMatchIndex(strYQH, getTxt);
             alKey.Add(new FlagItem(posYQH, strYQH));
-            int posQWGZDD = bc.GetMatchIndex(strA0192, getTxt);
+            int posQWGZDD = baseInfo.GetMatchIndex(strA0192, getTxt);
             alKey.Add(new FlagItem(posQWGZDD, strA0192));
-            int posQWHY = bc.GetMatchIndex(strA0195, getTxt);
+            int posQWHY = baseInfo.GetMatchIndex(strA0195, getTxt);
             alKey.Add(new FlagItem(posQWHY, strA0195));
-            int posZYZC = bc.GetMatchIndex(strSpecJob, getTxt);
+            int posZYZC = baseInfo.GetMatchIndex(strSpecJob, getTxt);
             alKey.Add(new FlagItem(posZYZC, strSpecJob));
-            int posEmail = bc.GetMatchIndex(strEmail, getTxt);
+            int posEmail = baseInfo.GetMatchIndex(strEmail, getTxt);
             alKey.Add(new FlagItem(posEmail, strEmail));
-            int posA0197 = bc.GetMatchIndex(strA0197, getTxt);
+            int posA0197 = baseInfo.GetMatchIndex(strA0197, getTxt);
             alKey.Add(new FlagItem(posA0197, strA0197));
-            int posQZYX = bc.GetMatchIndex(strHopeJob, getTxt);
+            int posQZYX = baseInfo.GetMatchIndex(strHopeJob, getTxt);
             alKey.Add(new FlagItem(posQZYX, strHopeJob));
-            int posMatchTime = bc.GetMatchIndex(strA0128, getTxt);
+            int posMatchTime = baseInfo.GetMatchIndex(strA0128, getTxt);
             alKey.Add(new FlagItem(posMatchTime, strA0128));
-            int posBirthDay = bc.GetMatchIndex(strA0151, getTxt);
+            int posBirthDay = baseInfo.GetMatchIndex(strA0151, getTxt);
             alKey.Add(new FlagItem(posBirthDay, strA0151));
-            int posXZZ = bc.GetMatchIndex(strA0202, getTxt);
+            int posXZZ = baseInfo.GetMatchIndex(strA0202, getTxt);
             alKey.Add(new FlagItem(posXZZ, strA0202));
-            int posNowPlace = bc.GetMatchIndex(strNowPlace, getTxt);
+            int posNowPlace = baseInfo.GetMatchIndex(strNowPlace, getTxt);
             alKey.Add(new FlagItem(posNowPlace, strNowPlace));
-            int posMajor = bc.GetMatchIndex(strA0155, getTxt);
+            int posMajor = baseInfo.GetMatchIndex(strA0155, getTxt);
             alKey.Add(new FlagItem(posMajor, strA0155));
-            int posBirthYear = bc.GetMatchIndex(strA0108, getTxt);
+            int posBirthYear = baseInfo.GetMatchIndex(strA0108, getTxt);
             alKey.Add(new FlagItem(posBirthYear, strA0108));
-            int posCsyn = bc.GetMatchIndex(strChusheng, getTxt);
+            int posCsyn = baseInfo.GetMatchIndex(strChusheng, getTxt);
             alKey.Add(new FlagItem(posCsyn, strChusheng));
-            int posEduMajor = bc.GetMatchIndex(strA0163, getTxt);
+            int posEduMajor = baseInfo.GetMatchIndex(strA0163, getTxt);
             alKey.Add(new FlagItem(posEduMajor, strA0163));
-            int posEmail2 = bc.GetMatchIndex(strA0199, getTxt);
+            int posEmail2 = baseInfo.GetMatchIndex(strA0199, getTxt);
             alKey.Add(new FlagItem(posEmail2, strA0199));
-            int posYuanjia = bc.GetMatchIndex(strA0120, getTxt);
+            int posYuanjia = baseInfo.GetMatchIndex(strA0120, getTxt);
             alKey.Add(new FlagItem(posYuanjia, strA0120));
-            int posZzmm = bc.GetMatchIndex(strA0105, getTxt);
+            int posZzmm = baseInfo.GetMatchIndex(strA0105, getTxt);
             alKey.Add(new FlagItem(posZzmm, strA0105));
-            int posMinzu = bc.GetMatchIndex(strA0106, getTxt);
+            int posMinzu = baseInfo.GetMatchIndex(strA0106, getTxt);
             alKey.Add(new FlagItem(posMinzu, strA0106));
-            int posBysh = bc.GetMatchIndex(strA0166, getTxt);
+            int posBysh = baseInfo.GetMatchIndex(strA0166, getTxt);
             alKey.Add(new FlagItem(posBysh, strA0166));
-            int posZWPJ = bc.GetMatchIndex(strPerSelfApp, getTxt);
+            int posZWPJ = baseInfo.GetMatchIndex(strPerSelfApp, getTxt);
             alKey.Add(new FlagItem(posZWPJ, strPerSelfApp));
-            int posJyeduDesc = bc.GetMatchIndex(strEdudesc, getTxt);
+            int posJyeduDesc = baseInfo.GetMatchIndex(strEdudesc, getTxt);
             alKey.Add(new FlagItem(posJyeduDesc, strEdudesc));
-            int posyxjl = bc.GetMatchIndex(strConEdu, getTxt);
+            int posyxjl = baseInfo.GetMatchIndex(strConEdu, getTxt);
             alKey.Add(new FlagItem(posyxjl, strConEdu));
-            int posProje = bc.GetMatchIndex(strProje, getTxt);
+            int posProje = baseInfo.GetMatchIndex(strProje, getTxt);
             alKey.Add(new FlagItem(posProje, strProje));
-            int posYY = bc.GetMatchIndex(strLang3, getTxt);
+            int posYY = baseInfo.GetMatchIndex(strLang3, getTxt);
             alKey.Add(new FlagItem(posYY, strLang3));
-            int posXZD = bc.GetMatchIndex(strA0118, getTxt);
+            int posXZD = baseInfo.GetMatchIndex(strA0118, getTxt);
             alKey.Add(new FlagItem(posXZD, strA0118));
-            int posMobilePhone = bc.GetMatchIndex(strMobilePhone, getTxt);
+            int posMobilePhone = baseInfo.GetMatchIndex(strMobilePhone, getTxt);
             alKey.Add(new FlagItem(posMobilePhone, strMobilePhone));
             int posEmail21 = getTxt.ToLower().IndexOf("email");
             alKey.Add(new FlagItem(posEmail21, strEmail2));
             int posEmail3 = getTxt.ToLower().IndexOf("it技能");
             alKey.Add(new FlagItem(posEmail3, strITProf1));
-            int posEmail31 = bc.GetMatchIndex(strEmail3, getTxt);
+            int posEmail31 = baseInfo.GetMatchIndex(strEmail3, getTxt);
             alKey.Add(new FlagItem(posEmail31, strEmail3));
-            int posTCJN = bc.GetMatchIndex(strTCJN, getTxt);
+            int posTCJN = baseInfo.GetMatchIndex(strTCJN, getTxt);
             alKey.Add(new FlagItem(posTCJN, strTCJN));
-            int posJG = bc.GetMatchIndex(strJG, getTxt);
+            int posJG = baseInfo.GetMatchIndex(strJG, getTxt);
             alKey.Add(new FlagItem(posJG, strJG));
-            int posXWhangye = bc.GetMatchIndex(strXWhangye, getTxt);
+            int posXWhangye = baseInfo.GetMatchIndex(strXWhangye, getTxt);
             alKey.Add(new FlagItem(posXWhangye, strXWhangye));
-            int posXWdedidian = bc.GetMatchIndex(strXWdedidian, getTxt);
+            int posXWdedidian = baseInfo.GetMatchIndex(strXWdedidian, getTxt);
             alKey.Add(new FlagItem(posXWdedidian, strXWdedidian));
-            int posXWtime = bc.GetMatchIndex(strXWtime, getTxt);
+            int posXWtime = baseInfo.GetMatchIndex(strXWtime, getTxt);
             alKey.Add(new FlagItem(posXWtime, strXWtime));
-            int posXWzhineng = bc.GetMatchIndex(strXWzhineng, getTxt);
+            int posXWzhineng = baseInfo.GetMatchIndex(strXWzhineng, getTxt);
             alKey.Add(new FlagItem(posXWzhineng, strXWzhineng));
-            int posXWxj = bc.GetMatchIndex(strA0184a, getTxt);
+            int posXWxj = baseInfo.GetMatchIndex(strA0184a, getTxt);
             alKey.Add(new FlagItem(posXWxj, strA0184a));
-            int posYingYu = bc.GetMatchIndex(strYingYu, getTxt);
+            int posYingYu = baseInfo.GetMatchIndex(strYingYu, getTxt);
             alKey.Add(new FlagItem(posYingYu, strYingYu));
-            int posTsJN = bc.GetMatchIndex(strTsJN, getTxt);
+            int posTsJN = baseInfo.GetMatchIndex(strTsJN, getTxt);
             alKey.Add(new FlagItem(posTsJN, strTsJN));
             int posWorkjj = -1;
             int posexp = -1;
@@ -1795,32 +1795,32 @@ namespace TelleLia.Resume.RecAnaly
                 }
             }
 
-            int posA0183 = bc.GetMatchIndex(strA0183, getTxt);
+            int posA0183 = baseInfo.GetMatchIndex(strA0183, getTxt);
             alKey.Add(new FlagItem(posA0183, strA0183));
-            int posHukouDi = bc.GetMatchIndex(strHukouDi, getTxt);
+            int posHukouDi = baseInfo.GetMatchIndex(strHukouDi, getTxt);
             alKey.Add(new FlagItem(posHukouDi, strHukouDi));
-            int posmarriageStaus = bc.GetMatchIndex(StrmarriageStaus, getTxt);
+            int posmarriageStaus = baseInfo.GetMatchIndex(StrmarriageStaus, getTxt);
             alKey.Add(new FlagItem(posmarriageStaus, StrmarriageStaus));
-            int posPXJY = bc.GetMatchIndex(strTrain, getTxt);
+            int posPXJY = baseInfo.GetMatchIndex(strTrain, getTxt);
             alKey.Add(new FlagItem(posPXJY, strTrain));
-            int posLinkWay = bc.GetMatchIndex(strLinkWay, getTxt);
+            int posLinkWay = baseInfo.GetMatchIndex(strLinkWay, getTxt);
             alKey.Add(new FlagItem(posLinkWay, strLinkWay));
-            int posQuyu = bc.GetMatchIndex(strA0115, getTxt);
+            int posQuyu = baseInfo.GetMatchIndex(strA0115, getTxt);
             alKey.Add(new FlagItem(posQuyu, strA0115));
-            int posHealth = bc.GetMatchIndex(strA0126, getTxt);
+            int posHealth = baseInfo.GetMatchIndex(strA0126, getTxt);
             alKey.Add(new FlagItem(posHealth, strA0126));
-            int posIsMarriage = bc.GetMatchIndex(strIsMarriage, getTxt);
+            int posIsMarriage = baseInfo.GetMatchIndex(strIsMarriage, getTxt);
             alKey.Add(new FlagItem(posIsMarriage, strIsMarriage));
-            int posA0125 = bc.GetMatchIndex(strA0125, getTxt);
+            int posA0125 = baseInfo.GetMatchIndex(strA0125, getTxt);
             alKey.Add(new FlagItem(posA0125, strA0125));
-            int posHukou = bc.GetMatchIndex(strHukou, getTxt);
+            int posHukou = baseInfo.GetMatchIndex(strHukou, getTxt);
             alKey.Add(new FlagItem(posHukou, strHukou));
-            int posXWZhineng = bc.GetMatchIndex(strXWZhineng, getTxt);
+            int posXWZhineng = baseInfo.GetMatchIndex(strXWZhineng, getTxt);
             alKey.Add(new FlagItem(posXWZhineng, strXWZhineng));
             string strMan = "男";
             string strWoman = "女";
-            int man = bc.GetMatchIndex(strMan, getTxt);
-            int lady = bc.GetMatchIndex(strWoman, getTxt);
+            int man = baseInfo.GetMatchIndex(strMan, getTxt);
+            int lady = baseInfo.GetMatchIndex(strWoman, getTxt);
             string strSex = "";
             if (man > 0 && lady == -1)
             {
@@ -1840,11 +1840,11 @@ namespace TelleLia.Resume.RecAnaly
             {
                 strSex = "女";
             }
-            else if (bc.GetMatchIndex("先生", getTxt) > 0)
+            else if (baseInfo.GetMatchIndex("先生", getTxt) > 0)
             {
                 strSex = "男";
             }
-            else if (bc.GetMatchIndex("小姐", getTxt) > 0)
+            else if (baseInfo.GetMatchIndex("小姐", getTxt) > 0)
             {
                 strSex = "女";
             }
@@ -1997,7 +1997,7 @@ namespace TelleLia.Resume.RecAnaly
             }
             else
             {
-                a0151 = bc.getBirthForOther(getTxt);
+                a0151 = baseInfo.getBirthForOther(getTxt);
             }
             if (a0151.Length > 12)
             {
@@ -2026,11 +2026,11 @@ namespace TelleLia.Resume.RecAnaly
             string strMyEmail = "";
             if (posName > 0)
             {
-                strMyEmail = bc.getEmail(getTxt.Substring(posName, getTxt.Length - posName));
+                strMyEmail = baseInfo.getEmail(getTxt.Substring(posName, getTxt.Length - posName));
             }
             else
             {
-                strMyEmail = bc.getEmail(getTxt);
+                strMyEmail = baseInfo.getEmail(getTxt);
             }
             if (strMyEmail != "")
             {
@@ -2107,7 +2107,7 @@ namespace TelleLia.Resume.RecAnaly
                 };
                 for (int ij = 0; ij < menuitem.Length; ij++)
                 {
-                    if (bc.GetMatchIndex(menuitem[ij].ToString(), getTxt) > 0)
+                    if (baseInfo.GetMatchIndex(menuitem[ij].ToString(), getTxt) > 0)
                     {
                         A0177 = menuitem[ij].Trim().ToString();
                         break;
@@ -2209,11 +2209,11 @@ namespace TelleLia.Resume.RecAnaly
             string SQA0165 = "";
             if (strEdu != "")
             {
-                SQA0165 = bc.getXueLiWgx2(strEdu);
+                SQA0165 = baseInfo.getXueLiWgx2(strEdu);
             }
             if (SQA0165 == "" || SQA0165 == "未填写")
             {
-                SQA0165 = bc.getXueLiWgx2(getTxt);
+                SQA0165 = baseInfo.getXueLiWgx2(getTxt);
             }
             if (SQA0165 == "" || SQA0165 == "未填写")
             {
@@ -2424,7 +2424,7 @@ namespace TelleLia.Resume.RecAnaly
             string a0201 = "";
             if (posXWzhineng < 0)
             {
-                posXWzhineng = bc.GetMatchIndex("寻求职位", getTxt);
+                posXWzhineng = baseInfo.GetMatchIndex("寻求职位", getTxt);
             }
             string a0203 = "";
             string a0202 = "";
@@ -2575,7 +2575,7 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     try
                     {
-                        int posQzyxKey = bc.GetMatchIndex(strQzyx, getTxt);
+                        int posQzyxKey = baseInfo.GetMatchIndex(strQzyx, getTxt);
                         alKey.Add(new FlagItem(posQzyxKey, strQzyx));
                         int exprience_posBa = -1;
                         int exprience_posXxjl = -1;
@@ -2586,22 +2586,22 @@ namespace TelleLia.Resume.RecAnaly
                         int prez_pos = -1;
                         string exprience = "";
                         exprience = getTxt;
-                        exprience_posBa = bc.GetMatchIndex(strPerSelfAppr, exprience);
+                        exprience_posBa = baseInfo.GetMatchIndex(strPerSelfAppr, exprience);
                         alKey.Add(new FlagItem(exprience_posBa, strPerSelfAppr));
-                        exprience_posXxjl = bc.GetMatchIndex(strProj, exprience);
+                        exprience_posXxjl = baseInfo.GetMatchIndex(strProj, exprience);
                         alKey.Add(new FlagItem(exprience_posXxjl, strProj));
-                        ptrain_pos = bc.GetMatchIndex(strEduDesc, exprience);
+                        ptrain_pos = baseInfo.GetMatchIndex(strEduDesc, exprience);
                         if (ptrain_pos < 0)
                         {
                             strEduDesc = "教育背景";
-                            ptrain_pos = bc.GetMatchIndex(strEduDesc, exprience);
+                            ptrain_pos = baseInfo.GetMatchIndex(strEduDesc, exprience);
                             alKey.Add(new FlagItem(ptrain_pos, strEduDesc));
                         }
                         else
                         {
                             alKey.Add(new FlagItem(ptrain_pos, strEduDesc));
                         }
-                        pqx_pos = bc.GetMatchIndex(strCertif, exprience);
+                        pqx_pos = baseInfo.GetMatchIndex(strCertif, exprience);
                         alKey.Add(new FlagItem(pqx_pos, strCertif));
                         if (ptrain_pos > 0)
                         {
@@ -2610,12 +2610,12 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         else
                         {
-                            pyy_pos = bc.GetMatchIndex(strLangInfo, exprience);
+                            pyy_pos = baseInfo.GetMatchIndex(strLangInfo, exprience);
                             alKey.Add(new FlagItem(pyy_pos, strLangInfo));
                         }
-                        pjn_pos = bc.GetMatchIndex(strITProf, exprience);
+                        pjn_pos = baseInfo.GetMatchIndex(strITProf, exprience);
                         alKey.Add(new FlagItem(pjn_pos, strITProf));
-                        prez_pos = bc.GetMatchIndex(strTrainInfo, exprience);
+                        prez_pos = baseInfo.GetMatchIndex(strTrainInfo, exprience);
                         alKey.Add(new FlagItem(prez_pos, strTrainInfo));
 
                         string a0155 = "";
@@ -2708,12 +2708,12 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (a0155.Trim() != "")
                         {
-                            a0201 = bc.GetBeginWorkYear(a0155);
-                            strF4 = bc.GetF4(a0155);
+                            a0201 = baseInfo.GetBeginWorkYear(a0155);
+                            strF4 = baseInfo.GetF4(a0155);
                         }
                         if (strF4.Trim() == "")
                         {
-                            strF4 = bc.GetF4(getTxt);
+                            strF4 = baseInfo.GetF4(getTxt);
                         }
                         {
                             System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand("update ZPResumeInfo set F4=@F4,A0125='" + menmberID.ToString() + "',A0201=@A0201,A0110='" + strEdu + "',F1=@strF2,F2=@F2 where ID=" + menmberID.ToString());
@@ -2746,7 +2746,7 @@ namespace TelleLia.Resume.RecAnaly
             try
             {
                 bool mResult = false;
-                GetBaseInfo bc = new GetBaseInfo();
+                GetBaseInfo baseInfo = new GetBaseInfo();
                 ClearHtml rem = new ClearHtml();
                 string str = "";
                 string str1 = "";
@@ -2758,10 +2758,10 @@ namespace TelleLia.Resume.RecAnaly
                 string strLangInfo = "语言能力";
                 string strITProf = "IT技能";
                 string strTrainInfo = "培训经历";
-                int posBas = bc.GetMatchIndex(strBaseInfo, getTxt);
+                int posBas = baseInfo.GetMatchIndex(strBaseInfo, getTxt);
                 if (posBas < 0)
                 {
-                    posBas = bc.GetMatchIndex("个人信息", getTxt);
+                    posBas = baseInfo.GetMatchIndex("个人信息", getTxt);
                 }
                 System.Collections.ArrayList alKey = new System.Collections.ArrayList();
 
@@ -2845,127 +2845,127 @@ namespace TelleLia.Resume.RecAnaly
                 string strSchoolTypeRK = "学校行业：";
                 string strBearTimeRK = "期望月薪：";
                 string strA0201a = "期望薪水";
-                int posDateRange = bc.GetMatchIndex("[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}[-～至—~－]{1,3}[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}", getTxt);
-                int posName = bc.GetMatchIndex(strA0101, getTxt);
+                int posDateRange = baseInfo.GetMatchIndex("[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}[-～至—~－]{1,3}[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}", getTxt);
+                int posName = baseInfo.GetMatchIndex(strA0101, getTxt);
                 alKey.Add(new FlagItem(posName, strA0101));
-                int posSex = bc.GetMatchIndex(strA0104, getTxt);
+                int posSex = baseInfo.GetMatchIndex(strA0104, getTxt);
                 alKey.Add(new FlagItem(posSex, strA0104));
-                int posLive = bc.GetMatchIndex(strA0117, getTxt);
+                int posLive = baseInfo.GetMatchIndex(strA0117, getTxt);
                 alKey.Add(new FlagItem(posLive, strA0117));
-                int posWorkYear = bc.GetMatchIndex(strA0194, getTxt);
+                int posWorkYear = baseInfo.GetMatchIndex(strA0194, getTxt);
                 alKey.Add(new FlagItem(posWorkYear, strA0194));
-                int posHK = bc.GetMatchIndex(strHK, getTxt);
+                int posHK = baseInfo.GetMatchIndex(strHK, getTxt);
                 alKey.Add(new FlagItem(posHK, strHK));
-                int posYearSalary = bc.GetMatchIndex(strA0184, getTxt);
+                int posYearSalary = baseInfo.GetMatchIndex(strA0184, getTxt);
                 alKey.Add(new FlagItem(posYearSalary, strA0184));
-                int posAddress = bc.GetMatchIndex(strSQA0180, getTxt);
+                int posAddress = baseInfo.GetMatchIndex(strSQA0180, getTxt);
                 alKey.Add(new FlagItem(posAddress, strSQA0180));
-                int posPostCode = bc.GetMatchIndex(strA0193, getTxt);
+                int posPostCode = baseInfo.GetMatchIndex(strA0193, getTxt);
                 alKey.Add(new FlagItem(posPostCode, strA0193));
-                int posPhone = bc.GetMatchIndex(strPhone, getTxt);
+                int posPhone = baseInfo.GetMatchIndex(strPhone, getTxt);
                 alKey.Add(new FlagItem(posPhone, strPhone));
-                int posHomePhone = bc.GetMatchIndex(strA0136, getTxt);
+                int posHomePhone = baseInfo.GetMatchIndex(strA0136, getTxt);
                 alKey.Add(new FlagItem(posHomePhone, strA0136));
-                int posHomePage = bc.GetMatchIndex(strHomePage, getTxt);
+                int posHomePage = baseInfo.GetMatchIndex(strHomePage, getTxt);
                 alKey.Add(new FlagItem(posHomePage, strHomePage));
-                int posCompanyPhone = bc.GetMatchIndex(strA0127, getTxt);
+                int posCompanyPhone = baseInfo.GetMatchIndex(strA0127, getTxt);
                 alKey.Add(new FlagItem(posCompanyPhone, strA0127));
-                int posCall = bc.GetMatchIndex(strCall, getTxt);
+                int posCall = baseInfo.GetMatchIndex(strCall, getTxt);
                 alKey.Add(new FlagItem(posCall, strCall));
 
-                int posCardType = bc.GetMatchIndex(strA0178, getTxt);
+                int posCardType = baseInfo.GetMatchIndex(strA0178, getTxt);
                 alKey.Add(new FlagItem(posCardType, strA0178));
-                int posCardNo = bc.GetMatchIndex(strA0179, getTxt);
+                int posCardNo = baseInfo.GetMatchIndex(strA0179, getTxt);
                 alKey.Add(new FlagItem(posCardNo, strA0179));
-                int posSchoolName = bc.GetMatchIndex(strA0156, getTxt);
+                int posSchoolName = baseInfo.GetMatchIndex(strA0156, getTxt);
                 alKey.Add(new FlagItem(posSchoolName, strA0156));
-                int posXL = bc.GetMatchIndex(strA0165, getTxt);
+                int posXL = baseInfo.GetMatchIndex(strA0165, getTxt);
                 alKey.Add(new FlagItem(posXL, strA0165));
-                int posDWPhone = bc.GetMatchIndex(strDWPhone, getTxt);
+                int posDWPhone = baseInfo.GetMatchIndex(strDWPhone, getTxt);
                 alKey.Add(new FlagItem(posDWPhone, strDWPhone));
-                int posAge = bc.GetMatchIndex(strA0107, getTxt);
+                int posAge = baseInfo.GetMatchIndex(strA0107, getTxt);
                 alKey.Add(new FlagItem(posAge, strA0107));
-                int posGZ = bc.GetMatchIndex(strGZ, getTxt);
+                int posGZ = baseInfo.GetMatchIndex(strGZ, getTxt);
                 alKey.Add(new FlagItem(posGZ, strGZ));
-                int posXLf = bc.GetMatchIndex(strFdegree, getTxt);
+                int posXLf = baseInfo.GetMatchIndex(strFdegree, getTxt);
                 alKey.Add(new FlagItem(posXLf, strFdegree));
-                int posQWZW = bc.GetMatchIndex(strA0191, getTxt);
+                int posQWZW = baseInfo.GetMatchIndex(strA0191, getTxt);
                 alKey.Add(new FlagItem(posQWZW, strA0191));
-                int posYQH = bc.GetMatchIndex(strYQH, getTxt);
+                int posYQH = baseInfo.GetMatchIndex(strYQH, getTxt);
                 alKey.Add(new FlagItem(posYQH, strYQH));
-                int posQWGZDD = bc.GetMatchIndex(strA0192, getTxt);
+                int posQWGZDD = baseInfo.GetMatchIndex(strA0192, getTxt);
                 alKey.Add(new FlagItem(posQWGZDD, strA0192));
-                int posQWHY = bc.GetMatchIndex(strA0195, getTxt);
+                int posQWHY = baseInfo.GetMatchIndex(strA0195, getTxt);
                 alKey.Add(new FlagItem(posQWHY, strA0195));
-                int posZYZC = bc.GetMatchIndex(strSpecJob, getTxt);
+                int posZYZC = baseInfo.GetMatchIndex(strSpecJob, getTxt);
                 alKey.Add(new FlagItem(posZYZC, strSpecJob));
-                int posEmail = bc.GetMatchIndex(strEmail, getTxt);
+                int posEmail = baseInfo.GetMatchIndex(strEmail, getTxt);
                 alKey.Add(new FlagItem(posEmail, strEmail));
-                int posA0197 = bc.GetMatchIndex(strA0197, getTxt);
+                int posA0197 = baseInfo.GetMatchIndex(strA0197, getTxt);
                 alKey.Add(new FlagItem(posA0197, strA0197));
-                int posQZYX = bc.GetMatchIndex(strHopeJob, getTxt);
+                int posQZYX = baseInfo.GetMatchIndex(strHopeJob, getTxt);
                 alKey.Add(new FlagItem(posQZYX, strHopeJob));
-                int posMatchTime = bc.GetMatchIndex(strA0128, getTxt);
+                int posMatchTime = baseInfo.GetMatchIndex(strA0128, getTxt);
                 alKey.Add(new FlagItem(posMatchTime, strA0128));
-                int posBirthDay = bc.GetMatchIndex(strA0151, getTxt);
+                int posBirthDay = baseInfo.GetMatchIndex(strA0151, getTxt);
                 alKey.Add(new FlagItem(posBirthDay, strA0151));
-                int posXZZ = bc.GetMatchIndex(strA0202, getTxt);
+                int posXZZ = baseInfo.GetMatchIndex(strA0202, getTxt);
                 alKey.Add(new FlagItem(posXZZ, strA0202));
-                int posMajor = bc.GetMatchIndex(strA0155, getTxt);
+                int posMajor = baseInfo.GetMatchIndex(strA0155, getTxt);
                 alKey.Add(new FlagItem(posMajor, strA0155));
-                int posBirthYear = bc.GetMatchIndex(strA0108, getTxt);
+                int posBirthYear = baseInfo.GetMatchIndex(strA0108, getTxt);
                 alKey.Add(new FlagItem(posBirthYear, strA0108));
-                int posCsyn = bc.GetMatchIndex(strChusheng, getTxt);
+                int posCsyn = baseInfo.GetMatchIndex(strChusheng, getTxt);
                 alKey.Add(new FlagItem(posCsyn, strChusheng));
-                int posEduMajor = bc.GetMatchIndex(strA0163, getTxt);
+                int posEduMajor = baseInfo.GetMatchIndex(strA0163, getTxt);
                 alKey.Add(new FlagItem(posEduMajor, strA0163));
-                int posEmail2 = bc.GetMatchIndex(strA0199, getTxt);
+                int posEmail2 = baseInfo.GetMatchIndex(strA0199, getTxt);
                 alKey.Add(new FlagItem(posEmail2, strA0199));
-                int posYuanjia = bc.GetMatchIndex(strA0120, getTxt);
+                int posYuanjia = baseInfo.GetMatchIndex(strA0120, getTxt);
                 alKey.Add(new FlagItem(posYuanjia, strA0120));
-                int posZzmm = bc.GetMatchIndex(strA0105, getTxt);
+                int posZzmm = baseInfo.GetMatchIndex(strA0105, getTxt);
                 alKey.Add(new FlagItem(posZzmm, strA0105));
-                int posMinzu = bc.GetMatchIndex(strA0106, getTxt);
+                int posMinzu = baseInfo.GetMatchIndex(strA0106, getTxt);
                 alKey.Add(new FlagItem(posMinzu, strA0106));
-                int posBysh = bc.GetMatchIndex(strA0166, getTxt);
+                int posBysh = baseInfo.GetMatchIndex(strA0166, getTxt);
                 alKey.Add(new FlagItem(posBysh, strA0166));
-                int posZWPJ = bc.GetMatchIndex(strPerSelfApp, getTxt);
+                int posZWPJ = baseInfo.GetMatchIndex(strPerSelfApp, getTxt);
                 alKey.Add(new FlagItem(posZWPJ, strPerSelfApp));
-                int posJyeduDesc = bc.GetMatchIndex(strEdudesc, getTxt);
+                int posJyeduDesc = baseInfo.GetMatchIndex(strEdudesc, getTxt);
                 alKey.Add(new FlagItem(posJyeduDesc, strEdudesc));
-                int posyxjl = bc.GetMatchIndex(strConEdu, getTxt);
+                int posyxjl = baseInfo.GetMatchIndex(strConEdu, getTxt);
                 alKey.Add(new FlagItem(posyxjl, strConEdu));
-                int posProje = bc.GetMatchIndex(strProje, getTxt);
+                int posProje = baseInfo.GetMatchIndex(strProje, getTxt);
                 alKey.Add(new FlagItem(posProje, strProje));
-                int posYY = bc.GetMatchIndex(strLang3, getTxt);
+                int posYY = baseInfo.GetMatchIndex(strLang3, getTxt);
                 alKey.Add(new FlagItem(posYY, strLang3));
-                int posXZD = bc.GetMatchIndex(strA0118, getTxt);
+                int posXZD = baseInfo.GetMatchIndex(strA0118, getTxt);
                 alKey.Add(new FlagItem(posXZD, strA0118));
-                int posMobilePhone = bc.GetMatchIndex(strMobilePhone, getTxt);
+                int posMobilePhone = baseInfo.GetMatchIndex(strMobilePhone, getTxt);
                 alKey.Add(new FlagItem(posMobilePhone, strMobilePhone));
                 int posEmail21 = getTxt.ToLower().IndexOf("email");
                 alKey.Add(new FlagItem(posEmail21, strEmail2));
                 int posEmail3 = getTxt.ToLower().IndexOf("it技能");
                 alKey.Add(new FlagItem(posEmail3, strITProf1));
-                int posEmail31 = bc.GetMatchIndex(strEmail3, getTxt);
+                int posEmail31 = baseInfo.GetMatchIndex(strEmail3, getTxt);
                 alKey.Add(new FlagItem(posEmail31, strEmail3));
-                int posTCJN = bc.GetMatchIndex(strTCJN, getTxt);
+                int posTCJN = baseInfo.GetMatchIndex(strTCJN, getTxt);
                 alKey.Add(new FlagItem(posTCJN, strTCJN));
-                int posJG = bc.GetMatchIndex(strJG, getTxt);
+                int posJG = baseInfo.GetMatchIndex(strJG, getTxt);
                 alKey.Add(new FlagItem(posJG, strJG));
-                int posXWhangye = bc.GetMatchIndex(strXWhangye, getTxt);
+                int posXWhangye = baseInfo.GetMatchIndex(strXWhangye, getTxt);
                 alKey.Add(new FlagItem(posXWhangye, strXWhangye));
-                int posXWdedidian = bc.GetMatchIndex(strXWdedidian, getTxt);
+                int posXWdedidian = baseInfo.GetMatchIndex(strXWdedidian, getTxt);
                 alKey.Add(new FlagItem(posXWdedidian, strXWdedidian));
-                int posXWtime = bc.GetMatchIndex(strXWtime, getTxt);
+                int posXWtime = baseInfo.GetMatchIndex(strXWtime, getTxt);
                 alKey.Add(new FlagItem(posXWtime, strXWtime));
-                int posXWzhineng = bc.GetMatchIndex(strXWzhineng, getTxt);
+                int posXWzhineng = baseInfo.GetMatchIndex(strXWzhineng, getTxt);
                 alKey.Add(new FlagItem(posXWzhineng, strXWzhineng));
-                int posXWxj = bc.GetMatchIndex(strA0184a, getTxt);
+                int posXWxj = baseInfo.GetMatchIndex(strA0184a, getTxt);
                 alKey.Add(new FlagItem(posXWxj, strA0184a));
-                int posYingYu = bc.GetMatchIndex(strYingYu, getTxt);
+                int posYingYu = baseInfo.GetMatchIndex(strYingYu, getTxt);
                 alKey.Add(new FlagItem(posYingYu, strYingYu));
-                int posTsJN = bc.GetMatchIndex(strTsJN, getTxt);
+                int posTsJN = baseInfo.GetMatchIndex(strTsJN, getTxt);
                 alKey.Add(new FlagItem(posTsJN, strTsJN));
                 int posWorkjj = -1;
                 int posexp = -1;
@@ -3010,46 +3010,46 @@ namespace TelleLia.Resume.RecAnaly
                         alKey.Add(new FlagItem(posexp, strGzjy));
                     }
                 }
-                int posA0183 = bc.GetMatchIndex(strA0183, getTxt);
+                int posA0183 = baseInfo.GetMatchIndex(strA0183, getTxt);
                 alKey.Add(new FlagItem(posA0183, strA0183));
-                int posHukouDi = bc.GetMatchIndex(strHukouDi, getTxt);
+                int posHukouDi = baseInfo.GetMatchIndex(strHukouDi, getTxt);
                 alKey.Add(new FlagItem(posHukouDi, strHukouDi));
-                int posmarriageStaus = bc.GetMatchIndex(StrmarriageStaus, getTxt);
+                int posmarriageStaus = baseInfo.GetMatchIndex(StrmarriageStaus, getTxt);
                 alKey.Add(new FlagItem(posmarriageStaus, StrmarriageStaus));
-                int posPXJY = bc.GetMatchIndex(strTrain, getTxt);
+                int posPXJY = baseInfo.GetMatchIndex(strTrain, getTxt);
                 alKey.Add(new FlagItem(posPXJY, strTrain));
-                int posIsMarriage = bc.GetMatchIndex(strIsMarriage, getTxt);
+                int posIsMarriage = baseInfo.GetMatchIndex(strIsMarriage, getTxt);
                 alKey.Add(new FlagItem(posIsMarriage, strIsMarriage));
-                int posA0125 = bc.GetMatchIndex(strA0125, getTxt);
+                int posA0125 = baseInfo.GetMatchIndex(strA0125, getTxt);
                 alKey.Add(new FlagItem(posA0125, strA0125));
-                int posHukou = bc.GetMatchIndex(strHukou, getTxt);
+                int posHukou = baseInfo.GetMatchIndex(strHukou, getTxt);
                 alKey.Add(new FlagItem(posHukou, strHukou));
-                int posXWZhineng = bc.GetMatchIndex(strXWZhineng, getTxt);
+                int posXWZhineng = baseInfo.GetMatchIndex(strXWZhineng, getTxt);
                 alKey.Add(new FlagItem(posXWZhineng, strXWZhineng));
-                int posLinkWay = bc.GetMatchIndex(strLinkWay, getTxt);
+                int posLinkWay = baseInfo.GetMatchIndex(strLinkWay, getTxt);
                 alKey.Add(new FlagItem(posLinkWay, strLinkWay));
-                int posQuyu = bc.GetMatchIndex(strA0115, getTxt);
+                int posQuyu = baseInfo.GetMatchIndex(strA0115, getTxt);
                 alKey.Add(new FlagItem(posQuyu, strA0115));
-                int posHealth = bc.GetMatchIndex(strA0126, getTxt);
+                int posHealth = baseInfo.GetMatchIndex(strA0126, getTxt);
                 alKey.Add(new FlagItem(posHealth, strA0126));
-                int posBirthDay2 = bc.GetMatchIndex(strBirthDay, getTxt);
+                int posBirthDay2 = baseInfo.GetMatchIndex(strBirthDay, getTxt);
                 alKey.Add(new FlagItem(posBirthDay2, strBirthDay));
-                int posCompanyRK = bc.GetMatchIndex(strCompanyRK, getTxt);
+                int posCompanyRK = baseInfo.GetMatchIndex(strCompanyRK, getTxt);
                 alKey.Add(new FlagItem(posCompanyRK, strCompanyRK));
-                int posJobName = bc.GetMatchIndex(strJobName, getTxt);
+                int posJobName = baseInfo.GetMatchIndex(strJobName, getTxt);
                 alKey.Add(new FlagItem(posJobName, strJobName));
-                int posSchoorlRK = bc.GetMatchIndex(strSchoorlRK, getTxt);
+                int posSchoorlRK = baseInfo.GetMatchIndex(strSchoorlRK, getTxt);
                 alKey.Add(new FlagItem(posSchoorlRK, strSchoorlRK));
-                int posSchoolTypeRK = bc.GetMatchIndex(strSchoolTypeRK, getTxt);
+                int posSchoolTypeRK = baseInfo.GetMatchIndex(strSchoolTypeRK, getTxt);
                 alKey.Add(new FlagItem(posSchoolTypeRK, strSchoolTypeRK));
-                int posBearTimeRK = bc.GetMatchIndex(strBearTimeRK, getTxt);
+                int posBearTimeRK = baseInfo.GetMatchIndex(strBearTimeRK, getTxt);
                 alKey.Add(new FlagItem(posBearTimeRK, strBearTimeRK));
-                int posForecastRK = bc.GetMatchIndex(strA0201a, getTxt);
+                int posForecastRK = baseInfo.GetMatchIndex(strA0201a, getTxt);
                 alKey.Add(new FlagItem(posForecastRK, strA0201a));
                 string strMan = "男";
                 string strWoman = "女";
-                int man = bc.GetMatchIndex(strMan, getTxt);
-                int lady = bc.GetMatchIndex(strWoman, getTxt);
+                int man = baseInfo.GetMatchIndex(strMan, getTxt);
+                int lady = baseInfo.GetMatchIndex(strWoman, getTxt);
                 string strSex = "";
                 if (man > 0 && lady == -1)
                 {
@@ -3069,11 +3069,11 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     strSex = "女";
                 }
-                else if (bc.GetMatchIndex("先生", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("先生", getTxt) > 0)
                 {
                     strSex = "男";
                 }
-                else if (bc.GetMatchIndex("小姐", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("小姐", getTxt) > 0)
                 {
                     strSex = "女";
                 }
@@ -3288,7 +3288,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    a0151 = bc.getBirthForOther(getTxt);
+                    a0151 = baseInfo.getBirthForOther(getTxt);
                 }
                 if (a0151.Length > 12)
                 {
@@ -3310,11 +3310,11 @@ namespace TelleLia.Resume.RecAnaly
                 string strMyEmail = "";
                 if (posName > 0)
                 {
-                    strMyEmail = bc.getEmail(getTxt.Substring(posName, getTxt.Length - posName));
+                    strMyEmail = baseInfo.getEmail(getTxt.Substring(posName, getTxt.Length - posName));
                 }
                 else
                 {
-                    strMyEmail = bc.getEmail(getTxt);
+                    strMyEmail = baseInfo.getEmail(getTxt);
                 }
                 if (strMyEmail != "")
                 {
@@ -3442,7 +3442,7 @@ namespace TelleLia.Resume.RecAnaly
                     };
                     for (int ij = 0; ij < menuitem.Length; ij++)
                     {
-                        if (bc.GetMatchIndex(menuitem[ij].ToString(), getTxt) > 0)
+                        if (baseInfo.GetMatchIndex(menuitem[ij].ToString(), getTxt) > 0)
                         {
                             A0177 = menuitem[ij].Trim().ToString();
                             break;
@@ -3544,11 +3544,11 @@ namespace TelleLia.Resume.RecAnaly
                 string SQA0165 = "";
                 if (strEdu != "")
                 {
-                    SQA0165 = bc.getXueLiWgx2(strEdu);
+                    SQA0165 = baseInfo.getXueLiWgx2(strEdu);
                 }
                 if (SQA0165 == "" || SQA0165 == "未填写")
                 {
-                    SQA0165 = bc.getXueLiWgx2(getTxt);
+                    SQA0165 = baseInfo.getXueLiWgx2(getTxt);
                 }
                 if (SQA0165 == "" || SQA0165 == "未填写")
                 {
@@ -3771,7 +3771,7 @@ namespace TelleLia.Resume.RecAnaly
                 string a0201 = "";
                 if (posXWzhineng < 0)
                 {
-                    posXWzhineng = bc.GetMatchIndex("寻求职位", getTxt);
+                    posXWzhineng = baseInfo.GetMatchIndex("寻求职位", getTxt);
                 }
                 string a0203 = "";
                 string a0202 = "";
@@ -3984,22 +3984,22 @@ namespace TelleLia.Resume.RecAnaly
                             int prez_pos = -1;
                             string exprience = "";
                             exprience = getTxt;
-                            exprience_posBa = bc.GetMatchIndex(strPerSelfAppr, exprience);
+                            exprience_posBa = baseInfo.GetMatchIndex(strPerSelfAppr, exprience);
                             alKey.Add(new FlagItem(exprience_posBa, strPerSelfAppr));
-                            exprience_posXxjl = bc.GetMatchIndex(strProj, exprience);
+                            exprience_posXxjl = baseInfo.GetMatchIndex(strProj, exprience);
                             alKey.Add(new FlagItem(exprience_posXxjl, strProj));
-                            ptrain_pos = bc.GetMatchIndex(strEduDesc, exprience);
+                            ptrain_pos = baseInfo.GetMatchIndex(strEduDesc, exprience);
                             if (ptrain_pos < 0)
                             {
                                 strEduDesc = "教育背景";
-                                ptrain_pos = bc.GetMatchIndex(strEduDesc, exprience);
+                                ptrain_pos = baseInfo.GetMatchIndex(strEduDesc, exprience);
                                 alKey.Add(new FlagItem(ptrain_pos, strEduDesc));
                             }
                             else
                             {
                                 alKey.Add(new FlagItem(ptrain_pos, strEduDesc));
                             }
-                            pqx_pos = bc.GetMatchIndex(strCertif, exprience);
+                            pqx_pos = baseInfo.GetMatchIndex(strCertif, exprience);
                             alKey.Add(new FlagItem(pqx_pos, strCertif));
                             if (ptrain_pos > 0)
                             {
@@ -4013,12 +4013,12 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else
                             {
-                                pyy_pos = bc.GetMatchIndex(strLangInfo, exprience);
+                                pyy_pos = baseInfo.GetMatchIndex(strLangInfo, exprience);
                                 alKey.Add(new FlagItem(pyy_pos, strLangInfo));
                             }
-                            pjn_pos = bc.GetMatchIndex(strITProf, exprience);
+                            pjn_pos = baseInfo.GetMatchIndex(strITProf, exprience);
                             alKey.Add(new FlagItem(pjn_pos, strITProf));
-                            prez_pos = bc.GetMatchIndex(strTrainInfo, exprience);
+                            prez_pos = baseInfo.GetMatchIndex(strTrainInfo, exprience);
                             alKey.Add(new FlagItem(prez_pos, strTrainInfo));
                             string a0155 = "";
                             string a0156 = "";
@@ -4093,7 +4093,7 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             if (a0155.Trim() != "")
                             {
-                                a0201 = bc.GetBeginWorkYear(a0155);
+                                a0201 = baseInfo.GetBeginWorkYear(a0155);
                             }
                             {
                                 System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand("update ZPResumeInfo set A0125='" + menmberID.ToString() + "',A0201=@A0201,A0110='" + strEdu + "',F1=@strF2,F2=@F2 where ID=" + menmberID.ToString());

@@ -29,7 +29,7 @@ namespace TelleLia.Resume.RecAnaly
                 getTxt = getTxt.Replace("–", "-");
 
                 string getTxtLow = getTxt.ToLower();
-                GetBaseInfo obj = new GetBaseInfo();
+                GetBaseInfo baseInfo = new GetBaseInfo();
                 ClearHtml ch = new ClearHtml();
                 string sqlSelect2 = "";
 
@@ -45,9 +45,9 @@ namespace TelleLia.Resume.RecAnaly
                 string languageskillsFlag = "language";
                 string trainingFlag = "training";
                 //中英文匹配字段
-                if (obj.GetMatchIndex(pagePersonalFlag, getTxt) < 0)
+                if (baseInfo.GetMatchIndex(pagePersonalFlag, getTxt) < 0)
                 {
-                    obj.GetMatchIndex("个人信息", getTxt);
+                    baseInfo.GetMatchIndex("个人信息", getTxt);
                 }
                 System.Collections.ArrayList arrlist = new System.Collections.ArrayList();
 
@@ -125,93 +125,93 @@ namespace TelleLia.Resume.RecAnaly
                 
 
 
-                int nameIndex = obj.GetMatchIndex(nameFlag, getTxt);
+                int nameIndex = baseInfo.GetMatchIndex(nameFlag, getTxt);
                 arrlist.Add(new FlagItem(nameIndex, nameFlag));
 
-                int sexIndex = obj.GetMatchIndex(sexFlag, getTxt);
+                int sexIndex = baseInfo.GetMatchIndex(sexFlag, getTxt);
                 arrlist.Add(new FlagItem(sexIndex, sexFlag));
 
-                int disIndex = obj.GetMatchIndex(zhuzhichusuoFlag, getTxt);
+                int disIndex = baseInfo.GetMatchIndex(zhuzhichusuoFlag, getTxt);
                 arrlist.Add(new FlagItem(disIndex, zhuzhichusuoFlag));
 
-                int zhuantiIndex = obj.GetMatchIndex(workResumeFlag, getTxt);
+                int zhuantiIndex = baseInfo.GetMatchIndex(workResumeFlag, getTxt);
                 arrlist.Add(new FlagItem(zhuantiIndex, workResumeFlag));
 
-                int salaryIndex = obj.GetMatchIndex(salaryFlag, getTxt);
+                int salaryIndex = baseInfo.GetMatchIndex(salaryFlag, getTxt);
                 arrlist.Add(new FlagItem(salaryIndex, salaryFlag));
 
 
-                int addressIndex = obj.GetMatchIndex(addressFlag, getTxt);
+                int addressIndex = baseInfo.GetMatchIndex(addressFlag, getTxt);
                 arrlist.Add(new FlagItem(addressIndex, addressFlag));
 
-                int zipCodeIndex = obj.GetMatchIndex(zipcodeFlag, getTxt);
+                int zipCodeIndex = baseInfo.GetMatchIndex(zipcodeFlag, getTxt);
                 arrlist.Add(new FlagItem(zipCodeIndex, zipcodeFlag));
 
-                int hometelIndex = obj.GetMatchIndex(hometelFlag, getTxt);
+                int hometelIndex = baseInfo.GetMatchIndex(hometelFlag, getTxt);
                 arrlist.Add(new FlagItem(hometelIndex, hometelFlag));
 
-                int moblieIndex = obj.GetMatchIndex(mobileFlag, getTxt);
+                int moblieIndex = baseInfo.GetMatchIndex(mobileFlag, getTxt);
                 arrlist.Add(new FlagItem(moblieIndex, mobileFlag));
 
-                int worktelIndex = obj.GetMatchIndex(worktelFlag, getTxt);
+                int worktelIndex = baseInfo.GetMatchIndex(worktelFlag, getTxt);
                 arrlist.Add(new FlagItem(worktelIndex, worktelFlag));
 
-                int mpFlagIndex = obj.GetMatchIndex(mpFlag, getTxt);
+                int mpFlagIndex = baseInfo.GetMatchIndex(mpFlag, getTxt);
                 arrlist.Add(new FlagItem(mpFlagIndex, mpFlag));
 
-                int ageIndex = obj.GetMatchIndex(ageFlag, getTxt);
+                int ageIndex = baseInfo.GetMatchIndex(ageFlag, getTxt);
                 arrlist.Add(new FlagItem(ageIndex, ageFlag));
 
-                int wjhIndex = obj.GetMatchIndex(wjhFlag, getTxt);
+                int wjhIndex = baseInfo.GetMatchIndex(wjhFlag, getTxt);
                 arrlist.Add(new FlagItem(wjhIndex, wjhFlag));
 
-                int wantmoneyIndex = obj.GetMatchIndex(wantmoneyFlag, getTxt);
+                int wantmoneyIndex = baseInfo.GetMatchIndex(wantmoneyFlag, getTxt);
                 arrlist.Add(new FlagItem(wantmoneyIndex, wantmoneyFlag));
 
-                int wantpalceIndex = obj.GetMatchIndex(wantpalceFlag, getTxt);
+                int wantpalceIndex = baseInfo.GetMatchIndex(wantpalceFlag, getTxt);
                 arrlist.Add(new FlagItem(wantpalceIndex, wantpalceFlag));
 
-                int wantindustryIndex = obj.GetMatchIndex(wantindustryFlag, getTxt);
+                int wantindustryIndex = baseInfo.GetMatchIndex(wantindustryFlag, getTxt);
                 arrlist.Add(new FlagItem(wantindustryIndex, wantindustryFlag));
 
-                int gzJingYanHangYeIndex = obj.GetMatchIndex(gzJingYanHangYeFlag, getTxt);
+                int gzJingYanHangYeIndex = baseInfo.GetMatchIndex(gzJingYanHangYeFlag, getTxt);
                 arrlist.Add(new FlagItem(gzJingYanHangYeIndex, gzJingYanHangYeFlag));
 
-                int winjiayouIndex = obj.GetMatchIndex(careeragoalFlag, getTxt);
+                int winjiayouIndex = baseInfo.GetMatchIndex(careeragoalFlag, getTxt);
                 arrlist.Add(new FlagItem(winjiayouIndex, careeragoalFlag));
 
-                int birthdayIndex = obj.GetMatchIndex(birthdayFlag, getTxt);
+                int birthdayIndex = baseInfo.GetMatchIndex(birthdayFlag, getTxt);
                 arrlist.Add(new FlagItem(birthdayIndex, birthdayFlag));
 
-                int dizhiIndex = obj.GetMatchIndex(addressFlag2, getTxt);
+                int dizhiIndex = baseInfo.GetMatchIndex(addressFlag2, getTxt);
                 arrlist.Add(new FlagItem(dizhiIndex, addressFlag2));
 
-                int bornIndex = obj.GetMatchIndex(bornFlag, getTxt);
+                int bornIndex = baseInfo.GetMatchIndex(bornFlag, getTxt);
                 arrlist.Add(new FlagItem(bornIndex, bornFlag));
 
-                int birthday2Index = obj.GetMatchIndex(birthdayFlag2, getTxt);
+                int birthday2Index = baseInfo.GetMatchIndex(birthdayFlag2, getTxt);
                 arrlist.Add(new FlagItem(birthday2Index, birthdayFlag2));
 
-                int NationalityIndex = obj.GetMatchIndex(NationalityFlag, getTxt);
+                int NationalityIndex = baseInfo.GetMatchIndex(NationalityFlag, getTxt);
                 arrlist.Add(new FlagItem(NationalityIndex, NationalityFlag));
 
-                int education1Index = obj.GetMatchIndex(xueliFlag, getTxt);
+                int education1Index = baseInfo.GetMatchIndex(xueliFlag, getTxt);
                 arrlist.Add(new FlagItem(education1Index, xueliFlag));
 
 
-                int education2Index = obj.GetMatchIndex(xueli2Flag, getTxt);
+                int education2Index = baseInfo.GetMatchIndex(xueli2Flag, getTxt);
                 arrlist.Add(new FlagItem(education2Index, xueli2Flag));
 
-                int exprienceIndex = obj.GetMatchIndex(exprienceFlag, getTxt);
+                int exprienceIndex = baseInfo.GetMatchIndex(exprienceFlag, getTxt);
                 arrlist.Add(new FlagItem(exprienceIndex, exprienceFlag));
 
-                int languageFlagIndex = obj.GetMatchIndex(languageFlag, getTxt);
+                int languageFlagIndex = baseInfo.GetMatchIndex(languageFlag, getTxt);
                 arrlist.Add(new FlagItem(languageFlagIndex, languageFlag));
 
-                int resideIndex = obj.GetMatchIndex(resideFlag, getTxt);
+                int resideIndex = baseInfo.GetMatchIndex(resideFlag, getTxt);
                 arrlist.Add(new FlagItem(resideIndex, resideFlag));
 
-                int hpIndex = obj.GetMatchIndex(hpFlag, getTxt);
+                int hpIndex = baseInfo.GetMatchIndex(hpFlag, getTxt);
                 arrlist.Add(new FlagItem(hpIndex, hpFlag));
 
                 int emailIndex = getTxtLow.IndexOf("email");
@@ -221,35 +221,35 @@ namespace TelleLia.Resume.RecAnaly
                 int ITExprienceIndex = -1;
                 arrlist.Add(new FlagItem(ITExprienceIndex, ITExprience));
 
-                int emailIndex2 = obj.GetMatchIndex(emailFlag2, getTxt);
+                int emailIndex2 = baseInfo.GetMatchIndex(emailFlag2, getTxt);
                 arrlist.Add(new FlagItem(emailIndex2, emailFlag2));
 
-                int originIndex = obj.GetMatchIndex(originFlag, getTxt);
+                int originIndex = baseInfo.GetMatchIndex(originFlag, getTxt);
                 arrlist.Add(new FlagItem(originIndex, originFlag));
 
-                int desiredlocationIndex = obj.GetMatchIndex(desiredlocationFlag, getTxt);
+                int desiredlocationIndex = baseInfo.GetMatchIndex(desiredlocationFlag, getTxt);
                 arrlist.Add(new FlagItem(desiredlocationIndex, desiredlocationFlag));
 
-                int desiredsalaryIndex = obj.GetMatchIndex(desiredsalaryFlag, getTxt);
+                int desiredsalaryIndex = baseInfo.GetMatchIndex(desiredsalaryFlag, getTxt);
                 arrlist.Add(new FlagItem(desiredsalaryIndex, desiredsalaryFlag));
 
-                int desiredpositionIndex = obj.GetMatchIndex(desiredpositionFlag, getTxt);
+                int desiredpositionIndex = baseInfo.GetMatchIndex(desiredpositionFlag, getTxt);
                 arrlist.Add(new FlagItem(desiredpositionIndex, desiredpositionFlag));
 
-                int englishSpeakLevelIndex = obj.GetMatchIndex(englishSpeakLevelFlag, getTxt);
+                int englishSpeakLevelIndex = baseInfo.GetMatchIndex(englishSpeakLevelFlag, getTxt);
                 arrlist.Add(new FlagItem(englishSpeakLevelIndex, englishSpeakLevelFlag));
 
 
-                int technicalskillsFlagIndex = obj.GetMatchIndex(technicalskillsFlag, getTxt);
+                int technicalskillsFlagIndex = baseInfo.GetMatchIndex(technicalskillsFlag, getTxt);
                 arrlist.Add(new FlagItem(technicalskillsFlagIndex, technicalskillsFlag));
 
-                int nationalityFlagIndex = obj.GetMatchIndex(nationalityFlag, getTxt);
+                int nationalityFlagIndex = baseInfo.GetMatchIndex(nationalityFlag, getTxt);
                 arrlist.Add(new FlagItem(nationalityFlagIndex, nationalityFlag));
 
-                int maritalstateFlagIndex = obj.GetMatchIndex(maritalstateFlag, getTxt);
+                int maritalstateFlagIndex = baseInfo.GetMatchIndex(maritalstateFlag, getTxt);
                 arrlist.Add(new FlagItem(maritalstateFlagIndex, maritalstateFlag));
 
-                int maritalstateFlag2Index = obj.GetMatchIndex(maritalstateFlag2, getTxt);
+                int maritalstateFlag2Index = baseInfo.GetMatchIndex(maritalstateFlag2, getTxt);
                 arrlist.Add(new FlagItem(maritalstateFlag2Index, maritalstateFlag2));
 
 
@@ -271,8 +271,8 @@ namespace TelleLia.Resume.RecAnaly
 
                 string sex = "Male";
                 string sex2 = "Female";
-                int sexIndex2 = obj.GetMatchIndex(sex, getTxt);
-                int sexIndex3 = obj.GetMatchIndex(sex2, getTxt);
+                int sexIndex2 = baseInfo.GetMatchIndex(sex, getTxt);
+                int sexIndex3 = baseInfo.GetMatchIndex(sex2, getTxt);
 
                 string sex3 = "";
                 if (sexIndex3 > 0)
@@ -394,7 +394,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    birthday = obj.getBirthForOther(getOldTxt);
+                    birthday = baseInfo.getBirthForOther(getOldTxt);
                 }
                 if (birthday.Length > 12)
                 {
@@ -404,11 +404,11 @@ namespace TelleLia.Resume.RecAnaly
                 string objEmail = "";
                 if (nameIndex > 0)
                 {
-                    objEmail = obj.getEmail(getOldTxt.Substring(nameIndex, getOldTxt.Length - nameIndex));
+                    objEmail = baseInfo.getEmail(getOldTxt.Substring(nameIndex, getOldTxt.Length - nameIndex));
                 }
                 else
                 {
-                    objEmail = obj.getEmail(getOldTxt);
+                    objEmail = baseInfo.getEmail(getOldTxt);
                 }
                 if (objEmail != "")
                 {
@@ -565,7 +565,7 @@ namespace TelleLia.Resume.RecAnaly
                 string postClassWant = "";
                 //A0134所学专业
                 string xueKaoZhuan = "";
-                xueKaoZhuan = (obj.getXueLiWgx2ForEnglish(getTxt) ?? "").Replace("'", "''");
+                xueKaoZhuan = (baseInfo.getXueLiWgx2ForEnglish(getTxt) ?? "").Replace("'", "''");
 
                 string updateDate = "";
 
@@ -581,7 +581,7 @@ namespace TelleLia.Resume.RecAnaly
 
                 /***********开始获取工作简历*************/
                 //求职意向
-                int qiuzhiyixiangIndex = obj.GetMatchIndex(careeragoalFlag, getOldTxt);
+                int qiuzhiyixiangIndex = baseInfo.GetMatchIndex(careeragoalFlag, getOldTxt);
 
 
                 string wmJob = "Full job";
@@ -591,7 +591,7 @@ namespace TelleLia.Resume.RecAnaly
                 string[] strArrayWm = new string[] { wmJob, zqwjJob, wjJob };
                 for (int i = 0; i < strArrayWm.Length; i++)
                 {
-                    if (obj.GetMatchIndex(strArrayWm[i].ToString(), getOldTxt) > 0)
+                    if (baseInfo.GetMatchIndex(strArrayWm[i].ToString(), getOldTxt) > 0)
                     {
                         jobType1 = strArrayWm[i].ToString();
                         break;
@@ -677,7 +677,7 @@ namespace TelleLia.Resume.RecAnaly
 
                     if (objVal2 != null)
                     {
-                        int index1 = obj.GetMatchIndex(pageJobFlag, getOldTxt);
+                        int index1 = baseInfo.GetMatchIndex(pageJobFlag, getOldTxt);
                         arrlist.Add(new FlagItem(index1, pageJobFlag));
 
 
@@ -690,11 +690,11 @@ namespace TelleLia.Resume.RecAnaly
                         string value2 = "";
                         value2 = getOldTxt;
 
-                        projectIndex = obj.GetMatchIndex(projectFlag, value2);
+                        projectIndex = baseInfo.GetMatchIndex(projectFlag, value2);
                         arrlist.Add(new FlagItem(projectIndex, projectFlag));
 
 
-                        CertificatesIndex = obj.GetMatchIndex(certificatesFlag, value2);
+                        CertificatesIndex = baseInfo.GetMatchIndex(certificatesFlag, value2);
                         arrlist.Add(new FlagItem(CertificatesIndex, certificatesFlag));
 
                         if (educationIndex > 0)
@@ -709,11 +709,11 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         else
                         {
-                            languageIndex = obj.GetMatchIndex(languageskillsFlag, value2);
+                            languageIndex = baseInfo.GetMatchIndex(languageskillsFlag, value2);
                             arrlist.Add(new FlagItem(languageIndex, languageskillsFlag));
                         }
 
-                        trainingIndex = obj.GetMatchIndex(trainingFlag, value2);
+                        trainingIndex = baseInfo.GetMatchIndex(trainingFlag, value2);
                         arrlist.Add(new FlagItem(trainingIndex, trainingFlag));
 
 
@@ -844,7 +844,7 @@ namespace TelleLia.Resume.RecAnaly
         public bool Flag20Info(string getTxt, string getUser, string MessageID, string ResumeName, string subject,string Date)
         {
             getTxt = getTxt.ToLower();
-            GetBaseInfo obj = new GetBaseInfo();
+            GetBaseInfo baseInfo = new GetBaseInfo();
             ClearHtml ch = new ClearHtml();
             string sqlSelect2 = "";
 
@@ -862,9 +862,9 @@ namespace TelleLia.Resume.RecAnaly
             string ITExperience = "IT技能";
             string trainingFlag = "training";
             //中英文匹配字段
-            if (obj.GetMatchIndex(pagePersonalFlag, getTxt) < 0)
+            if (baseInfo.GetMatchIndex(pagePersonalFlag, getTxt) < 0)
             {
-                obj.GetMatchIndex("个人信息", getTxt);
+                baseInfo.GetMatchIndex("个人信息", getTxt);
             }
             System.Collections.ArrayList arrlist = new System.Collections.ArrayList();
 
@@ -954,150 +954,150 @@ namespace TelleLia.Resume.RecAnaly
 
 
 
-            int nameIndex = obj.GetMatchIndex(nameFlag, getTxt);
+            int nameIndex = baseInfo.GetMatchIndex(nameFlag, getTxt);
             arrlist.Add(new FlagItem(nameIndex, nameFlag));
 
-            int sexIndex = obj.GetMatchIndex(sexFlag, getTxt);
+            int sexIndex = baseInfo.GetMatchIndex(sexFlag, getTxt);
             arrlist.Add(new FlagItem(sexIndex, sexFlag));
 
-            int disIndex = obj.GetMatchIndex(zhuzhichusuoFlag, getTxt);
+            int disIndex = baseInfo.GetMatchIndex(zhuzhichusuoFlag, getTxt);
             arrlist.Add(new FlagItem(disIndex, zhuzhichusuoFlag));
 
-            int zhuantiIndex = obj.GetMatchIndex(workResumeFlag, getTxt);
+            int zhuantiIndex = baseInfo.GetMatchIndex(workResumeFlag, getTxt);
             arrlist.Add(new FlagItem(zhuantiIndex, workResumeFlag));
 
-            int hukouEnIndex = obj.GetMatchIndex(hukouEnFlag, getTxt);
+            int hukouEnIndex = baseInfo.GetMatchIndex(hukouEnFlag, getTxt);
             arrlist.Add(new FlagItem(hukouEnIndex, hukouEnFlag));
 
-            int salaryIndex = obj.GetMatchIndex(salaryFlag, getTxt);
+            int salaryIndex = baseInfo.GetMatchIndex(salaryFlag, getTxt);
             arrlist.Add(new FlagItem(salaryIndex, salaryFlag));
 
 
-            int addressIndex = obj.GetMatchIndex(addressFlag, getTxt);
+            int addressIndex = baseInfo.GetMatchIndex(addressFlag, getTxt);
             arrlist.Add(new FlagItem(addressIndex, addressFlag));
 
-            int zipCodeIndex = obj.GetMatchIndex(zipcodeFlag, getTxt);
+            int zipCodeIndex = baseInfo.GetMatchIndex(zipcodeFlag, getTxt);
             arrlist.Add(new FlagItem(zipCodeIndex, zipcodeFlag));
 
-            int hometelIndex = obj.GetMatchIndex(hometelFlag, getTxt);
+            int hometelIndex = baseInfo.GetMatchIndex(hometelFlag, getTxt);
             arrlist.Add(new FlagItem(hometelIndex, hometelFlag));
 
-            int moblieIndex = obj.GetMatchIndex(mobileFlag, getTxt);
+            int moblieIndex = baseInfo.GetMatchIndex(mobileFlag, getTxt);
             arrlist.Add(new FlagItem(moblieIndex, mobileFlag));
 
-            int gerenzhuyeIndex = obj.GetMatchIndex(gerenzhuyeFlag, getTxt);
+            int gerenzhuyeIndex = baseInfo.GetMatchIndex(gerenzhuyeFlag, getTxt);
             arrlist.Add(new FlagItem(gerenzhuyeIndex, gerenzhuyeFlag));
 
-            int worktelIndex = obj.GetMatchIndex(worktelFlag, getTxt);
+            int worktelIndex = baseInfo.GetMatchIndex(worktelFlag, getTxt);
             arrlist.Add(new FlagItem(worktelIndex, worktelFlag));
 
-            int genderIndex = obj.GetMatchIndex(genderFlag, getTxt);
+            int genderIndex = baseInfo.GetMatchIndex(genderFlag, getTxt);
             arrlist.Add(new FlagItem(genderIndex, genderFlag));
 
-            int passportTypeIndex = obj.GetMatchIndex(passportTypeFlag, getTxt);
+            int passportTypeIndex = baseInfo.GetMatchIndex(passportTypeFlag, getTxt);
             arrlist.Add(new FlagItem(passportTypeIndex, passportTypeFlag));
 
-            int certificatesCodeIndex = obj.GetMatchIndex(certificatesCodeFlag, getTxt);
+            int certificatesCodeIndex = baseInfo.GetMatchIndex(certificatesCodeFlag, getTxt);
             arrlist.Add(new FlagItem(certificatesCodeIndex, certificatesCodeFlag));
 
-            int schoolIndex = obj.GetMatchIndex(schoolFlag, getTxt);
+            int schoolIndex = baseInfo.GetMatchIndex(schoolFlag, getTxt);
             arrlist.Add(new FlagItem(schoolIndex, schoolFlag));
 
-            int xueliIndex = obj.GetMatchIndex(xueliFlag, getTxt);
+            int xueliIndex = baseInfo.GetMatchIndex(xueliFlag, getTxt);
             arrlist.Add(new FlagItem(xueliIndex, xueliFlag));
 
-            int cellphoneIndex = obj.GetMatchIndex(cellphoneFlag, getTxt);
+            int cellphoneIndex = baseInfo.GetMatchIndex(cellphoneFlag, getTxt);
             arrlist.Add(new FlagItem(cellphoneIndex, cellphoneFlag));
 
-            int ageIndex = obj.GetMatchIndex(ageFlag, getTxt);
+            int ageIndex = baseInfo.GetMatchIndex(ageFlag, getTxt);
             arrlist.Add(new FlagItem(ageIndex, ageFlag));
 
-            int jobTypeIndex = obj.GetMatchIndex(jobTypeFlag, getTxt);
+            int jobTypeIndex = baseInfo.GetMatchIndex(jobTypeFlag, getTxt);
             arrlist.Add(new FlagItem(jobTypeIndex, jobTypeFlag));
 
-            int educationLevelIndex = obj.GetMatchIndex(educationLevelFlag, getTxt);
+            int educationLevelIndex = baseInfo.GetMatchIndex(educationLevelFlag, getTxt);
             arrlist.Add(new FlagItem(educationLevelIndex, educationLevelFlag));
 
-            int wjhIndex = obj.GetMatchIndex(wjhFlag, getTxt);
+            int wjhIndex = baseInfo.GetMatchIndex(wjhFlag, getTxt);
             arrlist.Add(new FlagItem(wjhIndex, wjhFlag));
 
-            int wantmoneyIndex = obj.GetMatchIndex(wantmoneyFlag, getTxt);
+            int wantmoneyIndex = baseInfo.GetMatchIndex(wantmoneyFlag, getTxt);
             arrlist.Add(new FlagItem(wantmoneyIndex, wantmoneyFlag));
 
-            int wantpalceIndex = obj.GetMatchIndex(wantpalceFlag, getTxt);
+            int wantpalceIndex = baseInfo.GetMatchIndex(wantpalceFlag, getTxt);
             arrlist.Add(new FlagItem(wantpalceIndex, wantpalceFlag));
 
-            int wantindustryIndex = obj.GetMatchIndex(wantindustryFlag, getTxt);
+            int wantindustryIndex = baseInfo.GetMatchIndex(wantindustryFlag, getTxt);
             arrlist.Add(new FlagItem(wantindustryIndex, wantindustryFlag));
 
-            int careerspecialtyIndex = obj.GetMatchIndex(careerSpecialtyFlag, getTxt);
+            int careerspecialtyIndex = baseInfo.GetMatchIndex(careerSpecialtyFlag, getTxt);
             arrlist.Add(new FlagItem(careerspecialtyIndex, careerSpecialtyFlag));
 
-            int emailIndex = obj.GetMatchIndex(emailFlag, getTxt);
+            int emailIndex = baseInfo.GetMatchIndex(emailFlag, getTxt);
             arrlist.Add(new FlagItem(emailIndex, emailFlag));
 
-            int telIndex = obj.GetMatchIndex(telFlag, getTxt);
+            int telIndex = baseInfo.GetMatchIndex(telFlag, getTxt);
             arrlist.Add(new FlagItem(telIndex, telFlag));
 
-            int expectpositionIndex = obj.GetMatchIndex(expectPositionFlag, getTxt);
+            int expectpositionIndex = baseInfo.GetMatchIndex(expectPositionFlag, getTxt);
             arrlist.Add(new FlagItem(expectpositionIndex, expectPositionFlag));
 
-            int daodanshijianIndex = obj.GetMatchIndex(daodanshijianFlag, getTxt);
+            int daodanshijianIndex = baseInfo.GetMatchIndex(daodanshijianFlag, getTxt);
             arrlist.Add(new FlagItem(daodanshijianIndex, daodanshijianFlag));
 
-            int birthday1Index = obj.GetMatchIndex(birthdayFlag, getTxt);
+            int birthday1Index = baseInfo.GetMatchIndex(birthdayFlag, getTxt);
             arrlist.Add(new FlagItem(birthday1Index, birthdayFlag));
 
-            int dizhiIndex2 = obj.GetMatchIndex(dizhiIndex, getTxt);
+            int dizhiIndex2 = baseInfo.GetMatchIndex(dizhiIndex, getTxt);
             arrlist.Add(new FlagItem(dizhiIndex2, dizhiIndex));
 
 
-            int majorIndex = obj.GetMatchIndex(majorFlag, getTxt);
+            int majorIndex = baseInfo.GetMatchIndex(majorFlag, getTxt);
             arrlist.Add(new FlagItem(majorIndex, majorFlag));
 
-            int birthday2Index = obj.GetMatchIndex(birthday2Flag, getTxt);
+            int birthday2Index = baseInfo.GetMatchIndex(birthday2Flag, getTxt);
             arrlist.Add(new FlagItem(birthday2Index, birthday2Flag));
 
-            int dateofbornIndex = obj.GetMatchIndex(dateofbornFlag, getTxt);
+            int dateofbornIndex = baseInfo.GetMatchIndex(dateofbornFlag, getTxt);
             arrlist.Add(new FlagItem(dateofbornIndex, dateofbornFlag));
 
-            int schoolingLevelIndex = obj.GetMatchIndex(schoolingLevelFlag, getTxt);
+            int schoolingLevelIndex = baseInfo.GetMatchIndex(schoolingLevelFlag, getTxt);
             arrlist.Add(new FlagItem(schoolingLevelIndex, schoolingLevelFlag));
 
-            int emailIndex2 = obj.GetMatchIndex(emailFlag2, getTxt);
+            int emailIndex2 = baseInfo.GetMatchIndex(emailFlag2, getTxt);
             arrlist.Add(new FlagItem(emailIndex2, emailFlag2));
 
-            int placeofbornIndex = obj.GetMatchIndex(placeofbornFlag, getTxt);
+            int placeofbornIndex = baseInfo.GetMatchIndex(placeofbornFlag, getTxt);
             arrlist.Add(new FlagItem(placeofbornIndex, placeofbornFlag));
 
-            int hujiinIndex = obj.GetMatchIndex(hujiinFlag, getTxt);
+            int hujiinIndex = baseInfo.GetMatchIndex(hujiinFlag, getTxt);
             arrlist.Add(new FlagItem(hujiinIndex, hujiinFlag));
 
-            int nationIndex = obj.GetMatchIndex(nationFlag, getTxt);
+            int nationIndex = baseInfo.GetMatchIndex(nationFlag, getTxt);
             arrlist.Add(new FlagItem(nationIndex, nationFlag));
 
-            int school2Index = obj.GetMatchIndex(school2Flag, getTxt);
+            int school2Index = baseInfo.GetMatchIndex(school2Flag, getTxt);
             arrlist.Add(new FlagItem(school2Index, school2Flag));
 
-            int selfappraisalIndex = obj.GetMatchIndex(selfappraisalFlag, getTxt);
+            int selfappraisalIndex = baseInfo.GetMatchIndex(selfappraisalFlag, getTxt);
             arrlist.Add(new FlagItem(selfappraisalIndex, selfappraisalFlag));
 
-            int educationExpIndex = obj.GetMatchIndex(educationExpFlag, getTxt);
+            int educationExpIndex = baseInfo.GetMatchIndex(educationExpFlag, getTxt);
             arrlist.Add(new FlagItem(educationExpIndex, educationExpFlag));
 
-            int educationExp2Index = obj.GetMatchIndex(educationExp2Flag, getTxt);
+            int educationExp2Index = baseInfo.GetMatchIndex(educationExp2Flag, getTxt);
             arrlist.Add(new FlagItem(educationExp2Index, educationExp2Flag));
 
-            int projectExperIndex = obj.GetMatchIndex(projectExperienceFlag, getTxt);
+            int projectExperIndex = baseInfo.GetMatchIndex(projectExperienceFlag, getTxt);
             arrlist.Add(new FlagItem(projectExperIndex, projectExperienceFlag));
 
-            int languageAbilityIndex = obj.GetMatchIndex(languageAbilityFlag, getTxt);
+            int languageAbilityIndex = baseInfo.GetMatchIndex(languageAbilityFlag, getTxt);
             arrlist.Add(new FlagItem(languageAbilityIndex, languageAbilityFlag));
 
-            int resideIndex = obj.GetMatchIndex(residFlag, getTxt);
+            int resideIndex = baseInfo.GetMatchIndex(residFlag, getTxt);
             arrlist.Add(new FlagItem(resideIndex, residFlag));
 
-            int mobil1Index = obj.GetMatchIndex(mobil1Flag, getTxt);
+            int mobil1Index = baseInfo.GetMatchIndex(mobil1Flag, getTxt);
             arrlist.Add(new FlagItem(mobil1Index, mobil1Flag));
 
             int emailAdrIndex = getTxt.ToLower().IndexOf("email");
@@ -1106,71 +1106,71 @@ namespace TelleLia.Resume.RecAnaly
             int ItIndex = getTxt.ToLower().IndexOf("it技能");
             arrlist.Add(new FlagItem(ItIndex, ITFlage));
 
-            int emailIndex3 = obj.GetMatchIndex(emailFlag3, getTxt);
+            int emailIndex3 = baseInfo.GetMatchIndex(emailFlag3, getTxt);
             arrlist.Add(new FlagItem(emailIndex3, emailFlag3));
 
-            int abilityIndex = obj.GetMatchIndex(abilityFlag, getTxt);
+            int abilityIndex = baseInfo.GetMatchIndex(abilityFlag, getTxt);
             arrlist.Add(new FlagItem(abilityIndex, abilityFlag));
 
 
-            int originIndex = obj.GetMatchIndex(originFlag, getTxt);
+            int originIndex = baseInfo.GetMatchIndex(originFlag, getTxt);
             arrlist.Add(new FlagItem(originIndex, originFlag));
 
-            int wantindustryIndex2 = obj.GetMatchIndex(wantindustryFlag2, getTxt);
+            int wantindustryIndex2 = baseInfo.GetMatchIndex(wantindustryFlag2, getTxt);
             arrlist.Add(new FlagItem(wantindustryIndex2, wantindustryFlag2));
 
-            int desiredlocationIndex = obj.GetMatchIndex(desiredlocationFlag, getTxt);
+            int desiredlocationIndex = baseInfo.GetMatchIndex(desiredlocationFlag, getTxt);
             arrlist.Add(new FlagItem(desiredlocationIndex, desiredlocationFlag));
 
-            int desiredsalaryIndex = obj.GetMatchIndex(desiredsalaryFlag, getTxt);
+            int desiredsalaryIndex = baseInfo.GetMatchIndex(desiredsalaryFlag, getTxt);
             arrlist.Add(new FlagItem(desiredsalaryIndex, desiredsalaryFlag));
 
-            int desiredpositionIndex = obj.GetMatchIndex(desiredpositionFlag, getTxt);
+            int desiredpositionIndex = baseInfo.GetMatchIndex(desiredpositionFlag, getTxt);
             arrlist.Add(new FlagItem(desiredpositionIndex, desiredpositionFlag));
 
-            int wishSalaryIndex = obj.GetMatchIndex(wishSalaryFlag, getTxt);
+            int wishSalaryIndex = baseInfo.GetMatchIndex(wishSalaryFlag, getTxt);
             arrlist.Add(new FlagItem(wishSalaryIndex, wishSalaryFlag));
 
-            int englishSpeakLevelIndex = obj.GetMatchIndex(englishSpeakLevelFlag, getTxt);
+            int englishSpeakLevelIndex = baseInfo.GetMatchIndex(englishSpeakLevelFlag, getTxt);
             arrlist.Add(new FlagItem(englishSpeakLevelIndex, englishSpeakLevelFlag));
 
-            int technicalskillsIndex = obj.GetMatchIndex(technicalskillsFlag, getTxt);
+            int technicalskillsIndex = baseInfo.GetMatchIndex(technicalskillsFlag, getTxt);
             arrlist.Add(new FlagItem(technicalskillsIndex, technicalskillsFlag));
 
-            int workResumeIndex2 = obj.GetMatchIndex(workResumeFlag2, getTxt);
+            int workResumeIndex2 = baseInfo.GetMatchIndex(workResumeFlag2, getTxt);
             arrlist.Add(new FlagItem(workResumeIndex2, workResumeFlag2));
 
-            int nationalIndex = obj.GetMatchIndex(nationalFlag, getTxt);
+            int nationalIndex = baseInfo.GetMatchIndex(nationalFlag, getTxt);
             arrlist.Add(new FlagItem(nationalIndex, nationalFlag));
 
-            int hukouIndex = obj.GetMatchIndex(hukouFlag, getTxt);
+            int hukouIndex = baseInfo.GetMatchIndex(hukouFlag, getTxt);
             arrlist.Add(new FlagItem(hukouIndex, hukouFlag));
 
-            int maritalstateIndex = obj.GetMatchIndex(maritalstateFlag, getTxt);
+            int maritalstateIndex = baseInfo.GetMatchIndex(maritalstateFlag, getTxt);
             arrlist.Add(new FlagItem(maritalstateIndex, maritalstateFlag));
 
-            int trainingIndex2 = obj.GetMatchIndex(trainingFlag2, getTxt);
+            int trainingIndex2 = baseInfo.GetMatchIndex(trainingFlag2, getTxt);
             arrlist.Add(new FlagItem(trainingIndex2, trainingFlag2));
 
-            int maritalstate2Index = obj.GetMatchIndex(maritalstateFlag2, getTxt);
+            int maritalstate2Index = baseInfo.GetMatchIndex(maritalstateFlag2, getTxt);
             arrlist.Add(new FlagItem(maritalstate2Index, maritalstateFlag2));
 
-            int heightIndex = obj.GetMatchIndex(heightFlag, getTxt);
+            int heightIndex = baseInfo.GetMatchIndex(heightFlag, getTxt);
             arrlist.Add(new FlagItem(heightIndex, heightFlag));
 
-            int hukou2Index = obj.GetMatchIndex(hukouFlag2, getTxt);
+            int hukou2Index = baseInfo.GetMatchIndex(hukouFlag2, getTxt);
             arrlist.Add(new FlagItem(hukou2Index, hukouFlag2));
 
-            int wantfunctionIndex = obj.GetMatchIndex(wantfunctionFlag, getTxt);
+            int wantfunctionIndex = baseInfo.GetMatchIndex(wantfunctionFlag, getTxt);
             arrlist.Add(new FlagItem(wantfunctionIndex, wantfunctionFlag));
 
-            int telephone1Index = obj.GetMatchIndex(telephone1Flag, getTxt);
+            int telephone1Index = baseInfo.GetMatchIndex(telephone1Flag, getTxt);
             arrlist.Add(new FlagItem(telephone1Index, telephone1Flag));
 
-            int placeIndex = obj.GetMatchIndex(placeFlag, getTxt);
+            int placeIndex = baseInfo.GetMatchIndex(placeFlag, getTxt);
             arrlist.Add(new FlagItem(placeIndex, placeFlag));
 
-            int healthIndex = obj.GetMatchIndex(healthFlag, getTxt);
+            int healthIndex = baseInfo.GetMatchIndex(healthFlag, getTxt);
             arrlist.Add(new FlagItem(healthIndex, healthFlag));
 
 
@@ -1191,8 +1191,8 @@ namespace TelleLia.Resume.RecAnaly
 
             string sex = "male";
             string sex2 = "female";
-            int sexIndex2 = obj.GetMatchIndex(sex, getTxt);
-            int sexIndex3 = obj.GetMatchIndex(sex2, getTxt);
+            int sexIndex2 = baseInfo.GetMatchIndex(sex, getTxt);
+            int sexIndex3 = baseInfo.GetMatchIndex(sex2, getTxt);
 
             string sex3 = "";
             if (sexIndex3 > 0)
@@ -1307,7 +1307,7 @@ namespace TelleLia.Resume.RecAnaly
             }
             else
             {
-                birthday = obj.getBirthForOther(getTxt);
+                birthday = baseInfo.getBirthForOther(getTxt);
             }
             if (birthday.Length > 12)
             {
@@ -1317,11 +1317,11 @@ namespace TelleLia.Resume.RecAnaly
             string objEmail = "";
             if (nameIndex > 0)
             {
-                objEmail = obj.getEmail(getTxt.Substring(nameIndex, getTxt.Length - nameIndex));
+                objEmail = baseInfo.getEmail(getTxt.Substring(nameIndex, getTxt.Length - nameIndex));
             }
             else
             {
-                objEmail = obj.getEmail(getTxt);
+                objEmail = baseInfo.getEmail(getTxt);
             }
             if (objEmail != "")
             {
@@ -1472,7 +1472,7 @@ namespace TelleLia.Resume.RecAnaly
             string postClassWant = "";
             //A0134所学专业
             string xueKaoZhuan = "";
-            xueKaoZhuan = (obj.getXueLiWgx2ForEnglish(getTxt) ?? "").Replace("'", "''");
+            xueKaoZhuan = (baseInfo.getXueLiWgx2ForEnglish(getTxt) ?? "").Replace("'", "''");
 
             RKDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             if (moblieIndex > 0)
@@ -1497,7 +1497,7 @@ namespace TelleLia.Resume.RecAnaly
 
 
             /***********开始获取工作简历*************/
-            obj.GetMatchIndex(pageJobFlag, getTxt);
+            baseInfo.GetMatchIndex(pageJobFlag, getTxt);
 
             string wmJob = "Full job";
             string wjJob = "兼职";
@@ -1506,7 +1506,7 @@ namespace TelleLia.Resume.RecAnaly
             string[] strArrayWm = new string[] { wmJob, zqwjJob, wjJob };
             for (int i = 0; i < strArrayWm.Length; i++)
             {
-                if (obj.GetMatchIndex(strArrayWm[i].ToString(), getTxt) > 0)
+                if (baseInfo.GetMatchIndex(strArrayWm[i].ToString(), getTxt) > 0)
                 {
                     jobType = strArrayWm[i].ToString();
                     break;
@@ -1566,7 +1566,7 @@ namespace TelleLia.Resume.RecAnaly
 
                 if (objVal2 != null)
                 {
-                    int index1 = obj.GetMatchIndex(pageJobFlag, getTxt);
+                    int index1 = baseInfo.GetMatchIndex(pageJobFlag, getTxt);
                     arrlist.Add(new FlagItem(index1, pageJobFlag));
 
 
@@ -1580,17 +1580,17 @@ namespace TelleLia.Resume.RecAnaly
                     int trainingIndex = -1;
                     string value2 = "";
                     value2 = getTxt;
-                    selfIndex = obj.GetMatchIndex(selfFlag, value2);
+                    selfIndex = baseInfo.GetMatchIndex(selfFlag, value2);
                     arrlist.Add(new FlagItem(selfIndex, selfFlag));
                     
-                    projectIndex = obj.GetMatchIndex(projectFlag, value2);
+                    projectIndex = baseInfo.GetMatchIndex(projectFlag, value2);
                     arrlist.Add(new FlagItem(projectIndex, projectFlag));
 
-                    educationIndex = obj.GetMatchIndex(educationFlag, value2);
+                    educationIndex = baseInfo.GetMatchIndex(educationFlag, value2);
                     if (educationIndex < 0)
                     {
                         educationFlag = "教育背景";
-                        educationIndex = obj.GetMatchIndex(educationFlag, value2);
+                        educationIndex = baseInfo.GetMatchIndex(educationFlag, value2);
                         arrlist.Add(new FlagItem(educationIndex, educationFlag));
                     }
                     else
@@ -1600,7 +1600,7 @@ namespace TelleLia.Resume.RecAnaly
 
 
 
-                    CertificatesIndex = obj.GetMatchIndex(certificatesFlag, value2);
+                    CertificatesIndex = baseInfo.GetMatchIndex(certificatesFlag, value2);
                     arrlist.Add(new FlagItem(CertificatesIndex, certificatesFlag));
 
                     if (educationIndex > 0)
@@ -1615,14 +1615,14 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     else
                     {
-                        languageIndex = obj.GetMatchIndex(languageskillsFlag, value2);
+                        languageIndex = baseInfo.GetMatchIndex(languageskillsFlag, value2);
                         arrlist.Add(new FlagItem(languageIndex, languageskillsFlag));
                     }
 
-                    ITIndex = obj.GetMatchIndex(ITExperience, value2);
+                    ITIndex = baseInfo.GetMatchIndex(ITExperience, value2);
                     arrlist.Add(new FlagItem(ITIndex, ITExperience));
 
-                    trainingIndex = obj.GetMatchIndex(trainingFlag, value2);
+                    trainingIndex = baseInfo.GetMatchIndex(trainingFlag, value2);
                     arrlist.Add(new FlagItem(trainingIndex, trainingFlag));
 
 
@@ -1633,7 +1633,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     else
                     {
-                        expIndex = obj.GetMatchIndex(expFlag, value2);
+                        expIndex = baseInfo.GetMatchIndex(expFlag, value2);
                         arrlist.Add(new FlagItem(expIndex, expFlag));
                     }
                     //获取工作经历

@@ -13,7 +13,7 @@ namespace TelleLia.Resume.RecAnaly
             //定义常量
             try
             {
-                GetBaseInfo b = new GetBaseInfo();
+                GetBaseInfo baseInfo = new GetBaseInfo();
                 ClearHtml clr = new ClearHtml();
                 string strField = "";
                 string strBody = "";
@@ -33,10 +33,10 @@ namespace TelleLia.Resume.RecAnaly
 
 
                 //取基本信息所在地址
-                int ly_Account0 = b.GetMatchIndex(strFlag_Account0, getTxt);
+                int ly_Account0 = baseInfo.GetMatchIndex(strFlag_Account0, getTxt);
                 if (ly_Account0 < 0)
                 {
-                    ly_Account0 = b.GetMatchIndex("个人信息", getTxt);
+                    ly_Account0 = baseInfo.GetMatchIndex("个人信息", getTxt);
                 }
 
                 System.Collections.ArrayList list = new System.Collections.ArrayList();
@@ -126,150 +126,150 @@ namespace TelleLia.Resume.RecAnaly
 
 
 
-                int RLocation = b.GetMatchIndex("[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}[-～至—~－]{1,3}[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}", getTxt);//工作时间段
-                int ly_A0101 = b.GetMatchIndex(strFlag_A0101, getTxt);
+                int RLocation = baseInfo.GetMatchIndex("[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}[-～至—~－]{1,3}[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}", getTxt);//工作时间段
+                int ly_A0101 = baseInfo.GetMatchIndex(strFlag_A0101, getTxt);
                 list.Add(new FlagItem(ly_A0101, strFlag_A0101));
 
-                int ly_A0104 = b.GetMatchIndex(strFlag_A0104, getTxt);
+                int ly_A0104 = baseInfo.GetMatchIndex(strFlag_A0104, getTxt);
                 list.Add(new FlagItem(ly_A0104, strFlag_A0104));
 
 
-                int ly_A0109 = b.GetMatchIndex(strFlag_A0109, getTxt);
+                int ly_A0109 = baseInfo.GetMatchIndex(strFlag_A0109, getTxt);
                 list.Add(new FlagItem(ly_A0109, strFlag_A0109));
 
-                int ly_A0117 = b.GetMatchIndex(strFlag_A0117, getTxt);
+                int ly_A0117 = baseInfo.GetMatchIndex(strFlag_A0117, getTxt);
                 list.Add(new FlagItem(ly_A0117, strFlag_A0117));
 
-                int ly_A0116 = b.GetMatchIndex(strFlag_A0116, getTxt);
+                int ly_A0116 = baseInfo.GetMatchIndex(strFlag_A0116, getTxt);
                 list.Add(new FlagItem(ly_A0116, strFlag_A0116));
 
-                int ly_A0123 = b.GetMatchIndex(strFlag_A0123, getTxt);
+                int ly_A0123 = baseInfo.GetMatchIndex(strFlag_A0123, getTxt);
                 list.Add(new FlagItem(ly_A0123, strFlag_A0123));
 
-                int ly_A0111 = b.GetMatchIndex(strFlag_A0111, getTxt);
+                int ly_A0111 = baseInfo.GetMatchIndex(strFlag_A0111, getTxt);
                 list.Add(new FlagItem(ly_A0111, strFlag_A0111));
 
-                int ly_A0105 = b.GetMatchIndex(strFlag_A0105, getTxt);
+                int ly_A0105 = baseInfo.GetMatchIndex(strFlag_A0105, getTxt);
                 list.Add(new FlagItem(ly_A0105, strFlag_A0105));
 
-                int ly_A0113 = b.GetMatchIndex(strFlag_A0113, getTxt);
+                int ly_A0113 = baseInfo.GetMatchIndex(strFlag_A0113, getTxt);
                 list.Add(new FlagItem(ly_A0113, strFlag_A0113));
 
-                int ly_A0133 = b.GetMatchIndex(strFlag_A0133, getTxt);
+                int ly_A0133 = baseInfo.GetMatchIndex(strFlag_A0133, getTxt);
                 list.Add(new FlagItem(ly_A0133, strFlag_A0133));
 
-                int ly_A0182 = b.GetMatchIndex(strFlag_A0182, getTxt);
+                int ly_A0182 = baseInfo.GetMatchIndex(strFlag_A0182, getTxt);
                 list.Add(new FlagItem(ly_A0182, strFlag_A0182));
 
-                int ly_A0112 = b.GetMatchIndex(strFlag_A0112, getTxt);
+                int ly_A0112 = baseInfo.GetMatchIndex(strFlag_A0112, getTxt);
                 list.Add(new FlagItem(ly_A0112, strFlag_A0112));
 
-                int ly_A0185 = b.GetMatchIndex(strFlag_A0185, getTxt);
+                int ly_A0185 = baseInfo.GetMatchIndex(strFlag_A0185, getTxt);
                 list.Add(new FlagItem(ly_A0185, strFlag_A0185));
 
-                int ly_A0179 = b.GetMatchIndex(strFlag_A0179, getTxt);
+                int ly_A0179 = baseInfo.GetMatchIndex(strFlag_A0179, getTxt);
                 list.Add(new FlagItem(ly_A0179, strFlag_A0179));
 
-                int ly_A0183 = b.GetMatchIndex(strFlag_A0183, getTxt);
+                int ly_A0183 = baseInfo.GetMatchIndex(strFlag_A0183, getTxt);
                 list.Add(new FlagItem(ly_A0183, strFlag_A0183));
 
-                int ly_A0196 = b.GetMatchIndex(strFlag_A0196, getTxt);
+                int ly_A0196 = baseInfo.GetMatchIndex(strFlag_A0196, getTxt);
                 list.Add(new FlagItem(ly_A0196, strFlag_A0196));
 
-                int ly_A0118 = b.GetMatchIndex(strFlag_A0118, getTxt);
+                int ly_A0118 = baseInfo.GetMatchIndex(strFlag_A0118, getTxt);
                 list.Add(new FlagItem(ly_A0118, strFlag_A0118));
 
-                int ly_A0138 = b.GetMatchIndex(strFlag_A0138, getTxt);
+                int ly_A0138 = baseInfo.GetMatchIndex(strFlag_A0138, getTxt);
                 list.Add(new FlagItem(ly_A0138, strFlag_A0138));
 
-                int ly_A0107 = b.GetMatchIndex(strFlag_A0107, getTxt);
+                int ly_A0107 = baseInfo.GetMatchIndex(strFlag_A0107, getTxt);
                 list.Add(new FlagItem(ly_A0107, strFlag_A0107));
 
-                int ly_A0122 = b.GetMatchIndex(strFlag_A0122, getTxt);
+                int ly_A0122 = baseInfo.GetMatchIndex(strFlag_A0122, getTxt);
                 list.Add(new FlagItem(ly_A0122, strFlag_A0122));
 
-                int ly_A0115 = b.GetMatchIndex(strFlag_A0115, getTxt);
+                int ly_A0115 = baseInfo.GetMatchIndex(strFlag_A0115, getTxt);
                 list.Add(new FlagItem(ly_A0115, strFlag_A0115));
 
-                int ly_A0203 = b.GetMatchIndex(strFlag_A0203, getTxt);
+                int ly_A0203 = baseInfo.GetMatchIndex(strFlag_A0203, getTxt);
                 list.Add(new FlagItem(ly_A0203, strFlag_A0203));
 
-                int ly_A0201 = b.GetMatchIndex(strFlag_A0201, getTxt);
+                int ly_A0201 = baseInfo.GetMatchIndex(strFlag_A0201, getTxt);
                 list.Add(new FlagItem(ly_A0201, strFlag_A0201));
 
-                int ly_A0210 = b.GetMatchIndex(strFlag_A0210, getTxt);
+                int ly_A0210 = baseInfo.GetMatchIndex(strFlag_A0210, getTxt);
                 list.Add(new FlagItem(ly_A0210, strFlag_A0210));
 
-                int ly_A0190 = b.GetMatchIndex(strFlag_A0190, getTxt);
+                int ly_A0190 = baseInfo.GetMatchIndex(strFlag_A0190, getTxt);
                 list.Add(new FlagItem(ly_A0190, strFlag_A0190));
 
-                int ly_A0188 = b.GetMatchIndex(strFlag_A0188, getTxt);
+                int ly_A0188 = baseInfo.GetMatchIndex(strFlag_A0188, getTxt);
                 list.Add(new FlagItem(ly_A0188, strFlag_A0188));
 
-                int ly_A0186 = b.GetMatchIndex(strFlag_A0186, getTxt);
+                int ly_A0186 = baseInfo.GetMatchIndex(strFlag_A0186, getTxt);
                 list.Add(new FlagItem(ly_A0186, strFlag_A0186));
 
-                int ly_A0139 = b.GetMatchIndex(strFlag_A0139, getTxt);
+                int ly_A0139 = baseInfo.GetMatchIndex(strFlag_A0139, getTxt);
                 list.Add(new FlagItem(ly_A0139, strFlag_A0139));
 
-                int ly_A0202 = b.GetMatchIndex(strFlag_A0202, getTxt);
+                int ly_A0202 = baseInfo.GetMatchIndex(strFlag_A0202, getTxt);
                 list.Add(new FlagItem(ly_A0202, strFlag_A0202));
 
-                int ly_A0213 = b.GetMatchIndex(strFlag_A0213, getTxt);
+                int ly_A0213 = baseInfo.GetMatchIndex(strFlag_A0213, getTxt);
                 list.Add(new FlagItem(ly_A0213, strFlag_A0213));
 
-                int ly_A0108 = b.GetMatchIndex(strFlag_A0108, getTxt);
+                int ly_A0108 = baseInfo.GetMatchIndex(strFlag_A0108, getTxt);
                 list.Add(new FlagItem(ly_A0108, strFlag_A0108));
 
-                int ly_A0110 = b.GetMatchIndex(strFlag_A0110, getTxt);
+                int ly_A0110 = baseInfo.GetMatchIndex(strFlag_A0110, getTxt);
                 list.Add(new FlagItem(ly_A0110, strFlag_A0110));
 
-                int ly_A0197 = b.GetMatchIndex(strFlag_A0197, getTxt);
+                int ly_A0197 = baseInfo.GetMatchIndex(strFlag_A0197, getTxt);
                 list.Add(new FlagItem(ly_A0197, strFlag_A0197));
 
-                int ly_A0106 = b.GetMatchIndex(strFlag_A0106, getTxt);
+                int ly_A0106 = baseInfo.GetMatchIndex(strFlag_A0106, getTxt);
                 list.Add(new FlagItem(ly_A0106, strFlag_A0106));
 
-                int ly_Gj48_A0127 = b.GetMatchIndex(strFlag_A0127, getTxt);
+                int ly_Gj48_A0127 = baseInfo.GetMatchIndex(strFlag_A0127, getTxt);
                 list.Add(new FlagItem(ly_Gj48_A0127, strFlag_A0127));
 
-                int ly_A0197_1 = b.GetMatchIndex(strFlag_A0197_1, getTxt);
+                int ly_A0197_1 = baseInfo.GetMatchIndex(strFlag_A0197_1, getTxt);
                 list.Add(new FlagItem(ly_A0197_1, strFlag_A0197_1));
 
-                int ly_A0184 = b.GetMatchIndex(strFlag_A0184, getTxt);
+                int ly_A0184 = baseInfo.GetMatchIndex(strFlag_A0184, getTxt);
                 list.Add(new FlagItem(ly_A0184, strFlag_A0184));
 
-                int ly_A0155 = b.GetMatchIndex(strFlag_A0155, getTxt);
+                int ly_A0155 = baseInfo.GetMatchIndex(strFlag_A0155, getTxt);
                 list.Add(new FlagItem(ly_A0155, strFlag_A0155));
 
-                int ly_A0145 = b.GetMatchIndex(strFlag_A0145, getTxt);
+                int ly_A0145 = baseInfo.GetMatchIndex(strFlag_A0145, getTxt);
                 list.Add(new FlagItem(ly_A0145, strFlag_A0145));
 
-                int ly_Gj48_A0157 = b.GetMatchIndex(strFlag_A0157, getTxt);
+                int ly_Gj48_A0157 = baseInfo.GetMatchIndex(strFlag_A0157, getTxt);
                 list.Add(new FlagItem(ly_Gj48_A0157, strFlag_A0157));
 
-                int ly_A0196_1 = b.GetMatchIndex(strFlag_A0196_1, getTxt);
+                int ly_A0196_1 = baseInfo.GetMatchIndex(strFlag_A0196_1, getTxt);
                 list.Add(new FlagItem(ly_A0196_1, strFlag_A0196_1));
 
-                int ly_A2901 = b.GetMatchIndex(strFlag_A2901, getTxt);
+                int ly_A2901 = baseInfo.GetMatchIndex(strFlag_A2901, getTxt);
                 list.Add(new FlagItem(ly_A2901, strFlag_A2901));
 
-                int ly_A0214 = b.GetMatchIndex(strFlag_A0214, getTxt);
+                int ly_A0214 = baseInfo.GetMatchIndex(strFlag_A0214, getTxt);
                 list.Add(new FlagItem(ly_A0214, strFlag_A0214));
 
-                int ly_A0214_1 = b.GetMatchIndex(strFlag_A0214_1, getTxt);
+                int ly_A0214_1 = baseInfo.GetMatchIndex(strFlag_A0214_1, getTxt);
                 list.Add(new FlagItem(ly_A0214_1, strFlag_A0214_1));
 
-                int ly_A0216 = b.GetMatchIndex(strFlag_A0216, getTxt);
+                int ly_A0216 = baseInfo.GetMatchIndex(strFlag_A0216, getTxt);
                 list.Add(new FlagItem(ly_A0216, strFlag_A0216));
 
-                int ly_A0214_2 = b.GetMatchIndex(strFlag_A0214_2, getTxt);
+                int ly_A0214_2 = baseInfo.GetMatchIndex(strFlag_A0214_2, getTxt);
                 list.Add(new FlagItem(ly_A0214_2, strFlag_A0214_2));
 
-                int ly_A0111_1 = b.GetMatchIndex(strFlag_A0111_1, getTxt);
+                int ly_A0111_1 = baseInfo.GetMatchIndex(strFlag_A0111_1, getTxt);
                 list.Add(new FlagItem(ly_A0111_1, strFlag_A0111_1));
 
-                int ly_A0113_1 = b.GetMatchIndex(strFlag_A0113_1, getTxt);
+                int ly_A0113_1 = baseInfo.GetMatchIndex(strFlag_A0113_1, getTxt);
                 list.Add(new FlagItem(ly_A0113_1, strFlag_A0113_1));
 
                 int ly_A0126 = getTxt.ToLower().IndexOf("email");
@@ -278,34 +278,34 @@ namespace TelleLia.Resume.RecAnaly
                 int ly_A0146 = getTxt.ToLower().IndexOf("it技能");
                 list.Add(new FlagItem(ly_A0146, strFlag_A0146));
 
-                int ly_A0146_1 = b.GetMatchIndex(strFlag_A0146_1, getTxt);
+                int ly_A0146_1 = baseInfo.GetMatchIndex(strFlag_A0146_1, getTxt);
                 list.Add(new FlagItem(ly_A0146_1, strFlag_A0146_1));
 
-                int ly_A0208 = b.GetMatchIndex(strFlag_A0208, getTxt);
+                int ly_A0208 = baseInfo.GetMatchIndex(strFlag_A0208, getTxt);
                 list.Add(new FlagItem(ly_A0208, strFlag_A0208));
 
-                int ly_A0141 = b.GetMatchIndex(strFlag_A0141, getTxt);
+                int ly_A0141 = baseInfo.GetMatchIndex(strFlag_A0141, getTxt);
                 list.Add(new FlagItem(ly_A0141, strFlag_A0141));
 
-                int ly_A0190_1 = b.GetMatchIndex(strFlag_A0190_1, getTxt);
+                int ly_A0190_1 = baseInfo.GetMatchIndex(strFlag_A0190_1, getTxt);
                 list.Add(new FlagItem(ly_A0190_1, strFlag_A0190_1));
 
-                int ly_A0210_1 = b.GetMatchIndex(strFlag_A0210_1, getTxt);
+                int ly_A0210_1 = baseInfo.GetMatchIndex(strFlag_A0210_1, getTxt);
                 list.Add(new FlagItem(ly_A0210_1, strFlag_A0210_1));
 
-                int ly_A0201_1 = b.GetMatchIndex(strFlag_A0201_1, getTxt);
+                int ly_A0201_1 = baseInfo.GetMatchIndex(strFlag_A0201_1, getTxt);
                 list.Add(new FlagItem(ly_A0201_1, strFlag_A0201_1));
 
-                int ly_A0202_1 = b.GetMatchIndex(strFlag_A0202_1, getTxt);
+                int ly_A0202_1 = baseInfo.GetMatchIndex(strFlag_A0202_1, getTxt);
                 list.Add(new FlagItem(ly_A0202_1, strFlag_A0202_1));
 
-                int ly_A0201_2 = b.GetMatchIndex(strFlag_A0201_2, getTxt);
+                int ly_A0201_2 = baseInfo.GetMatchIndex(strFlag_A0201_2, getTxt);
                 list.Add(new FlagItem(ly_A0201_2, strFlag_A0201_2));
 
-                int ly_A0148 = b.GetMatchIndex(strFlag_A0148, getTxt);
+                int ly_A0148 = baseInfo.GetMatchIndex(strFlag_A0148, getTxt);
                 list.Add(new FlagItem(ly_A0148, strFlag_A0148));
 
-                int ly_Account7_1 = b.GetMatchIndex(strFlag_Account7_1, getTxt);
+                int ly_Account7_1 = baseInfo.GetMatchIndex(strFlag_Account7_1, getTxt);
                 list.Add(new FlagItem(ly_Account7_1, strFlag_Account7_1));
                 int m_gztime_ks = -1;
                 int m_gztime_zf = -1;
@@ -350,66 +350,66 @@ namespace TelleLia.Resume.RecAnaly
                         list.Add(new FlagItem(m_gztime_zf, strFlag_A0213_1));
                     }
                 }
-                int ly_A0193_1 = b.GetMatchIndex(strFlag_A0193_1, getTxt);
+                int ly_A0193_1 = baseInfo.GetMatchIndex(strFlag_A0193_1, getTxt);
                 list.Add(new FlagItem(ly_A0193_1, strFlag_A0193_1));
 
-                int ly_A0211 = b.GetMatchIndex(strFlag_A0211, getTxt);
+                int ly_A0211 = baseInfo.GetMatchIndex(strFlag_A0211, getTxt);
                 list.Add(new FlagItem(ly_A0211, strFlag_A0211));
 
-                int ly_A0125 = b.GetMatchIndex(strFlag_A0125, getTxt);
+                int ly_A0125 = baseInfo.GetMatchIndex(strFlag_A0125, getTxt);
                 list.Add(new FlagItem(ly_A0125, strFlag_A0125));
 
-                int ly_A0214_3 = b.GetMatchIndex(strFlag_A0214_3, getTxt);
+                int ly_A0214_3 = baseInfo.GetMatchIndex(strFlag_A0214_3, getTxt);
                 list.Add(new FlagItem(ly_A0214_3, strFlag_A0214_3));
 
-                int ly_A0125_1 = b.GetMatchIndex(strFlag_A0125_1, getTxt);
+                int ly_A0125_1 = baseInfo.GetMatchIndex(strFlag_A0125_1, getTxt);
                 list.Add(new FlagItem(ly_A0125_1, strFlag_A0125_1));
 
-                int ly_A0167 = b.GetMatchIndex(strFlag_A0167, getTxt);
+                int ly_A0167 = baseInfo.GetMatchIndex(strFlag_A0167, getTxt);
                 list.Add(new FlagItem(ly_A0167, strFlag_A0167));
 
-                int ly_Gj48_A0211 = b.GetMatchIndex(strFlag_A0211_1, getTxt);
+                int ly_Gj48_A0211 = baseInfo.GetMatchIndex(strFlag_A0211_1, getTxt);
                 list.Add(new FlagItem(ly_Gj48_A0211, strFlag_A0211_1));
 
-                int ly_A0202_2 = b.GetMatchIndex(strFlag_A0202_2, getTxt);
+                int ly_A0202_2 = baseInfo.GetMatchIndex(strFlag_A0202_2, getTxt);
                 list.Add(new FlagItem(ly_A0202_2, strFlag_A0202_2));
 
-                int ly_A0138_1 = b.GetMatchIndex(strFlag_A0138_1, getTxt);
+                int ly_A0138_1 = baseInfo.GetMatchIndex(strFlag_A0138_1, getTxt);
                 list.Add(new FlagItem(ly_A0138_1, strFlag_A0138_1));
 
-                int ly_A0110_1 = b.GetMatchIndex(strFlag_A0110_1, getTxt);
+                int ly_A0110_1 = baseInfo.GetMatchIndex(strFlag_A0110_1, getTxt);
                 list.Add(new FlagItem(ly_A0110_1, strFlag_A0110_1));
 
-                int ly_A0131 = b.GetMatchIndex(strFlag_A0131, getTxt);
+                int ly_A0131 = baseInfo.GetMatchIndex(strFlag_A0131, getTxt);
                 list.Add(new FlagItem(ly_A0131, strFlag_A0131));
 
-                int ly_Account1_1 = b.GetMatchIndex(strFlag_A0108_1, getTxt);
+                int ly_Account1_1 = baseInfo.GetMatchIndex(strFlag_A0108_1, getTxt);
                 list.Add(new FlagItem(ly_Account1_1, strFlag_A0108_1));
 
-                int ly_Account8_1 = b.GetMatchIndex(strFlag_Account8_1, getTxt);
+                int ly_Account8_1 = baseInfo.GetMatchIndex(strFlag_Account8_1, getTxt);
                 list.Add(new FlagItem(ly_Account8_1, strFlag_Account8_1));
 
-                int ly_Account9_1 = b.GetMatchIndex(strFlag_Account9_1, getTxt);
+                int ly_Account9_1 = baseInfo.GetMatchIndex(strFlag_Account9_1, getTxt);
                 list.Add(new FlagItem(ly_Account9_1, strFlag_Account9_1));
 
-                int ly_Account10_1 = b.GetMatchIndex(strFlag_Account10_1, getTxt);
+                int ly_Account10_1 = baseInfo.GetMatchIndex(strFlag_Account10_1, getTxt);
                 list.Add(new FlagItem(ly_Account10_1, strFlag_Account10_1));
 
-                int ly_Account11_1 = b.GetMatchIndex(strFlag_Account11_1, getTxt);
+                int ly_Account11_1 = baseInfo.GetMatchIndex(strFlag_Account11_1, getTxt);
                 list.Add(new FlagItem(ly_Account11_1, strFlag_Account11_1));
 
-                int ly_Account12_1 = b.GetMatchIndex(strFlag_Account12_1, getTxt);
+                int ly_Account12_1 = baseInfo.GetMatchIndex(strFlag_Account12_1, getTxt);
                 list.Add(new FlagItem(ly_Account12_1, strFlag_Account12_1));
 
-                int ly_Account13_1 = b.GetMatchIndex(strFlag_Account13_1, getTxt);
+                int ly_Account13_1 = baseInfo.GetMatchIndex(strFlag_Account13_1, getTxt);
                 list.Add(new FlagItem(ly_Account13_1, strFlag_Account13_1));
 
-                int ly_Account14_1 = b.GetMatchIndex(strFlag_Account14_1, getTxt);
+                int ly_Account14_1 = baseInfo.GetMatchIndex(strFlag_Account14_1, getTxt);
                 list.Add(new FlagItem(ly_Account14_1, strFlag_Account14_1));
                 string str_man = "男";
                 string str_woman = "女";
-                int lysr1 = b.GetMatchIndex(str_man, getTxt);
-                int lysr2 = b.GetMatchIndex(str_woman, getTxt);
+                int lysr1 = baseInfo.GetMatchIndex(str_man, getTxt);
+                int lysr2 = baseInfo.GetMatchIndex(str_woman, getTxt);
                 string strSex = "";
                 if (lysr1 > 0 && lysr2 == -1)
                 {
@@ -432,11 +432,11 @@ namespace TelleLia.Resume.RecAnaly
                         strSex = "女";
                     }
                 }
-                else if (b.GetMatchIndex("先生", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("先生", getTxt) > 0)
                 {
                     strSex = "男";
                 }
-                else if (b.GetMatchIndex("小姐", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("小姐", getTxt) > 0)
                 {
                     strSex = "女";
                 }
@@ -651,7 +651,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    strBirth = b.getBirthForOther(getTxt);
+                    strBirth = baseInfo.getBirthForOther(getTxt);
                 }
                 if (strBirth.Length > 12)
                 {
@@ -674,11 +674,11 @@ namespace TelleLia.Resume.RecAnaly
                 string strEmail = "";
                 if (ly_A0101 > 0)
                 {
-                    strEmail = b.getEmail(getTxt.Substring(ly_A0101, getTxt.Length - ly_A0101));
+                    strEmail = baseInfo.getEmail(getTxt.Substring(ly_A0101, getTxt.Length - ly_A0101));
                 }
                 else
                 {
-                    strEmail = b.getEmail(getTxt);
+                    strEmail = baseInfo.getEmail(getTxt);
                 }
                 if (strEmail != "")
                 {
@@ -763,7 +763,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (myDZ.Trim() == "")
                 {
-                    myDZ = b.GetA0112(getTxt);
+                    myDZ = baseInfo.GetA0112(getTxt);
                 }
                 string strnx = "";
                 strnx = GetnianxianJob(getTxt);
@@ -820,7 +820,7 @@ namespace TelleLia.Resume.RecAnaly
                     _getNC = new string[] { ncS1, ncS2, ncS3, ncS4, ncS5, ncS6, ncS7, ncS8, ncS81, ncS82, ncS83, ncS84, ncS85, ncS86, ncS87, ncS88, ncS89, ncS90, ncS91, ncS92, ncS93, ncS94 };
                     for (int i = 0; i < _getNC.Length; i++)
                     {
-                        if (b.GetMatchIndex(_getNC[i].ToString(), getTxt) > 0)
+                        if (baseInfo.GetMatchIndex(_getNC[i].ToString(), getTxt) > 0)
                         {
                             strnx = _getNC[i].Trim().ToString();
                             break;
@@ -927,11 +927,11 @@ namespace TelleLia.Resume.RecAnaly
                 string strWhiCh = "";
                 if (strCity != "")
                 {
-                    strWhiCh = b.getXueLiWgx2(strCity);
+                    strWhiCh = baseInfo.getXueLiWgx2(strCity);
                 }
                 if (strWhiCh == "" || strWhiCh == "未填写")
                 {
-                    strWhiCh = b.getXueLiWgx2(getTxt);
+                    strWhiCh = baseInfo.getXueLiWgx2(getTxt);
                 }
                 if (strWhiCh == "" || strWhiCh == "未填写")
                 {
@@ -1167,7 +1167,7 @@ namespace TelleLia.Resume.RecAnaly
                 string strExpect = "";
                 if (ly_A0202_1 < 0)
                 {
-                    ly_A0202_1 = b.GetMatchIndex("寻求职位", getTxt);
+                    ly_A0202_1 = baseInfo.GetMatchIndex("寻求职位", getTxt);
                 }
                 string A502 = "";
                 string A204 = "";
@@ -1412,22 +1412,22 @@ namespace TelleLia.Resume.RecAnaly
                             int lxworkt = -1;
                             string RTemp = "";
                             RTemp = getTxt;
-                            agworkstart = b.GetMatchIndex(strFlag_Account1, RTemp);
+                            agworkstart = baseInfo.GetMatchIndex(strFlag_Account1, RTemp);
                             list.Add(new FlagItem(agworkstart, strFlag_Account1));
-                            ajjiehun = b.GetMatchIndex(strFlag_Account2, RTemp);
+                            ajjiehun = baseInfo.GetMatchIndex(strFlag_Account2, RTemp);
                             list.Add(new FlagItem(ajjiehun, strFlag_Account2));
-                            jlTitle = b.GetMatchIndex(strFlag_Account3, RTemp);
+                            jlTitle = baseInfo.GetMatchIndex(strFlag_Account3, RTemp);
                             if (jlTitle < 0)
                             {
                                 strFlag_Account3 = "教育背景";
-                                jlTitle = b.GetMatchIndex(strFlag_Account3, RTemp);
+                                jlTitle = baseInfo.GetMatchIndex(strFlag_Account3, RTemp);
                                 list.Add(new FlagItem(jlTitle, strFlag_Account3));
                             }
                             else
                             {
                                 list.Add(new FlagItem(jlTitle, strFlag_Account3));
                             }
-                            jlZ = b.GetMatchIndex(strFlag_Account4, RTemp);
+                            jlZ = baseInfo.GetMatchIndex(strFlag_Account4, RTemp);
                             list.Add(new FlagItem(jlZ, strFlag_Account4));
                             if (jlTitle > 0)
                             {
@@ -1441,12 +1441,12 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else
                             {
-                                jlLocation = b.GetMatchIndex(strFlag_Account5, RTemp);
+                                jlLocation = baseInfo.GetMatchIndex(strFlag_Account5, RTemp);
                                 list.Add(new FlagItem(jlLocation, strFlag_Account5));
                             }
-                            TitleLy = b.GetMatchIndex(strFlag_Account6, RTemp);
+                            TitleLy = baseInfo.GetMatchIndex(strFlag_Account6, RTemp);
                             list.Add(new FlagItem(TitleLy, strFlag_Account6));
-                            lxworkt = b.GetMatchIndex(strFlag_Account7, RTemp);
+                            lxworkt = baseInfo.GetMatchIndex(strFlag_Account7, RTemp);
                             list.Add(new FlagItem(lxworkt, strFlag_Account7));
                             string strA3000 = "";
                             string strA2900 = "";
@@ -1521,15 +1521,15 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             if (strA3000.Trim() != "")
                             {
-                                strExpect = b.GetBeginWorkYear(strA3000);
+                                strExpect = baseInfo.GetBeginWorkYear(strA3000);
                                 if (strF4.Trim() == "")
                                 {
-                                    strF4 = b.GetF4(strA3000);
+                                    strF4 = baseInfo.GetF4(strA3000);
                                 }
                             }
                             if (strF4.Trim() == "")
                             {
-                                strF4 = b.GetF4(getTxt);
+                                strF4 = baseInfo.GetF4(getTxt);
                             }
                             SqlCommand com1;
                             string sqlStr;
@@ -1562,7 +1562,7 @@ namespace TelleLia.Resume.RecAnaly
         }
         public bool Flag20Info(string getTxt, string getUser, string MessageID, string ResumeName, string subject, string Date)
         {
-            GetBaseInfo gf = new GetBaseInfo();
+            GetBaseInfo baseInfo = new GetBaseInfo();
             ClearHtml clr = new ClearHtml();
             string strField = "";
             string strBody = "";
@@ -1583,10 +1583,10 @@ namespace TelleLia.Resume.RecAnaly
 
 
             //取基本信息所在地址
-            int ly_Account0 = gf.GetMatchIndex(strFlag_Account0, getTxt);
+            int ly_Account0 = baseInfo.GetMatchIndex(strFlag_Account0, getTxt);
             if (ly_Account0 < 0)
             {
-                ly_Account0 = gf.GetMatchIndex("个人信息", getTxt);
+                ly_Account0 = baseInfo.GetMatchIndex("个人信息", getTxt);
             }
 
 
@@ -1668,153 +1668,153 @@ namespace TelleLia.Resume.RecAnaly
 
 
 
-            int RLocation = gf.GetMatchIndex("[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}[-～至—~－]{1,3}[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}", getTxt);//工作时间段
-            int ly_A0101 = gf.GetMatchIndex(strFlag_A0101, getTxt);
+            int RLocation = baseInfo.GetMatchIndex("[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}[-～至—~－]{1,3}[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}", getTxt);//工作时间段
+            int ly_A0101 = baseInfo.GetMatchIndex(strFlag_A0101, getTxt);
             list.Add(new FlagItem(ly_A0101, strFlag_A0101));
 
-            int ly_A0104 = gf.GetMatchIndex(strFlag_A0104, getTxt);
+            int ly_A0104 = baseInfo.GetMatchIndex(strFlag_A0104, getTxt);
             list.Add(new FlagItem(ly_A0104, strFlag_A0104));
 
 
-            int ly_A0109 = gf.GetMatchIndex(strFlag_A0109, getTxt);
+            int ly_A0109 = baseInfo.GetMatchIndex(strFlag_A0109, getTxt);
             list.Add(new FlagItem(ly_A0109, strFlag_A0109));
 
-            int ly_A0117 = gf.GetMatchIndex(strFlag_A0117, getTxt);
+            int ly_A0117 = baseInfo.GetMatchIndex(strFlag_A0117, getTxt);
             list.Add(new FlagItem(ly_A0117, strFlag_A0117));
 
-            int ly_A0116 = gf.GetMatchIndex(strFlag_A0116, getTxt);
+            int ly_A0116 = baseInfo.GetMatchIndex(strFlag_A0116, getTxt);
             list.Add(new FlagItem(ly_A0116, strFlag_A0116));
 
-            int ly_A0123 = gf.GetMatchIndex(strFlag_A0123, getTxt);
+            int ly_A0123 = baseInfo.GetMatchIndex(strFlag_A0123, getTxt);
             list.Add(new FlagItem(ly_A0123, strFlag_A0123));
 
-            int ly_A0111 = gf.GetMatchIndex(strFlag_A0111, getTxt);
+            int ly_A0111 = baseInfo.GetMatchIndex(strFlag_A0111, getTxt);
             list.Add(new FlagItem(ly_A0111, strFlag_A0111));
 
-            int ly_A0105 = gf.GetMatchIndex(strFlag_A0105, getTxt);
+            int ly_A0105 = baseInfo.GetMatchIndex(strFlag_A0105, getTxt);
             list.Add(new FlagItem(ly_A0105, strFlag_A0105));
 
-            int ly_A0113 = gf.GetMatchIndex(strFlag_A0113, getTxt);
+            int ly_A0113 = baseInfo.GetMatchIndex(strFlag_A0113, getTxt);
             list.Add(new FlagItem(ly_A0113, strFlag_A0113));
 
-            int ly_A0133 = gf.GetMatchIndex(strFlag_A0133, getTxt);
+            int ly_A0133 = baseInfo.GetMatchIndex(strFlag_A0133, getTxt);
             list.Add(new FlagItem(ly_A0133, strFlag_A0133));
 
-            int ly_A0182 = gf.GetMatchIndex(strFlag_A0182, getTxt);
+            int ly_A0182 = baseInfo.GetMatchIndex(strFlag_A0182, getTxt);
             list.Add(new FlagItem(ly_A0182, strFlag_A0182));
 
-            int ly_A0112 = gf.GetMatchIndex(strFlag_A0112, getTxt);
+            int ly_A0112 = baseInfo.GetMatchIndex(strFlag_A0112, getTxt);
             list.Add(new FlagItem(ly_A0112, strFlag_A0112));
 
-            int ly_A0185 = gf.GetMatchIndex(strFlag_A0185, getTxt);
+            int ly_A0185 = baseInfo.GetMatchIndex(strFlag_A0185, getTxt);
             list.Add(new FlagItem(ly_A0185, strFlag_A0185));
 
-            int ly_A0179 = gf.GetMatchIndex(strFlag_A0179, getTxt);
+            int ly_A0179 = baseInfo.GetMatchIndex(strFlag_A0179, getTxt);
             list.Add(new FlagItem(ly_A0179, strFlag_A0179));
 
-            int ly_A0183 = gf.GetMatchIndex(strFlag_A0183, getTxt);
+            int ly_A0183 = baseInfo.GetMatchIndex(strFlag_A0183, getTxt);
             list.Add(new FlagItem(ly_A0183, strFlag_A0183));
 
-            int ly_A0196 = gf.GetMatchIndex(strFlag_A0196, getTxt);
+            int ly_A0196 = baseInfo.GetMatchIndex(strFlag_A0196, getTxt);
             list.Add(new FlagItem(ly_A0196, strFlag_A0196));
 
-            int ly_A0118 = gf.GetMatchIndex(strFlag_A0118, getTxt);
+            int ly_A0118 = baseInfo.GetMatchIndex(strFlag_A0118, getTxt);
             list.Add(new FlagItem(ly_A0118, strFlag_A0118));
 
-            int ly_A0138 = gf.GetMatchIndex(strFlag_A0138, getTxt);
+            int ly_A0138 = baseInfo.GetMatchIndex(strFlag_A0138, getTxt);
             list.Add(new FlagItem(ly_A0138, strFlag_A0138));
 
-            int ly_A0107 = gf.GetMatchIndex(strFlag_A0107, getTxt);
+            int ly_A0107 = baseInfo.GetMatchIndex(strFlag_A0107, getTxt);
             list.Add(new FlagItem(ly_A0107, strFlag_A0107));
 
-            int ly_A0122 = gf.GetMatchIndex(strFlag_A0122, getTxt);
+            int ly_A0122 = baseInfo.GetMatchIndex(strFlag_A0122, getTxt);
             list.Add(new FlagItem(ly_A0122, strFlag_A0122));
 
-            int ly_A0115 = gf.GetMatchIndex(strFlag_A0115, getTxt);
+            int ly_A0115 = baseInfo.GetMatchIndex(strFlag_A0115, getTxt);
             list.Add(new FlagItem(ly_A0115, strFlag_A0115));
 
-            int ly_A0203 = gf.GetMatchIndex(strFlag_A0203, getTxt);
+            int ly_A0203 = baseInfo.GetMatchIndex(strFlag_A0203, getTxt);
             list.Add(new FlagItem(ly_A0203, strFlag_A0203));
 
-            int ly_A0201 = gf.GetMatchIndex(strFlag_A0201, getTxt);
+            int ly_A0201 = baseInfo.GetMatchIndex(strFlag_A0201, getTxt);
             list.Add(new FlagItem(ly_A0201, strFlag_A0201));
 
-            int ly_A0210 = gf.GetMatchIndex(strFlag_A0210, getTxt);
+            int ly_A0210 = baseInfo.GetMatchIndex(strFlag_A0210, getTxt);
             list.Add(new FlagItem(ly_A0210, strFlag_A0210));
 
-            int ly_A0190 = gf.GetMatchIndex(strFlag_A0190, getTxt);
+            int ly_A0190 = baseInfo.GetMatchIndex(strFlag_A0190, getTxt);
             list.Add(new FlagItem(ly_A0190, strFlag_A0190));
 
-            int ly_A0188 = gf.GetMatchIndex(strFlag_A0188, getTxt);
+            int ly_A0188 = baseInfo.GetMatchIndex(strFlag_A0188, getTxt);
             list.Add(new FlagItem(ly_A0188, strFlag_A0188));
 
-            int ly_A0186 = gf.GetMatchIndex(strFlag_A0186, getTxt);
+            int ly_A0186 = baseInfo.GetMatchIndex(strFlag_A0186, getTxt);
             list.Add(new FlagItem(ly_A0186, strFlag_A0186));
 
-            int ly_A0139 = gf.GetMatchIndex(strFlag_A0139, getTxt);
+            int ly_A0139 = baseInfo.GetMatchIndex(strFlag_A0139, getTxt);
             list.Add(new FlagItem(ly_A0139, strFlag_A0139));
 
-            int ly_A0202 = gf.GetMatchIndex(strFlag_A0202, getTxt);
+            int ly_A0202 = baseInfo.GetMatchIndex(strFlag_A0202, getTxt);
             list.Add(new FlagItem(ly_A0202, strFlag_A0202));
 
-            int ly_A0213 = gf.GetMatchIndex(strFlag_A0213, getTxt);
+            int ly_A0213 = baseInfo.GetMatchIndex(strFlag_A0213, getTxt);
             list.Add(new FlagItem(ly_A0213, strFlag_A0213));
 
-            int ly_A0108 = gf.GetMatchIndex(strFlag_A0108, getTxt);
+            int ly_A0108 = baseInfo.GetMatchIndex(strFlag_A0108, getTxt);
             list.Add(new FlagItem(ly_A0108, strFlag_A0108));
 
-            int ly_A0110 = gf.GetMatchIndex(strFlag_A0110, getTxt);
+            int ly_A0110 = baseInfo.GetMatchIndex(strFlag_A0110, getTxt);
             list.Add(new FlagItem(ly_A0110, strFlag_A0110));
 
-            int ly_A0109_1 = gf.GetMatchIndex(strFlag_A0109_1, getTxt);
+            int ly_A0109_1 = baseInfo.GetMatchIndex(strFlag_A0109_1, getTxt);
             list.Add(new FlagItem(ly_A0109_1, strFlag_A0109_1));
 
-            int ly_A0197 = gf.GetMatchIndex(strFlag_A0197, getTxt);
+            int ly_A0197 = baseInfo.GetMatchIndex(strFlag_A0197, getTxt);
             list.Add(new FlagItem(ly_A0197, strFlag_A0197));
 
-            int ly_A0106 = gf.GetMatchIndex(strFlag_A0106, getTxt);
+            int ly_A0106 = baseInfo.GetMatchIndex(strFlag_A0106, getTxt);
             list.Add(new FlagItem(ly_A0106, strFlag_A0106));
 
-            int ly_Gj48_A0127 = gf.GetMatchIndex(strFlag_A0127, getTxt);
+            int ly_Gj48_A0127 = baseInfo.GetMatchIndex(strFlag_A0127, getTxt);
             list.Add(new FlagItem(ly_Gj48_A0127, strFlag_A0127));
 
-            int ly_A0197_1 = gf.GetMatchIndex(strFlag_A0197_1, getTxt);
+            int ly_A0197_1 = baseInfo.GetMatchIndex(strFlag_A0197_1, getTxt);
             list.Add(new FlagItem(ly_A0197_1, strFlag_A0197_1));
 
-            int ly_A0184 = gf.GetMatchIndex(strFlag_A0184, getTxt);
+            int ly_A0184 = baseInfo.GetMatchIndex(strFlag_A0184, getTxt);
             list.Add(new FlagItem(ly_A0184, strFlag_A0184));
 
-            int ly_A0155 = gf.GetMatchIndex(strFlag_A0155, getTxt);
+            int ly_A0155 = baseInfo.GetMatchIndex(strFlag_A0155, getTxt);
             list.Add(new FlagItem(ly_A0155, strFlag_A0155));
 
-            int ly_Account0_5 = gf.GetMatchIndex(strFlag_A0156, getTxt);
+            int ly_Account0_5 = baseInfo.GetMatchIndex(strFlag_A0156, getTxt);
             list.Add(new FlagItem(ly_Account0_5, strFlag_A0156));
 
-            int ly_Gj48_A0157 = gf.GetMatchIndex(strFlag_A0157, getTxt);
+            int ly_Gj48_A0157 = baseInfo.GetMatchIndex(strFlag_A0157, getTxt);
             list.Add(new FlagItem(ly_Gj48_A0157, strFlag_A0157));
 
-            int ly_A0196_1 = gf.GetMatchIndex(strFlag_A0196_1, getTxt);
+            int ly_A0196_1 = baseInfo.GetMatchIndex(strFlag_A0196_1, getTxt);
             list.Add(new FlagItem(ly_A0196_1, strFlag_A0196_1));
 
-            int ly_A2901 = gf.GetMatchIndex(strFlag_A2901, getTxt);
+            int ly_A2901 = baseInfo.GetMatchIndex(strFlag_A2901, getTxt);
             list.Add(new FlagItem(ly_A2901, strFlag_A2901));
 
-            int ly_A0214 = gf.GetMatchIndex(strFlag_A0214, getTxt);
+            int ly_A0214 = baseInfo.GetMatchIndex(strFlag_A0214, getTxt);
             list.Add(new FlagItem(ly_A0214, strFlag_A0214));
 
-            int ly_A0214_1 = gf.GetMatchIndex(strFlag_A0214_1, getTxt);
+            int ly_A0214_1 = baseInfo.GetMatchIndex(strFlag_A0214_1, getTxt);
             list.Add(new FlagItem(ly_A0214_1, strFlag_A0214_1));
 
-            int ly_A0216 = gf.GetMatchIndex(strFlag_A0216, getTxt);
+            int ly_A0216 = baseInfo.GetMatchIndex(strFlag_A0216, getTxt);
             list.Add(new FlagItem(ly_A0216, strFlag_A0216));
 
-            int ly_A0214_2 = gf.GetMatchIndex(strFlag_A0214_2, getTxt);
+            int ly_A0214_2 = baseInfo.GetMatchIndex(strFlag_A0214_2, getTxt);
             list.Add(new FlagItem(ly_A0214_2, strFlag_A0214_2));
 
-            int ly_A0111_1 = gf.GetMatchIndex(strFlag_A0111_1, getTxt);
+            int ly_A0111_1 = baseInfo.GetMatchIndex(strFlag_A0111_1, getTxt);
             list.Add(new FlagItem(ly_A0111_1, strFlag_A0111_1));
 
-            int ly_A0113_1 = gf.GetMatchIndex(strFlag_A0113_1, getTxt);
+            int ly_A0113_1 = baseInfo.GetMatchIndex(strFlag_A0113_1, getTxt);
             list.Add(new FlagItem(ly_A0113_1, strFlag_A0113_1));
 
             int ly_A0126 = getTxt.ToLower().IndexOf("email");
@@ -1823,34 +1823,34 @@ namespace TelleLia.Resume.RecAnaly
             int ly_A0146 = getTxt.ToLower().IndexOf("it技能");
             list.Add(new FlagItem(ly_A0146, strFlag_A0146));
 
-            int ly_A0146_1 = gf.GetMatchIndex(strFlag_A0146_1, getTxt);
+            int ly_A0146_1 = baseInfo.GetMatchIndex(strFlag_A0146_1, getTxt);
             list.Add(new FlagItem(ly_A0146_1, strFlag_A0146_1));
 
-            int ly_A0208 = gf.GetMatchIndex(strFlag_A0208, getTxt);
+            int ly_A0208 = baseInfo.GetMatchIndex(strFlag_A0208, getTxt);
             list.Add(new FlagItem(ly_A0208, strFlag_A0208));
 
-            int ly_A0141 = gf.GetMatchIndex(strFlag_A0141, getTxt);
+            int ly_A0141 = baseInfo.GetMatchIndex(strFlag_A0141, getTxt);
             list.Add(new FlagItem(ly_A0141, strFlag_A0141));
 
-            int ly_A0190_1 = gf.GetMatchIndex(strFlag_A0190_1, getTxt);
+            int ly_A0190_1 = baseInfo.GetMatchIndex(strFlag_A0190_1, getTxt);
             list.Add(new FlagItem(ly_A0190_1, strFlag_A0190_1));
 
-            int ly_A0210_1 = gf.GetMatchIndex(strFlag_A0210_1, getTxt);
+            int ly_A0210_1 = baseInfo.GetMatchIndex(strFlag_A0210_1, getTxt);
             list.Add(new FlagItem(ly_A0210_1, strFlag_A0210_1));
 
-            int ly_A0201_1 = gf.GetMatchIndex(strFlag_A0201_1, getTxt);
+            int ly_A0201_1 = baseInfo.GetMatchIndex(strFlag_A0201_1, getTxt);
             list.Add(new FlagItem(ly_A0201_1, strFlag_A0201_1));
 
-            int ly_A0202_1 = gf.GetMatchIndex(strFlag_A0202_1, getTxt);
+            int ly_A0202_1 = baseInfo.GetMatchIndex(strFlag_A0202_1, getTxt);
             list.Add(new FlagItem(ly_A0202_1, strFlag_A0202_1));
 
-            int ly_A0201_2 = gf.GetMatchIndex(strFlag_A0201_2, getTxt);
+            int ly_A0201_2 = baseInfo.GetMatchIndex(strFlag_A0201_2, getTxt);
             list.Add(new FlagItem(ly_A0201_2, strFlag_A0201_2));
 
-            int ly_A0148 = gf.GetMatchIndex(strFlag_A0148, getTxt);
+            int ly_A0148 = baseInfo.GetMatchIndex(strFlag_A0148, getTxt);
             list.Add(new FlagItem(ly_A0148, strFlag_A0148));
 
-            int ly_A0151 = gf.GetMatchIndex(strFlag_A0151, getTxt);
+            int ly_A0151 = baseInfo.GetMatchIndex(strFlag_A0151, getTxt);
             list.Add(new FlagItem(ly_A0151, strFlag_A0151));
 
             int ly_Account7_1 = -1;
@@ -1884,42 +1884,42 @@ namespace TelleLia.Resume.RecAnaly
                     list.Add(new FlagItem(ly_Account7_2, strFlag_A0213_1));
                 }
             }
-            int ly_A0193_1 = gf.GetMatchIndex(strFlag_A0193_1, getTxt);
+            int ly_A0193_1 = baseInfo.GetMatchIndex(strFlag_A0193_1, getTxt);
             list.Add(new FlagItem(ly_A0193_1, strFlag_A0193_1));
 
-            int ly_A0211 = gf.GetMatchIndex(strFlag_A0211, getTxt);
+            int ly_A0211 = baseInfo.GetMatchIndex(strFlag_A0211, getTxt);
             list.Add(new FlagItem(ly_A0211, strFlag_A0211));
 
-            int ly_A0125 = gf.GetMatchIndex(strFlag_A0125, getTxt);
+            int ly_A0125 = baseInfo.GetMatchIndex(strFlag_A0125, getTxt);
             list.Add(new FlagItem(ly_A0125, strFlag_A0125));
 
-            int ly_A0214_3 = gf.GetMatchIndex(strFlag_A0214_3, getTxt);
+            int ly_A0214_3 = baseInfo.GetMatchIndex(strFlag_A0214_3, getTxt);
             list.Add(new FlagItem(ly_A0214_3, strFlag_A0214_3));
 
-            int ly_A0138_1 = gf.GetMatchIndex(strFlag_A0138_1, getTxt);
+            int ly_A0138_1 = baseInfo.GetMatchIndex(strFlag_A0138_1, getTxt);
             list.Add(new FlagItem(ly_A0138_1, strFlag_A0138_1));
 
-            int ly_A0110_1 = gf.GetMatchIndex(strFlag_A0110_1, getTxt);
+            int ly_A0110_1 = baseInfo.GetMatchIndex(strFlag_A0110_1, getTxt);
             list.Add(new FlagItem(ly_A0110_1, strFlag_A0110_1));
 
-            int ly_A0131 = gf.GetMatchIndex(strFlag_A0131, getTxt);
+            int ly_A0131 = baseInfo.GetMatchIndex(strFlag_A0131, getTxt);
             list.Add(new FlagItem(ly_A0131, strFlag_A0131));
 
-            int ly_A0125_1 = gf.GetMatchIndex(strFlag_A0125_1, getTxt);
+            int ly_A0125_1 = baseInfo.GetMatchIndex(strFlag_A0125_1, getTxt);
             list.Add(new FlagItem(ly_A0125_1, strFlag_A0125_1));
 
-            int ly_A0167 = gf.GetMatchIndex(strFlag_A0167, getTxt);
+            int ly_A0167 = baseInfo.GetMatchIndex(strFlag_A0167, getTxt);
             list.Add(new FlagItem(ly_A0167, strFlag_A0167));
 
-            int ly_Gj48_A0211 = gf.GetMatchIndex(strFlag_A0211_1, getTxt);
+            int ly_Gj48_A0211 = baseInfo.GetMatchIndex(strFlag_A0211_1, getTxt);
             list.Add(new FlagItem(ly_Gj48_A0211, strFlag_A0211_1));
 
-            int ly_A0202_2 = gf.GetMatchIndex(strFlag_A0202_2, getTxt);
+            int ly_A0202_2 = baseInfo.GetMatchIndex(strFlag_A0202_2, getTxt);
             list.Add(new FlagItem(ly_A0202_2, strFlag_A0202_2));
             string str_man = "男";
             string str_woman = "女";
-            int lysr1 = gf.GetMatchIndex(str_man, getTxt);
-            int lysr2 = gf.GetMatchIndex(str_woman, getTxt);
+            int lysr1 = baseInfo.GetMatchIndex(str_man, getTxt);
+            int lysr2 = baseInfo.GetMatchIndex(str_woman, getTxt);
             string strSex = "";
             if (lysr1 > 0 && lysr2 == -1)
             {
@@ -1942,11 +1942,11 @@ namespace TelleLia.Resume.RecAnaly
                     strSex = "女";
                 }
             }
-            else if (gf.GetMatchIndex("先生", getTxt) > 0)
+            else if (baseInfo.GetMatchIndex("先生", getTxt) > 0)
             {
                 strSex = "男";
             }
-            else if (gf.GetMatchIndex("小姐", getTxt) > 0)
+            else if (baseInfo.GetMatchIndex("小姐", getTxt) > 0)
             {
                 strSex = "女";
             }
@@ -2093,7 +2093,7 @@ namespace TelleLia.Resume.RecAnaly
             }
             else
             {
-                strBirth = gf.getBirthForOther(getTxt);
+                strBirth = baseInfo.getBirthForOther(getTxt);
             }
 
             if (strBirth.Length > 12)
@@ -2126,11 +2126,11 @@ namespace TelleLia.Resume.RecAnaly
 
             if (ly_A0101 > 0)
             {
-                strEmail = gf.getEmail(getTxt.Substring(ly_A0101, getTxt.Length - ly_A0101));
+                strEmail = baseInfo.getEmail(getTxt.Substring(ly_A0101, getTxt.Length - ly_A0101));
             }
             else
             {
-                strEmail = gf.getEmail(getTxt);
+                strEmail = baseInfo.getEmail(getTxt);
             }
             if (strEmail != "")
             {
@@ -2213,7 +2213,7 @@ namespace TelleLia.Resume.RecAnaly
                 _getNC = new string[] { ncS1, ncS2, ncS3, ncS4, ncS5, ncS6, ncS7, ncS8, ncS81, ncS82, ncS83, ncS84, ncS85, ncS86, ncS87, ncS88, ncS89, ncS90, ncS91, ncS92, ncS93, ncS94 };
                 for (int i = 0; i < _getNC.Length; i++)
                 {
-                    if (gf.GetMatchIndex(_getNC[i].ToString(), getTxt) > 0)
+                    if (baseInfo.GetMatchIndex(_getNC[i].ToString(), getTxt) > 0)
                     {
                         strnx = _getNC[i].Trim().ToString();
                         break;
@@ -2320,11 +2320,11 @@ namespace TelleLia.Resume.RecAnaly
             string strWhiCh = "";
             if (strCity != "")
             {
-                strWhiCh = gf.getXueLiWgx2(strCity);
+                strWhiCh = baseInfo.getXueLiWgx2(strCity);
             }
             if (strWhiCh == "" || strWhiCh == "未填写")
             {
-                strWhiCh = gf.getXueLiWgx2(getTxt);
+                strWhiCh = baseInfo.getXueLiWgx2(getTxt);
             }
             if (strWhiCh == "" || strWhiCh == "未填写")
             {
@@ -2548,7 +2548,7 @@ namespace TelleLia.Resume.RecAnaly
             string strExpect = "";
             if (ly_A0202_1 < 0)
             {
-                ly_A0202_1 = gf.GetMatchIndex("寻求职位", getTxt);
+                ly_A0202_1 = baseInfo.GetMatchIndex("寻求职位", getTxt);
             }
             string A502 = "";
             string A204 = "";
@@ -2708,7 +2708,7 @@ namespace TelleLia.Resume.RecAnaly
                     try
                     {
                         string strSqlInsert = "";
-                        int jlTitle = gf.GetMatchIndex(strFlag_Account1, getTxt);
+                        int jlTitle = baseInfo.GetMatchIndex(strFlag_Account1, getTxt);
                         list.Add(new FlagItem(jlTitle, strFlag_Account1));
 
                         int agworkstart = -1;
@@ -2720,22 +2720,22 @@ namespace TelleLia.Resume.RecAnaly
                         int lxworkt = -1;
                         string RTemp = "";
                         RTemp = getTxt;
-                        agworkstart = gf.GetMatchIndex(strFlag_Account2, RTemp);
+                        agworkstart = baseInfo.GetMatchIndex(strFlag_Account2, RTemp);
                         list.Add(new FlagItem(agworkstart, strFlag_Account2));
-                        ajjiehun = gf.GetMatchIndex(strFlag_Account3, RTemp);
+                        ajjiehun = baseInfo.GetMatchIndex(strFlag_Account3, RTemp);
                         list.Add(new FlagItem(ajjiehun, strFlag_Account3));
-                        jlTitle2 = gf.GetMatchIndex(strFlag_Account4, RTemp);
+                        jlTitle2 = baseInfo.GetMatchIndex(strFlag_Account4, RTemp);
                         if (jlTitle2 < 0)
                         {
                             strFlag_Account4 = "教育背景";
-                            jlTitle2 = gf.GetMatchIndex(strFlag_Account4, RTemp);
+                            jlTitle2 = baseInfo.GetMatchIndex(strFlag_Account4, RTemp);
                             list.Add(new FlagItem(jlTitle2, strFlag_Account4));
                         }
                         else
                         {
                             list.Add(new FlagItem(jlTitle2, strFlag_Account4));
                         }
-                        jlZ = gf.GetMatchIndex(strFlag_Account5, RTemp);
+                        jlZ = baseInfo.GetMatchIndex(strFlag_Account5, RTemp);
                         list.Add(new FlagItem(jlZ, strFlag_Account5));
                         if (jlTitle2 > 0)
                         {
@@ -2744,12 +2744,12 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         else
                         {
-                            jlLocation = gf.GetMatchIndex(strFlag_Account6, RTemp);
+                            jlLocation = baseInfo.GetMatchIndex(strFlag_Account6, RTemp);
                             list.Add(new FlagItem(jlLocation, strFlag_Account6));
                         }
-                        TitleLy = gf.GetMatchIndex(strFlag_Account7, RTemp);
+                        TitleLy = baseInfo.GetMatchIndex(strFlag_Account7, RTemp);
                         list.Add(new FlagItem(TitleLy, strFlag_Account7));
-                        lxworkt = gf.GetMatchIndex(strFlag_Account8, RTemp);
+                        lxworkt = baseInfo.GetMatchIndex(strFlag_Account8, RTemp);
                         list.Add(new FlagItem(lxworkt, strFlag_Account8));
 
                         string strA3000 = "";
@@ -2843,12 +2843,12 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (strA3000.Trim() != "")
                         {
-                            strExpect = gf.GetBeginWorkYear(strA3000);
-                            strF4 = gf.GetF4(strA3000);
+                            strExpect = baseInfo.GetBeginWorkYear(strA3000);
+                            strF4 = baseInfo.GetF4(strA3000);
                         }
                         if (strF4.Trim() == "")
                         {
-                            strF4 = gf.GetF4(getTxt);
+                            strF4 = baseInfo.GetF4(getTxt);
                         }
                         SqlCommand com1;
                         string sqlStr;
@@ -2882,7 +2882,7 @@ namespace TelleLia.Resume.RecAnaly
             //定义常量
             try
             {
-                GetBaseInfo b = new GetBaseInfo();
+                GetBaseInfo baseInfo = new GetBaseInfo();
                 ClearHtml clr = new ClearHtml();
                 string strField = "";
                 string strBody = "";
@@ -2902,10 +2902,10 @@ namespace TelleLia.Resume.RecAnaly
 
 
                 //取基本信息所在地址
-                int ly_Account0 = b.GetMatchIndex(strFlag_Account0, getTxt);
+                int ly_Account0 = baseInfo.GetMatchIndex(strFlag_Account0, getTxt);
                 if (ly_Account0 < 0)
                 {
-                    ly_Account0 = b.GetMatchIndex("个人信息", getTxt);
+                    ly_Account0 = baseInfo.GetMatchIndex("个人信息", getTxt);
                 }
 
                 System.Collections.ArrayList list = new System.Collections.ArrayList();
@@ -2994,150 +2994,150 @@ namespace TelleLia.Resume.RecAnaly
 
 
 
-                int RLocation = b.GetMatchIndex("[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}[-～至—~－]{1,3}[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}", getTxt);//工作时间段
-                int ly_A0101 = b.GetMatchIndex(strFlag_A0101, getTxt);
+                int RLocation = baseInfo.GetMatchIndex("[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}[-～至—~－]{1,3}[1-2]{1}\\d{3}[年./-]{0,1}[．]{0,1}\\d{0,2}[月]{0,1}", getTxt);//工作时间段
+                int ly_A0101 = baseInfo.GetMatchIndex(strFlag_A0101, getTxt);
                 list.Add(new FlagItem(ly_A0101, strFlag_A0101));
 
-                int ly_A0104 = b.GetMatchIndex(strFlag_A0104, getTxt);
+                int ly_A0104 = baseInfo.GetMatchIndex(strFlag_A0104, getTxt);
                 list.Add(new FlagItem(ly_A0104, strFlag_A0104));
 
 
-                int ly_A0109 = b.GetMatchIndex(strFlag_A0109, getTxt);
+                int ly_A0109 = baseInfo.GetMatchIndex(strFlag_A0109, getTxt);
                 list.Add(new FlagItem(ly_A0109, strFlag_A0109));
 
-                int ly_A0117 = b.GetMatchIndex(strFlag_A0117, getTxt);
+                int ly_A0117 = baseInfo.GetMatchIndex(strFlag_A0117, getTxt);
                 list.Add(new FlagItem(ly_A0117, strFlag_A0117));
 
-                int ly_A0116 = b.GetMatchIndex(strFlag_A0116, getTxt);
+                int ly_A0116 = baseInfo.GetMatchIndex(strFlag_A0116, getTxt);
                 list.Add(new FlagItem(ly_A0116, strFlag_A0116));
 
-                int ly_A0123 = b.GetMatchIndex(strFlag_A0123, getTxt);
+                int ly_A0123 = baseInfo.GetMatchIndex(strFlag_A0123, getTxt);
                 list.Add(new FlagItem(ly_A0123, strFlag_A0123));
 
-                int ly_A0111 = b.GetMatchIndex(strFlag_A0111, getTxt);
+                int ly_A0111 = baseInfo.GetMatchIndex(strFlag_A0111, getTxt);
                 list.Add(new FlagItem(ly_A0111, strFlag_A0111));
 
-                int ly_A0105 = b.GetMatchIndex(strFlag_A0105, getTxt);
+                int ly_A0105 = baseInfo.GetMatchIndex(strFlag_A0105, getTxt);
                 list.Add(new FlagItem(ly_A0105, strFlag_A0105));
 
-                int ly_A0113 = b.GetMatchIndex(strFlag_A0113, getTxt);
+                int ly_A0113 = baseInfo.GetMatchIndex(strFlag_A0113, getTxt);
                 list.Add(new FlagItem(ly_A0113, strFlag_A0113));
 
-                int ly_A0133 = b.GetMatchIndex(strFlag_A0133, getTxt);
+                int ly_A0133 = baseInfo.GetMatchIndex(strFlag_A0133, getTxt);
                 list.Add(new FlagItem(ly_A0133, strFlag_A0133));
 
-                int ly_A0182 = b.GetMatchIndex(strFlag_A0182, getTxt);
+                int ly_A0182 = baseInfo.GetMatchIndex(strFlag_A0182, getTxt);
                 list.Add(new FlagItem(ly_A0182, strFlag_A0182));
 
-                int ly_A0112 = b.GetMatchIndex(strFlag_A0112, getTxt);
+                int ly_A0112 = baseInfo.GetMatchIndex(strFlag_A0112, getTxt);
                 list.Add(new FlagItem(ly_A0112, strFlag_A0112));
 
-                int ly_A0185 = b.GetMatchIndex(strFlag_A0185, getTxt);
+                int ly_A0185 = baseInfo.GetMatchIndex(strFlag_A0185, getTxt);
                 list.Add(new FlagItem(ly_A0185, strFlag_A0185));
 
-                int ly_A0179 = b.GetMatchIndex(strFlag_A0179, getTxt);
+                int ly_A0179 = baseInfo.GetMatchIndex(strFlag_A0179, getTxt);
                 list.Add(new FlagItem(ly_A0179, strFlag_A0179));
 
-                int ly_A0183 = b.GetMatchIndex(strFlag_A0183, getTxt);
+                int ly_A0183 = baseInfo.GetMatchIndex(strFlag_A0183, getTxt);
                 list.Add(new FlagItem(ly_A0183, strFlag_A0183));
 
-                int ly_A0196 = b.GetMatchIndex(strFlag_A0196, getTxt);
+                int ly_A0196 = baseInfo.GetMatchIndex(strFlag_A0196, getTxt);
                 list.Add(new FlagItem(ly_A0196, strFlag_A0196));
 
-                int ly_A0118 = b.GetMatchIndex(strFlag_A0118, getTxt);
+                int ly_A0118 = baseInfo.GetMatchIndex(strFlag_A0118, getTxt);
                 list.Add(new FlagItem(ly_A0118, strFlag_A0118));
 
-                int ly_A0138 = b.GetMatchIndex(strFlag_A0138, getTxt);
+                int ly_A0138 = baseInfo.GetMatchIndex(strFlag_A0138, getTxt);
                 list.Add(new FlagItem(ly_A0138, strFlag_A0138));
 
-                int ly_A0107 = b.GetMatchIndex(strFlag_A0107, getTxt);
+                int ly_A0107 = baseInfo.GetMatchIndex(strFlag_A0107, getTxt);
                 list.Add(new FlagItem(ly_A0107, strFlag_A0107));
 
-                int ly_A0122 = b.GetMatchIndex(strFlag_A0122, getTxt);
+                int ly_A0122 = baseInfo.GetMatchIndex(strFlag_A0122, getTxt);
                 list.Add(new FlagItem(ly_A0122, strFlag_A0122));
 
-                int ly_A0115 = b.GetMatchIndex(strFlag_A0115, getTxt);
+                int ly_A0115 = baseInfo.GetMatchIndex(strFlag_A0115, getTxt);
                 list.Add(new FlagItem(ly_A0115, strFlag_A0115));
 
-                int ly_A0203 = b.GetMatchIndex(strFlag_A0203, getTxt);
+                int ly_A0203 = baseInfo.GetMatchIndex(strFlag_A0203, getTxt);
                 list.Add(new FlagItem(ly_A0203, strFlag_A0203));
 
-                int ly_A0201 = b.GetMatchIndex(strFlag_A0201, getTxt);
+                int ly_A0201 = baseInfo.GetMatchIndex(strFlag_A0201, getTxt);
                 list.Add(new FlagItem(ly_A0201, strFlag_A0201));
 
-                int ly_A0210 = b.GetMatchIndex(strFlag_A0210, getTxt);
+                int ly_A0210 = baseInfo.GetMatchIndex(strFlag_A0210, getTxt);
                 list.Add(new FlagItem(ly_A0210, strFlag_A0210));
 
-                int ly_A0190 = b.GetMatchIndex(strFlag_A0190, getTxt);
+                int ly_A0190 = baseInfo.GetMatchIndex(strFlag_A0190, getTxt);
                 list.Add(new FlagItem(ly_A0190, strFlag_A0190));
 
-                int ly_A0188 = b.GetMatchIndex(strFlag_A0188, getTxt);
+                int ly_A0188 = baseInfo.GetMatchIndex(strFlag_A0188, getTxt);
                 list.Add(new FlagItem(ly_A0188, strFlag_A0188));
 
-                int ly_A0186 = b.GetMatchIndex(strFlag_A0186, getTxt);
+                int ly_A0186 = baseInfo.GetMatchIndex(strFlag_A0186, getTxt);
                 list.Add(new FlagItem(ly_A0186, strFlag_A0186));
 
-                int ly_A0139 = b.GetMatchIndex(strFlag_A0139, getTxt);
+                int ly_A0139 = baseInfo.GetMatchIndex(strFlag_A0139, getTxt);
                 list.Add(new FlagItem(ly_A0139, strFlag_A0139));
 
-                int ly_A0202 = b.GetMatchIndex(strFlag_A0202, getTxt);
+                int ly_A0202 = baseInfo.GetMatchIndex(strFlag_A0202, getTxt);
                 list.Add(new FlagItem(ly_A0202, strFlag_A0202));
 
-                int ly_A0213 = b.GetMatchIndex(strFlag_A0213, getTxt);
+                int ly_A0213 = baseInfo.GetMatchIndex(strFlag_A0213, getTxt);
                 list.Add(new FlagItem(ly_A0213, strFlag_A0213));
 
-                int ly_A0108 = b.GetMatchIndex(strFlag_A0108, getTxt);
+                int ly_A0108 = baseInfo.GetMatchIndex(strFlag_A0108, getTxt);
                 list.Add(new FlagItem(ly_A0108, strFlag_A0108));
 
-                int ly_A0110 = b.GetMatchIndex(strFlag_A0110, getTxt);
+                int ly_A0110 = baseInfo.GetMatchIndex(strFlag_A0110, getTxt);
                 list.Add(new FlagItem(ly_A0110, strFlag_A0110));
 
-                int ly_A0197 = b.GetMatchIndex(strFlag_A0197, getTxt);
+                int ly_A0197 = baseInfo.GetMatchIndex(strFlag_A0197, getTxt);
                 list.Add(new FlagItem(ly_A0197, strFlag_A0197));
 
-                int ly_A0106 = b.GetMatchIndex(strFlag_A0106, getTxt);
+                int ly_A0106 = baseInfo.GetMatchIndex(strFlag_A0106, getTxt);
                 list.Add(new FlagItem(ly_A0106, strFlag_A0106));
 
-                int ly_Gj48_A0127 = b.GetMatchIndex(strFlag_A0127, getTxt);
+                int ly_Gj48_A0127 = baseInfo.GetMatchIndex(strFlag_A0127, getTxt);
                 list.Add(new FlagItem(ly_Gj48_A0127, strFlag_A0127));
 
-                int ly_A0197_1 = b.GetMatchIndex(strFlag_A0197_1, getTxt);
+                int ly_A0197_1 = baseInfo.GetMatchIndex(strFlag_A0197_1, getTxt);
                 list.Add(new FlagItem(ly_A0197_1, strFlag_A0197_1));
 
-                int ly_A0184 = b.GetMatchIndex(strFlag_A0184, getTxt);
+                int ly_A0184 = baseInfo.GetMatchIndex(strFlag_A0184, getTxt);
                 list.Add(new FlagItem(ly_A0184, strFlag_A0184));
 
-                int ly_A0155 = b.GetMatchIndex(strFlag_A0155, getTxt);
+                int ly_A0155 = baseInfo.GetMatchIndex(strFlag_A0155, getTxt);
                 list.Add(new FlagItem(ly_A0155, strFlag_A0155));
 
-                int ly_A0156 = b.GetMatchIndex(strFlag_A0156, getTxt);
+                int ly_A0156 = baseInfo.GetMatchIndex(strFlag_A0156, getTxt);
                 list.Add(new FlagItem(ly_A0156, strFlag_A0156));
 
-                int ly_Gj48_A0157 = b.GetMatchIndex(strFlag_A0157, getTxt);
+                int ly_Gj48_A0157 = baseInfo.GetMatchIndex(strFlag_A0157, getTxt);
                 list.Add(new FlagItem(ly_Gj48_A0157, strFlag_A0157));
 
-                int ly_A0196_1 = b.GetMatchIndex(strFlag_A0196_1, getTxt);
+                int ly_A0196_1 = baseInfo.GetMatchIndex(strFlag_A0196_1, getTxt);
                 list.Add(new FlagItem(ly_A0196_1, strFlag_A0196_1));
 
-                int ly_A2901 = b.GetMatchIndex(strFlag_A2901, getTxt);
+                int ly_A2901 = baseInfo.GetMatchIndex(strFlag_A2901, getTxt);
                 list.Add(new FlagItem(ly_A2901, strFlag_A2901));
 
-                int ly_A0214 = b.GetMatchIndex(strFlag_A0214, getTxt);
+                int ly_A0214 = baseInfo.GetMatchIndex(strFlag_A0214, getTxt);
                 list.Add(new FlagItem(ly_A0214, strFlag_A0214));
 
-                int ly_A0214_1 = b.GetMatchIndex(strFlag_A0214_1, getTxt);
+                int ly_A0214_1 = baseInfo.GetMatchIndex(strFlag_A0214_1, getTxt);
                 list.Add(new FlagItem(ly_A0214_1, strFlag_A0214_1));
 
-                int ly_A0216 = b.GetMatchIndex(strFlag_A0216, getTxt);
+                int ly_A0216 = baseInfo.GetMatchIndex(strFlag_A0216, getTxt);
                 list.Add(new FlagItem(ly_A0216, strFlag_A0216));
 
-                int ly_A0214_2 = b.GetMatchIndex(strFlag_A0214_2, getTxt);
+                int ly_A0214_2 = baseInfo.GetMatchIndex(strFlag_A0214_2, getTxt);
                 list.Add(new FlagItem(ly_A0214_2, strFlag_A0214_2));
 
-                int ly_A0111_1 = b.GetMatchIndex(strFlag_A0111_1, getTxt);
+                int ly_A0111_1 = baseInfo.GetMatchIndex(strFlag_A0111_1, getTxt);
                 list.Add(new FlagItem(ly_A0111_1, strFlag_A0111_1));
 
-                int ly_A0113_1 = b.GetMatchIndex(strFlag_A0113_1, getTxt);
+                int ly_A0113_1 = baseInfo.GetMatchIndex(strFlag_A0113_1, getTxt);
                 list.Add(new FlagItem(ly_A0113_1, strFlag_A0113_1));
 
                 int ly_A0126 = getTxt.ToLower().IndexOf("email");
@@ -3146,34 +3146,34 @@ namespace TelleLia.Resume.RecAnaly
                 int ly_A0146 = getTxt.ToLower().IndexOf("it技能");
                 list.Add(new FlagItem(ly_A0146, strFlag_A0146));
 
-                int ly_A0146_1 = b.GetMatchIndex(strFlag_A0146_1, getTxt);
+                int ly_A0146_1 = baseInfo.GetMatchIndex(strFlag_A0146_1, getTxt);
                 list.Add(new FlagItem(ly_A0146_1, strFlag_A0146_1));
 
-                int ly_A0208 = b.GetMatchIndex(strFlag_A0208, getTxt);
+                int ly_A0208 = baseInfo.GetMatchIndex(strFlag_A0208, getTxt);
                 list.Add(new FlagItem(ly_A0208, strFlag_A0208));
 
-                int ly_A0141 = b.GetMatchIndex(strFlag_A0141, getTxt);
+                int ly_A0141 = baseInfo.GetMatchIndex(strFlag_A0141, getTxt);
                 list.Add(new FlagItem(ly_A0141, strFlag_A0141));
 
-                int ly_A0190_1 = b.GetMatchIndex(strFlag_A0190_1, getTxt);
+                int ly_A0190_1 = baseInfo.GetMatchIndex(strFlag_A0190_1, getTxt);
                 list.Add(new FlagItem(ly_A0190_1, strFlag_A0190_1));
 
-                int ly_A0210_1 = b.GetMatchIndex(strFlag_A0210_1, getTxt);
+                int ly_A0210_1 = baseInfo.GetMatchIndex(strFlag_A0210_1, getTxt);
                 list.Add(new FlagItem(ly_A0210_1, strFlag_A0210_1));
 
-                int ly_A0201_1 = b.GetMatchIndex(strFlag_A0201_1, getTxt);
+                int ly_A0201_1 = baseInfo.GetMatchIndex(strFlag_A0201_1, getTxt);
                 list.Add(new FlagItem(ly_A0201_1, strFlag_A0201_1));
 
-                int ly_A0202_1 = b.GetMatchIndex(strFlag_A0202_1, getTxt);
+                int ly_A0202_1 = baseInfo.GetMatchIndex(strFlag_A0202_1, getTxt);
                 list.Add(new FlagItem(ly_A0202_1, strFlag_A0202_1));
 
-                int ly_A0201_2 = b.GetMatchIndex(strFlag_A0201_2, getTxt);
+                int ly_A0201_2 = baseInfo.GetMatchIndex(strFlag_A0201_2, getTxt);
                 list.Add(new FlagItem(ly_A0201_2, strFlag_A0201_2));
 
-                int ly_A0148 = b.GetMatchIndex(strFlag_A0148, getTxt);
+                int ly_A0148 = baseInfo.GetMatchIndex(strFlag_A0148, getTxt);
                 list.Add(new FlagItem(ly_A0148, strFlag_A0148));
 
-                int ly_A0151 = b.GetMatchIndex(strFlag_A0151, getTxt);
+                int ly_A0151 = baseInfo.GetMatchIndex(strFlag_A0151, getTxt);
                 list.Add(new FlagItem(ly_A0151, strFlag_A0151));
                 int m_gztime_ks = -1;
                 int m_gztime_zf = -1;
@@ -3218,63 +3218,63 @@ namespace TelleLia.Resume.RecAnaly
                         list.Add(new FlagItem(m_gztime_zf, strFlag_A0213_1));
                     }
                 }
-                int ly_A0193_1 = b.GetMatchIndex(strFlag_A0193_1, getTxt);
+                int ly_A0193_1 = baseInfo.GetMatchIndex(strFlag_A0193_1, getTxt);
                 list.Add(new FlagItem(ly_A0193_1, strFlag_A0193_1));
 
-                int ly_A0211 = b.GetMatchIndex(strFlag_A0211, getTxt);
+                int ly_A0211 = baseInfo.GetMatchIndex(strFlag_A0211, getTxt);
                 list.Add(new FlagItem(ly_A0211, strFlag_A0211));
 
-                int ly_A0125 = b.GetMatchIndex(strFlag_A0125, getTxt);
+                int ly_A0125 = baseInfo.GetMatchIndex(strFlag_A0125, getTxt);
                 list.Add(new FlagItem(ly_A0125, strFlag_A0125));
 
-                int ly_A0214_3 = b.GetMatchIndex(strFlag_A0214_3, getTxt);
+                int ly_A0214_3 = baseInfo.GetMatchIndex(strFlag_A0214_3, getTxt);
                 list.Add(new FlagItem(ly_A0214_3, strFlag_A0214_3));
 
-                int ly_A0125_1 = b.GetMatchIndex(strFlag_A0125_1, getTxt);
+                int ly_A0125_1 = baseInfo.GetMatchIndex(strFlag_A0125_1, getTxt);
                 list.Add(new FlagItem(ly_A0125_1, strFlag_A0125_1));
 
-                int ly_A0167 = b.GetMatchIndex(strFlag_A0167, getTxt);
+                int ly_A0167 = baseInfo.GetMatchIndex(strFlag_A0167, getTxt);
                 list.Add(new FlagItem(ly_A0167, strFlag_A0167));
 
-                int ly_Gj48_A0211 = b.GetMatchIndex(strFlag_A0211_1, getTxt);
+                int ly_Gj48_A0211 = baseInfo.GetMatchIndex(strFlag_A0211_1, getTxt);
                 list.Add(new FlagItem(ly_Gj48_A0211, strFlag_A0211_1));
 
-                int ly_A0202_2 = b.GetMatchIndex(strFlag_A0202_2, getTxt);
+                int ly_A0202_2 = baseInfo.GetMatchIndex(strFlag_A0202_2, getTxt);
                 list.Add(new FlagItem(ly_A0202_2, strFlag_A0202_2));
 
-                int ly_A0138_1 = b.GetMatchIndex(strFlag_A0138_1, getTxt);
+                int ly_A0138_1 = baseInfo.GetMatchIndex(strFlag_A0138_1, getTxt);
                 list.Add(new FlagItem(ly_A0138_1, strFlag_A0138_1));
 
-                int ly_A0110_1 = b.GetMatchIndex(strFlag_A0110_1, getTxt);
+                int ly_A0110_1 = baseInfo.GetMatchIndex(strFlag_A0110_1, getTxt);
                 list.Add(new FlagItem(ly_A0110_1, strFlag_A0110_1));
 
-                int ly_A0131 = b.GetMatchIndex(strFlag_A0131, getTxt);
+                int ly_A0131 = baseInfo.GetMatchIndex(strFlag_A0131, getTxt);
                 list.Add(new FlagItem(ly_A0131, strFlag_A0131));
 
-                int ly_Account1_1 = b.GetMatchIndex(strFlag_A0108_1, getTxt);
+                int ly_Account1_1 = baseInfo.GetMatchIndex(strFlag_A0108_1, getTxt);
                 list.Add(new FlagItem(ly_Account1_1, strFlag_A0108_1));
 
-                int ly_Account8_1 = b.GetMatchIndex(strFlag_Account8_1, getTxt);
+                int ly_Account8_1 = baseInfo.GetMatchIndex(strFlag_Account8_1, getTxt);
                 list.Add(new FlagItem(ly_Account8_1, strFlag_Account8_1));
 
-                int ly_Account9_1 = b.GetMatchIndex(strFlag_Account9_1, getTxt);
+                int ly_Account9_1 = baseInfo.GetMatchIndex(strFlag_Account9_1, getTxt);
                 list.Add(new FlagItem(ly_Account9_1, strFlag_Account9_1));
 
-                int ly_Account10_1 = b.GetMatchIndex(strFlag_Account10_1, getTxt);
+                int ly_Account10_1 = baseInfo.GetMatchIndex(strFlag_Account10_1, getTxt);
                 list.Add(new FlagItem(ly_Account10_1, strFlag_Account10_1));
 
-                int ly_Account11_1 = b.GetMatchIndex(strFlag_Account11_1, getTxt);
+                int ly_Account11_1 = baseInfo.GetMatchIndex(strFlag_Account11_1, getTxt);
                 list.Add(new FlagItem(ly_Account11_1, strFlag_Account11_1));
 
-                int ly_Account12_1 = b.GetMatchIndex(strFlag_Account12_1, getTxt);
+                int ly_Account12_1 = baseInfo.GetMatchIndex(strFlag_Account12_1, getTxt);
                 list.Add(new FlagItem(ly_Account12_1, strFlag_Account12_1));
 
-                int ly_Account13_1 = b.GetMatchIndex(strFlag_Account13_1, getTxt);
+                int ly_Account13_1 = baseInfo.GetMatchIndex(strFlag_Account13_1, getTxt);
                 list.Add(new FlagItem(ly_Account13_1, strFlag_Account13_1));
                 string str_man = "男";
                 string str_woman = "女";
-                int lysr1 = b.GetMatchIndex(str_man, getTxt);
-                int lysr2 = b.GetMatchIndex(str_woman, getTxt);
+                int lysr1 = baseInfo.GetMatchIndex(str_man, getTxt);
+                int lysr2 = baseInfo.GetMatchIndex(str_woman, getTxt);
                 string strSex = "";
                 if (lysr1 > 0 && lysr2 == -1)
                 {
@@ -3297,11 +3297,11 @@ namespace TelleLia.Resume.RecAnaly
                         strSex = "女";
                     }
                 }
-                else if (b.GetMatchIndex("先生", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("先生", getTxt) > 0)
                 {
                     strSex = "男";
                 }
-                else if (b.GetMatchIndex("小姐", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("小姐", getTxt) > 0)
                 {
                     strSex = "女";
                 }
@@ -3524,7 +3524,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    strBirth = b.getBirthForOther(getTxt);
+                    strBirth = baseInfo.getBirthForOther(getTxt);
                 }
                 if (strBirth.Length > 12)
                 {
@@ -3547,11 +3547,11 @@ namespace TelleLia.Resume.RecAnaly
                 string strEmail = "";
                 if (ly_A0101 > 0)
                 {
-                    strEmail = b.getEmail(getTxt.Substring(ly_A0101, getTxt.Length - ly_A0101));
+                    strEmail = baseInfo.getEmail(getTxt.Substring(ly_A0101, getTxt.Length - ly_A0101));
                 }
                 else
                 {
-                    strEmail = b.getEmail(getTxt);
+                    strEmail = baseInfo.getEmail(getTxt);
                 }
                 if (strEmail != "")
                 {
@@ -3689,7 +3689,7 @@ namespace TelleLia.Resume.RecAnaly
                     _getNC = new string[] { ncS1, ncS2, ncS3, ncS4, ncS5, ncS6, ncS7, ncS8, ncS81, ncS82, ncS83, ncS84, ncS85, ncS86, ncS87, ncS88, ncS89, ncS90, ncS91, ncS92, ncS93, ncS94 };
                     for (int i = 0; i < _getNC.Length; i++)
                     {
-                        if (b.GetMatchIndex(_getNC[i].ToString(), getTxt) > 0)
+                        if (baseInfo.GetMatchIndex(_getNC[i].ToString(), getTxt) > 0)
                         {
                             strnx = _getNC[i].Trim().ToString();
                             break;
@@ -3796,11 +3796,11 @@ namespace TelleLia.Resume.RecAnaly
                 string strWhiCh = "";
                 if (strCity != "")
                 {
-                    strWhiCh = b.getXueLiWgx2(strCity);
+                    strWhiCh = baseInfo.getXueLiWgx2(strCity);
                 }
                 if (strWhiCh == "" || strWhiCh == "未填写")
                 {
-                    strWhiCh = b.getXueLiWgx2(getTxt);
+                    strWhiCh = baseInfo.getXueLiWgx2(getTxt);
                 }
                 if (strWhiCh == "" || strWhiCh == "未填写")
                 {
@@ -4036,7 +4036,7 @@ namespace TelleLia.Resume.RecAnaly
                 string strExpect = "";
                 if (ly_A0202_1 < 0)
                 {
-                    ly_A0202_1 = b.GetMatchIndex("寻求职位", getTxt);
+                    ly_A0202_1 = baseInfo.GetMatchIndex("寻求职位", getTxt);
                 }
                 string A502 = "";
                 string A204 = "";
@@ -4258,22 +4258,22 @@ namespace TelleLia.Resume.RecAnaly
                             int lxworkt = -1;
                             string RTemp = "";
                             RTemp = getTxt;
-                            agworkstart = b.GetMatchIndex(strFlag_Account1, RTemp);
+                            agworkstart = baseInfo.GetMatchIndex(strFlag_Account1, RTemp);
                             list.Add(new FlagItem(agworkstart, strFlag_Account1));
-                            ajjiehun = b.GetMatchIndex(strFlag_Account2, RTemp);
+                            ajjiehun = baseInfo.GetMatchIndex(strFlag_Account2, RTemp);
                             list.Add(new FlagItem(ajjiehun, strFlag_Account2));
-                            jlTitle = b.GetMatchIndex(strFlag_Account3, RTemp);
+                            jlTitle = baseInfo.GetMatchIndex(strFlag_Account3, RTemp);
                             if (jlTitle < 0)
                             {
                                 strFlag_Account3 = "教育背景";
-                                jlTitle = b.GetMatchIndex(strFlag_Account3, RTemp);
+                                jlTitle = baseInfo.GetMatchIndex(strFlag_Account3, RTemp);
                                 list.Add(new FlagItem(jlTitle, strFlag_Account3));
                             }
                             else
                             {
                                 list.Add(new FlagItem(jlTitle, strFlag_Account3));
                             }
-                            jlZ = b.GetMatchIndex(strFlag_Account4, RTemp);
+                            jlZ = baseInfo.GetMatchIndex(strFlag_Account4, RTemp);
                             list.Add(new FlagItem(jlZ, strFlag_Account4));
                             if (jlTitle > 0)
                             {
@@ -4287,12 +4287,12 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else
                             {
-                                jlLocation = b.GetMatchIndex(strFlag_Account5, RTemp);
+                                jlLocation = baseInfo.GetMatchIndex(strFlag_Account5, RTemp);
                                 list.Add(new FlagItem(jlLocation, strFlag_Account5));
                             }
-                            TitleLy = b.GetMatchIndex(strFlag_Account6, RTemp);
+                            TitleLy = baseInfo.GetMatchIndex(strFlag_Account6, RTemp);
                             list.Add(new FlagItem(TitleLy, strFlag_Account6));
-                            lxworkt = b.GetMatchIndex(strFlag_Account7, RTemp);
+                            lxworkt = baseInfo.GetMatchIndex(strFlag_Account7, RTemp);
                             list.Add(new FlagItem(lxworkt, strFlag_Account7));
                             string strA3000 = "";
                             string strA2900 = "";
@@ -4367,7 +4367,7 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             if (strA3000.Trim() != "")
                             {
-                                strExpect = b.GetBeginWorkYear(strA3000);
+                                strExpect = baseInfo.GetBeginWorkYear(strA3000);
                             }
                             SqlCommand com1;
                             string sqlStr;

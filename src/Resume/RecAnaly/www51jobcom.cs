@@ -37,7 +37,7 @@ namespace TelleLia.Resume.RecAnaly
             try
             {
                 bool flag;
-                var bs = new GetBaseInfo();
+                var baseInfo = new GetBaseInfo();
                 var bizinfo = "";
                 var values = "";
                 // Holds one FlagItem (position, label) per label searched for, including labels
@@ -65,26 +65,26 @@ namespace TelleLia.Resume.RecAnaly
                 var mark9Index = -1;
                 // A section label at position 0 is treated as absent by the later "> 0" checks, so
                 // the text is expected to carry some leading content before the first label.
-                mark1Index = bs.GetMatchIndex(mark1, getTxt);
+                mark1Index = baseInfo.GetMatchIndex(mark1, getTxt);
                 list.Add(new FlagItem(mark1Index, mark1));
-                mark2Index = bs.GetMatchIndex(mark2, getTxt);
+                mark2Index = baseInfo.GetMatchIndex(mark2, getTxt);
                 list.Add(new FlagItem(mark2Index, mark2));
-                xiangmuIndex = bs.GetMatchIndex(mark4, getTxt);
+                xiangmuIndex = baseInfo.GetMatchIndex(mark4, getTxt);
                 list.Add(new FlagItem(xiangmuIndex, mark4));
-                jiaoyuIndex = bs.GetMatchIndex(mark5, getTxt);
+                jiaoyuIndex = baseInfo.GetMatchIndex(mark5, getTxt);
                 // The education section may be headed by either of two labels. Only the one that
                 // is present is registered, so mark5 afterwards names the heading actually in use.
                 if (jiaoyuIndex < 0)
                 {
                     mark5 = "教育背景";
-                    jiaoyuIndex = bs.GetMatchIndex(mark5, getTxt);
+                    jiaoyuIndex = baseInfo.GetMatchIndex(mark5, getTxt);
                     list.Add(new FlagItem(jiaoyuIndex, mark5));
                 }
                 else
                 {
                     list.Add(new FlagItem(jiaoyuIndex, mark5));
                 }
-                jiaoyuIndex2 = bs.GetMatchIndex(mark6, getTxt);
+                jiaoyuIndex2 = baseInfo.GetMatchIndex(mark6, getTxt);
                 list.Add(new FlagItem(jiaoyuIndex2, mark6));
                 // The language-section label is searched only after the education heading, so an
                 // earlier chance occurrence of the same words cannot become the section start.
@@ -100,14 +100,14 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    mark7Index = bs.GetMatchIndex(mark7, getTxt);
+                    mark7Index = baseInfo.GetMatchIndex(mark7, getTxt);
                     list.Add(new FlagItem(mark7Index, mark7));
                 }
                 // LastIndexOf takes the final occurrence of the skills label, which is usually the
                 // section heading rather than a mention in the body.
                 skillIndex = getTxt.LastIndexOf(mark8);
                 list.Add(new FlagItem(skillIndex, mark8));
-                mark9Index = bs.GetMatchIndex(mark9, getTxt);
+                mark9Index = baseInfo.GetMatchIndex(mark9, getTxt);
                 list.Add(new FlagItem(mark9Index, mark9));
                 // The work-experience heading is looked for after the job-intent heading when
                 // there is one, because the same words also appear earlier among the personal
@@ -119,7 +119,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    workMarkIndex = bs.GetMatchIndex(mark3, getTxt);
+                    workMarkIndex = baseInfo.GetMatchIndex(mark3, getTxt);
                     list.Add(new FlagItem(workMarkIndex, mark3));
                 }
                 var mark15name = "姓名";
@@ -188,117 +188,117 @@ namespace TelleLia.Resume.RecAnaly
                 // field, when cut by label, stops before it.
                 var sexIndex = getTxt.IndexOf(mark16sex);
                 list.Add(new FlagItem(sexIndex, mark16sex));
-                var mark17Index = bs.GetMatchIndex(mark17addr, getTxt);
+                var mark17Index = baseInfo.GetMatchIndex(mark17addr, getTxt);
                 list.Add(new FlagItem(mark17Index, mark17addr));
-                var mark18Index = bs.GetMatchIndex(mark18workyear, getTxt);
+                var mark18Index = baseInfo.GetMatchIndex(mark18workyear, getTxt);
                 list.Add(new FlagItem(mark18Index, mark18workyear));
-                var HukouIndex = bs.GetMatchIndex(mark19hukou, getTxt);
+                var HukouIndex = baseInfo.GetMatchIndex(mark19hukou, getTxt);
                 list.Add(new FlagItem(HukouIndex, mark19hukou));
-                var mark20Index = bs.GetMatchIndex(mark20salary, getTxt);
+                var mark20Index = baseInfo.GetMatchIndex(mark20salary, getTxt);
                 list.Add(new FlagItem(mark20Index, mark20salary));
-                var mark3addrIndex = bs.GetMatchIndex(mark3addr, getTxt);
+                var mark3addrIndex = baseInfo.GetMatchIndex(mark3addr, getTxt);
                 list.Add(new FlagItem(mark3addrIndex, mark3addr));
-                var mark4postIndex = bs.GetMatchIndex(mark4post, getTxt);
+                var mark4postIndex = baseInfo.GetMatchIndex(mark4post, getTxt);
                 list.Add(new FlagItem(mark4postIndex, mark4post));
-                var mark6phoneIndex = bs.GetMatchIndex(mark6phone, getTxt);
+                var mark6phoneIndex = baseInfo.GetMatchIndex(mark6phone, getTxt);
                 list.Add(new FlagItem(mark6phoneIndex, mark6phone));
-                var mark5homephoneIndex = bs.GetMatchIndex(mark5homephone, getTxt);
+                var mark5homephoneIndex = baseInfo.GetMatchIndex(mark5homephone, getTxt);
                 list.Add(new FlagItem(mark5homephoneIndex, mark5homephone));
-                var mark7webIndex = bs.GetMatchIndex(mark7web, getTxt);
+                var mark7webIndex = baseInfo.GetMatchIndex(mark7web, getTxt);
                 list.Add(new FlagItem(mark7webIndex, mark7web));
-                var mark27workphoneIndex = bs.GetMatchIndex(mark27workphone, getTxt);
+                var mark27workphoneIndex = baseInfo.GetMatchIndex(mark27workphone, getTxt);
                 list.Add(new FlagItem(mark27workphoneIndex, mark27workphone));
-                var mark2typeIndex = bs.GetMatchIndex(mark2type, getTxt);
+                var mark2typeIndex = baseInfo.GetMatchIndex(mark2type, getTxt);
                 list.Add(new FlagItem(mark2typeIndex, mark2type));
-                var mark3idnoIndex = bs.GetMatchIndex(mark3idno, getTxt);
+                var mark3idnoIndex = baseInfo.GetMatchIndex(mark3idno, getTxt);
                 list.Add(new FlagItem(mark3idnoIndex, mark3idno));
-                var mark4schoolIndex = bs.GetMatchIndex(mark4school, getTxt);
+                var mark4schoolIndex = baseInfo.GetMatchIndex(mark4school, getTxt);
                 list.Add(new FlagItem(mark4schoolIndex, mark4school));
-                var mark5xueliIndex = bs.GetMatchIndex(mark5xueli, getTxt);
+                var mark5xueliIndex = baseInfo.GetMatchIndex(mark5xueli, getTxt);
                 list.Add(new FlagItem(mark5xueliIndex, mark5xueli));
-                var mark6cellIndex = bs.GetMatchIndex(mark6cell, getTxt);
+                var mark6cellIndex = baseInfo.GetMatchIndex(mark6cell, getTxt);
                 list.Add(new FlagItem(mark6cellIndex, mark6cell));
-                var mark17worktypeIndex = bs.GetMatchIndex(mark17worktype, getTxt);
+                var mark17worktypeIndex = baseInfo.GetMatchIndex(mark17worktype, getTxt);
                 list.Add(new FlagItem(mark17worktypeIndex, mark17worktype));
-                var mark18xueliIndex = bs.GetMatchIndex(mark18xueli, getTxt);
+                var mark18xueliIndex = baseInfo.GetMatchIndex(mark18xueli, getTxt);
                 list.Add(new FlagItem(mark18xueliIndex, mark18xueli));
-                var mark7jobIndex = bs.GetMatchIndex(mark7job, getTxt);
+                var mark7jobIndex = baseInfo.GetMatchIndex(mark7job, getTxt);
                 list.Add(new FlagItem(mark7jobIndex, mark7job));
-                var mark8salaryIndex = bs.GetMatchIndex(mark8salary, getTxt);
+                var mark8salaryIndex = baseInfo.GetMatchIndex(mark8salary, getTxt);
                 list.Add(new FlagItem(mark8salaryIndex, mark8salary));
-                var mark9workaddrIndex = bs.GetMatchIndex(mark9workaddr, getTxt);
+                var mark9workaddrIndex = baseInfo.GetMatchIndex(mark9workaddr, getTxt);
                 list.Add(new FlagItem(mark9workaddrIndex, mark9workaddr));
-                var mark14expertIndex = bs.GetMatchIndex(mark14expert, getTxt);
+                var mark14expertIndex = baseInfo.GetMatchIndex(mark14expert, getTxt);
                 list.Add(new FlagItem(mark14expertIndex, mark14expert));
-                var mark15specialIndex = bs.GetMatchIndex(mark15special, getTxt);
+                var mark15specialIndex = baseInfo.GetMatchIndex(mark15special, getTxt);
                 list.Add(new FlagItem(mark15specialIndex, mark15special));
-                var mark16emailIndex = bs.GetMatchIndex(mark16email, getTxt);
+                var mark16emailIndex = baseInfo.GetMatchIndex(mark16email, getTxt);
                 list.Add(new FlagItem(mark16emailIndex, mark16email));
-                var mark22intentIndex = bs.GetMatchIndex(mark22intent, getTxt);
+                var mark22intentIndex = baseInfo.GetMatchIndex(mark22intent, getTxt);
                 list.Add(new FlagItem(mark22intentIndex, mark22intent));
-                var mark11workdayIndex = bs.GetMatchIndex(mark11workday, getTxt);
+                var mark11workdayIndex = baseInfo.GetMatchIndex(mark11workday, getTxt);
                 list.Add(new FlagItem(mark11workdayIndex, mark11workday));
-                var mark12birthIndex = bs.GetMatchIndex(mark12birth, getTxt);
+                var mark12birthIndex = baseInfo.GetMatchIndex(mark12birth, getTxt);
                 list.Add(new FlagItem(mark12birthIndex, mark12birth));
-                var mark15zhengzhiIndex = bs.GetMatchIndex(mark15zhengzhi, getTxt);
+                var mark15zhengzhiIndex = baseInfo.GetMatchIndex(mark15zhengzhi, getTxt);
                 list.Add(new FlagItem(mark15zhengzhiIndex, mark15zhengzhi));
-                var mark16minzuIndex = bs.GetMatchIndex(mark16minzu, getTxt);
+                var mark16minzuIndex = baseInfo.GetMatchIndex(mark16minzu, getTxt);
                 list.Add(new FlagItem(mark16minzuIndex, mark16minzu));
-                var jihuaojiaoyuIndex = bs.GetMatchIndex(mark26edu, getTxt);
+                var jihuaojiaoyuIndex = baseInfo.GetMatchIndex(mark26edu, getTxt);
                 list.Add(new FlagItem(jihuaojiaoyuIndex, mark26edu));
-                var mark27workIndex = bs.GetMatchIndex(mark27work, getTxt);
+                var mark27workIndex = baseInfo.GetMatchIndex(mark27work, getTxt);
                 list.Add(new FlagItem(mark27workIndex, mark27work));
-                var mark28emailIndex = bs.GetMatchIndex(mark28email, getTxt);
+                var mark28emailIndex = baseInfo.GetMatchIndex(mark28email, getTxt);
                 list.Add(new FlagItem(mark28emailIndex, mark28email));
-                var mark29tecIndex = bs.GetMatchIndex(mark29tec, getTxt);
+                var mark29tecIndex = baseInfo.GetMatchIndex(mark29tec, getTxt);
                 list.Add(new FlagItem(mark29tecIndex, mark29tec));
-                var mark30industryIndex = bs.GetMatchIndex(mark30industry, getTxt);
+                var mark30industryIndex = baseInfo.GetMatchIndex(mark30industry, getTxt);
                 list.Add(new FlagItem(mark30industryIndex, mark30industry));
-                var mark31workaddrIndex = bs.GetMatchIndex(mark31workaddr, getTxt);
+                var mark31workaddrIndex = baseInfo.GetMatchIndex(mark31workaddr, getTxt);
                 list.Add(new FlagItem(mark31workaddrIndex, mark31workaddr));
-                var mark32salaryIndex = bs.GetMatchIndex(mark32salary, getTxt);
+                var mark32salaryIndex = baseInfo.GetMatchIndex(mark32salary, getTxt);
                 list.Add(new FlagItem(mark32salaryIndex, mark32salary));
-                var mark33aimIndex = bs.GetMatchIndex(mark33aim, getTxt);
+                var mark33aimIndex = baseInfo.GetMatchIndex(mark33aim, getTxt);
                 list.Add(new FlagItem(mark33aimIndex, mark33aim));
-                var mark34salaryIndex = bs.GetMatchIndex(mark34salary, getTxt);
+                var mark34salaryIndex = baseInfo.GetMatchIndex(mark34salary, getTxt);
                 list.Add(new FlagItem(mark34salaryIndex, mark34salary));
-                var mark35tecIndex = bs.GetMatchIndex(mark35tec, getTxt);
+                var mark35tecIndex = baseInfo.GetMatchIndex(mark35tec, getTxt);
                 list.Add(new FlagItem(mark35tecIndex, mark35tec));
-                var mark36workIndex = bs.GetMatchIndex(mark36work, getTxt);
+                var mark36workIndex = baseInfo.GetMatchIndex(mark36work, getTxt);
                 list.Add(new FlagItem(mark36workIndex, mark36work));
-                var mark37guojiaIndex = bs.GetMatchIndex(mark37guojia, getTxt);
+                var mark37guojiaIndex = baseInfo.GetMatchIndex(mark37guojia, getTxt);
                 list.Add(new FlagItem(mark37guojiaIndex, mark37guojia));
-                var mark38hunyinIndex = bs.GetMatchIndex(mark38hunyin, getTxt);
+                var mark38hunyinIndex = baseInfo.GetMatchIndex(mark38hunyin, getTxt);
                 list.Add(new FlagItem(mark38hunyinIndex, mark38hunyin));
-                var mark39hunyinIndex = bs.GetMatchIndex(mark39hunyin, getTxt);
+                var mark39hunyinIndex = baseInfo.GetMatchIndex(mark39hunyin, getTxt);
                 list.Add(new FlagItem(mark39hunyinIndex, mark39hunyin));
-                var mark40statureIndex = bs.GetMatchIndex(mark40stature, getTxt);
+                var mark40statureIndex = baseInfo.GetMatchIndex(mark40stature, getTxt);
                 list.Add(new FlagItem(mark40statureIndex, mark40stature));
-                var mark41aimIndex = bs.GetMatchIndex(mark41aim, getTxt);
+                var mark41aimIndex = baseInfo.GetMatchIndex(mark41aim, getTxt);
                 list.Add(new FlagItem(mark41aimIndex, mark41aim));
-                var mark42cellIndex = bs.GetMatchIndex(mark42cell, getTxt);
+                var mark42cellIndex = baseInfo.GetMatchIndex(mark42cell, getTxt);
                 list.Add(new FlagItem(mark42cellIndex, mark42cell));
-                var markIndex = bs.GetMatchIndex(mark, getTxt);
+                var markIndex = baseInfo.GetMatchIndex(mark, getTxt);
                 list.Add(new FlagItem(markIndex, mark));
-                var zhiweiIndexNameIndex = bs.GetMatchIndex(zhiweiIndexName, getTxt);
+                var zhiweiIndexNameIndex = baseInfo.GetMatchIndex(zhiweiIndexName, getTxt);
                 list.Add(new FlagItem(zhiweiIndexNameIndex, zhiweiIndexName));
-                var mark17xueliIndex = bs.GetMatchIndex(mark17xueli, getTxt);
+                var mark17xueliIndex = baseInfo.GetMatchIndex(mark17xueli, getTxt);
                 list.Add(new FlagItem(mark17xueliIndex, mark17xueli));
-                var workingnameIndex = bs.GetMatchIndex(workingname, getTxt);
+                var workingnameIndex = baseInfo.GetMatchIndex(workingname, getTxt);
                 list.Add(new FlagItem(workingnameIndex, workingname));
-                var workIndustryIndex = bs.GetMatchIndex(workIndustry, getTxt);
+                var workIndustryIndex = baseInfo.GetMatchIndex(workIndustry, getTxt);
                 list.Add(new FlagItem(workIndustryIndex, workIndustry));
-                var xueliIndex = bs.GetMatchIndex(xueliname, getTxt);
+                var xueliIndex = baseInfo.GetMatchIndex(xueliname, getTxt);
                 list.Add(new FlagItem(xueliIndex, xueliname));
-                var xuexiaoIndex = bs.GetMatchIndex(xuexiaoname, getTxt);
+                var xuexiaoIndex = baseInfo.GetMatchIndex(xuexiaoname, getTxt);
                 list.Add(new FlagItem(xuexiaoIndex, xuexiaoname));
-                var xuexiaoindustryIndex = bs.GetMatchIndex(xuexiaoindustry, getTxt);
+                var xuexiaoindustryIndex = baseInfo.GetMatchIndex(xuexiaoindustry, getTxt);
                 list.Add(new FlagItem(xuexiaoindustryIndex, xuexiaoindustry));
-                var monthsalaryIndex = bs.GetMatchIndex(monthsalary, getTxt);
+                var monthsalaryIndex = baseInfo.GetMatchIndex(monthsalary, getTxt);
                 list.Add(new FlagItem(monthsalaryIndex, monthsalary));
-                var expsalaryIndex = bs.GetMatchIndex(expsalary, getTxt);
+                var expsalaryIndex = baseInfo.GetMatchIndex(expsalary, getTxt);
                 list.Add(new FlagItem(expsalaryIndex, expsalary));
-                var quzhixiaolingIndex = bs.GetMatchIndex(quzhixiaoling, getTxt);
+                var quzhixiaolingIndex = baseInfo.GetMatchIndex(quzhixiaoling, getTxt);
                 list.Add(new FlagItem(quzhixiaolingIndex, quzhixiaoling));
                 // As above, the work-experience label is found after the intent heading when one
                 // exists, otherwise at its last occurrence.
@@ -315,17 +315,17 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 var strMan = "男";
                 var strWoman = "女";
-                var manIndex = bs.GetMatchIndex(strMan, getTxt);
-                var womanIndex = bs.GetMatchIndex(strWoman, getTxt);
+                var manIndex = baseInfo.GetMatchIndex(strMan, getTxt);
+                var womanIndex = baseInfo.GetMatchIndex(strWoman, getTxt);
                 var strA0104 = "";
                 // The salutation text itself contains 女, so the sex search restarts just past it.
                 // 5 is its length: with the salutation at 100, the search runs from 105 to the
                 // end. Positions found there are relative to that substring, not to getTxt.
-                var salutationIndex = bs.GetMatchIndex("先生/女士", getTxt);
+                var salutationIndex = baseInfo.GetMatchIndex("先生/女士", getTxt);
                 if ((salutationIndex > 0) && (getTxt.Length > (salutationIndex + 5)))
                 {
-                    manIndex = bs.GetMatchIndex(strMan, getTxt.Substring(salutationIndex + 5, getTxt.Length - (salutationIndex + 5)));
-                    womanIndex = bs.GetMatchIndex(strWoman, getTxt.Substring(salutationIndex + 5, getTxt.Length - (salutationIndex + 5)));
+                    manIndex = baseInfo.GetMatchIndex(strMan, getTxt.Substring(salutationIndex + 5, getTxt.Length - (salutationIndex + 5)));
+                    womanIndex = baseInfo.GetMatchIndex(strWoman, getTxt.Substring(salutationIndex + 5, getTxt.Length - (salutationIndex + 5)));
                 }
                 // Sex rule: if only one of 男/女 appears, that one is used. If both appear, the
                 // earlier one wins. Failing both, the honorifics 先生 and 小姐 decide. Otherwise the
@@ -348,11 +348,11 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     strA0104 = "女";
                 }
-                else if (bs.GetMatchIndex("先生", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("先生", getTxt) > 0)
                 {
                     strA0104 = "男";
                 }
-                else if (bs.GetMatchIndex("小姐", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("小姐", getTxt) > 0)
                 {
                     strA0104 = "女";
                 }
@@ -540,10 +540,10 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    strA0115 = bs.getBirthFor51job(getTxt);
+                    strA0115 = baseInfo.getBirthFor51job(getTxt);
                     if (strA0115.Trim() == "")
                     {
-                        strA0115 = bs.getBirthForOther(getTxt);
+                        strA0115 = baseInfo.getBirthForOther(getTxt);
                     }
                 }
                 // A value longer than 20 characters likely ran past the date, so it is cut to the
@@ -557,15 +557,15 @@ namespace TelleLia.Resume.RecAnaly
                 // addresses appearing before the personal block are skipped.
                 if (nameIndex > 0)
                 {
-                    strA0122 = bs.getEmail(getTxt.Substring(nameIndex, getTxt.Length - nameIndex));
+                    strA0122 = baseInfo.getEmail(getTxt.Substring(nameIndex, getTxt.Length - nameIndex));
                 }
                 else if ((markIndex > 0 && mark18Index > 0) && (mark18Index > (markIndex + 6)))
                 {
-                    strA0122 = bs.getEmail(getTxt.Substring(mark18Index, getTxt.Length - mark18Index));
+                    strA0122 = baseInfo.getEmail(getTxt.Substring(mark18Index, getTxt.Length - mark18Index));
                 }
                 else
                 {
-                    strA0122 = bs.getEmail(getTxt);
+                    strA0122 = baseInfo.getEmail(getTxt);
                 }
                 if (strA0122 != "")
                 {
@@ -669,7 +669,7 @@ namespace TelleLia.Resume.RecAnaly
                     string[] strArray = { "在读学生", "应届毕业生", "一年以上", "二年以上", "三年以上", "五年以上", "八年以上", "十年以上", "一年半", "一年", "二年半", "二年", "三年半", "三年", "四年半", "四年", "五年半", "五年", "半年", "1年以上", "2年以上", "3年以上" };
                     for (var intJobYear = 0; intJobYear < strArray.Length; intJobYear++)
                     {
-                        if (bs.GetMatchIndex(strArray[intJobYear].ToString(), getTxt) > 0)
+                        if (baseInfo.GetMatchIndex(strArray[intJobYear].ToString(), getTxt) > 0)
                         {
                             workYears = strArray[intJobYear].Trim().ToString();
                             break;
@@ -764,11 +764,11 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     // The degree is read from the education section first. The whole text is used
                     // only when that yields nothing or 未填写.
-                    xueli = bs.getXueLiWgx2(eduText);
+                    xueli = baseInfo.getXueLiWgx2(eduText);
                 }
                 if ((xueli == "") || (xueli == "未填写"))
                 {
-                    xueli = bs.getXueLiWgx2(getTxt);
+                    xueli = baseInfo.getXueLiWgx2(getTxt);
                 }
                 var a0206 = "";
                 if (zhiweiIndexNameIndex > 0)
@@ -885,7 +885,7 @@ namespace TelleLia.Resume.RecAnaly
                 // 寻求职位 is the alternative heading for the target role.
                 if (mark33aimIndex < 0)
                 {
-                    mark33aimIndex = bs.GetMatchIndex("寻求职位", getTxt);
+                    mark33aimIndex = baseInfo.GetMatchIndex("寻求职位", getTxt);
                 }
                 var a0203 = "";
                 var a0202 = "";
@@ -1210,7 +1210,7 @@ namespace TelleLia.Resume.RecAnaly
                                 }
                             }
                             var extraMark = "附加信息";
-                            var extraIndex = bs.GetMatchIndex(extraMark, getTxt);
+                            var extraIndex = baseInfo.GetMatchIndex(extraMark, getTxt);
                             // 附加信息 is added only now, so it can end the language section without
                             // affecting any field parsed above.
                             list.Add(new FlagItem(extraIndex, extraMark));
@@ -1243,8 +1243,8 @@ namespace TelleLia.Resume.RecAnaly
                             {
                                 // The first-work year and F4 are derived from the work section,
                                 // which exists only after the insert.
-                                a0201 = bs.GetBeginWorkYearForBZ(workText);
-                                f4 = bs.GetF4(workText);
+                                a0201 = baseInfo.GetBeginWorkYearForBZ(workText);
+                                f4 = baseInfo.GetF4(workText);
                             }
                             // A0125 is set to the row's own ID. Work text and language text go in
                             // as parameters; apostrophes in the work text become ’ first.
@@ -1290,7 +1290,7 @@ namespace TelleLia.Resume.RecAnaly
             try
             {
                 bool flag2;
-                var bs = new GetBaseInfo();
+                var baseInfo = new GetBaseInfo();
                 var bizinfo = "";
                 var values = "";
                 var list = new ArrayList();
@@ -1312,24 +1312,24 @@ namespace TelleLia.Resume.RecAnaly
                 var mark7Index = -1;
                 var skillIndex = -1;
                 var mark9Index = -1;
-                mark1Index = bs.GetMatchIndex(mark1, getTxt);
+                mark1Index = baseInfo.GetMatchIndex(mark1, getTxt);
                 list.Add(new FlagItem(mark1Index, mark1));
-                mark2Index = bs.GetMatchIndex(mark2, getTxt);
+                mark2Index = baseInfo.GetMatchIndex(mark2, getTxt);
                 list.Add(new FlagItem(mark2Index, mark2));
-                xiangmuIndex = bs.GetMatchIndex(mark4, getTxt);
+                xiangmuIndex = baseInfo.GetMatchIndex(mark4, getTxt);
                 list.Add(new FlagItem(xiangmuIndex, mark4));
-                jiaoyuIndex = bs.GetMatchIndex(mark5, getTxt);
+                jiaoyuIndex = baseInfo.GetMatchIndex(mark5, getTxt);
                 if (jiaoyuIndex < 0)
                 {
                     mark5 = "教育背景";
-                    jiaoyuIndex = bs.GetMatchIndex(mark5, getTxt);
+                    jiaoyuIndex = baseInfo.GetMatchIndex(mark5, getTxt);
                     list.Add(new FlagItem(jiaoyuIndex, mark5));
                 }
                 else
                 {
                     list.Add(new FlagItem(jiaoyuIndex, mark5));
                 }
-                jiaoyuIndex2 = bs.GetMatchIndex(mark6, getTxt);
+                jiaoyuIndex2 = baseInfo.GetMatchIndex(mark6, getTxt);
                 list.Add(new FlagItem(jiaoyuIndex2, mark6));
                 if (jiaoyuIndex > 0)
                 {
@@ -1343,12 +1343,12 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    mark7Index = bs.GetMatchIndex(mark7, getTxt);
+                    mark7Index = baseInfo.GetMatchIndex(mark7, getTxt);
                     list.Add(new FlagItem(mark7Index, mark7));
                 }
                 skillIndex = getTxt.LastIndexOf(mark8);
                 list.Add(new FlagItem(skillIndex, mark8));
-                mark9Index = bs.GetMatchIndex(mark9, getTxt);
+                mark9Index = baseInfo.GetMatchIndex(mark9, getTxt);
                 list.Add(new FlagItem(mark9Index, mark9));
                 if (mark1Index > 0)
                 {
@@ -1357,7 +1357,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    workMarkIndex = bs.GetMatchIndex(mark3, getTxt);
+                    workMarkIndex = baseInfo.GetMatchIndex(mark3, getTxt);
                     list.Add(new FlagItem(workMarkIndex, mark3));
                 }
                 var mark11name = "姓名";
@@ -1416,101 +1416,101 @@ namespace TelleLia.Resume.RecAnaly
                 list.Add(new FlagItem(nameIndex, mark11name));
                 var sexIndex = getTxt.IndexOf(mark12sex);
                 list.Add(new FlagItem(sexIndex, mark12sex));
-                var mark13Index = bs.GetMatchIndex(mark13addr, getTxt);
+                var mark13Index = baseInfo.GetMatchIndex(mark13addr, getTxt);
                 list.Add(new FlagItem(mark13Index, mark13addr));
-                var mark14Index = bs.GetMatchIndex(mark14workyear, getTxt);
+                var mark14Index = baseInfo.GetMatchIndex(mark14workyear, getTxt);
                 list.Add(new FlagItem(mark14Index, mark14workyear));
-                var mark15Index = bs.GetMatchIndex(mark15hukou, getTxt);
+                var mark15Index = baseInfo.GetMatchIndex(mark15hukou, getTxt);
                 list.Add(new FlagItem(mark15Index, mark15hukou));
-                var mark16Index = bs.GetMatchIndex(mark16salary, getTxt);
+                var mark16Index = baseInfo.GetMatchIndex(mark16salary, getTxt);
                 list.Add(new FlagItem(mark16Index, mark16salary));
-                var mark17Index = bs.GetMatchIndex(mark17addr, getTxt);
+                var mark17Index = baseInfo.GetMatchIndex(mark17addr, getTxt);
                 list.Add(new FlagItem(mark17Index, mark17addr));
-                var mark18Index = bs.GetMatchIndex(mark18post, getTxt);
+                var mark18Index = baseInfo.GetMatchIndex(mark18post, getTxt);
                 list.Add(new FlagItem(mark18Index, mark18post));
-                var mark20Index = bs.GetMatchIndex(mark20phone, getTxt);
+                var mark20Index = baseInfo.GetMatchIndex(mark20phone, getTxt);
                 list.Add(new FlagItem(mark20Index, mark20phone));
-                var mark19Index = bs.GetMatchIndex(mark19homephone, getTxt);
+                var mark19Index = baseInfo.GetMatchIndex(mark19homephone, getTxt);
                 list.Add(new FlagItem(mark19Index, mark19homephone));
-                var mark21Index = bs.GetMatchIndex(mark21web, getTxt);
+                var mark21Index = baseInfo.GetMatchIndex(mark21web, getTxt);
                 list.Add(new FlagItem(mark21Index, mark21web));
-                var mark22Index = bs.GetMatchIndex(mark22workphone, getTxt);
+                var mark22Index = baseInfo.GetMatchIndex(mark22workphone, getTxt);
                 list.Add(new FlagItem(mark22Index, mark22workphone));
-                var mark23Index = bs.GetMatchIndex(mark23type, getTxt);
+                var mark23Index = baseInfo.GetMatchIndex(mark23type, getTxt);
                 list.Add(new FlagItem(mark23Index, mark23type));
-                var mark24Index = bs.GetMatchIndex(mark24, getTxt);
+                var mark24Index = baseInfo.GetMatchIndex(mark24, getTxt);
                 list.Add(new FlagItem(mark24Index, mark24));
-                var mark25Index = bs.GetMatchIndex(mark25school, getTxt);
+                var mark25Index = baseInfo.GetMatchIndex(mark25school, getTxt);
                 list.Add(new FlagItem(mark25Index, mark25school));
-                var mark26Index = bs.GetMatchIndex(mark26xueli, getTxt);
+                var mark26Index = baseInfo.GetMatchIndex(mark26xueli, getTxt);
                 list.Add(new FlagItem(mark26Index, mark26xueli));
-                var mark27Index = bs.GetMatchIndex(mark27cell, getTxt);
+                var mark27Index = baseInfo.GetMatchIndex(mark27cell, getTxt);
                 list.Add(new FlagItem(mark27Index, mark27cell));
-                var mark28Index = bs.GetMatchIndex(mark28worktype, getTxt);
+                var mark28Index = baseInfo.GetMatchIndex(mark28worktype, getTxt);
                 list.Add(new FlagItem(mark28Index, mark28worktype));
-                var mark29Index = bs.GetMatchIndex(mark29xueli, getTxt);
+                var mark29Index = baseInfo.GetMatchIndex(mark29xueli, getTxt);
                 list.Add(new FlagItem(mark29Index, mark29xueli));
-                var mark30Index = bs.GetMatchIndex(mark30job, getTxt);
+                var mark30Index = baseInfo.GetMatchIndex(mark30job, getTxt);
                 list.Add(new FlagItem(mark30Index, mark30job));
-                var mark31Index = bs.GetMatchIndex(mark31salary, getTxt);
+                var mark31Index = baseInfo.GetMatchIndex(mark31salary, getTxt);
                 list.Add(new FlagItem(mark31Index, mark31salary));
-                var mark32Index = bs.GetMatchIndex(mark32addr, getTxt);
+                var mark32Index = baseInfo.GetMatchIndex(mark32addr, getTxt);
                 list.Add(new FlagItem(mark32Index, mark32addr));
-                var mark33Index = bs.GetMatchIndex(mark33hang, getTxt);
+                var mark33Index = baseInfo.GetMatchIndex(mark33hang, getTxt);
                 list.Add(new FlagItem(mark33Index, mark33hang));
-                var mark34Index = bs.GetMatchIndex(mark34, getTxt);
+                var mark34Index = baseInfo.GetMatchIndex(mark34, getTxt);
                 list.Add(new FlagItem(mark34Index, mark34));
-                var mark35Index = bs.GetMatchIndex(mark35email, getTxt);
+                var mark35Index = baseInfo.GetMatchIndex(mark35email, getTxt);
                 list.Add(new FlagItem(mark35Index, mark35email));
-                var mark36Index = bs.GetMatchIndex(mark36intent, getTxt);
+                var mark36Index = baseInfo.GetMatchIndex(mark36intent, getTxt);
                 list.Add(new FlagItem(mark36Index, mark36intent));
-                var mark37Index = bs.GetMatchIndex(mark37less, getTxt);
+                var mark37Index = baseInfo.GetMatchIndex(mark37less, getTxt);
                 list.Add(new FlagItem(mark37Index, mark37less));
-                var mark38Index = bs.GetMatchIndex(mark38birth, getTxt);
+                var mark38Index = baseInfo.GetMatchIndex(mark38birth, getTxt);
                 list.Add(new FlagItem(mark38Index, mark38birth));
-                var mark40Index = bs.GetMatchIndex(mark40zhengzhi, getTxt);
+                var mark40Index = baseInfo.GetMatchIndex(mark40zhengzhi, getTxt);
                 list.Add(new FlagItem(mark40Index, mark40zhengzhi));
-                var mark41Index = bs.GetMatchIndex(mark41minzu, getTxt);
+                var mark41Index = baseInfo.GetMatchIndex(mark41minzu, getTxt);
                 list.Add(new FlagItem(mark41Index, mark41minzu));
-                var mark42Index = bs.GetMatchIndex(mark42edu, getTxt);
+                var mark42Index = baseInfo.GetMatchIndex(mark42edu, getTxt);
                 list.Add(new FlagItem(mark42Index, mark42edu));
-                var mark43Index = bs.GetMatchIndex(mark43edu, getTxt);
+                var mark43Index = baseInfo.GetMatchIndex(mark43edu, getTxt);
                 list.Add(new FlagItem(mark43Index, mark43edu));
-                var mark44Index = bs.GetMatchIndex(mark44email, getTxt);
+                var mark44Index = baseInfo.GetMatchIndex(mark44email, getTxt);
                 list.Add(new FlagItem(mark44Index, mark44email));
-                var mark45Index = bs.GetMatchIndex(mark45, getTxt);
+                var mark45Index = baseInfo.GetMatchIndex(mark45, getTxt);
                 list.Add(new FlagItem(mark45Index, mark45));
-                var mark46Index = bs.GetMatchIndex(mark46hang, getTxt);
+                var mark46Index = baseInfo.GetMatchIndex(mark46hang, getTxt);
                 list.Add(new FlagItem(mark46Index, mark46hang));
-                var mark47Index = bs.GetMatchIndex(mark47addr, getTxt);
+                var mark47Index = baseInfo.GetMatchIndex(mark47addr, getTxt);
                 list.Add(new FlagItem(mark47Index, mark47addr));
-                var mark48Index = bs.GetMatchIndex(mark48salary, getTxt);
+                var mark48Index = baseInfo.GetMatchIndex(mark48salary, getTxt);
                 list.Add(new FlagItem(mark48Index, mark48salary));
-                var mark49Index = bs.GetMatchIndex(mark49goal, getTxt);
+                var mark49Index = baseInfo.GetMatchIndex(mark49goal, getTxt);
                 list.Add(new FlagItem(mark49Index, mark49goal));
-                var mark50Index = bs.GetMatchIndex(mark50salary, getTxt);
+                var mark50Index = baseInfo.GetMatchIndex(mark50salary, getTxt);
                 list.Add(new FlagItem(mark50Index, mark50salary));
-                var mark51Index = bs.GetMatchIndex(mark51, getTxt);
+                var mark51Index = baseInfo.GetMatchIndex(mark51, getTxt);
                 list.Add(new FlagItem(mark51Index, mark51));
-                var mark52Index = bs.GetMatchIndex(mark52work, getTxt);
+                var mark52Index = baseInfo.GetMatchIndex(mark52work, getTxt);
                 list.Add(new FlagItem(mark52Index, mark52work));
-                var mark53Index = bs.GetMatchIndex(mark53gj, getTxt);
+                var mark53Index = baseInfo.GetMatchIndex(mark53gj, getTxt);
                 list.Add(new FlagItem(mark53Index, mark53gj));
-                var mark54Index = bs.GetMatchIndex(mark54hy, getTxt);
+                var mark54Index = baseInfo.GetMatchIndex(mark54hy, getTxt);
                 list.Add(new FlagItem(mark54Index, mark54hy));
-                var mark55Index = bs.GetMatchIndex(mark55hy, getTxt);
+                var mark55Index = baseInfo.GetMatchIndex(mark55hy, getTxt);
                 list.Add(new FlagItem(mark55Index, mark55hy));
-                var mark56Index = bs.GetMatchIndex(mark56sg, getTxt);
+                var mark56Index = baseInfo.GetMatchIndex(mark56sg, getTxt);
                 list.Add(new FlagItem(mark56Index, mark56sg));
-                var mark57Index = bs.GetMatchIndex(mark57, getTxt);
+                var mark57Index = baseInfo.GetMatchIndex(mark57, getTxt);
                 list.Add(new FlagItem(mark57Index, mark57));
-                var mark58Index = bs.GetMatchIndex(mark58cell, getTxt);
+                var mark58Index = baseInfo.GetMatchIndex(mark58cell, getTxt);
                 list.Add(new FlagItem(mark58Index, mark58cell));
-                var mark59Index = bs.GetMatchIndex(mark59, getTxt);
+                var mark59Index = baseInfo.GetMatchIndex(mark59, getTxt);
                 list.Add(new FlagItem(mark59Index, mark59));
-                var mark60Index = bs.GetMatchIndex(mark60, getTxt);
+                var mark60Index = baseInfo.GetMatchIndex(mark60, getTxt);
                 list.Add(new FlagItem(mark60Index, mark60));
-                var mark61Index = bs.GetMatchIndex(mark61, getTxt);
+                var mark61Index = baseInfo.GetMatchIndex(mark61, getTxt);
                 list.Add(new FlagItem(mark61Index, mark61));
                 var mark39Index = -1;
                 if (mark36Index > 0)
@@ -1525,8 +1525,8 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 var strMan = "男";
                 var strWoman = "女";
-                var manIndex = bs.GetMatchIndex(strMan, getTxt);
-                var womanIndex = bs.GetMatchIndex(strWoman, getTxt);
+                var manIndex = baseInfo.GetMatchIndex(strMan, getTxt);
+                var womanIndex = baseInfo.GetMatchIndex(strWoman, getTxt);
                 var strA0104 = "";
                 // No salutation skip in this overload: 男/女 inside a 先生/女士 text take part in the
                 // sex decision.
@@ -1548,11 +1548,11 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     strA0104 = "女";
                 }
-                else if (bs.GetMatchIndex("先生", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("先生", getTxt) > 0)
                 {
                     strA0104 = "男";
                 }
-                else if (bs.GetMatchIndex("小姐", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("小姐", getTxt) > 0)
                 {
                     strA0104 = "女";
                 }
@@ -1688,10 +1688,10 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    strA0115 = bs.getBirthFor51job(getTxt);
+                    strA0115 = baseInfo.getBirthFor51job(getTxt);
                     if (strA0115.Trim() == "")
                     {
-                        strA0115 = bs.getBirthForOther(getTxt);
+                        strA0115 = baseInfo.getBirthForOther(getTxt);
                     }
                 }
                 if (strA0115.Length > 20)
@@ -1702,11 +1702,11 @@ namespace TelleLia.Resume.RecAnaly
                 // The email search starts at the name label when present.
                 if (nameIndex > 0)
                 {
-                    strA0122 = bs.getEmail(getTxt.Substring(nameIndex, getTxt.Length - nameIndex));
+                    strA0122 = baseInfo.getEmail(getTxt.Substring(nameIndex, getTxt.Length - nameIndex));
                 }
                 else
                 {
-                    strA0122 = bs.getEmail(getTxt);
+                    strA0122 = baseInfo.getEmail(getTxt);
                 }
                 var sameResumeId = AnalyMain.CheckSameResumeBy_A0122_A0101_A0102_A0103_Condition(strA0122, strA0101, strA0104, strA0115, subject);
                 if (sameResumeId > 0)
@@ -1772,7 +1772,7 @@ namespace TelleLia.Resume.RecAnaly
                     string[] strArray = { "在读学生", "应届毕业生", "一年以上", "二年以上", "三年以上", "五年以上", "八年以上", "十年以上", "一年半", "一年", "二年半", "二年", "三年半", "三年", "四年半", "四年", "五年半", "五年", "半年", "1年以上", "2年以上", "3年以上" };
                     for (var i = 0; i < strArray.Length; i++)
                     {
-                        if (bs.GetMatchIndex(strArray[i].ToString(), getTxt) > 0)
+                        if (baseInfo.GetMatchIndex(strArray[i].ToString(), getTxt) > 0)
                         {
                             workYears = strArray[i].Trim().ToString();
                             break;
@@ -1855,11 +1855,11 @@ namespace TelleLia.Resume.RecAnaly
                 var xueli = "";
                 if (eduText.Trim() != "")
                 {
-                    xueli = bs.getXueLiWgx2(eduText);
+                    xueli = baseInfo.getXueLiWgx2(eduText);
                 }
                 if ((xueli == "") || (xueli == "未填写"))
                 {
-                    xueli = bs.getXueLiWgx2(getTxt);
+                    xueli = baseInfo.getXueLiWgx2(getTxt);
                 }
                 var phone = "";
                 var a0116 = "";
@@ -1930,7 +1930,7 @@ namespace TelleLia.Resume.RecAnaly
                 var a0201 = "";
                 if (mark49Index < 0)
                 {
-                    mark49Index = bs.GetMatchIndex("寻求职位", getTxt);
+                    mark49Index = baseInfo.GetMatchIndex("寻求职位", getTxt);
                 }
                 var a0202 = "";
                 var a0205 = "";
@@ -2223,7 +2223,7 @@ namespace TelleLia.Resume.RecAnaly
                             }
                         }
                         var extraMark = "附加信息";
-                        var extraIndex = bs.GetMatchIndex(extraMark, getTxt);
+                        var extraIndex = baseInfo.GetMatchIndex(extraMark, getTxt);
                         list.Add(new FlagItem(extraIndex, extraMark));
                         if (mark7Index > 0)
                         {
@@ -2250,7 +2250,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (workText.Trim() != "")
                         {
-                            a0201 = bs.GetBeginWorkYearForBZ(workText);
+                            a0201 = baseInfo.GetBeginWorkYearForBZ(workText);
                         }
                         var cmd = new SqlCommand("update ZPResumeInfo set A0125='" + newResumeId.ToString() + "',A0201=@A0201,F1=@strF2,F2=@F2 where ID=" + newResumeId.ToString());
                         cmd.Parameters.Add("@strF2", SqlDbType.Text).Value = workText.Replace("'", "’");
@@ -2287,7 +2287,7 @@ namespace TelleLia.Resume.RecAnaly
             {
                 bool flag2;
                 string a0209;
-                var bs = new GetBaseInfo();
+                var baseInfo = new GetBaseInfo();
                 var bizinfo = "";
                 var values = "";
                 var list = new ArrayList();
@@ -2309,24 +2309,24 @@ namespace TelleLia.Resume.RecAnaly
                 var mark7Index = -1;
                 var skillIndex = -1;
                 var mark9Index = -1;
-                mark1Index = bs.GetMatchIndex(mark1, getTxt);
+                mark1Index = baseInfo.GetMatchIndex(mark1, getTxt);
                 list.Add(new FlagItem(mark1Index, mark1));
-                mark2Index = bs.GetMatchIndex(mark2, getTxt);
+                mark2Index = baseInfo.GetMatchIndex(mark2, getTxt);
                 list.Add(new FlagItem(mark2Index, mark2));
-                xiangmuIndex = bs.GetMatchIndex(mark4, getTxt);
+                xiangmuIndex = baseInfo.GetMatchIndex(mark4, getTxt);
                 list.Add(new FlagItem(xiangmuIndex, mark4));
-                jiaoyuIndex = bs.GetMatchIndex(mark5, getTxt);
+                jiaoyuIndex = baseInfo.GetMatchIndex(mark5, getTxt);
                 if (jiaoyuIndex < 0)
                 {
                     mark5 = "教育背景";
-                    jiaoyuIndex = bs.GetMatchIndex(mark5, getTxt);
+                    jiaoyuIndex = baseInfo.GetMatchIndex(mark5, getTxt);
                     list.Add(new FlagItem(jiaoyuIndex, mark5));
                 }
                 else
                 {
                     list.Add(new FlagItem(jiaoyuIndex, mark5));
                 }
-                jiaoyuIndex2 = bs.GetMatchIndex(mark6, getTxt);
+                jiaoyuIndex2 = baseInfo.GetMatchIndex(mark6, getTxt);
                 list.Add(new FlagItem(jiaoyuIndex2, mark6));
                 if (jiaoyuIndex > 0)
                 {
@@ -2340,12 +2340,12 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    mark7Index = bs.GetMatchIndex(mark7, getTxt);
+                    mark7Index = baseInfo.GetMatchIndex(mark7, getTxt);
                     list.Add(new FlagItem(mark7Index, mark7));
                 }
                 skillIndex = getTxt.LastIndexOf(mark8);
                 list.Add(new FlagItem(skillIndex, mark8));
-                mark9Index = bs.GetMatchIndex(mark9, getTxt);
+                mark9Index = baseInfo.GetMatchIndex(mark9, getTxt);
                 list.Add(new FlagItem(mark9Index, mark9));
                 if (mark1Index > 0)
                 {
@@ -2354,7 +2354,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    workMarkIndex = bs.GetMatchIndex(mark3, getTxt);
+                    workMarkIndex = baseInfo.GetMatchIndex(mark3, getTxt);
                     list.Add(new FlagItem(workMarkIndex, mark3));
                 }
                 var mark11name = "姓名";
@@ -2412,101 +2412,101 @@ namespace TelleLia.Resume.RecAnaly
                 list.Add(new FlagItem(nameIndex, mark11name));
                 var sexIndex = getTxt.IndexOf(mark12sex);
                 list.Add(new FlagItem(sexIndex, mark12sex));
-                var mark13Index = bs.GetMatchIndex(mark13addr, getTxt);
+                var mark13Index = baseInfo.GetMatchIndex(mark13addr, getTxt);
                 list.Add(new FlagItem(mark13Index, mark13addr));
-                var mark14Index = bs.GetMatchIndex(mark14workyear, getTxt);
+                var mark14Index = baseInfo.GetMatchIndex(mark14workyear, getTxt);
                 list.Add(new FlagItem(mark14Index, mark14workyear));
-                var mark15Index = bs.GetMatchIndex(mark15hukou, getTxt);
+                var mark15Index = baseInfo.GetMatchIndex(mark15hukou, getTxt);
                 list.Add(new FlagItem(mark15Index, mark15hukou));
-                var mark16Index = bs.GetMatchIndex(mark16salary, getTxt);
+                var mark16Index = baseInfo.GetMatchIndex(mark16salary, getTxt);
                 list.Add(new FlagItem(mark16Index, mark16salary));
-                var mark17Index = bs.GetMatchIndex(mark17addr, getTxt);
+                var mark17Index = baseInfo.GetMatchIndex(mark17addr, getTxt);
                 list.Add(new FlagItem(mark17Index, mark17addr));
-                var mark18Index = bs.GetMatchIndex(mark18post, getTxt);
+                var mark18Index = baseInfo.GetMatchIndex(mark18post, getTxt);
                 list.Add(new FlagItem(mark18Index, mark18post));
-                var mark20Index = bs.GetMatchIndex(mark20phone, getTxt);
+                var mark20Index = baseInfo.GetMatchIndex(mark20phone, getTxt);
                 list.Add(new FlagItem(mark20Index, mark20phone));
-                var mark19Index = bs.GetMatchIndex(mark19homephone, getTxt);
+                var mark19Index = baseInfo.GetMatchIndex(mark19homephone, getTxt);
                 list.Add(new FlagItem(mark19Index, mark19homephone));
-                var mark21Index = bs.GetMatchIndex(mark21web, getTxt);
+                var mark21Index = baseInfo.GetMatchIndex(mark21web, getTxt);
                 list.Add(new FlagItem(mark21Index, mark21web));
-                var mark22Index = bs.GetMatchIndex(mark22workphone, getTxt);
+                var mark22Index = baseInfo.GetMatchIndex(mark22workphone, getTxt);
                 list.Add(new FlagItem(mark22Index, mark22workphone));
-                var mark23Index = bs.GetMatchIndex(mark23type, getTxt);
+                var mark23Index = baseInfo.GetMatchIndex(mark23type, getTxt);
                 list.Add(new FlagItem(mark23Index, mark23type));
-                var mark24Index = bs.GetMatchIndex(mark24, getTxt);
+                var mark24Index = baseInfo.GetMatchIndex(mark24, getTxt);
                 list.Add(new FlagItem(mark24Index, mark24));
-                var mark25Index = bs.GetMatchIndex(mark25school, getTxt);
+                var mark25Index = baseInfo.GetMatchIndex(mark25school, getTxt);
                 list.Add(new FlagItem(mark25Index, mark25school));
-                var mark26Index = bs.GetMatchIndex(mark26xueli, getTxt);
+                var mark26Index = baseInfo.GetMatchIndex(mark26xueli, getTxt);
                 list.Add(new FlagItem(mark26Index, mark26xueli));
-                var mark27Index = bs.GetMatchIndex(mark27cell, getTxt);
+                var mark27Index = baseInfo.GetMatchIndex(mark27cell, getTxt);
                 list.Add(new FlagItem(mark27Index, mark27cell));
-                var mark28Index = bs.GetMatchIndex(mark28worktype, getTxt);
+                var mark28Index = baseInfo.GetMatchIndex(mark28worktype, getTxt);
                 list.Add(new FlagItem(mark28Index, mark28worktype));
-                var mark29Index = bs.GetMatchIndex(mark29xueli, getTxt);
+                var mark29Index = baseInfo.GetMatchIndex(mark29xueli, getTxt);
                 list.Add(new FlagItem(mark29Index, mark29xueli));
-                var mark30Index = bs.GetMatchIndex(mark30job, getTxt);
+                var mark30Index = baseInfo.GetMatchIndex(mark30job, getTxt);
                 list.Add(new FlagItem(mark30Index, mark30job));
-                var mark31Index = bs.GetMatchIndex(mark31salary, getTxt);
+                var mark31Index = baseInfo.GetMatchIndex(mark31salary, getTxt);
                 list.Add(new FlagItem(mark31Index, mark31salary));
-                var mark32Index = bs.GetMatchIndex(mark32addr, getTxt);
+                var mark32Index = baseInfo.GetMatchIndex(mark32addr, getTxt);
                 list.Add(new FlagItem(mark32Index, mark32addr));
-                var mark33Index = bs.GetMatchIndex(mark33hang, getTxt);
+                var mark33Index = baseInfo.GetMatchIndex(mark33hang, getTxt);
                 list.Add(new FlagItem(mark33Index, mark33hang));
-                var mark34Index = bs.GetMatchIndex(mark34, getTxt);
+                var mark34Index = baseInfo.GetMatchIndex(mark34, getTxt);
                 list.Add(new FlagItem(mark34Index, mark34));
-                var mark35Index = bs.GetMatchIndex(mark35email, getTxt);
+                var mark35Index = baseInfo.GetMatchIndex(mark35email, getTxt);
                 list.Add(new FlagItem(mark35Index, mark35email));
-                var mark36Index = bs.GetMatchIndex(mark36intent, getTxt);
+                var mark36Index = baseInfo.GetMatchIndex(mark36intent, getTxt);
                 list.Add(new FlagItem(mark36Index, mark36intent));
-                var mark37Index = bs.GetMatchIndex(mark37less, getTxt);
+                var mark37Index = baseInfo.GetMatchIndex(mark37less, getTxt);
                 list.Add(new FlagItem(mark37Index, mark37less));
-                var mark38Index = bs.GetMatchIndex(mark38birth, getTxt);
+                var mark38Index = baseInfo.GetMatchIndex(mark38birth, getTxt);
                 list.Add(new FlagItem(mark38Index, mark38birth));
-                var mark40Index = bs.GetMatchIndex(mark40zhengzhi, getTxt);
+                var mark40Index = baseInfo.GetMatchIndex(mark40zhengzhi, getTxt);
                 list.Add(new FlagItem(mark40Index, mark40zhengzhi));
-                var mark41Index = bs.GetMatchIndex(mark41minzu, getTxt);
+                var mark41Index = baseInfo.GetMatchIndex(mark41minzu, getTxt);
                 list.Add(new FlagItem(mark41Index, mark41minzu));
-                var mark42Index = bs.GetMatchIndex(mark42edu, getTxt);
+                var mark42Index = baseInfo.GetMatchIndex(mark42edu, getTxt);
                 list.Add(new FlagItem(mark42Index, mark42edu));
-                var mark43Index = bs.GetMatchIndex(mark43edu, getTxt);
+                var mark43Index = baseInfo.GetMatchIndex(mark43edu, getTxt);
                 list.Add(new FlagItem(mark43Index, mark43edu));
-                var mark44Index = bs.GetMatchIndex(mark44email, getTxt);
+                var mark44Index = baseInfo.GetMatchIndex(mark44email, getTxt);
                 list.Add(new FlagItem(mark44Index, mark44email));
-                var mark45Index = bs.GetMatchIndex(mark45, getTxt);
+                var mark45Index = baseInfo.GetMatchIndex(mark45, getTxt);
                 list.Add(new FlagItem(mark45Index, mark45));
-                var mark46Index = bs.GetMatchIndex(mark46hang, getTxt);
+                var mark46Index = baseInfo.GetMatchIndex(mark46hang, getTxt);
                 list.Add(new FlagItem(mark46Index, mark46hang));
-                var mark47Index = bs.GetMatchIndex(mark47addr, getTxt);
+                var mark47Index = baseInfo.GetMatchIndex(mark47addr, getTxt);
                 list.Add(new FlagItem(mark47Index, mark47addr));
-                var mark48Index = bs.GetMatchIndex(mark48salary, getTxt);
+                var mark48Index = baseInfo.GetMatchIndex(mark48salary, getTxt);
                 list.Add(new FlagItem(mark48Index, mark48salary));
-                var mark49Index = bs.GetMatchIndex(mark49goal, getTxt);
+                var mark49Index = baseInfo.GetMatchIndex(mark49goal, getTxt);
                 list.Add(new FlagItem(mark49Index, mark49goal));
-                var mark50Index = bs.GetMatchIndex(mark50salary, getTxt);
+                var mark50Index = baseInfo.GetMatchIndex(mark50salary, getTxt);
                 list.Add(new FlagItem(mark50Index, mark50salary));
-                var mark51Index = bs.GetMatchIndex(mark51, getTxt);
+                var mark51Index = baseInfo.GetMatchIndex(mark51, getTxt);
                 list.Add(new FlagItem(mark51Index, mark51));
-                var mark52Index = bs.GetMatchIndex(mark52work, getTxt);
+                var mark52Index = baseInfo.GetMatchIndex(mark52work, getTxt);
                 list.Add(new FlagItem(mark52Index, mark52work));
-                var mark53Index = bs.GetMatchIndex(mark53gj, getTxt);
+                var mark53Index = baseInfo.GetMatchIndex(mark53gj, getTxt);
                 list.Add(new FlagItem(mark53Index, mark53gj));
-                var mark54Index = bs.GetMatchIndex(mark54hy, getTxt);
+                var mark54Index = baseInfo.GetMatchIndex(mark54hy, getTxt);
                 list.Add(new FlagItem(mark54Index, mark54hy));
-                var mark55Index = bs.GetMatchIndex(mark55hy, getTxt);
+                var mark55Index = baseInfo.GetMatchIndex(mark55hy, getTxt);
                 list.Add(new FlagItem(mark55Index, mark55hy));
-                var mark56Index = bs.GetMatchIndex(mark56sg, getTxt);
+                var mark56Index = baseInfo.GetMatchIndex(mark56sg, getTxt);
                 list.Add(new FlagItem(mark56Index, mark56sg));
-                var mark57Index = bs.GetMatchIndex(mark57, getTxt);
+                var mark57Index = baseInfo.GetMatchIndex(mark57, getTxt);
                 list.Add(new FlagItem(mark57Index, mark57));
-                var mark58Index = bs.GetMatchIndex(mark58cell, getTxt);
+                var mark58Index = baseInfo.GetMatchIndex(mark58cell, getTxt);
                 list.Add(new FlagItem(mark58Index, mark58cell));
-                var mark59Index = bs.GetMatchIndex(mark59, getTxt);
+                var mark59Index = baseInfo.GetMatchIndex(mark59, getTxt);
                 list.Add(new FlagItem(mark59Index, mark59));
-                var mark60Index = bs.GetMatchIndex(mark60, getTxt);
+                var mark60Index = baseInfo.GetMatchIndex(mark60, getTxt);
                 list.Add(new FlagItem(mark60Index, mark60));
-                var mark61Index = bs.GetMatchIndex(mark61, getTxt);
+                var mark61Index = baseInfo.GetMatchIndex(mark61, getTxt);
                 list.Add(new FlagItem(mark61Index, mark61));
                 var mark39Index = -1;
                 if (mark36Index > 0)
@@ -2521,8 +2521,8 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 var strMan = "男";
                 var strWoman = "女";
-                var manIndex = bs.GetMatchIndex(strMan, getTxt);
-                var womanIndex = bs.GetMatchIndex(strWoman, getTxt);
+                var manIndex = baseInfo.GetMatchIndex(strMan, getTxt);
+                var womanIndex = baseInfo.GetMatchIndex(strWoman, getTxt);
                 var strA0104 = "";
                 if ((manIndex > 0) && (womanIndex == -1))
                 {
@@ -2542,11 +2542,11 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     strA0104 = "女";
                 }
-                else if (bs.GetMatchIndex("先生", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("先生", getTxt) > 0)
                 {
                     strA0104 = "男";
                 }
-                else if (bs.GetMatchIndex("小姐", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("小姐", getTxt) > 0)
                 {
                     strA0104 = "女";
                 }
@@ -2684,10 +2684,10 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    strA0115 = bs.getBirthFor51job(getTxt);
+                    strA0115 = baseInfo.getBirthFor51job(getTxt);
                     if (strA0115.Trim() == "")
                     {
-                        strA0115 = bs.getBirthForOther(getTxt);
+                        strA0115 = baseInfo.getBirthForOther(getTxt);
                     }
                 }
                 if (strA0115.Length > 20)
@@ -2697,11 +2697,11 @@ namespace TelleLia.Resume.RecAnaly
                 var strA0122 = "";
                 if (nameIndex > 0)
                 {
-                    strA0122 = bs.getEmail(getTxt.Substring(nameIndex, getTxt.Length - nameIndex));
+                    strA0122 = baseInfo.getEmail(getTxt.Substring(nameIndex, getTxt.Length - nameIndex));
                 }
                 else
                 {
-                    strA0122 = bs.getEmail(getTxt);
+                    strA0122 = baseInfo.getEmail(getTxt);
                 }
                 var sameResumeId = AnalyMain.CheckSameResumeBy_A0122_A0101_A0102_A0103_Condition(strA0122, strA0101, strA0104, strA0115, subject);
                 if (sameResumeId > 0)
@@ -2765,7 +2765,7 @@ namespace TelleLia.Resume.RecAnaly
                     string[] strArray = { "在读学生", "应届毕业生", "一年以上", "二年以上", "三年以上", "五年以上", "八年以上", "十年以上", "一年半", "一年", "二年半", "二年", "三年半", "三年", "四年半", "四年", "五年半", "五年", "半年", "1年以上", "2年以上", "3年以上" };
                     for (var i = 0; i < strArray.Length; i++)
                     {
-                        if (bs.GetMatchIndex(strArray[i].ToString(), getTxt) > 0)
+                        if (baseInfo.GetMatchIndex(strArray[i].ToString(), getTxt) > 0)
                         {
                             workYears = strArray[i].Trim().ToString();
                             break;
@@ -2848,11 +2848,11 @@ namespace TelleLia.Resume.RecAnaly
                 var xueli = "";
                 if (eduText.Trim() != "")
                 {
-                    xueli = bs.getXueLiWgx2(eduText);
+                    xueli = baseInfo.getXueLiWgx2(eduText);
                 }
                 if ((xueli == "") || (xueli == "未填写"))
                 {
-                    xueli = bs.getXueLiWgx2(getTxt);
+                    xueli = baseInfo.getXueLiWgx2(getTxt);
                 }
                 var phone = "";
                 var a0116 = "";
@@ -2923,7 +2923,7 @@ namespace TelleLia.Resume.RecAnaly
                 var a0201 = "";
                 if (mark49Index < 0)
                 {
-                    mark49Index = bs.GetMatchIndex("寻求职位", getTxt);
+                    mark49Index = baseInfo.GetMatchIndex("寻求职位", getTxt);
                 }
                 var a0202 = "";
                 var a0205 = "";
@@ -3221,7 +3221,7 @@ namespace TelleLia.Resume.RecAnaly
                             }
                         }
                         var extraMark = "附加信息";
-                        var extraIndex = bs.GetMatchIndex(extraMark, getTxt);
+                        var extraIndex = baseInfo.GetMatchIndex(extraMark, getTxt);
                         list.Add(new FlagItem(extraIndex, extraMark));
                         if (mark7Index > 0)
                         {
@@ -3248,7 +3248,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         if (workText.Trim() != "")
                         {
-                            a0201 = bs.GetBeginWorkYearForBZ(workText);
+                            a0201 = baseInfo.GetBeginWorkYearForBZ(workText);
                         }
                         var cmd = new SqlCommand("update ZPResumeInfo set A0125='" + newResumeId.ToString() + "',A0201=@A0201,F1=@strF2,F2=@F2 where ID=" + newResumeId.ToString());
                         cmd.Parameters.Add("@strF2", SqlDbType.Text).Value = workText.Replace("'", "’");
@@ -3282,7 +3282,7 @@ namespace TelleLia.Resume.RecAnaly
             try
             {
                 bool flag;
-                var bs = new GetBaseInfo();
+                var baseInfo = new GetBaseInfo();
                 var bizinfo = "";
                 var values = "";
                 var list = new ArrayList();
@@ -3304,24 +3304,24 @@ namespace TelleLia.Resume.RecAnaly
                 var mark7Index = -1;
                 var skillIndex = -1;
                 var mark9Index = -1;
-                mark1Index = bs.GetMatchIndex(mark1, getTxt);
+                mark1Index = baseInfo.GetMatchIndex(mark1, getTxt);
                 list.Add(new FlagItem(mark1Index, mark1));
-                mark2Index = bs.GetMatchIndex(mark2, getTxt);
+                mark2Index = baseInfo.GetMatchIndex(mark2, getTxt);
                 list.Add(new FlagItem(mark2Index, mark2));
-                xiangmuIndex = bs.GetMatchIndex(mark4, getTxt);
+                xiangmuIndex = baseInfo.GetMatchIndex(mark4, getTxt);
                 list.Add(new FlagItem(xiangmuIndex, mark4));
-                jiaoyuIndex = bs.GetMatchIndex(mark5, getTxt);
+                jiaoyuIndex = baseInfo.GetMatchIndex(mark5, getTxt);
                 if (jiaoyuIndex < 0)
                 {
                     mark5 = "教育背景";
-                    jiaoyuIndex = bs.GetMatchIndex(mark5, getTxt);
+                    jiaoyuIndex = baseInfo.GetMatchIndex(mark5, getTxt);
                     list.Add(new FlagItem(jiaoyuIndex, mark5));
                 }
                 else
                 {
                     list.Add(new FlagItem(jiaoyuIndex, mark5));
                 }
-                jiaoyuIndex2 = bs.GetMatchIndex(mark6, getTxt);
+                jiaoyuIndex2 = baseInfo.GetMatchIndex(mark6, getTxt);
                 list.Add(new FlagItem(jiaoyuIndex2, mark6));
                 if (jiaoyuIndex > 0)
                 {
@@ -3335,12 +3335,12 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    mark7Index = bs.GetMatchIndex(mark7, getTxt);
+                    mark7Index = baseInfo.GetMatchIndex(mark7, getTxt);
                     list.Add(new FlagItem(mark7Index, mark7));
                 }
                 skillIndex = getTxt.LastIndexOf(mark8);
                 list.Add(new FlagItem(skillIndex, mark8));
-                mark9Index = bs.GetMatchIndex(mark9, getTxt);
+                mark9Index = baseInfo.GetMatchIndex(mark9, getTxt);
                 list.Add(new FlagItem(mark9Index, mark9));
                 if (mark1Index > 0)
                 {
@@ -3349,7 +3349,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    workMarkIndex = bs.GetMatchIndex(mark3, getTxt);
+                    workMarkIndex = baseInfo.GetMatchIndex(mark3, getTxt);
                     list.Add(new FlagItem(workMarkIndex, mark3));
                 }
                 var mark15name = "姓名";
@@ -3415,117 +3415,117 @@ namespace TelleLia.Resume.RecAnaly
                 list.Add(new FlagItem(nameIndex, mark15name));
                 var sexIndex = getTxt.IndexOf(mark16sex);
                 list.Add(new FlagItem(sexIndex, mark16sex));
-                var mark17Index = bs.GetMatchIndex(mark17addr, getTxt);
+                var mark17Index = baseInfo.GetMatchIndex(mark17addr, getTxt);
                 list.Add(new FlagItem(mark17Index, mark17addr));
-                var mark18Index = bs.GetMatchIndex(mark18workyear, getTxt);
+                var mark18Index = baseInfo.GetMatchIndex(mark18workyear, getTxt);
                 list.Add(new FlagItem(mark18Index, mark18workyear));
-                var HukouIndex = bs.GetMatchIndex(mark19hukou, getTxt);
+                var HukouIndex = baseInfo.GetMatchIndex(mark19hukou, getTxt);
                 list.Add(new FlagItem(HukouIndex, mark19hukou));
-                var mark20Index = bs.GetMatchIndex(mark20salary, getTxt);
+                var mark20Index = baseInfo.GetMatchIndex(mark20salary, getTxt);
                 list.Add(new FlagItem(mark20Index, mark20salary));
-                var mark3addrIndex = bs.GetMatchIndex(mark3addr, getTxt);
+                var mark3addrIndex = baseInfo.GetMatchIndex(mark3addr, getTxt);
                 list.Add(new FlagItem(mark3addrIndex, mark3addr));
-                var mark4postIndex = bs.GetMatchIndex(mark4post, getTxt);
+                var mark4postIndex = baseInfo.GetMatchIndex(mark4post, getTxt);
                 list.Add(new FlagItem(mark4postIndex, mark4post));
-                var mark6phoneIndex = bs.GetMatchIndex(mark6phone, getTxt);
+                var mark6phoneIndex = baseInfo.GetMatchIndex(mark6phone, getTxt);
                 list.Add(new FlagItem(mark6phoneIndex, mark6phone));
-                var mark5homephoneIndex = bs.GetMatchIndex(mark5homephone, getTxt);
+                var mark5homephoneIndex = baseInfo.GetMatchIndex(mark5homephone, getTxt);
                 list.Add(new FlagItem(mark5homephoneIndex, mark5homephone));
-                var mark7webIndex = bs.GetMatchIndex(mark7web, getTxt);
+                var mark7webIndex = baseInfo.GetMatchIndex(mark7web, getTxt);
                 list.Add(new FlagItem(mark7webIndex, mark7web));
-                var mark27workphoneIndex = bs.GetMatchIndex(mark27workphone, getTxt);
+                var mark27workphoneIndex = baseInfo.GetMatchIndex(mark27workphone, getTxt);
                 list.Add(new FlagItem(mark27workphoneIndex, mark27workphone));
-                var mark2typeIndex = bs.GetMatchIndex(mark2type, getTxt);
+                var mark2typeIndex = baseInfo.GetMatchIndex(mark2type, getTxt);
                 list.Add(new FlagItem(mark2typeIndex, mark2type));
-                var mark3idnoIndex = bs.GetMatchIndex(mark3idno, getTxt);
+                var mark3idnoIndex = baseInfo.GetMatchIndex(mark3idno, getTxt);
                 list.Add(new FlagItem(mark3idnoIndex, mark3idno));
-                var mark4schoolIndex = bs.GetMatchIndex(mark4school, getTxt);
+                var mark4schoolIndex = baseInfo.GetMatchIndex(mark4school, getTxt);
                 list.Add(new FlagItem(mark4schoolIndex, mark4school));
-                var mark5xueliIndex = bs.GetMatchIndex(mark5xueli, getTxt);
+                var mark5xueliIndex = baseInfo.GetMatchIndex(mark5xueli, getTxt);
                 list.Add(new FlagItem(mark5xueliIndex, mark5xueli));
-                var mark6cellIndex = bs.GetMatchIndex(mark6cell, getTxt);
+                var mark6cellIndex = baseInfo.GetMatchIndex(mark6cell, getTxt);
                 list.Add(new FlagItem(mark6cellIndex, mark6cell));
-                var mark17worktypeIndex = bs.GetMatchIndex(mark17worktype, getTxt);
+                var mark17worktypeIndex = baseInfo.GetMatchIndex(mark17worktype, getTxt);
                 list.Add(new FlagItem(mark17worktypeIndex, mark17worktype));
-                var mark18xueliIndex = bs.GetMatchIndex(mark18xueli, getTxt);
+                var mark18xueliIndex = baseInfo.GetMatchIndex(mark18xueli, getTxt);
                 list.Add(new FlagItem(mark18xueliIndex, mark18xueli));
-                var mark7jobIndex = bs.GetMatchIndex(mark7job, getTxt);
+                var mark7jobIndex = baseInfo.GetMatchIndex(mark7job, getTxt);
                 list.Add(new FlagItem(mark7jobIndex, mark7job));
-                var mark8salaryIndex = bs.GetMatchIndex(mark8salary, getTxt);
+                var mark8salaryIndex = baseInfo.GetMatchIndex(mark8salary, getTxt);
                 list.Add(new FlagItem(mark8salaryIndex, mark8salary));
-                var mark9workaddrIndex = bs.GetMatchIndex(mark9workaddr, getTxt);
+                var mark9workaddrIndex = baseInfo.GetMatchIndex(mark9workaddr, getTxt);
                 list.Add(new FlagItem(mark9workaddrIndex, mark9workaddr));
-                var mark14expertIndex = bs.GetMatchIndex(mark14expert, getTxt);
+                var mark14expertIndex = baseInfo.GetMatchIndex(mark14expert, getTxt);
                 list.Add(new FlagItem(mark14expertIndex, mark14expert));
-                var mark15specialIndex = bs.GetMatchIndex(mark15special, getTxt);
+                var mark15specialIndex = baseInfo.GetMatchIndex(mark15special, getTxt);
                 list.Add(new FlagItem(mark15specialIndex, mark15special));
-                var mark16emailIndex = bs.GetMatchIndex(mark16email, getTxt);
+                var mark16emailIndex = baseInfo.GetMatchIndex(mark16email, getTxt);
                 list.Add(new FlagItem(mark16emailIndex, mark16email));
-                var mark22intentIndex = bs.GetMatchIndex(mark22intent, getTxt);
+                var mark22intentIndex = baseInfo.GetMatchIndex(mark22intent, getTxt);
                 list.Add(new FlagItem(mark22intentIndex, mark22intent));
-                var mark11workdayIndex = bs.GetMatchIndex(mark11workday, getTxt);
+                var mark11workdayIndex = baseInfo.GetMatchIndex(mark11workday, getTxt);
                 list.Add(new FlagItem(mark11workdayIndex, mark11workday));
-                var mark12birthIndex = bs.GetMatchIndex(mark12birth, getTxt);
+                var mark12birthIndex = baseInfo.GetMatchIndex(mark12birth, getTxt);
                 list.Add(new FlagItem(mark12birthIndex, mark12birth));
-                var mark15zhengzhiIndex = bs.GetMatchIndex(mark15zhengzhi, getTxt);
+                var mark15zhengzhiIndex = baseInfo.GetMatchIndex(mark15zhengzhi, getTxt);
                 list.Add(new FlagItem(mark15zhengzhiIndex, mark15zhengzhi));
-                var mark16minzuIndex = bs.GetMatchIndex(mark16minzu, getTxt);
+                var mark16minzuIndex = baseInfo.GetMatchIndex(mark16minzu, getTxt);
                 list.Add(new FlagItem(mark16minzuIndex, mark16minzu));
-                var jihuaojiaoyuIndex = bs.GetMatchIndex(mark26edu, getTxt);
+                var jihuaojiaoyuIndex = baseInfo.GetMatchIndex(mark26edu, getTxt);
                 list.Add(new FlagItem(jihuaojiaoyuIndex, mark26edu));
-                var mark27workIndex = bs.GetMatchIndex(mark27work, getTxt);
+                var mark27workIndex = baseInfo.GetMatchIndex(mark27work, getTxt);
                 list.Add(new FlagItem(mark27workIndex, mark27work));
-                var mark28emailIndex = bs.GetMatchIndex(mark28email, getTxt);
+                var mark28emailIndex = baseInfo.GetMatchIndex(mark28email, getTxt);
                 list.Add(new FlagItem(mark28emailIndex, mark28email));
-                var mark29tecIndex = bs.GetMatchIndex(mark29tec, getTxt);
+                var mark29tecIndex = baseInfo.GetMatchIndex(mark29tec, getTxt);
                 list.Add(new FlagItem(mark29tecIndex, mark29tec));
-                var mark30industryIndex = bs.GetMatchIndex(mark30industry, getTxt);
+                var mark30industryIndex = baseInfo.GetMatchIndex(mark30industry, getTxt);
                 list.Add(new FlagItem(mark30industryIndex, mark30industry));
-                var mark31workaddrIndex = bs.GetMatchIndex(mark31workaddr, getTxt);
+                var mark31workaddrIndex = baseInfo.GetMatchIndex(mark31workaddr, getTxt);
                 list.Add(new FlagItem(mark31workaddrIndex, mark31workaddr));
-                var mark32salaryIndex = bs.GetMatchIndex(mark32salary, getTxt);
+                var mark32salaryIndex = baseInfo.GetMatchIndex(mark32salary, getTxt);
                 list.Add(new FlagItem(mark32salaryIndex, mark32salary));
-                var mark33aimIndex = bs.GetMatchIndex(mark33aim, getTxt);
+                var mark33aimIndex = baseInfo.GetMatchIndex(mark33aim, getTxt);
                 list.Add(new FlagItem(mark33aimIndex, mark33aim));
-                var mark34salaryIndex = bs.GetMatchIndex(mark34salary, getTxt);
+                var mark34salaryIndex = baseInfo.GetMatchIndex(mark34salary, getTxt);
                 list.Add(new FlagItem(mark34salaryIndex, mark34salary));
-                var mark35tecIndex = bs.GetMatchIndex(mark35tec, getTxt);
+                var mark35tecIndex = baseInfo.GetMatchIndex(mark35tec, getTxt);
                 list.Add(new FlagItem(mark35tecIndex, mark35tec));
-                var mark36workIndex = bs.GetMatchIndex(mark36work, getTxt);
+                var mark36workIndex = baseInfo.GetMatchIndex(mark36work, getTxt);
                 list.Add(new FlagItem(mark36workIndex, mark36work));
-                var mark37guojiaIndex = bs.GetMatchIndex(mark37guojia, getTxt);
+                var mark37guojiaIndex = baseInfo.GetMatchIndex(mark37guojia, getTxt);
                 list.Add(new FlagItem(mark37guojiaIndex, mark37guojia));
-                var mark38hunyinIndex = bs.GetMatchIndex(mark38hunyin, getTxt);
+                var mark38hunyinIndex = baseInfo.GetMatchIndex(mark38hunyin, getTxt);
                 list.Add(new FlagItem(mark38hunyinIndex, mark38hunyin));
-                var mark39hunyinIndex = bs.GetMatchIndex(mark39hunyin, getTxt);
+                var mark39hunyinIndex = baseInfo.GetMatchIndex(mark39hunyin, getTxt);
                 list.Add(new FlagItem(mark39hunyinIndex, mark39hunyin));
-                var mark40statureIndex = bs.GetMatchIndex(mark40stature, getTxt);
+                var mark40statureIndex = baseInfo.GetMatchIndex(mark40stature, getTxt);
                 list.Add(new FlagItem(mark40statureIndex, mark40stature));
-                var mark41aimIndex = bs.GetMatchIndex(mark41aim, getTxt);
+                var mark41aimIndex = baseInfo.GetMatchIndex(mark41aim, getTxt);
                 list.Add(new FlagItem(mark41aimIndex, mark41aim));
-                var mark42cellIndex = bs.GetMatchIndex(mark42cell, getTxt);
+                var mark42cellIndex = baseInfo.GetMatchIndex(mark42cell, getTxt);
                 list.Add(new FlagItem(mark42cellIndex, mark42cell));
-                var markIndex = bs.GetMatchIndex(mark, getTxt);
+                var markIndex = baseInfo.GetMatchIndex(mark, getTxt);
                 list.Add(new FlagItem(markIndex, mark));
-                var zhiweiIndexNameIndex = bs.GetMatchIndex(zhiweiIndexName, getTxt);
+                var zhiweiIndexNameIndex = baseInfo.GetMatchIndex(zhiweiIndexName, getTxt);
                 list.Add(new FlagItem(zhiweiIndexNameIndex, zhiweiIndexName));
-                var mark17xueliIndex = bs.GetMatchIndex(mark17xueli, getTxt);
+                var mark17xueliIndex = baseInfo.GetMatchIndex(mark17xueli, getTxt);
                 list.Add(new FlagItem(mark17xueliIndex, mark17xueli));
-                var workingnameIndex = bs.GetMatchIndex(workingname, getTxt);
+                var workingnameIndex = baseInfo.GetMatchIndex(workingname, getTxt);
                 list.Add(new FlagItem(workingnameIndex, workingname));
-                var workIndustryIndex = bs.GetMatchIndex(workIndustry, getTxt);
+                var workIndustryIndex = baseInfo.GetMatchIndex(workIndustry, getTxt);
                 list.Add(new FlagItem(workIndustryIndex, workIndustry));
-                var xueliIndex = bs.GetMatchIndex(xueliname, getTxt);
+                var xueliIndex = baseInfo.GetMatchIndex(xueliname, getTxt);
                 list.Add(new FlagItem(xueliIndex, xueliname));
-                var xuexiaoIndex = bs.GetMatchIndex(xuexiaoname, getTxt);
+                var xuexiaoIndex = baseInfo.GetMatchIndex(xuexiaoname, getTxt);
                 list.Add(new FlagItem(xuexiaoIndex, xuexiaoname));
-                var xuexiaoindustryIndex = bs.GetMatchIndex(xuexiaoindustry, getTxt);
+                var xuexiaoindustryIndex = baseInfo.GetMatchIndex(xuexiaoindustry, getTxt);
                 list.Add(new FlagItem(xuexiaoindustryIndex, xuexiaoindustry));
-                var monthsalaryIndex = bs.GetMatchIndex(monthsalary, getTxt);
+                var monthsalaryIndex = baseInfo.GetMatchIndex(monthsalary, getTxt);
                 list.Add(new FlagItem(monthsalaryIndex, monthsalary));
-                var expsalaryIndex = bs.GetMatchIndex(expsalary, getTxt);
+                var expsalaryIndex = baseInfo.GetMatchIndex(expsalary, getTxt);
                 list.Add(new FlagItem(expsalaryIndex, expsalary));
-                var quzhixiaolingIndex = bs.GetMatchIndex(quzhixiaoling, getTxt);
+                var quzhixiaolingIndex = baseInfo.GetMatchIndex(quzhixiaoling, getTxt);
                 list.Add(new FlagItem(quzhixiaolingIndex, quzhixiaoling));
                 var zuijiaoyuIndex = -1;
                 if (mark22intentIndex > 0)
@@ -3540,14 +3540,14 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 var strMan = "男";
                 var strWoman = "女";
-                var manIndex = bs.GetMatchIndex(strMan, getTxt);
-                var womanIndex = bs.GetMatchIndex(strWoman, getTxt);
+                var manIndex = baseInfo.GetMatchIndex(strMan, getTxt);
+                var womanIndex = baseInfo.GetMatchIndex(strWoman, getTxt);
                 var strA0104 = "";
-                var salutationIndex = bs.GetMatchIndex("先生/女士", getTxt);
+                var salutationIndex = baseInfo.GetMatchIndex("先生/女士", getTxt);
                 if ((salutationIndex > 0) && (getTxt.Length > (salutationIndex + 5)))
                 {
-                    manIndex = bs.GetMatchIndex(strMan, getTxt.Substring(salutationIndex + 5, getTxt.Length - (salutationIndex + 5)));
-                    womanIndex = bs.GetMatchIndex(strWoman, getTxt.Substring(salutationIndex + 5, getTxt.Length - (salutationIndex + 5)));
+                    manIndex = baseInfo.GetMatchIndex(strMan, getTxt.Substring(salutationIndex + 5, getTxt.Length - (salutationIndex + 5)));
+                    womanIndex = baseInfo.GetMatchIndex(strWoman, getTxt.Substring(salutationIndex + 5, getTxt.Length - (salutationIndex + 5)));
                 }
                 if ((manIndex > 0) && (womanIndex == -1))
                 {
@@ -3567,11 +3567,11 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     strA0104 = "女";
                 }
-                else if (bs.GetMatchIndex("先生", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("先生", getTxt) > 0)
                 {
                     strA0104 = "男";
                 }
-                else if (bs.GetMatchIndex("小姐", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("小姐", getTxt) > 0)
                 {
                     strA0104 = "女";
                 }
@@ -3722,7 +3722,7 @@ namespace TelleLia.Resume.RecAnaly
                 else
                 {
                     // Only the general birth-date helper is used here.
-                    strA0115 = bs.getBirthForOther(getTxt);
+                    strA0115 = baseInfo.getBirthForOther(getTxt);
                 }
                 if (strA0115.Length > 20)
                 {
@@ -3731,15 +3731,15 @@ namespace TelleLia.Resume.RecAnaly
                 var strA0122 = "";
                 if (nameIndex > 0)
                 {
-                    strA0122 = bs.getEmail(getTxt.Substring(nameIndex, getTxt.Length - nameIndex));
+                    strA0122 = baseInfo.getEmail(getTxt.Substring(nameIndex, getTxt.Length - nameIndex));
                 }
                 else if ((markIndex > 0 && mark18Index > 0) && (mark18Index > (markIndex + 6)))
                 {
-                    strA0122 = bs.getEmail(getTxt.Substring(mark18Index, getTxt.Length - mark18Index));
+                    strA0122 = baseInfo.getEmail(getTxt.Substring(mark18Index, getTxt.Length - mark18Index));
                 }
                 else
                 {
-                    strA0122 = bs.getEmail(getTxt);
+                    strA0122 = baseInfo.getEmail(getTxt);
                 }
                 if (strA0122 != "")
                 {
@@ -3877,7 +3877,7 @@ namespace TelleLia.Resume.RecAnaly
                     string[] strArray3 = { "在读学生", "应届毕业生", "一年以上", "二年以上", "三年以上", "五年以上", "八年以上", "十年以上", "一年半", "一年", "二年半", "二年", "三年半", "三年", "四年半", "四年", "五年半", "五年", "半年", "1年以上", "2年以上", "3年以上" };
                     for (var i = 0; i < strArray3.Length; i++)
                     {
-                        if (bs.GetMatchIndex(strArray3[i].ToString(), getTxt) > 0)
+                        if (baseInfo.GetMatchIndex(strArray3[i].ToString(), getTxt) > 0)
                         {
                             workYears = strArray3[i].Trim().ToString();
                             break;
@@ -3960,11 +3960,11 @@ namespace TelleLia.Resume.RecAnaly
                 var xueli = "";
                 if (eduText.Trim() != "")
                 {
-                    xueli = bs.getXueLiWgx2(eduText);
+                    xueli = baseInfo.getXueLiWgx2(eduText);
                 }
                 if ((xueli == "") || (xueli == "未填写"))
                 {
-                    xueli = bs.getXueLiWgx2(getTxt);
+                    xueli = baseInfo.getXueLiWgx2(getTxt);
                 }
                 var a0206 = "";
                 if (zhiweiIndexNameIndex > 0)
@@ -4044,7 +4044,7 @@ namespace TelleLia.Resume.RecAnaly
                 var a0201 = "";
                 if (mark33aimIndex < 0)
                 {
-                    mark33aimIndex = bs.GetMatchIndex("寻求职位", getTxt);
+                    mark33aimIndex = baseInfo.GetMatchIndex("寻求职位", getTxt);
                 }
                 var a0203 = "";
                 var a0202 = "";
@@ -4342,7 +4342,7 @@ namespace TelleLia.Resume.RecAnaly
                                 }
                             }
                             var extraMark = "附加信息";
-                            var extraIndex = bs.GetMatchIndex(extraMark, getTxt);
+                            var extraIndex = baseInfo.GetMatchIndex(extraMark, getTxt);
                             list.Add(new FlagItem(extraIndex, extraMark));
                             if (mark7Index > 0)
                             {
@@ -4369,7 +4369,7 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             if (workText.Trim() != "")
                             {
-                                a0201 = bs.GetBeginWorkYearForBZ(workText);
+                                a0201 = baseInfo.GetBeginWorkYearForBZ(workText);
                             }
                             var cmd = new SqlCommand("update ZPResumeInfo set A0125='" + newResumeId.ToString() + "',A0201=@A0201,F1=@strF2,F2=@F2 where ID=" + newResumeId.ToString());
                             cmd.Parameters.Add("@strF2", SqlDbType.Text).Value = workText.Replace("'", "’");

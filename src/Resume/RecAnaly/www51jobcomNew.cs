@@ -33,7 +33,7 @@ namespace TelleLia.Resume.RecAnaly
             try
             {
                 bool flag;//判断操作是否成功
-                GetBaseInfo aa = new GetBaseInfo();
+                GetBaseInfo baseInfo = new GetBaseInfo();
                 string _DefaultBase = "";//内容基础查询
                 string _DefaultBaseValues = "";//内容基础数据
                 // Holds one FlagItem (index, label) for every label searched, including the ones
@@ -72,30 +72,30 @@ namespace TelleLia.Resume.RecAnaly
 
                 // A section header found at index 0 is treated as absent by the later "> 0"
                 // checks, so the value search is skipped for it.
-                a1Flag = aa.GetMatchIndex(a1, getTxt);
+                a1Flag = baseInfo.GetMatchIndex(a1, getTxt);
                 al.Add(new FlagItem(a1Flag, a1));
 
-                a2Flag = aa.GetMatchIndex(a2, getTxt);
+                a2Flag = baseInfo.GetMatchIndex(a2, getTxt);
                 al.Add(new FlagItem(a2Flag, a2));
 
-                a4Flag = aa.GetMatchIndex(a4, getTxt);
+                a4Flag = baseInfo.GetMatchIndex(a4, getTxt);
                 al.Add(new FlagItem(a4Flag, a4));
 
                 // Some résumés title the education section "教育背景". If "教育经历" is missing, that
                 // alternative is tried, and a5 holds whichever label was used, so the later
                 // offsets use the right length.
-                a5Flag = aa.GetMatchIndex(a5, getTxt);
+                a5Flag = baseInfo.GetMatchIndex(a5, getTxt);
                 if (a5Flag < 0)
                 {
                     a5 = "教育背景";
-                    a5Flag = aa.GetMatchIndex(a5, getTxt);
+                    a5Flag = baseInfo.GetMatchIndex(a5, getTxt);
                     al.Add(new FlagItem(a5Flag, a5));
                 }
                 else
                 {
                     al.Add(new FlagItem(a5Flag, a5));
                 }
-                a6Flag = aa.GetMatchIndex(a6, getTxt);
+                a6Flag = baseInfo.GetMatchIndex(a6, getTxt);
                 al.Add(new FlagItem(a6Flag, a6));
 
                 // "语言能力" is searched only after the education header when there is one. An earlier
@@ -114,7 +114,7 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     else
                     {
-                        a7Flag = aa.GetMatchIndex(a7, getTxt);
+                        a7Flag = baseInfo.GetMatchIndex(a7, getTxt);
                         al.Add(new FlagItem(a7Flag, a7));
                     }
 
@@ -123,7 +123,7 @@ namespace TelleLia.Resume.RecAnaly
                 a8Flag = getTxt.LastIndexOf(a8);
                 al.Add(new FlagItem(a8Flag, a8));
 
-                a9Flag = aa.GetMatchIndex(a9, getTxt);
+                a9Flag = baseInfo.GetMatchIndex(a9, getTxt);
                 al.Add(new FlagItem(a9Flag, a9));
 
                 // "工作经验" is searched from the job-wish header onward, so a mention above that
@@ -136,7 +136,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    a3Flag = aa.GetMatchIndex(a3, getTxt);
+                    a3Flag = baseInfo.GetMatchIndex(a3, getTxt);
                     al.Add(new FlagItem(a3Flag, a3));
                 }
 
@@ -269,169 +269,169 @@ namespace TelleLia.Resume.RecAnaly
                 // move b2Flag, but the entry added here keeps this first index.
                 al.Add(new FlagItem(b2Flag, b2));
                 //居住地
-                int b3Flag = aa.GetMatchIndex(b3, getTxt);
+                int b3Flag = baseInfo.GetMatchIndex(b3, getTxt);
                 al.Add(new FlagItem(b3Flag, b3));
                 //工作年限
-                int b4Flag = aa.GetMatchIndex(b4, getTxt);
+                int b4Flag = baseInfo.GetMatchIndex(b4, getTxt);
                 al.Add(new FlagItem(b4Flag, b4));
                 //户口
-                int b5Flag = aa.GetMatchIndex(b5, getTxt);
+                int b5Flag = baseInfo.GetMatchIndex(b5, getTxt);
                 al.Add(new FlagItem(b5Flag, b5));
                 //目前年薪
-                int b6Flag = aa.GetMatchIndex(b6, getTxt);
+                int b6Flag = baseInfo.GetMatchIndex(b6, getTxt);
                 al.Add(new FlagItem(b6Flag, b6));
                 //地址
-                int b7Flag = aa.GetMatchIndex(b7, getTxt);
+                int b7Flag = baseInfo.GetMatchIndex(b7, getTxt);
                 al.Add(new FlagItem(b7Flag, b7));
                 //邮编
-                int b8Flag = aa.GetMatchIndex(b8, getTxt);
+                int b8Flag = baseInfo.GetMatchIndex(b8, getTxt);
                 al.Add(new FlagItem(b8Flag, b8));
                 //手机
-                int b10Flag = aa.GetMatchIndex(b10, getTxt);
+                int b10Flag = baseInfo.GetMatchIndex(b10, getTxt);
                 al.Add(new FlagItem(b10Flag, b10));
                 //家庭电话
-                int b9Flag = aa.GetMatchIndex(b9, getTxt);
+                int b9Flag = baseInfo.GetMatchIndex(b9, getTxt);
                 al.Add(new FlagItem(b9Flag, b9));
                 //个人主页
-                int b11Flag = aa.GetMatchIndex(b11, getTxt);
+                int b11Flag = baseInfo.GetMatchIndex(b11, getTxt);
                 al.Add(new FlagItem(b11Flag, b11));
                 //公司电话
-                int b12Flag = aa.GetMatchIndex(b12, getTxt);
+                int b12Flag = baseInfo.GetMatchIndex(b12, getTxt);
                 al.Add(new FlagItem(b12Flag, b12));
                 //证件类型
-                int b13Flag = aa.GetMatchIndex(b13, getTxt);
+                int b13Flag = baseInfo.GetMatchIndex(b13, getTxt);
                 al.Add(new FlagItem(b13Flag, b13));
                 //证件号
-                int b14Flag = aa.GetMatchIndex(b14, getTxt);
+                int b14Flag = baseInfo.GetMatchIndex(b14, getTxt);
                 al.Add(new FlagItem(b14Flag, b14));
                 //毕业学校
-                int b15Flag = aa.GetMatchIndex(b15, getTxt);
+                int b15Flag = baseInfo.GetMatchIndex(b15, getTxt);
                 al.Add(new FlagItem(b15Flag, b15));
                 //学历
-                int b16Flag = aa.GetMatchIndex(b16, getTxt);
+                int b16Flag = baseInfo.GetMatchIndex(b16, getTxt);
                 al.Add(new FlagItem(b16Flag, b16));
                 //联系电话
-                int b17Flag = aa.GetMatchIndex(b17, getTxt);
+                int b17Flag = baseInfo.GetMatchIndex(b17, getTxt);
                 al.Add(new FlagItem(b17Flag, b17));
                 //工作类型
-                int b18Flag = aa.GetMatchIndex(b18, getTxt);
+                int b18Flag = baseInfo.GetMatchIndex(b18, getTxt);
                 al.Add(new FlagItem(b18Flag, b18));
                 //教育程度
-                int b19Flag = aa.GetMatchIndex(b19, getTxt);
+                int b19Flag = baseInfo.GetMatchIndex(b19, getTxt);
                 al.Add(new FlagItem(b19Flag, b19));
                 //期望职位
-                int b20Flag = aa.GetMatchIndex(b20, getTxt);
+                int b20Flag = baseInfo.GetMatchIndex(b20, getTxt);
                 al.Add(new FlagItem(b20Flag, b20));
                 //期望薪水
-                int b21Flag = aa.GetMatchIndex(b21, getTxt);
+                int b21Flag = baseInfo.GetMatchIndex(b21, getTxt);
                 al.Add(new FlagItem(b21Flag, b21));
                 //期望工作地点
-                int b22Flag = aa.GetMatchIndex(b22, getTxt);
+                int b22Flag = baseInfo.GetMatchIndex(b22, getTxt);
                 al.Add(new FlagItem(b22Flag, b22));
                 //期望行业
-                int b23Flag = aa.GetMatchIndex(b23, getTxt);
+                int b23Flag = baseInfo.GetMatchIndex(b23, getTxt);
                 al.Add(new FlagItem(b23Flag, b23));
                 //职业专长
-                int b24Flag = aa.GetMatchIndex(b24, getTxt);
+                int b24Flag = baseInfo.GetMatchIndex(b24, getTxt);
                 al.Add(new FlagItem(b24Flag, b24));
                 //电子邮箱
-                int b25Flag = aa.GetMatchIndex(b25, getTxt);
+                int b25Flag = baseInfo.GetMatchIndex(b25, getTxt);
                 al.Add(new FlagItem(b25Flag, b25));
                 //求职意向
-                int b26Flag = aa.GetMatchIndex(b26, getTxt);
+                int b26Flag = baseInfo.GetMatchIndex(b26, getTxt);
                 al.Add(new FlagItem(b26Flag, b26));
                 //到岗所需时间
-                int b27Flag = aa.GetMatchIndex(b27, getTxt);
+                int b27Flag = baseInfo.GetMatchIndex(b27, getTxt);
                 al.Add(new FlagItem(b27Flag, b27));
                 //出生日期
-                int b28Flag = aa.GetMatchIndex(b28, getTxt);
+                int b28Flag = baseInfo.GetMatchIndex(b28, getTxt);
                 al.Add(new FlagItem(b28Flag, b28));
                 //政治面貌
-                int b30Flag = aa.GetMatchIndex(b30, getTxt);
+                int b30Flag = baseInfo.GetMatchIndex(b30, getTxt);
                 al.Add(new FlagItem(b30Flag, b30));
                 //民族
-                int b31Flag = aa.GetMatchIndex(b31, getTxt);
+                int b31Flag = baseInfo.GetMatchIndex(b31, getTxt);
                 al.Add(new FlagItem(b31Flag, b31));
                 //教育背景
-                int b32Flag = aa.GetMatchIndex(b32, getTxt);
+                int b32Flag = baseInfo.GetMatchIndex(b32, getTxt);
                 al.Add(new FlagItem(b32Flag, b32));
                 //教育经历
-                int b33Flag = aa.GetMatchIndex(b33, getTxt);
+                int b33Flag = baseInfo.GetMatchIndex(b33, getTxt);
                 al.Add(new FlagItem(b33Flag, b33));
                 //电子邮件
-                int b34Flag = aa.GetMatchIndex(b34, getTxt);
+                int b34Flag = baseInfo.GetMatchIndex(b34, getTxt);
                 al.Add(new FlagItem(b34Flag, b34));
                 //特长技能
-                int b35Flag = aa.GetMatchIndex(b35, getTxt);
+                int b35Flag = baseInfo.GetMatchIndex(b35, getTxt);
                 al.Add(new FlagItem(b35Flag, b35));
                 //希望行业
-                int b36Flag = aa.GetMatchIndex(b36, getTxt);
+                int b36Flag = baseInfo.GetMatchIndex(b36, getTxt);
                 al.Add(new FlagItem(b36Flag, b36));
                 //目标地点
-                int b37Flag = aa.GetMatchIndex(b37, getTxt);
+                int b37Flag = baseInfo.GetMatchIndex(b37, getTxt);
                 al.Add(new FlagItem(b37Flag, b37));
                 //期望工资
-                int b38Flag = aa.GetMatchIndex(b38, getTxt);
+                int b38Flag = baseInfo.GetMatchIndex(b38, getTxt);
                 al.Add(new FlagItem(b38Flag, b38));
                 //目标职能
-                int b39Flag = aa.GetMatchIndex(b39, getTxt);
+                int b39Flag = baseInfo.GetMatchIndex(b39, getTxt);
                 al.Add(new FlagItem(b39Flag, b39));
                 //期望薪金
-                int b40Flag = aa.GetMatchIndex(b40, getTxt);
+                int b40Flag = baseInfo.GetMatchIndex(b40, getTxt);
                 al.Add(new FlagItem(b40Flag, b40));
                 //技术特长
-                int b41Flag = aa.GetMatchIndex(b41, getTxt);
+                int b41Flag = baseInfo.GetMatchIndex(b41, getTxt);
                 al.Add(new FlagItem(b41Flag, b41));
                 //工作经历
-                int b42Flag = aa.GetMatchIndex(b42, getTxt);
+                int b42Flag = baseInfo.GetMatchIndex(b42, getTxt);
                 al.Add(new FlagItem(b42Flag, b42));
                 //国籍
-                int b43Flag = aa.GetMatchIndex(b43, getTxt);
+                int b43Flag = baseInfo.GetMatchIndex(b43, getTxt);
                 al.Add(new FlagItem(b43Flag, b43));
                 //婚姻状况
-                int b44Flag = aa.GetMatchIndex(b44, getTxt);
+                int b44Flag = baseInfo.GetMatchIndex(b44, getTxt);
                 al.Add(new FlagItem(b44Flag, b44));
                 //婚否
-                int b45Flag = aa.GetMatchIndex(b45, getTxt);
+                int b45Flag = baseInfo.GetMatchIndex(b45, getTxt);
                 al.Add(new FlagItem(b45Flag, b45));
                 //身高
-                int b46Flag = aa.GetMatchIndex(b46, getTxt);
+                int b46Flag = baseInfo.GetMatchIndex(b46, getTxt);
                 al.Add(new FlagItem(b46Flag, b46));
                 //希望职能
-                int b47Flag = aa.GetMatchIndex(b47, getTxt);
+                int b47Flag = baseInfo.GetMatchIndex(b47, getTxt);
                 al.Add(new FlagItem(b47Flag, b47));
                 //期望月薪
-                int b48Flag = aa.GetMatchIndex(b48, getTxt);
+                int b48Flag = baseInfo.GetMatchIndex(b48, getTxt);
                 al.Add(new FlagItem(b48Flag, b48));
                 //简历个人信息
-                int b49Flag = aa.GetMatchIndex(b49, getTxt);
+                int b49Flag = baseInfo.GetMatchIndex(b49, getTxt);
                 al.Add(new FlagItem(b49Flag, b49));
                 //薪水
-                int b50Flag = aa.GetMatchIndex(b50, getTxt);
+                int b50Flag = baseInfo.GetMatchIndex(b50, getTxt);
                 al.Add(new FlagItem(b50Flag, b50));
                 //公司
-                int b51Flag = aa.GetMatchIndex(b51, getTxt);
+                int b51Flag = baseInfo.GetMatchIndex(b51, getTxt);
                 al.Add(new FlagItem(b51Flag, b51));
                 //职位
-                int b52Flag = aa.GetMatchIndex(b52, getTxt);
+                int b52Flag = baseInfo.GetMatchIndex(b52, getTxt);
                 al.Add(new FlagItem(b52Flag, b52));
                 //最高学历
-                int b53Flag = aa.GetMatchIndex(b53, getTxt);
+                int b53Flag = baseInfo.GetMatchIndex(b53, getTxt);
                 al.Add(new FlagItem(b53Flag, b53));
                 //求职状态
-                int b54Flag = aa.GetMatchIndex(b54, getTxt);
+                int b54Flag = baseInfo.GetMatchIndex(b54, getTxt);
                 al.Add(new FlagItem(b54Flag, b54));
                 //电话
-                int b55Flag = aa.GetMatchIndex(b55, getTxt);
+                int b55Flag = baseInfo.GetMatchIndex(b55, getTxt);
                 al.Add(new FlagItem(b55Flag, b55));
                 //所获奖项
-                int b56Flag = aa.GetMatchIndex(b56, getTxt);
+                int b56Flag = baseInfo.GetMatchIndex(b56, getTxt);
                 al.Add(new FlagItem(b56Flag, b56));
                 //地点
-                int b57Flag = aa.GetMatchIndex(b57, getTxt);
+                int b57Flag = baseInfo.GetMatchIndex(b57, getTxt);
                 al.Add(new FlagItem(b57Flag, b57));
                 //职能/职位
-                int b58Flag = aa.GetMatchIndex(b58, getTxt);
+                int b58Flag = baseInfo.GetMatchIndex(b58, getTxt);
                 al.Add(new FlagItem(b58Flag, b58));
 
 
@@ -443,7 +443,7 @@ namespace TelleLia.Resume.RecAnaly
                 if (b58Flag >= 0)
                 {
                     string str = getTxt.Substring(b58Flag + b58.Length);
-                    b59Flag = aa.GetMatchIndex(b59, str);
+                    b59Flag = baseInfo.GetMatchIndex(b59, str);
                     if (b59Flag >= 0)
                     {
                         b59Flag = b59Flag + b58Flag + b58.Length;
@@ -454,7 +454,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
 
                 //个人标签
-                int b60Flag = aa.GetMatchIndex(b60, getTxt);
+                int b60Flag = baseInfo.GetMatchIndex(b60, getTxt);
                 al.Add(new FlagItem(b60Flag, b60));
 
                 // "工作经验" is searched again from "求职意向" onward, or at its last occurrence. This
@@ -476,8 +476,8 @@ namespace TelleLia.Resume.RecAnaly
                 // b2Flag back by the label length. Example: "男" at 52 gives b2Flag = 50.
                 string c1 = "男";
                 string c2 = "女";
-                int c1Flag = aa.GetMatchIndex(c1, getTxt);
-                int c2Flag = aa.GetMatchIndex(c2, getTxt);
+                int c1Flag = baseInfo.GetMatchIndex(c1, getTxt);
+                int c2Flag = baseInfo.GetMatchIndex(c2, getTxt);
                 string A0107 = "";
                 if (c1Flag > 0 && c2Flag == -1)
                 {
@@ -497,11 +497,11 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     A0107 = "女";
                 }
-                else if (aa.GetMatchIndex("先生", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("先生", getTxt) > 0)
                 {
                     A0107 = "男";
                 }
-                else if (aa.GetMatchIndex("小姐", getTxt) > 0)
+                else if (baseInfo.GetMatchIndex("小姐", getTxt) > 0)
                 {
                     A0107 = "女";
                 }
@@ -672,7 +672,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    A0107Birth = aa.getBirthForOther(getTxt);
+                    A0107Birth = baseInfo.getBirthForOther(getTxt);
                 }
                 // A value over 20 characters means neighbouring text was caught. The first 10 are
                 // kept, which is the width of a "yyyy-MM-dd" date.
@@ -686,11 +686,11 @@ namespace TelleLia.Resume.RecAnaly
                 // everything before it.
                 if (b1Flag > 0)
                 {
-                    aa6 = aa.getEmail(getTxt.Substring(b1Flag, getTxt.Length - b1Flag));
+                    aa6 = baseInfo.getEmail(getTxt.Substring(b1Flag, getTxt.Length - b1Flag));
                 }
                 else
                 {
-                    aa6 = aa.getEmail(getTxt);
+                    aa6 = baseInfo.getEmail(getTxt);
                 }
                 // Lower-cased first so "Email" and "E-mail" match the checks below. The label
                 // prefix is cut by its own length: 4 for "电子邮件", 5 for "email", 6 for "e-mail".
@@ -820,7 +820,7 @@ namespace TelleLia.Resume.RecAnaly
                     string[] QO = { strKey_Q1, strKey_Q2, strKey_Q3, strKey_Q4, strKey_Q5, strKey_Q6, strKey_Q7, strKey_Q8, strKey_Q9, strKey_Q10, strKey_Q11, strKey_Q12, strKey_Q13, strKey_Q14, strKey_Q15, strKey_Q16, strKey_Q17, strKey_Q18, strKey_Q19, strKey_Q20, strKey_Q21, strKey_Q22 };
                     for (int k = 0; k < QO.Length; k++)
                     {
-                        if (aa.GetMatchIndex(QO[k].ToString(), getTxt) > 0)
+                        if (baseInfo.GetMatchIndex(QO[k].ToString(), getTxt) > 0)
                         {
                             A0111 = QO[k].Trim().ToString();
                             break;
@@ -918,12 +918,12 @@ namespace TelleLia.Resume.RecAnaly
                 {
                     // GetBaseInfo maps the education text to a degree. If that gives nothing or
                     // "未填写", the whole text is tried.
-                    A0117Temp = aa.getXueLiWgx2(F2A0116);
+                    A0117Temp = baseInfo.getXueLiWgx2(F2A0116);
                 }
 
                 if (A0117Temp == "" || A0117Temp == "未填写")
                 {
-                    A0117Temp = aa.getXueLiWgx2(getTxt);
+                    A0117Temp = baseInfo.getXueLiWgx2(getTxt);
                 }
 
                 string A0191 = "";//手机
@@ -998,7 +998,7 @@ namespace TelleLia.Resume.RecAnaly
                 // absent. It is not added to al, so it never bounds other fields.
                 if (b39Flag < 0)
                 {
-                    b39Flag = aa.GetMatchIndex("寻求职位", getTxt);
+                    b39Flag = baseInfo.GetMatchIndex("寻求职位", getTxt);
                 }
                 string A0203 = "";//期望行业
                 string A0202 = "";//期望工作地点
@@ -1330,7 +1330,7 @@ namespace TelleLia.Resume.RecAnaly
                             {
                                 // "附加信息" is added only now, so it can end the language section but
                                 // has no effect on fields read earlier.
-                                int a10Flag = aa.GetMatchIndex("附加信息", getTxt);
+                                int a10Flag = baseInfo.GetMatchIndex("附加信息", getTxt);
                                 al.Add(new FlagItem(a10Flag, "附加信息"));
                             }
                             //语言能力
@@ -1363,8 +1363,8 @@ namespace TelleLia.Resume.RecAnaly
                             // both stay empty when no history section is found.
                             if (F2A0129.Trim() != "")
                             {
-                                A0201 = aa.GetBeginWorkYearForBZ(F2A0129);
-                                F4 = aa.GetF4(F2A0129);
+                                A0201 = baseInfo.GetBeginWorkYearForBZ(F2A0129);
+                                F4 = baseInfo.GetF4(F2A0129);
                             }
                             {
                                 //更新基础表
@@ -1414,7 +1414,7 @@ namespace TelleLia.Resume.RecAnaly
         /// <returns></returns>
         public bool Flag20Info(string getTxt, string getUser, string MessageID, string ResumeName, string subject, string Date, string strA0101, string sourceHtml)
         {
-            GetBaseInfo aa = new GetBaseInfo();
+            GetBaseInfo baseInfo = new GetBaseInfo();
             string _DefaultBase = "";//内容基础查询
             string _DefaultBaseValues = "";//内容基础数据
             ArrayList al = new ArrayList();//保存内部索引
@@ -1448,27 +1448,27 @@ namespace TelleLia.Resume.RecAnaly
             int a8Flag = -1;
             int a9Flag = -1;
 
-            a1Flag = aa.GetMatchIndex(a1, getTxt);
+            a1Flag = baseInfo.GetMatchIndex(a1, getTxt);
             al.Add(new FlagItem(a1Flag, a1));
 
-            a2Flag = aa.GetMatchIndex(a2, getTxt);
+            a2Flag = baseInfo.GetMatchIndex(a2, getTxt);
             al.Add(new FlagItem(a2Flag, a2));
 
-            a4Flag = aa.GetMatchIndex(a4, getTxt);
+            a4Flag = baseInfo.GetMatchIndex(a4, getTxt);
             al.Add(new FlagItem(a4Flag, a4));
 
-            a5Flag = aa.GetMatchIndex(a5, getTxt);
+            a5Flag = baseInfo.GetMatchIndex(a5, getTxt);
             if (a5Flag < 0)
             {
                 a5 = "教育背景";
-                a5Flag = aa.GetMatchIndex(a5, getTxt);
+                a5Flag = baseInfo.GetMatchIndex(a5, getTxt);
                 al.Add(new FlagItem(a5Flag, a5));
             }
             else
             {
                 al.Add(new FlagItem(a5Flag, a5));
             }
-            a6Flag = aa.GetMatchIndex(a6, getTxt);
+            a6Flag = baseInfo.GetMatchIndex(a6, getTxt);
             al.Add(new FlagItem(a6Flag, a6));
 
             if (a5Flag > 0)
@@ -1484,14 +1484,14 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    a7Flag = aa.GetMatchIndex(a7, getTxt);
+                    a7Flag = baseInfo.GetMatchIndex(a7, getTxt);
                     al.Add(new FlagItem(a7Flag, a7));
                 }
 
             a8Flag = getTxt.LastIndexOf(a8);
             al.Add(new FlagItem(a8Flag, a8));
 
-            a9Flag = aa.GetMatchIndex(a9, getTxt);
+            a9Flag = baseInfo.GetMatchIndex(a9, getTxt);
             al.Add(new FlagItem(a9Flag, a9));
 
             if (a1Flag > 0)
@@ -1501,7 +1501,7 @@ namespace TelleLia.Resume.RecAnaly
             }
             else
             {
-                a3Flag = aa.GetMatchIndex(a3, getTxt);
+                a3Flag = baseInfo.GetMatchIndex(a3, getTxt);
                 al.Add(new FlagItem(a3Flag, a3));
             }
 
@@ -1634,157 +1634,157 @@ namespace TelleLia.Resume.RecAnaly
             int b2Flag = getTxt.IndexOf(b2);
             al.Add(new FlagItem(b2Flag, b2));
             //居住地
-            int b3Flag = aa.GetMatchIndex(b3, getTxt);
+            int b3Flag = baseInfo.GetMatchIndex(b3, getTxt);
             al.Add(new FlagItem(b3Flag, b3));
             //工作年限
-            int b4Flag = aa.GetMatchIndex(b4, getTxt);
+            int b4Flag = baseInfo.GetMatchIndex(b4, getTxt);
             al.Add(new FlagItem(b4Flag, b4));
             //户口
-            int b5Flag = aa.GetMatchIndex(b5, getTxt);
+            int b5Flag = baseInfo.GetMatchIndex(b5, getTxt);
             al.Add(new FlagItem(b5Flag, b5));
             //目前年薪
-            int b6Flag = aa.GetMatchIndex(b6, getTxt);
+            int b6Flag = baseInfo.GetMatchIndex(b6, getTxt);
             al.Add(new FlagItem(b6Flag, b6));
             //地址
-            int b7Flag = aa.GetMatchIndex(b7, getTxt);
+            int b7Flag = baseInfo.GetMatchIndex(b7, getTxt);
             al.Add(new FlagItem(b7Flag, b7));
             //邮编
-            int b8Flag = aa.GetMatchIndex(b8, getTxt);
+            int b8Flag = baseInfo.GetMatchIndex(b8, getTxt);
             al.Add(new FlagItem(b8Flag, b8));
             //手机
-            int b10Flag = aa.GetMatchIndex(b10, getTxt);
+            int b10Flag = baseInfo.GetMatchIndex(b10, getTxt);
             al.Add(new FlagItem(b10Flag, b10));
             //家庭电话
-            int b9Flag = aa.GetMatchIndex(b9, getTxt);
+            int b9Flag = baseInfo.GetMatchIndex(b9, getTxt);
             al.Add(new FlagItem(b9Flag, b9));
             //个人主页
-            int b11Flag = aa.GetMatchIndex(b11, getTxt);
+            int b11Flag = baseInfo.GetMatchIndex(b11, getTxt);
             al.Add(new FlagItem(b11Flag, b11));
             //公司电话
-            int b12Flag = aa.GetMatchIndex(b12, getTxt);
+            int b12Flag = baseInfo.GetMatchIndex(b12, getTxt);
             al.Add(new FlagItem(b12Flag, b12));
             //证件类型
-            int b13Flag = aa.GetMatchIndex(b13, getTxt);
+            int b13Flag = baseInfo.GetMatchIndex(b13, getTxt);
             al.Add(new FlagItem(b13Flag, b13));
             //证件号
-            int b14Flag = aa.GetMatchIndex(b14, getTxt);
+            int b14Flag = baseInfo.GetMatchIndex(b14, getTxt);
             al.Add(new FlagItem(b14Flag, b14));
             //毕业学校
-            int b15Flag = aa.GetMatchIndex(b15, getTxt);
+            int b15Flag = baseInfo.GetMatchIndex(b15, getTxt);
             al.Add(new FlagItem(b15Flag, b15));
             //学历
-            int b16Flag = aa.GetMatchIndex(b16, getTxt);
+            int b16Flag = baseInfo.GetMatchIndex(b16, getTxt);
             al.Add(new FlagItem(b16Flag, b16));
             //联系电话
-            int b17Flag = aa.GetMatchIndex(b17, getTxt);
+            int b17Flag = baseInfo.GetMatchIndex(b17, getTxt);
             al.Add(new FlagItem(b17Flag, b17));
             //工作类型
-            int b18Flag = aa.GetMatchIndex(b18, getTxt);
+            int b18Flag = baseInfo.GetMatchIndex(b18, getTxt);
             al.Add(new FlagItem(b18Flag, b18));
             //教育程度
-            int b19Flag = aa.GetMatchIndex(b19, getTxt);
+            int b19Flag = baseInfo.GetMatchIndex(b19, getTxt);
             al.Add(new FlagItem(b19Flag, b19));
             //期望职位
-            int b20Flag = aa.GetMatchIndex(b20, getTxt);
+            int b20Flag = baseInfo.GetMatchIndex(b20, getTxt);
             al.Add(new FlagItem(b20Flag, b20));
             //期望薪水
-            int b21Flag = aa.GetMatchIndex(b21, getTxt);
+            int b21Flag = baseInfo.GetMatchIndex(b21, getTxt);
             al.Add(new FlagItem(b21Flag, b21));
             //期望工作地点
-            int b22Flag = aa.GetMatchIndex(b22, getTxt);
+            int b22Flag = baseInfo.GetMatchIndex(b22, getTxt);
             al.Add(new FlagItem(b22Flag, b22));
             //期望行业
-            int b23Flag = aa.GetMatchIndex(b23, getTxt);
+            int b23Flag = baseInfo.GetMatchIndex(b23, getTxt);
             al.Add(new FlagItem(b23Flag, b23));
             //职业专长
-            int b24Flag = aa.GetMatchIndex(b24, getTxt);
+            int b24Flag = baseInfo.GetMatchIndex(b24, getTxt);
             al.Add(new FlagItem(b24Flag, b24));
             //电子邮箱
-            int b25Flag = aa.GetMatchIndex(b25, getTxt);
+            int b25Flag = baseInfo.GetMatchIndex(b25, getTxt);
             al.Add(new FlagItem(b25Flag, b25));
             //求职意向
-            int b26Flag = aa.GetMatchIndex(b26, getTxt);
+            int b26Flag = baseInfo.GetMatchIndex(b26, getTxt);
             al.Add(new FlagItem(b26Flag, b26));
             //到岗所需时间
-            int b27Flag = aa.GetMatchIndex(b27, getTxt);
+            int b27Flag = baseInfo.GetMatchIndex(b27, getTxt);
             al.Add(new FlagItem(b27Flag, b27));
             //出生日期
-            int b28Flag = aa.GetMatchIndex(b28, getTxt);
+            int b28Flag = baseInfo.GetMatchIndex(b28, getTxt);
             al.Add(new FlagItem(b28Flag, b28));
             //政治面貌
-            int b30Flag = aa.GetMatchIndex(b30, getTxt);
+            int b30Flag = baseInfo.GetMatchIndex(b30, getTxt);
             al.Add(new FlagItem(b30Flag, b30));
             //民族
-            int b31Flag = aa.GetMatchIndex(b31, getTxt);
+            int b31Flag = baseInfo.GetMatchIndex(b31, getTxt);
             al.Add(new FlagItem(b31Flag, b31));
             //教育背景
-            int b32Flag = aa.GetMatchIndex(b32, getTxt);
+            int b32Flag = baseInfo.GetMatchIndex(b32, getTxt);
             al.Add(new FlagItem(b32Flag, b32));
             //教育经历
-            int b33Flag = aa.GetMatchIndex(b33, getTxt);
+            int b33Flag = baseInfo.GetMatchIndex(b33, getTxt);
             al.Add(new FlagItem(b33Flag, b33));
             //电子邮件
-            int b34Flag = aa.GetMatchIndex(b34, getTxt);
+            int b34Flag = baseInfo.GetMatchIndex(b34, getTxt);
             al.Add(new FlagItem(b34Flag, b34));
             //特长技能
-            int b35Flag = aa.GetMatchIndex(b35, getTxt);
+            int b35Flag = baseInfo.GetMatchIndex(b35, getTxt);
             al.Add(new FlagItem(b35Flag, b35));
             //希望行业
-            int b36Flag = aa.GetMatchIndex(b36, getTxt);
+            int b36Flag = baseInfo.GetMatchIndex(b36, getTxt);
             al.Add(new FlagItem(b36Flag, b36));
             //目标地点
-            int b37Flag = aa.GetMatchIndex(b37, getTxt);
+            int b37Flag = baseInfo.GetMatchIndex(b37, getTxt);
             al.Add(new FlagItem(b37Flag, b37));
             //期望工资
-            int b38Flag = aa.GetMatchIndex(b38, getTxt);
+            int b38Flag = baseInfo.GetMatchIndex(b38, getTxt);
             al.Add(new FlagItem(b38Flag, b38));
             //目标职能
-            int b39Flag = aa.GetMatchIndex(b39, getTxt);
+            int b39Flag = baseInfo.GetMatchIndex(b39, getTxt);
             al.Add(new FlagItem(b39Flag, b39));
             //期望薪金
-            int b40Flag = aa.GetMatchIndex(b40, getTxt);
+            int b40Flag = baseInfo.GetMatchIndex(b40, getTxt);
             al.Add(new FlagItem(b40Flag, b40));
             //技术特长
-            int b41Flag = aa.GetMatchIndex(b41, getTxt);
+            int b41Flag = baseInfo.GetMatchIndex(b41, getTxt);
             al.Add(new FlagItem(b41Flag, b41));
             //工作经历
-            int b42Flag = aa.GetMatchIndex(b42, getTxt);
+            int b42Flag = baseInfo.GetMatchIndex(b42, getTxt);
             al.Add(new FlagItem(b42Flag, b42));
             //国籍
-            int b43Flag = aa.GetMatchIndex(b43, getTxt);
+            int b43Flag = baseInfo.GetMatchIndex(b43, getTxt);
             al.Add(new FlagItem(b43Flag, b43));
             //婚姻状况
-            int b44Flag = aa.GetMatchIndex(b44, getTxt);
+            int b44Flag = baseInfo.GetMatchIndex(b44, getTxt);
             al.Add(new FlagItem(b44Flag, b44));
             //婚否
-            int b45Flag = aa.GetMatchIndex(b45, getTxt);
+            int b45Flag = baseInfo.GetMatchIndex(b45, getTxt);
             al.Add(new FlagItem(b45Flag, b45));
             //身高
-            int b46Flag = aa.GetMatchIndex(b46, getTxt);
+            int b46Flag = baseInfo.GetMatchIndex(b46, getTxt);
             al.Add(new FlagItem(b46Flag, b46));
             //希望职能
-            int b47Flag = aa.GetMatchIndex(b47, getTxt);
+            int b47Flag = baseInfo.GetMatchIndex(b47, getTxt);
             al.Add(new FlagItem(b47Flag, b47));
             //期望月薪
-            int b48Flag = aa.GetMatchIndex(b48, getTxt);
+            int b48Flag = baseInfo.GetMatchIndex(b48, getTxt);
             al.Add(new FlagItem(b48Flag, b48));
             //简历个人信息
-            int b49Flag = aa.GetMatchIndex(b49, getTxt);
+            int b49Flag = baseInfo.GetMatchIndex(b49, getTxt);
             al.Add(new FlagItem(b49Flag, b49));
             //求职状态
-            int b50Flag = aa.GetMatchIndex(b50, getTxt);
+            int b50Flag = baseInfo.GetMatchIndex(b50, getTxt);
             al.Add(new FlagItem(b50Flag, b50));
             //电话
-            int b51Flag = aa.GetMatchIndex(b51, getTxt);
+            int b51Flag = baseInfo.GetMatchIndex(b51, getTxt);
             al.Add(new FlagItem(b51Flag, b51));
             //所获奖项
-            int b52Flag = aa.GetMatchIndex(b52, getTxt);
+            int b52Flag = baseInfo.GetMatchIndex(b52, getTxt);
             al.Add(new FlagItem(b52Flag, b52));
             //地点
-            int b53Flag = aa.GetMatchIndex(b53, getTxt);
+            int b53Flag = baseInfo.GetMatchIndex(b53, getTxt);
             al.Add(new FlagItem(b53Flag, b53));
             //职能/职位
-            int b54Flag = aa.GetMatchIndex(b54, getTxt);
+            int b54Flag = baseInfo.GetMatchIndex(b54, getTxt);
             al.Add(new FlagItem(b54Flag, b54));
 
 
@@ -1794,7 +1794,7 @@ namespace TelleLia.Resume.RecAnaly
             if (b54Flag >= 0)
             {
                 string str = getTxt.Substring(b54Flag + b54.Length);
-                b55Flag = aa.GetMatchIndex(b55, str);
+                b55Flag = baseInfo.GetMatchIndex(b55, str);
                 if (b55Flag >= 0)
                 {
                     b55Flag = b55Flag + b54Flag + b54.Length;
@@ -1805,14 +1805,14 @@ namespace TelleLia.Resume.RecAnaly
 
 
             //个人标签
-            int b56Flag = aa.GetMatchIndex(b56, getTxt);
+            int b56Flag = baseInfo.GetMatchIndex(b56, getTxt);
             al.Add(new FlagItem(b56Flag, b56));
 
             //手机
-            int b57Flag = aa.GetMatchIndex(b57, getTxt);
+            int b57Flag = baseInfo.GetMatchIndex(b57, getTxt);
             al.Add(new FlagItem(b57Flag, b57));
             //邮箱
-            int b58Flag = aa.GetMatchIndex(b58, getTxt);
+            int b58Flag = baseInfo.GetMatchIndex(b58, getTxt);
             al.Add(new FlagItem(b58Flag, b58));
 
             int b29Flag = -1;
@@ -1829,8 +1829,8 @@ namespace TelleLia.Resume.RecAnaly
 
             string c1 = "男";
             string c2 = "女";
-            int c1Flag = aa.GetMatchIndex(c1, getTxt);
-            int c2Flag = aa.GetMatchIndex(c2, getTxt);
+            int c1Flag = baseInfo.GetMatchIndex(c1, getTxt);
+            int c2Flag = baseInfo.GetMatchIndex(c2, getTxt);
             string A0107 = "";
             if (c1Flag > 0 && c2Flag == -1)
             {
@@ -1850,11 +1850,11 @@ namespace TelleLia.Resume.RecAnaly
             {
                 A0107 = "女";
             }
-            else if (aa.GetMatchIndex("先生", getTxt) > 0)
+            else if (baseInfo.GetMatchIndex("先生", getTxt) > 0)
             {
                 A0107 = "男";
             }
-            else if (aa.GetMatchIndex("小姐", getTxt) > 0)
+            else if (baseInfo.GetMatchIndex("小姐", getTxt) > 0)
             {
                 A0107 = "女";
             }
@@ -2010,7 +2010,7 @@ namespace TelleLia.Resume.RecAnaly
             }
             else
             {
-                A0107Birth = aa.getBirthForOther(getTxt);
+                A0107Birth = baseInfo.getBirthForOther(getTxt);
             }
             if (A0107Birth.Length > 20)
             {
@@ -2042,11 +2042,11 @@ namespace TelleLia.Resume.RecAnaly
 
             if (b1Flag > 0)
             {
-                aa6 = aa.getEmail(getTxt.Substring(b1Flag, getTxt.Length - b1Flag));
+                aa6 = baseInfo.getEmail(getTxt.Substring(b1Flag, getTxt.Length - b1Flag));
             }
             else
             {
-                aa6 = aa.getEmail(getTxt);
+                aa6 = baseInfo.getEmail(getTxt);
             }
             if (aa6 != "")
             {
@@ -2123,7 +2123,7 @@ namespace TelleLia.Resume.RecAnaly
                 string[] QO = { strKey_Q1, strKey_Q2, strKey_Q3, strKey_Q4, strKey_Q5, strKey_Q6, strKey_Q7, strKey_Q8, strKey_Q9, strKey_Q10, strKey_Q11, strKey_Q12, strKey_Q13, strKey_Q14, strKey_Q15, strKey_Q16, strKey_Q17, strKey_Q18, strKey_Q19, strKey_Q20, strKey_Q21, strKey_Q22 };
                 for (int k = 0; k < QO.Length; k++)
                 {
-                    if (aa.GetMatchIndex(QO[k].ToString(), getTxt) > 0)
+                    if (baseInfo.GetMatchIndex(QO[k].ToString(), getTxt) > 0)
                     {
                         A0111 = QO[k].Trim().ToString();
                         break;
@@ -2213,12 +2213,12 @@ namespace TelleLia.Resume.RecAnaly
             string A0117Temp = "";
             if (F2A0116.Trim() != "")
             {
-                A0117Temp = aa.getXueLiWgx2(F2A0116);
+                A0117Temp = baseInfo.getXueLiWgx2(F2A0116);
             }
 
             if (A0117Temp == "" || A0117Temp == "未填写")
             {
-                A0117Temp = aa.getXueLiWgx2(getTxt);
+                A0117Temp = baseInfo.getXueLiWgx2(getTxt);
             }
 
             string A0191 = "";//手机
@@ -2286,7 +2286,7 @@ namespace TelleLia.Resume.RecAnaly
             string A0201 = "";//参加工作时间
             if (b39Flag < 0)
             {
-                b39Flag = aa.GetMatchIndex("寻求职位", getTxt);
+                b39Flag = baseInfo.GetMatchIndex("寻求职位", getTxt);
             }
             string A0203 = "";//期望行业
             string A0202 = "";//期望工作地点
@@ -2560,7 +2560,7 @@ namespace TelleLia.Resume.RecAnaly
 
                         //附加信息
                         {
-                            int a10Flag = aa.GetMatchIndex("附加信息", getTxt);
+                            int a10Flag = baseInfo.GetMatchIndex("附加信息", getTxt);
                             al.Add(new FlagItem(a10Flag, "附加信息"));
                         }
                         //语言能力
@@ -2592,8 +2592,8 @@ namespace TelleLia.Resume.RecAnaly
                         string F4 = "";
                         if (F2A0129.Trim() != "")
                         {
-                            A0201 = aa.GetBeginWorkYearForBZ(F2A0129);
-                            F4 = aa.GetF4(F2A0129);
+                            A0201 = baseInfo.GetBeginWorkYearForBZ(F2A0129);
+                            F4 = baseInfo.GetF4(F2A0129);
                         }
 
                         System.Data.SqlClient.SqlCommand newSql1 = new System.Data.SqlClient.SqlCommand(@"update ZPResumeInfo set F4='" + F4.Replace("'", "''") + "',A0125='" + resumeId.ToString() + "',A0201='" + SqlText(A0201) + "',F1=@strF2,F2='" + F2 + "' where ID=" + resumeId.ToString());

@@ -18,7 +18,7 @@ namespace TelleLia.Resume.RecAnaly
             try
             {
                 bool res;
-                GetBaseInfo gbi = new GetBaseInfo();
+                GetBaseInfo baseInfo = new GetBaseInfo();
                 ClearHtml ch = new ClearHtml();
 
                 #region "共用字段"
@@ -38,9 +38,9 @@ namespace TelleLia.Resume.RecAnaly
                 string train = "培训经历";
                 #endregion
                 #region "公共部分"
-                if (gbi.GetMatchIndex(basicMark, getTxt) < 0)
+                if (baseInfo.GetMatchIndex(basicMark, getTxt) < 0)
                 {
-                    gbi.GetMatchIndex("个人信息", getTxt);
+                    baseInfo.GetMatchIndex("个人信息", getTxt);
                 }
                 //简历记录位置的保存
                 System.Collections.ArrayList list = new System.Collections.ArrayList();
@@ -129,81 +129,81 @@ namespace TelleLia.Resume.RecAnaly
                 string flagresidence = "户籍";
                 #endregion
 
-                int perNameNum = gbi.GetMatchIndex(perName, getTxt);
+                int perNameNum = baseInfo.GetMatchIndex(perName, getTxt);
                 list.Add(new FlagItem(perNameNum, perName));
-                int perSexNum = gbi.GetMatchIndex(perSex, getTxt);
+                int perSexNum = baseInfo.GetMatchIndex(perSex, getTxt);
                 list.Add(new FlagItem(perSexNum, perSex));
-                int perHomeNum = gbi.GetMatchIndex(perHome, getTxt);
+                int perHomeNum = baseInfo.GetMatchIndex(perHome, getTxt);
                 list.Add(new FlagItem(perHomeNum, perHome));
-                int workTimeNum = gbi.GetMatchIndex(workTime, getTxt);
+                int workTimeNum = baseInfo.GetMatchIndex(workTime, getTxt);
                 list.Add(new FlagItem(workTimeNum, workTime));
-                int perRegisterNum = gbi.GetMatchIndex(perRegister, getTxt);
+                int perRegisterNum = baseInfo.GetMatchIndex(perRegister, getTxt);
                 list.Add(new FlagItem(perRegisterNum, perRegister));
-                int watchNum = gbi.GetMatchIndex(watch, getTxt);
+                int watchNum = baseInfo.GetMatchIndex(watch, getTxt);
                 list.Add(new FlagItem(watchNum, watch));
-                int perAddressNum = gbi.GetMatchIndex(perAddress, getTxt);
+                int perAddressNum = baseInfo.GetMatchIndex(perAddress, getTxt);
                 list.Add(new FlagItem(perAddressNum, perAddress));
-                int perZipNum = gbi.GetMatchIndex(perZip, getTxt);
+                int perZipNum = baseInfo.GetMatchIndex(perZip, getTxt);
                 list.Add(new FlagItem(perZipNum, perZip));
-                int perMobileNum = gbi.GetMatchIndex(perMobile, getTxt);
+                int perMobileNum = baseInfo.GetMatchIndex(perMobile, getTxt);
                 list.Add(new FlagItem(perMobileNum, perMobile));
-                int perPhoneNum = gbi.GetMatchIndex(perPhone, getTxt);
+                int perPhoneNum = baseInfo.GetMatchIndex(perPhone, getTxt);
                 list.Add(new FlagItem(perPhoneNum, perPhone));
 
-                int priPageNum = gbi.GetMatchIndex(priPage, getTxt);
+                int priPageNum = baseInfo.GetMatchIndex(priPage, getTxt);
                 list.Add(new FlagItem(priPageNum, priPage));
-                int compPhoneNum = gbi.GetMatchIndex(compPhone, getTxt);
+                int compPhoneNum = baseInfo.GetMatchIndex(compPhone, getTxt);
                 list.Add(new FlagItem(compPhoneNum, compPhone));
-                int pagerPhoneNum = gbi.GetMatchIndex(pagerPhone, getTxt);
+                int pagerPhoneNum = baseInfo.GetMatchIndex(pagerPhone, getTxt);
                 list.Add(new FlagItem(pagerPhoneNum, pagerPhone));
-                int idsNum = gbi.GetMatchIndex(ids, getTxt);
+                int idsNum = baseInfo.GetMatchIndex(ids, getTxt);
                 list.Add(new FlagItem(idsNum, ids));
-                int idnNum = gbi.GetMatchIndex(idn, getTxt);
+                int idnNum = baseInfo.GetMatchIndex(idn, getTxt);
                 list.Add(new FlagItem(idnNum, idn));
-                int schoolNum = gbi.GetMatchIndex(school, getTxt);
+                int schoolNum = baseInfo.GetMatchIndex(school, getTxt);
                 list.Add(new FlagItem(schoolNum, school));
-                int schoolCodeNum = gbi.GetMatchIndex(schoolCode, getTxt);
+                int schoolCodeNum = baseInfo.GetMatchIndex(schoolCode, getTxt);
                 list.Add(new FlagItem(schoolCodeNum, schoolCode));
 
-                int telNum = gbi.GetMatchIndex(tel, getTxt);
+                int telNum = baseInfo.GetMatchIndex(tel, getTxt);
                 list.Add(new FlagItem(telNum, tel));
-                int ageNum = gbi.GetMatchIndex(age, getTxt);
+                int ageNum = baseInfo.GetMatchIndex(age, getTxt);
                 list.Add(new FlagItem(ageNum, age));
-                int workTypeNum = gbi.GetMatchIndex(workType, getTxt);
+                int workTypeNum = baseInfo.GetMatchIndex(workType, getTxt);
                 list.Add(new FlagItem(workTypeNum, workType));
-                int schoolTypeNum = gbi.GetMatchIndex(schoolType, getTxt);
+                int schoolTypeNum = baseInfo.GetMatchIndex(schoolType, getTxt);
                 list.Add(new FlagItem(schoolTypeNum, schoolType));
 
                 //期望工作
-                int wantJobNum = gbi.GetMatchIndex(wantJob, getTxt);
+                int wantJobNum = baseInfo.GetMatchIndex(wantJob, getTxt);
                 list.Add(new FlagItem(wantJobNum, wantJob));
-                int wantWageNum = gbi.GetMatchIndex(wantWage, getTxt);
+                int wantWageNum = baseInfo.GetMatchIndex(wantWage, getTxt);
                 list.Add(new FlagItem(wantWageNum, wantWage));
-                int wantAreaNum = gbi.GetMatchIndex(wantArea, getTxt);
+                int wantAreaNum = baseInfo.GetMatchIndex(wantArea, getTxt);
                 list.Add(new FlagItem(wantAreaNum, wantArea));
-                int wantTypeWorkNum = gbi.GetMatchIndex(wantTypeWork, getTxt);
+                int wantTypeWorkNum = baseInfo.GetMatchIndex(wantTypeWork, getTxt);
                 list.Add(new FlagItem(wantTypeWorkNum, wantTypeWork));
-                int canSNum = gbi.GetMatchIndex(canS, getTxt);
+                int canSNum = baseInfo.GetMatchIndex(canS, getTxt);
                 list.Add(new FlagItem(canSNum, canS));
 
                 //增加个人信息
-                int emailStrNum = gbi.GetMatchIndex(emailStr, getTxt);
+                int emailStrNum = baseInfo.GetMatchIndex(emailStr, getTxt);
                 list.Add(new FlagItem(emailStrNum, emailStr));
-                int homePhoneNum = gbi.GetMatchIndex(homePhone, getTxt);
+                int homePhoneNum = baseInfo.GetMatchIndex(homePhone, getTxt);
                 list.Add(new FlagItem(homePhoneNum, homePhone));
-                int expectStrNum = gbi.GetMatchIndex(expectStr, getTxt);
+                int expectStrNum = baseInfo.GetMatchIndex(expectStr, getTxt);
                 list.Add(new FlagItem(expectStrNum, expectStr));
-                int inWorkNum = gbi.GetMatchIndex(inWork, getTxt);
+                int inWorkNum = baseInfo.GetMatchIndex(inWork, getTxt);
                 list.Add(new FlagItem(inWorkNum, inWork));
-                int birthdayNum = gbi.GetMatchIndex(birthday, getTxt);
+                int birthdayNum = baseInfo.GetMatchIndex(birthday, getTxt);
                 list.Add(new FlagItem(birthdayNum, birthday));
-                int addressNum = gbi.GetMatchIndex(address, getTxt);
+                int addressNum = baseInfo.GetMatchIndex(address, getTxt);
                 list.Add(new FlagItem(addressNum, address));
-                int jobNum = gbi.GetMatchIndex(job, getTxt);
+                int jobNum = baseInfo.GetMatchIndex(job, getTxt);
                 list.Add(new FlagItem(jobNum, job));
-                int birthNum = gbi.GetMatchIndex(birth, getTxt);
+                int birthNum = baseInfo.GetMatchIndex(birth, getTxt);
                 list.Add(new FlagItem(birthNum, birth));
-                int birth2Num = gbi.GetMatchIndex(birth2, getTxt);
+                int birth2Num = baseInfo.GetMatchIndex(birth2, getTxt);
                 list.Add(new FlagItem(birth2Num, birth2));
                 int workStrNum = 0;
                 if (expectStrNum > 0)
@@ -216,85 +216,85 @@ namespace TelleLia.Resume.RecAnaly
                     workStrNum = getTxt.LastIndexOf(workStr);
                     list.Add(new FlagItem(workStrNum, workStr));
                 }
-                int eduStrNum = gbi.GetMatchIndex(eduStr, getTxt);
+                int eduStrNum = baseInfo.GetMatchIndex(eduStr, getTxt);
                 list.Add(new FlagItem(eduStrNum, eduStr));
-                int emailAddressNum = gbi.GetMatchIndex(emailAddress, getTxt);
+                int emailAddressNum = baseInfo.GetMatchIndex(emailAddress, getTxt);
                 list.Add(new FlagItem(emailAddressNum, emailAddress));
-                int origPlaceNum = gbi.GetMatchIndex(origPlace, getTxt);
+                int origPlaceNum = baseInfo.GetMatchIndex(origPlace, getTxt);
                 list.Add(new FlagItem(origPlaceNum, origPlace));
                 //增加政治面貌
-                int politicalNum = gbi.GetMatchIndex(political, getTxt);
+                int politicalNum = baseInfo.GetMatchIndex(political, getTxt);
                 list.Add(new FlagItem(politicalNum, political));
-                int perGraduateNum = gbi.GetMatchIndex(perGraduate, getTxt);
+                int perGraduateNum = baseInfo.GetMatchIndex(perGraduate, getTxt);
                 list.Add(new FlagItem(perGraduateNum, perGraduate));
-                int selfEvaluationNum = gbi.GetMatchIndex(selfEvaluation, getTxt);
+                int selfEvaluationNum = baseInfo.GetMatchIndex(selfEvaluation, getTxt);
                 list.Add(new FlagItem(selfEvaluationNum, selfEvaluation));
-                int eduBackNum = gbi.GetMatchIndex(eduBack, getTxt);
+                int eduBackNum = baseInfo.GetMatchIndex(eduBack, getTxt);
                 list.Add(new FlagItem(eduBackNum, eduBack));
-                int eduExperNum = gbi.GetMatchIndex(eduExper, getTxt);
+                int eduExperNum = baseInfo.GetMatchIndex(eduExper, getTxt);
                 list.Add(new FlagItem(eduExperNum, eduExper));
-                int projectNum = gbi.GetMatchIndex(project, getTxt);
+                int projectNum = baseInfo.GetMatchIndex(project, getTxt);
                 list.Add(new FlagItem(projectNum, project));
-                int langNum = gbi.GetMatchIndex(lang, getTxt);
+                int langNum = baseInfo.GetMatchIndex(lang, getTxt);
                 list.Add(new FlagItem(langNum, lang));
-                int currentAddressNum = gbi.GetMatchIndex(currentAddress, getTxt);
+                int currentAddressNum = baseInfo.GetMatchIndex(currentAddress, getTxt);
                 list.Add(new FlagItem(currentAddressNum, currentAddress));
-                int cellPhoneNum = gbi.GetMatchIndex(cellPhone, getTxt);
+                int cellPhoneNum = baseInfo.GetMatchIndex(cellPhone, getTxt);
                 list.Add(new FlagItem(cellPhoneNum, cellPhone));
                 int EmailNum = getTxt.ToLower().IndexOf("email");
                 list.Add(new FlagItem(EmailNum, Email));
                 int ItSkillNum = getTxt.ToLower().IndexOf("it技能");
                 list.Add(new FlagItem(ItSkillNum, ItSkill));
-                int emailformatNum = gbi.GetMatchIndex(emailformat, getTxt);
+                int emailformatNum = baseInfo.GetMatchIndex(emailformat, getTxt);
                 list.Add(new FlagItem(emailformatNum, emailformat));
-                int skillNum = gbi.GetMatchIndex(skill, getTxt);
+                int skillNum = baseInfo.GetMatchIndex(skill, getTxt);
                 list.Add(new FlagItem(skillNum, skill));
-                int originNum = gbi.GetMatchIndex(origin, getTxt);
+                int originNum = baseInfo.GetMatchIndex(origin, getTxt);
                 list.Add(new FlagItem(originNum, origin));
-                int expectTypeNum = gbi.GetMatchIndex(expectType, getTxt);
+                int expectTypeNum = baseInfo.GetMatchIndex(expectType, getTxt);
                 list.Add(new FlagItem(expectTypeNum, expectType));
-                int expectWorkAreaNum = gbi.GetMatchIndex(expectWorkArea, getTxt);
+                int expectWorkAreaNum = baseInfo.GetMatchIndex(expectWorkArea, getTxt);
                 list.Add(new FlagItem(expectWorkAreaNum, expectWorkArea));
-                int expectWageNum = gbi.GetMatchIndex(expectWage, getTxt);
+                int expectWageNum = baseInfo.GetMatchIndex(expectWage, getTxt);
                 list.Add(new FlagItem(expectWageNum, expectWage));
-                int expectStrTypeNum = gbi.GetMatchIndex(expectStrType, getTxt);
+                int expectStrTypeNum = baseInfo.GetMatchIndex(expectStrType, getTxt);
                 list.Add(new FlagItem(expectStrTypeNum, expectStrType));
-                int expectWageMonthNum = gbi.GetMatchIndex(expectWageMonth, getTxt);
+                int expectWageMonthNum = baseInfo.GetMatchIndex(expectWageMonth, getTxt);
                 list.Add(new FlagItem(expectWageMonthNum, expectWageMonth));
-                int expectCompTypeNum = gbi.GetMatchIndex(expectCompType, getTxt);
+                int expectCompTypeNum = baseInfo.GetMatchIndex(expectCompType, getTxt);
                 list.Add(new FlagItem(expectCompTypeNum, expectCompType));
-                int techWkStrNum = gbi.GetMatchIndex(techWkStr, getTxt);
+                int techWkStrNum = baseInfo.GetMatchIndex(techWkStr, getTxt);
                 list.Add(new FlagItem(techWkStrNum, techWkStr));
-                int workStrExpNum = gbi.GetMatchIndex(workStrExp, getTxt);
+                int workStrExpNum = baseInfo.GetMatchIndex(workStrExp, getTxt);
                 list.Add(new FlagItem(workStrExpNum, workStrExp));
-                int nationatlNum = gbi.GetMatchIndex(national, getTxt);
+                int nationatlNum = baseInfo.GetMatchIndex(national, getTxt);
                 list.Add(new FlagItem(nationatlNum, national));
-                int residenceNum = gbi.GetMatchIndex(residence, getTxt);
+                int residenceNum = baseInfo.GetMatchIndex(residence, getTxt);
                 list.Add(new FlagItem(residenceNum, residence));
-                int matrimoNum = gbi.GetMatchIndex(matrimo, getTxt);
+                int matrimoNum = baseInfo.GetMatchIndex(matrimo, getTxt);
                 list.Add(new FlagItem(matrimoNum, matrimo));
-                int educationNum = gbi.GetMatchIndex(education, getTxt);
+                int educationNum = baseInfo.GetMatchIndex(education, getTxt);
                 list.Add(new FlagItem(educationNum, education));
-                int flagIsMatrimonyNum = gbi.GetMatchIndex(flagIsMatrimony, getTxt);
+                int flagIsMatrimonyNum = baseInfo.GetMatchIndex(flagIsMatrimony, getTxt);
                 list.Add(new FlagItem(flagIsMatrimonyNum, flagIsMatrimony));
-                int flagHeightNum = gbi.GetMatchIndex(flagHeight, getTxt);
+                int flagHeightNum = baseInfo.GetMatchIndex(flagHeight, getTxt);
                 list.Add(new FlagItem(flagHeightNum, flagHeight));
-                int flagresidenceNum = gbi.GetMatchIndex(flagresidence, getTxt);
+                int flagresidenceNum = baseInfo.GetMatchIndex(flagresidence, getTxt);
                 list.Add(new FlagItem(flagresidenceNum, flagresidence));
 
-                int contactNum = gbi.GetMatchIndex(contact, getTxt);
+                int contactNum = baseInfo.GetMatchIndex(contact, getTxt);
                 list.Add(new FlagItem(contactNum, contact));
-                int addrAreaNum = gbi.GetMatchIndex(addrArea, getTxt);
+                int addrAreaNum = baseInfo.GetMatchIndex(addrArea, getTxt);
                 list.Add(new FlagItem(addrAreaNum, addrArea));
-                int healthyNum = gbi.GetMatchIndex(healthy, getTxt);
+                int healthyNum = baseInfo.GetMatchIndex(healthy, getTxt);
                 list.Add(new FlagItem(healthyNum, healthy));
                 #endregion
 
                 #region "性别"
                 string male = "男";
                 string female = "女";
-                int maleNum = gbi.GetMatchIndex(male, getTxt);
-                int femaleNum = gbi.GetMatchIndex(female, getTxt);
+                int maleNum = baseInfo.GetMatchIndex(male, getTxt);
+                int femaleNum = baseInfo.GetMatchIndex(female, getTxt);
                 string sexStr = "";
                 if (maleNum > 0)
                 {
@@ -436,13 +436,13 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    birthStr = gbi.getBirthForOther(getTxt);
+                    birthStr = baseInfo.getBirthForOther(getTxt);
                 }
                 #endregion
 
                 #region "自动查重,符合条件就退出解析并提示此人信息已经存在"
 
-                string mobile = gbi.getEmail(getTxt).ToString().Replace("移动电话", "").Replace("家庭电话", "").Replace("工作电话", "").Replace("联系电话", "").Replace("电话", "");
+                string mobile = baseInfo.getEmail(getTxt).ToString().Replace("移动电话", "").Replace("家庭电话", "").Replace("工作电话", "").Replace("联系电话", "").Replace("电话", "");
                 int CheckSameResumeID = AnalyMain.CheckSameResumeBy_A0122_A0101_A0102_A0103_Condition(mobile, nameStr, sexStr, birthStr, getSubject);
                 if (CheckSameResumeID > 0)
                 {
@@ -507,11 +507,11 @@ namespace TelleLia.Resume.RecAnaly
                     string a8k = "五年";
                     string a8l = "半年";
                     string[] arr = new string[] { a1, a2, a3, a4, a5, a6, a7, a8, a8b, a8c, a8d, a8e, a8f, a8g, a8h, a8i, a8j, a8k, a8l };
-                    if (gbi.GetMatchIndex(basicMark, getTxt) > 0 || gbi.GetMatchIndex("个人信息", getTxt) > 0)
+                    if (baseInfo.GetMatchIndex(basicMark, getTxt) > 0 || baseInfo.GetMatchIndex("个人信息", getTxt) > 0)
                     {
                         for (int i = 0; i < arr.Length; i++)
                         {
-                            if (gbi.GetMatchIndex(arr[i].ToString(), getTxt) > 0)
+                            if (baseInfo.GetMatchIndex(arr[i].ToString(), getTxt) > 0)
                             {
                                 getnianxian = arr[i].Trim().ToString();
                                 break;
@@ -798,7 +798,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 //学历
                 string gethighschool = "";
-                gethighschool = gbi.getXueLiWgx2(getTxt);
+                gethighschool = baseInfo.getXueLiWgx2(getTxt);
                 switch (gethighschool)
                 {
                     case "":
@@ -839,14 +839,14 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (gethighschool == "" || gethighschool == "未填写")
                 {
-                    gethighschool = gbi.getXueLiWgx2(getTxt);
+                    gethighschool = baseInfo.getXueLiWgx2(getTxt);
                 }
                 attach = "'" + SqlText(nameStr) + "','" + SqlText(sexStr) + "','" + SqlText(birthStr) + "','" + SqlText(homeAddressStr) + "','" + SqlText(getNianxinq) + "'";
                 attach = attach + ",'" + SqlText(eduBackStr) + "','" + SqlText(mobile) + "','" + SqlText(wantWageMonthStr) + "','" + SqlText(getStrType) + "','" + SqlText(wantWageStr) + "'";
                 attach = attach + ",'" + SqlText(getnianxian) + "','" + SqlText(wntWorkArea2Str) + "','" + SqlText(resumeNo) + "','" + SqlText(gethighschool) + "'";
 
                 #region "求职意向"
-                gbi.GetMatchIndex(expectJobMark, getTxt);
+                baseInfo.GetMatchIndex(expectJobMark, getTxt);
                 string fullTime = "全职";
                 string partTime = "兼职";
                 string fullOrPartTime = "全/兼职";
@@ -854,7 +854,7 @@ namespace TelleLia.Resume.RecAnaly
                 string[] jobTypes = new string[] { fullTime, fullOrPartTime, partTime };
                 for (int i = 0; i < jobTypes.Length; i++)
                 {
-                    if (gbi.GetMatchIndex(jobTypes[i].ToString(), getTxt) > 0)
+                    if (baseInfo.GetMatchIndex(jobTypes[i].ToString(), getTxt) > 0)
                     {
                         jobTypeStr = jobTypes[i].ToString();
                         break;
@@ -862,7 +862,7 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 if (expectStrTypeNum < 0)
                 {
-                    expectStrTypeNum = gbi.GetMatchIndex("寻求职位", getTxt);
+                    expectStrTypeNum = baseInfo.GetMatchIndex("寻求职位", getTxt);
                 }
                 string expectTypeStr = "";
                 string expectWorkAreaStr = "";
@@ -1045,7 +1045,7 @@ namespace TelleLia.Resume.RecAnaly
                         try
                         {
                             string strSql_3 = "";
-                            int expectJobNum2 = gbi.GetMatchIndex(expectJobMark, getTxt);
+                            int expectJobNum2 = baseInfo.GetMatchIndex(expectJobMark, getTxt);
                             list.Add(new FlagItem(expectJobNum2, expectJobMark));
                             #region "判断字段监测"
                             int selfInfoNum2 = -1;
@@ -1058,22 +1058,22 @@ namespace TelleLia.Resume.RecAnaly
                             int trainNum2 = -1;
                             string textBack = "";
                             textBack = getTxt;
-                            selfInfoNum2 = gbi.GetMatchIndex(selfInfoMark, textBack);
+                            selfInfoNum2 = baseInfo.GetMatchIndex(selfInfoMark, textBack);
                             list.Add(new FlagItem(selfInfoNum2, selfInfoMark));
-                            programNum2 = gbi.GetMatchIndex(programMark, textBack);
+                            programNum2 = baseInfo.GetMatchIndex(programMark, textBack);
                             list.Add(new FlagItem(programNum2, programMark));
-                            schoolNum2 = gbi.GetMatchIndex(schoolMark, textBack);
+                            schoolNum2 = baseInfo.GetMatchIndex(schoolMark, textBack);
                             if (schoolNum2 < 0)
                             {
                                 schoolMark = "教育背景";
-                                schoolNum2 = gbi.GetMatchIndex(schoolMark, textBack);
+                                schoolNum2 = baseInfo.GetMatchIndex(schoolMark, textBack);
                                 list.Add(new FlagItem(schoolNum2, schoolMark));
                             }
                             else
                             {
                                 list.Add(new FlagItem(schoolNum2, schoolMark));
                             }
-                            credentialsNum2 = gbi.GetMatchIndex(credentials, textBack);
+                            credentialsNum2 = baseInfo.GetMatchIndex(credentials, textBack);
                             list.Add(new FlagItem(credentialsNum2, credentials));
                             if (schoolNum2 > 0)
                             {
@@ -1082,12 +1082,12 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else
                             {
-                                languageNum2 = gbi.GetMatchIndex(language, textBack);
+                                languageNum2 = baseInfo.GetMatchIndex(language, textBack);
                                 list.Add(new FlagItem(languageNum2, language));
                             }
                             computerLangNum2 = textBack.LastIndexOf(computerLang);
                             list.Add(new FlagItem(computerLangNum2, computerLang));
-                            trainNum2 = gbi.GetMatchIndex(train, textBack);
+                            trainNum2 = baseInfo.GetMatchIndex(train, textBack);
                             list.Add(new FlagItem(trainNum2, train));
                             //认定工作经验，比较谨慎，防止错判
                             if (expectJobNum2 > 0)
@@ -1097,7 +1097,7 @@ namespace TelleLia.Resume.RecAnaly
                             }
                             else
                             {
-                                jobMarkNum2 = gbi.GetMatchIndex(jobMark, textBack);
+                                jobMarkNum2 = baseInfo.GetMatchIndex(jobMark, textBack);
                                 list.Add(new FlagItem(jobMarkNum2, jobMark));
                             }
                             #endregion
@@ -1157,7 +1157,7 @@ namespace TelleLia.Resume.RecAnaly
 
                             #region "语言水平"
                             string additionalInfo = "附加信息";
-                            int additionalInfoNum = gbi.GetMatchIndex(additionalInfo, getTxt);
+                            int additionalInfoNum = baseInfo.GetMatchIndex(additionalInfo, getTxt);
                             list.Add(new FlagItem(additionalInfoNum, additionalInfo));
                             if (languageNum2 > 0)
                             {
@@ -1212,7 +1212,7 @@ namespace TelleLia.Resume.RecAnaly
 
         public bool Flag20Info(string getTxt, string getUser, string MessageID, string ResumeName, string subject, string Date)
         {
-            GetBaseInfo gbi = new GetBaseInfo();
+            GetBaseInfo baseInfo = new GetBaseInfo();
             ClearHtml ch = new ClearHtml();
 
             #region "共用字段"
@@ -1232,9 +1232,9 @@ namespace TelleLia.Resume.RecAnaly
             string train = "培训经历";
             #endregion
             #region "公共部分"
-            if (gbi.GetMatchIndex(basicMark, getTxt) < 0)
+            if (baseInfo.GetMatchIndex(basicMark, getTxt) < 0)
             {
-                gbi.GetMatchIndex("个人信息", getTxt);
+                baseInfo.GetMatchIndex("个人信息", getTxt);
             }
             //简历记录位置的保存
             System.Collections.ArrayList list = new System.Collections.ArrayList();
@@ -1325,81 +1325,81 @@ namespace TelleLia.Resume.RecAnaly
             string healthy = "健康状况";
             #endregion
             #endregion
-            int perNameNum = gbi.GetMatchIndex(perName, getTxt);
+            int perNameNum = baseInfo.GetMatchIndex(perName, getTxt);
             list.Add(new FlagItem(perNameNum, perName));
-            int perSexNum = gbi.GetMatchIndex(perSex, getTxt);
+            int perSexNum = baseInfo.GetMatchIndex(perSex, getTxt);
             list.Add(new FlagItem(perSexNum, perSex));
-            int perHomeNum = gbi.GetMatchIndex(perHome, getTxt);
+            int perHomeNum = baseInfo.GetMatchIndex(perHome, getTxt);
             list.Add(new FlagItem(perHomeNum, perHome));
-            int workTimeNum = gbi.GetMatchIndex(workTime, getTxt);
+            int workTimeNum = baseInfo.GetMatchIndex(workTime, getTxt);
             list.Add(new FlagItem(workTimeNum, workTime));
-            int perRegisterNum = gbi.GetMatchIndex(perRegister, getTxt);
+            int perRegisterNum = baseInfo.GetMatchIndex(perRegister, getTxt);
             list.Add(new FlagItem(perRegisterNum, perRegister));
-            int watchNum = gbi.GetMatchIndex(watch, getTxt);
+            int watchNum = baseInfo.GetMatchIndex(watch, getTxt);
             list.Add(new FlagItem(watchNum, watch));
-            int perAddressNum = gbi.GetMatchIndex(perAddress, getTxt);
+            int perAddressNum = baseInfo.GetMatchIndex(perAddress, getTxt);
             list.Add(new FlagItem(perAddressNum, perAddress));
-            int perZipNum = gbi.GetMatchIndex(perZip, getTxt);
+            int perZipNum = baseInfo.GetMatchIndex(perZip, getTxt);
             list.Add(new FlagItem(perZipNum, perZip));
-            int perMobileNum = gbi.GetMatchIndex(perMobile, getTxt);
+            int perMobileNum = baseInfo.GetMatchIndex(perMobile, getTxt);
             list.Add(new FlagItem(perMobileNum, perMobile));
-            int perPhoneNum = gbi.GetMatchIndex(perPhone, getTxt);
+            int perPhoneNum = baseInfo.GetMatchIndex(perPhone, getTxt);
             list.Add(new FlagItem(perPhoneNum, perPhone));
 
-            int priPageNum = gbi.GetMatchIndex(priPage, getTxt);
+            int priPageNum = baseInfo.GetMatchIndex(priPage, getTxt);
             list.Add(new FlagItem(priPageNum, priPage));
-            int compPhoneNum = gbi.GetMatchIndex(compPhone, getTxt);
+            int compPhoneNum = baseInfo.GetMatchIndex(compPhone, getTxt);
             list.Add(new FlagItem(compPhoneNum, compPhone));
-            int pagerPhoneNum = gbi.GetMatchIndex(pagerPhone, getTxt);
+            int pagerPhoneNum = baseInfo.GetMatchIndex(pagerPhone, getTxt);
             list.Add(new FlagItem(pagerPhoneNum, pagerPhone));
-            int idsNum = gbi.GetMatchIndex(ids, getTxt);
+            int idsNum = baseInfo.GetMatchIndex(ids, getTxt);
             list.Add(new FlagItem(idsNum, ids));
-            int idnNum = gbi.GetMatchIndex(idn, getTxt);
+            int idnNum = baseInfo.GetMatchIndex(idn, getTxt);
             list.Add(new FlagItem(idnNum, idn));
-            int schoolNum = gbi.GetMatchIndex(school, getTxt);
+            int schoolNum = baseInfo.GetMatchIndex(school, getTxt);
             list.Add(new FlagItem(schoolNum, school));
-            int schoolCodeNum = gbi.GetMatchIndex(schoolCode, getTxt);
+            int schoolCodeNum = baseInfo.GetMatchIndex(schoolCode, getTxt);
             list.Add(new FlagItem(schoolCodeNum, schoolCode));
 
-            int telNum = gbi.GetMatchIndex(tel, getTxt);
+            int telNum = baseInfo.GetMatchIndex(tel, getTxt);
             list.Add(new FlagItem(telNum, tel));
-            int ageNum = gbi.GetMatchIndex(age, getTxt);
+            int ageNum = baseInfo.GetMatchIndex(age, getTxt);
             list.Add(new FlagItem(ageNum, age));
-            int workTypeNum = gbi.GetMatchIndex(workType, getTxt);
+            int workTypeNum = baseInfo.GetMatchIndex(workType, getTxt);
             list.Add(new FlagItem(workTypeNum, workType));
-            int schoolTypeNum = gbi.GetMatchIndex(schoolType, getTxt);
+            int schoolTypeNum = baseInfo.GetMatchIndex(schoolType, getTxt);
             list.Add(new FlagItem(schoolTypeNum, schoolType));
 
             //期望工作
-            int wantJobNum = gbi.GetMatchIndex(wantJob, getTxt);
+            int wantJobNum = baseInfo.GetMatchIndex(wantJob, getTxt);
             list.Add(new FlagItem(wantJobNum, wantJob));
-            int wantWageNum = gbi.GetMatchIndex(wantWage, getTxt);
+            int wantWageNum = baseInfo.GetMatchIndex(wantWage, getTxt);
             list.Add(new FlagItem(wantWageNum, wantWage));
-            int wantAreaNum = gbi.GetMatchIndex(wantArea, getTxt);
+            int wantAreaNum = baseInfo.GetMatchIndex(wantArea, getTxt);
             list.Add(new FlagItem(wantAreaNum, wantArea));
-            int wantTypeWorkNum = gbi.GetMatchIndex(wantTypeWork, getTxt);
+            int wantTypeWorkNum = baseInfo.GetMatchIndex(wantTypeWork, getTxt);
             list.Add(new FlagItem(wantTypeWorkNum, wantTypeWork));
-            int canSNum = gbi.GetMatchIndex(canS, getTxt);
+            int canSNum = baseInfo.GetMatchIndex(canS, getTxt);
             list.Add(new FlagItem(canSNum, canS));
 
             //增加个人信息
-            int emailStrNum = gbi.GetMatchIndex(emailStr, getTxt);
+            int emailStrNum = baseInfo.GetMatchIndex(emailStr, getTxt);
             list.Add(new FlagItem(emailStrNum, emailStr));
-            int homePhoneNum = gbi.GetMatchIndex(homePhone, getTxt);
+            int homePhoneNum = baseInfo.GetMatchIndex(homePhone, getTxt);
             list.Add(new FlagItem(homePhoneNum, homePhone));
-            int expectStrNum = gbi.GetMatchIndex(expectStr, getTxt);
+            int expectStrNum = baseInfo.GetMatchIndex(expectStr, getTxt);
             list.Add(new FlagItem(expectStrNum, expectStr));
-            int inWorkNum = gbi.GetMatchIndex(inWork, getTxt);
+            int inWorkNum = baseInfo.GetMatchIndex(inWork, getTxt);
             list.Add(new FlagItem(inWorkNum, inWork));
-            int birthdayNum = gbi.GetMatchIndex(birthday, getTxt);
+            int birthdayNum = baseInfo.GetMatchIndex(birthday, getTxt);
             list.Add(new FlagItem(birthdayNum, birthday));
-            int addressNum = gbi.GetMatchIndex(address, getTxt);
+            int addressNum = baseInfo.GetMatchIndex(address, getTxt);
             list.Add(new FlagItem(addressNum, address));
-            int jobNum = gbi.GetMatchIndex(job, getTxt);
+            int jobNum = baseInfo.GetMatchIndex(job, getTxt);
             list.Add(new FlagItem(jobNum, job));
-            int birthNum = gbi.GetMatchIndex(birth, getTxt);
+            int birthNum = baseInfo.GetMatchIndex(birth, getTxt);
             list.Add(new FlagItem(birthNum, birth));
-            int birth2Num = gbi.GetMatchIndex(birth2, getTxt);
+            int birth2Num = baseInfo.GetMatchIndex(birth2, getTxt);
             list.Add(new FlagItem(birth2Num, birth2));
             int workStrNum = 0;
             if (expectStrNum > 0)
@@ -1412,85 +1412,85 @@ namespace TelleLia.Resume.RecAnaly
                 workStrNum = getTxt.LastIndexOf(workStr);
                 list.Add(new FlagItem(workStrNum, workStr));
             }
-            int eduStrNum = gbi.GetMatchIndex(eduStr, getTxt);
+            int eduStrNum = baseInfo.GetMatchIndex(eduStr, getTxt);
             list.Add(new FlagItem(eduStrNum, eduStr));
-            int emailAddressNum = gbi.GetMatchIndex(emailAddress, getTxt);
+            int emailAddressNum = baseInfo.GetMatchIndex(emailAddress, getTxt);
             list.Add(new FlagItem(emailAddressNum, emailAddress));
-            int origPlaceNum = gbi.GetMatchIndex(origPlace, getTxt);
+            int origPlaceNum = baseInfo.GetMatchIndex(origPlace, getTxt);
             list.Add(new FlagItem(origPlaceNum, origPlace));
             //增加政治面貌
-            int politicalNum = gbi.GetMatchIndex(political, getTxt);
+            int politicalNum = baseInfo.GetMatchIndex(political, getTxt);
             list.Add(new FlagItem(politicalNum, political));
-            int perGraduateNum = gbi.GetMatchIndex(perGraduate, getTxt);
+            int perGraduateNum = baseInfo.GetMatchIndex(perGraduate, getTxt);
             list.Add(new FlagItem(perGraduateNum, perGraduate));
-            int selfEvaluationNum = gbi.GetMatchIndex(selfEvaluation, getTxt);
+            int selfEvaluationNum = baseInfo.GetMatchIndex(selfEvaluation, getTxt);
             list.Add(new FlagItem(selfEvaluationNum, selfEvaluation));
-            int eduBackNum = gbi.GetMatchIndex(eduBack, getTxt);
+            int eduBackNum = baseInfo.GetMatchIndex(eduBack, getTxt);
             list.Add(new FlagItem(eduBackNum, eduBack));
-            int eduExperNum = gbi.GetMatchIndex(eduExper, getTxt);
+            int eduExperNum = baseInfo.GetMatchIndex(eduExper, getTxt);
             list.Add(new FlagItem(eduExperNum, eduExper));
-            int projectNum = gbi.GetMatchIndex(project, getTxt);
+            int projectNum = baseInfo.GetMatchIndex(project, getTxt);
             list.Add(new FlagItem(projectNum, project));
-            int langNum = gbi.GetMatchIndex(lang, getTxt);
+            int langNum = baseInfo.GetMatchIndex(lang, getTxt);
             list.Add(new FlagItem(langNum, lang));
-            int currentAddressNum = gbi.GetMatchIndex(currentAddress, getTxt);
+            int currentAddressNum = baseInfo.GetMatchIndex(currentAddress, getTxt);
             list.Add(new FlagItem(currentAddressNum, currentAddress));
-            int cellPhoneNum = gbi.GetMatchIndex(cellPhone, getTxt);
+            int cellPhoneNum = baseInfo.GetMatchIndex(cellPhone, getTxt);
             list.Add(new FlagItem(cellPhoneNum, cellPhone));
             int EmailNum = getTxt.ToLower().IndexOf("email");
             list.Add(new FlagItem(EmailNum, Email));
             int ItSkillNum = getTxt.ToLower().IndexOf("it技能");
             list.Add(new FlagItem(ItSkillNum, ItSkill));
-            int emailformatNum = gbi.GetMatchIndex(emailformat, getTxt);
+            int emailformatNum = baseInfo.GetMatchIndex(emailformat, getTxt);
             list.Add(new FlagItem(emailformatNum, emailformat));
-            int skillNum = gbi.GetMatchIndex(skill, getTxt);
+            int skillNum = baseInfo.GetMatchIndex(skill, getTxt);
             list.Add(new FlagItem(skillNum, skill));
-            int originNum = gbi.GetMatchIndex(origin, getTxt);
+            int originNum = baseInfo.GetMatchIndex(origin, getTxt);
             list.Add(new FlagItem(originNum, origin));
-            int expectTypeNum = gbi.GetMatchIndex(expectType, getTxt);
+            int expectTypeNum = baseInfo.GetMatchIndex(expectType, getTxt);
             list.Add(new FlagItem(expectTypeNum, expectType));
-            int expectWorkAreaNum = gbi.GetMatchIndex(expectWorkArea, getTxt);
+            int expectWorkAreaNum = baseInfo.GetMatchIndex(expectWorkArea, getTxt);
             list.Add(new FlagItem(expectWorkAreaNum, expectWorkArea));
-            int expectWageNum = gbi.GetMatchIndex(expectWage, getTxt);
+            int expectWageNum = baseInfo.GetMatchIndex(expectWage, getTxt);
             list.Add(new FlagItem(expectWageNum, expectWage));
-            int expectStrTypeNum = gbi.GetMatchIndex(expectStrType, getTxt);
+            int expectStrTypeNum = baseInfo.GetMatchIndex(expectStrType, getTxt);
             list.Add(new FlagItem(expectStrTypeNum, expectStrType));
-            int expectWageMonthNum = gbi.GetMatchIndex(expectWageMonth, getTxt);
+            int expectWageMonthNum = baseInfo.GetMatchIndex(expectWageMonth, getTxt);
             list.Add(new FlagItem(expectWageMonthNum, expectWageMonth));
-            int expectCompTypeNum = gbi.GetMatchIndex(expectCompType, getTxt);
+            int expectCompTypeNum = baseInfo.GetMatchIndex(expectCompType, getTxt);
             list.Add(new FlagItem(expectCompTypeNum, expectCompType));
-            int techWkStrNum = gbi.GetMatchIndex(techWkStr, getTxt);
+            int techWkStrNum = baseInfo.GetMatchIndex(techWkStr, getTxt);
             list.Add(new FlagItem(techWkStrNum, techWkStr));
-            int workStrExpNum = gbi.GetMatchIndex(workStrExp, getTxt);
+            int workStrExpNum = baseInfo.GetMatchIndex(workStrExp, getTxt);
             list.Add(new FlagItem(workStrExpNum, workStrExp));
-            int nationatlNum = gbi.GetMatchIndex(national, getTxt);
+            int nationatlNum = baseInfo.GetMatchIndex(national, getTxt);
             list.Add(new FlagItem(nationatlNum, national));
-            int residenceNum = gbi.GetMatchIndex(residence, getTxt);
+            int residenceNum = baseInfo.GetMatchIndex(residence, getTxt);
             list.Add(new FlagItem(residenceNum, residence));
-            int matrimoNum = gbi.GetMatchIndex(matrimo, getTxt);
+            int matrimoNum = baseInfo.GetMatchIndex(matrimo, getTxt);
             list.Add(new FlagItem(matrimoNum, matrimo));
-            int educationNum = gbi.GetMatchIndex(education, getTxt);
+            int educationNum = baseInfo.GetMatchIndex(education, getTxt);
             list.Add(new FlagItem(educationNum, education));
-            int flagIsMatrimonyNum = gbi.GetMatchIndex(flagIsMatrimony, getTxt);
+            int flagIsMatrimonyNum = baseInfo.GetMatchIndex(flagIsMatrimony, getTxt);
             list.Add(new FlagItem(flagIsMatrimonyNum, flagIsMatrimony));
-            int flagHeightNum = gbi.GetMatchIndex(flagHeight, getTxt);
+            int flagHeightNum = baseInfo.GetMatchIndex(flagHeight, getTxt);
             list.Add(new FlagItem(flagHeightNum, flagHeight));
-            int flagresidenceNum = gbi.GetMatchIndex(flagresidence, getTxt);
+            int flagresidenceNum = baseInfo.GetMatchIndex(flagresidence, getTxt);
             list.Add(new FlagItem(flagresidenceNum, flagresidence));
 
-            int contactNum = gbi.GetMatchIndex(contact, getTxt);
+            int contactNum = baseInfo.GetMatchIndex(contact, getTxt);
             list.Add(new FlagItem(contactNum, contact));
-            int addrAreaNum = gbi.GetMatchIndex(addrArea, getTxt);
+            int addrAreaNum = baseInfo.GetMatchIndex(addrArea, getTxt);
             list.Add(new FlagItem(addrAreaNum, addrArea));
-            int healthyNum = gbi.GetMatchIndex(healthy, getTxt);
+            int healthyNum = baseInfo.GetMatchIndex(healthy, getTxt);
             list.Add(new FlagItem(healthyNum, healthy));
             #endregion
 
             #region "性别"
             string male = "男";
             string female = "女";
-            int maleNum = gbi.GetMatchIndex(male, getTxt);
-            int femaleNum = gbi.GetMatchIndex(female, getTxt);
+            int maleNum = baseInfo.GetMatchIndex(male, getTxt);
+            int femaleNum = baseInfo.GetMatchIndex(female, getTxt);
             string sexStr = "";
             if (maleNum > 0)
             {
@@ -1632,7 +1632,7 @@ namespace TelleLia.Resume.RecAnaly
             }
             else
             {
-                birthStr = gbi.getBirthForOther(getTxt);
+                birthStr = baseInfo.getBirthForOther(getTxt);
             }
             #endregion
 
@@ -1657,7 +1657,7 @@ namespace TelleLia.Resume.RecAnaly
             {
                 getIsMatrimony = "已婚";
             }
-            string mobile = gbi.getEmail(getTxt).ToString().Replace("移动电话", "").Replace("家庭电话", "").Replace("工作电话", "").Replace("联系电话", "").Replace("电话", "");
+            string mobile = baseInfo.getEmail(getTxt).ToString().Replace("移动电话", "").Replace("家庭电话", "").Replace("工作电话", "").Replace("联系电话", "").Replace("电话", "");
             #endregion
 
             #region "年限"
@@ -1703,11 +1703,11 @@ namespace TelleLia.Resume.RecAnaly
                 string a8k = "五年";
                 string a8l = "半年";
                 string[] arr = new string[] { a1, a2, a3, a4, a5, a6, a7, a8, a8b, a8c, a8d, a8e, a8f, a8g, a8h, a8i, a8j, a8k, a8l };
-                if (gbi.GetMatchIndex(basicMark, getTxt) > 0 || gbi.GetMatchIndex("个人信息", getTxt) > 0)
+                if (baseInfo.GetMatchIndex(basicMark, getTxt) > 0 || baseInfo.GetMatchIndex("个人信息", getTxt) > 0)
                 {
                     for (int i = 0; i < arr.Length; i++)
                     {
-                        if (gbi.GetMatchIndex(arr[i].ToString(), getTxt) > 0)
+                        if (baseInfo.GetMatchIndex(arr[i].ToString(), getTxt) > 0)
                         {
                             getnianxian = arr[i].Trim().ToString();
                             break;
@@ -1989,7 +1989,7 @@ namespace TelleLia.Resume.RecAnaly
             }
             //学历
             string gethighschool = "";
-            gethighschool = gbi.getXueLiWgx2(getTxt);
+            gethighschool = baseInfo.getXueLiWgx2(getTxt);
             switch (gethighschool)
             {
                 case "":
@@ -2030,7 +2030,7 @@ namespace TelleLia.Resume.RecAnaly
             }
             if (gethighschool == "" || gethighschool == "未填写")
             {
-                gethighschool = gbi.getXueLiWgx2(getTxt);
+                gethighschool = baseInfo.getXueLiWgx2(getTxt);
             }
 
             attach = "'" + SqlText(nameStr) + "','" + SqlText(sexStr) + "','" + SqlText(birthStr) + "','" + SqlText(homeAddressStr) + "','" + SqlText(getNianxinq) + "'";
@@ -2038,7 +2038,7 @@ namespace TelleLia.Resume.RecAnaly
             attach = attach + ",'" + SqlText(getnianxian) + "','" + SqlText(wntWorkArea2Str) + "','" + SqlText(resumeNo) + "','" + SqlText(gethighschool) + "'";
 
             #region "求职意向"
-            gbi.GetMatchIndex(expectJobMark, getTxt);
+            baseInfo.GetMatchIndex(expectJobMark, getTxt);
             string fullTime = "全职";
             string partTime = "兼职";
             string fullOrPartTime = "全/兼职";
@@ -2046,7 +2046,7 @@ namespace TelleLia.Resume.RecAnaly
             string[] jobTypes = new string[] { fullTime, fullOrPartTime, partTime };
             for (int i = 0; i < jobTypes.Length; i++)
             {
-                if (gbi.GetMatchIndex(jobTypes[i].ToString(), getTxt) > 0)
+                if (baseInfo.GetMatchIndex(jobTypes[i].ToString(), getTxt) > 0)
                 {
                     jobTypeStr = jobTypes[i].ToString();
                     break;
@@ -2054,7 +2054,7 @@ namespace TelleLia.Resume.RecAnaly
             }
             if (expectStrTypeNum < 0)
             {
-                expectStrTypeNum = gbi.GetMatchIndex("寻求职位", getTxt);
+                expectStrTypeNum = baseInfo.GetMatchIndex("寻求职位", getTxt);
             }
             string expectTypeStr = "";
             string expectWorkAreaStr = "";
@@ -2228,7 +2228,7 @@ namespace TelleLia.Resume.RecAnaly
                     try
                     {
                         string strSql_3 = "";
-                        int expectJobNum2 = gbi.GetMatchIndex(expectJobMark, getTxt);
+                        int expectJobNum2 = baseInfo.GetMatchIndex(expectJobMark, getTxt);
                         list.Add(new FlagItem(expectJobNum2, expectJobMark));
                         #region "判断字段监测"
 
@@ -2244,28 +2244,28 @@ namespace TelleLia.Resume.RecAnaly
                         string textBack = "";
                         textBack = getTxt;
 
-                        selfInfoNum2 = gbi.GetMatchIndex(selfInfoMark, textBack);
+                        selfInfoNum2 = baseInfo.GetMatchIndex(selfInfoMark, textBack);
                         list.Add(new FlagItem(selfInfoNum2, selfInfoMark));
-                        programNum2 = gbi.GetMatchIndex(programMark, textBack);
+                        programNum2 = baseInfo.GetMatchIndex(programMark, textBack);
                         list.Add(new FlagItem(programNum2, programMark));
-                        schoolNum2 = gbi.GetMatchIndex(schoolMark, textBack);
+                        schoolNum2 = baseInfo.GetMatchIndex(schoolMark, textBack);
                         if (schoolNum2 < 0)
                         {
                             schoolMark = "教育背景";
-                            schoolNum2 = gbi.GetMatchIndex(schoolMark, textBack);
+                            schoolNum2 = baseInfo.GetMatchIndex(schoolMark, textBack);
                             list.Add(new FlagItem(schoolNum2, schoolMark));
                         }
                         else
                         {
                             list.Add(new FlagItem(schoolNum2, schoolMark));
                         }
-                        credentialsNum2 = gbi.GetMatchIndex(credentials, textBack);
+                        credentialsNum2 = baseInfo.GetMatchIndex(credentials, textBack);
                         list.Add(new FlagItem(credentialsNum2, credentials));
-                        languageNum2 = gbi.GetMatchIndex(language, textBack);
+                        languageNum2 = baseInfo.GetMatchIndex(language, textBack);
                         list.Add(new FlagItem(languageNum2, language));
-                        computerLangNum2 = gbi.GetMatchIndex(computerLang, textBack);
+                        computerLangNum2 = baseInfo.GetMatchIndex(computerLang, textBack);
                         list.Add(new FlagItem(computerLangNum2, computerLang));
-                        trainNum2 = gbi.GetMatchIndex(train, textBack);
+                        trainNum2 = baseInfo.GetMatchIndex(train, textBack);
                         list.Add(new FlagItem(trainNum2, train));
 
                         if (expectJobNum2 > 0)
@@ -2275,7 +2275,7 @@ namespace TelleLia.Resume.RecAnaly
                         }
                         else
                         {
-                            jobMarkNum2 = gbi.GetMatchIndex(jobMark, textBack);
+                            jobMarkNum2 = baseInfo.GetMatchIndex(jobMark, textBack);
                             list.Add(new FlagItem(jobMarkNum2, jobMark));
                         }
                         #endregion
