@@ -368,24 +368,24 @@ namespace TelleLia.Resume.RecAnaly
                 alKey.Add(new FlagItem(posNowSalary, strNowSalary));
                 string strMan = "男";
                 string strWoman = "女";
-                int man = baseInfo.GetMatchIndex(strMan, getTxt);
-                int lady = baseInfo.GetMatchIndex(strWoman, getTxt);
+                int manIndex = baseInfo.GetMatchIndex(strMan, getTxt);
+                int womanIndex = baseInfo.GetMatchIndex(strWoman, getTxt);
                 string strSex = "";
-                if (man > 0 && lady == -1)
+                if (manIndex > 0 && womanIndex == -1)
                 {
                     strSex = strMan;
-                    posSex = man - strA0104.Length;
+                    posSex = manIndex - strA0104.Length;
                 }
-                else if (lady > 0 && man == -1)
+                else if (womanIndex > 0 && manIndex == -1)
                 {
                     strSex = strWoman;
-                    posSex = lady - strA0104.Length;
+                    posSex = womanIndex - strA0104.Length;
                 }
-                else if (man != -1 && lady != -1 && man < lady)
+                else if (manIndex != -1 && womanIndex != -1 && manIndex < womanIndex)
                 {
                     strSex = "男";
                 }
-                else if (man != -1 && lady != -1 && lady < man)
+                else if (manIndex != -1 && womanIndex != -1 && womanIndex < manIndex)
                 {
                     strSex = "女";
                 }
@@ -1819,24 +1819,24 @@ namespace TelleLia.Resume.RecAnaly
             alKey.Add(new FlagItem(posXWZhineng, strXWZhineng));
             string strMan = "男";
             string strWoman = "女";
-            int man = baseInfo.GetMatchIndex(strMan, getTxt);
-            int lady = baseInfo.GetMatchIndex(strWoman, getTxt);
+            int manIndex = baseInfo.GetMatchIndex(strMan, getTxt);
+            int womanIndex = baseInfo.GetMatchIndex(strWoman, getTxt);
             string strSex = "";
-            if (man > 0 && lady == -1)
+            if (manIndex > 0 && womanIndex == -1)
             {
                 strSex = strMan;
-                posSex = man - strA0104.Length;
+                posSex = manIndex - strA0104.Length;
             }
-            else if (lady > 0 && man == -1)
+            else if (womanIndex > 0 && manIndex == -1)
             {
                 strSex = strWoman;
-                posSex = lady - strA0104.Length;
+                posSex = womanIndex - strA0104.Length;
             }
-            else if (man != -1 && lady != -1 && man < lady)
+            else if (manIndex != -1 && womanIndex != -1 && manIndex < womanIndex)
             {
                 strSex = "男";
             }
-            else if (man != -1 && lady != -1 && lady < man)
+            else if (manIndex != -1 && womanIndex != -1 && womanIndex < manIndex)
             {
                 strSex = "女";
             }
@@ -3048,24 +3048,24 @@ namespace TelleLia.Resume.RecAnaly
                 alKey.Add(new FlagItem(posForecastRK, strA0201a));
                 string strMan = "男";
                 string strWoman = "女";
-                int man = baseInfo.GetMatchIndex(strMan, getTxt);
-                int lady = baseInfo.GetMatchIndex(strWoman, getTxt);
+                int manIndex = baseInfo.GetMatchIndex(strMan, getTxt);
+                int womanIndex = baseInfo.GetMatchIndex(strWoman, getTxt);
                 string strSex = "";
-                if (man > 0 && lady == -1)
+                if (manIndex > 0 && womanIndex == -1)
                 {
                     strSex = strMan;
-                    posSex = man - strA0104.Length;
+                    posSex = manIndex - strA0104.Length;
                 }
-                else if (lady > 0 && man == -1)
+                else if (womanIndex > 0 && manIndex == -1)
                 {
                     strSex = strWoman;
-                    posSex = lady - strA0104.Length;
+                    posSex = womanIndex - strA0104.Length;
                 }
-                else if (man != -1 && lady != -1 && man < lady)
+                else if (manIndex != -1 && womanIndex != -1 && manIndex < womanIndex)
                 {
                     strSex = "男";
                 }
-                else if (man != -1 && lady != -1 && lady < man)
+                else if (manIndex != -1 && womanIndex != -1 && womanIndex < manIndex)
                 {
                     strSex = "女";
                 }

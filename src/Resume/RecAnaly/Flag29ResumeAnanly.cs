@@ -544,19 +544,19 @@ namespace TelleLia.Resume.RecAnaly
                 if (A0101Txt.Trim() == "")
                 {
                     Regex r = new Regex(@"[\u4e00-\u9fa5]{6,7}工作经验\|[男,女]+\|");
-                    string cty = r.Match(getTxt).Groups[0].Value;
-                    if (cty.Trim() != "" && cty.Length > 5)
+                    string nameMatch = r.Match(getTxt).Groups[0].Value;
+                    if (nameMatch.Trim() != "" && nameMatch.Length > 5)
                     {
-                        A0101Txt = cty.Substring(0, 3);
+                        A0101Txt = nameMatch.Substring(0, 3);
                         if (getSubject.IndexOf(A0101Txt) < 0)
                         {
-                            A0101Txt = cty.Substring(1, 2);
+                            A0101Txt = nameMatch.Substring(1, 2);
                             if (getSubject.IndexOf(A0101Txt) < 0)
                             {
-                                A0101Txt = cty.Substring(0, 2);
+                                A0101Txt = nameMatch.Substring(0, 2);
                                 if (getSubject.IndexOf(A0101Txt) < 0)
                                 {
-                                    A0101Txt = cty.Substring(0, 3);
+                                    A0101Txt = nameMatch.Substring(0, 3);
                                 }
                             }
                         }
@@ -564,19 +564,19 @@ namespace TelleLia.Resume.RecAnaly
                     else
                     {
                         Regex r2 = new Regex(@"[\u4e00-\u9fa5]{2,3}应届毕业生\|[男,女]+\|");
-                        cty = r2.Match(getTxt).Groups[0].Value;
-                        if (cty.Trim() != "" && cty.Length > 5)
+                        nameMatch = r2.Match(getTxt).Groups[0].Value;
+                        if (nameMatch.Trim() != "" && nameMatch.Length > 5)
                         {
-                            A0101Txt = cty.Substring(0, 3);
+                            A0101Txt = nameMatch.Substring(0, 3);
                             if (getSubject.IndexOf(A0101Txt) < 0)
                             {
-                                A0101Txt = cty.Substring(1, 2);
+                                A0101Txt = nameMatch.Substring(1, 2);
                                 if (getSubject.IndexOf(A0101Txt) < 0)
                                 {
-                                    A0101Txt = cty.Substring(0, 2);
+                                    A0101Txt = nameMatch.Substring(0, 2);
                                     if (getSubject.IndexOf(A0101Txt) < 0)
                                     {
-                                        A0101Txt = cty.Substring(0, 3);
+                                        A0101Txt = nameMatch.Substring(0, 3);
                                     }
                                 }
                             }
@@ -584,16 +584,16 @@ namespace TelleLia.Resume.RecAnaly
                         else
                         {
                             Regex r3 = new Regex(@"[\u4e00-\u9fa5]{2,3}匹配度：");
-                            cty = r3.Match(getTxt).Groups[0].Value;
-                            if (cty.Trim() != "" && cty.Length > 5)
+                            nameMatch = r3.Match(getTxt).Groups[0].Value;
+                            if (nameMatch.Trim() != "" && nameMatch.Length > 5)
                             {
-                                A0101Txt = cty.Substring(0, 3);
+                                A0101Txt = nameMatch.Substring(0, 3);
                                 if (getSubject.IndexOf(A0101Txt) < 0)
                                 {
-                                    A0101Txt = cty.Substring(0, 2);
+                                    A0101Txt = nameMatch.Substring(0, 2);
                                     if (getSubject.IndexOf(A0101Txt) < 0)
                                     {
-                                        A0101Txt = cty.Substring(0, 3);
+                                        A0101Txt = nameMatch.Substring(0, 3);
                                     }
                                 }
                             }
@@ -3357,19 +3357,19 @@ namespace TelleLia.Resume.RecAnaly
                 if (A0101Txt.Trim() == "")
                 {
                     Regex r = new Regex(@"[\u4e00-\u9fa5]{6,7}工作经验\|[男,女]+\|");
-                    string cty = r.Match(getTxt).Groups[0].Value;
-                    if (cty.Trim() != "" && cty.Length > 5)
+                    string nameMatch = r.Match(getTxt).Groups[0].Value;
+                    if (nameMatch.Trim() != "" && nameMatch.Length > 5)
                     {
-                        A0101Txt = cty.Substring(0, 3);
+                        A0101Txt = nameMatch.Substring(0, 3);
                         if (getSubject.IndexOf(A0101Txt) < 0)
                         {
-                            A0101Txt = cty.Substring(1, 2);
+                            A0101Txt = nameMatch.Substring(1, 2);
                             if (getSubject.IndexOf(A0101Txt) < 0)
                             {
-                                A0101Txt = cty.Substring(0, 2);
+                                A0101Txt = nameMatch.Substring(0, 2);
                                 if (getSubject.IndexOf(A0101Txt) < 0)
                                 {
-                                    A0101Txt = cty.Substring(0, 3);
+                                    A0101Txt = nameMatch.Substring(0, 3);
                                 }
                             }
                         }
@@ -3377,19 +3377,19 @@ namespace TelleLia.Resume.RecAnaly
                     else
                     {
                         Regex r2 = new Regex(@"[\u4e00-\u9fa5]{2,3}应届毕业生\|[男,女]+\|");
-                        cty = r2.Match(getTxt).Groups[0].Value;
-                        if (cty.Trim() != "" && cty.Length > 5)
+                        nameMatch = r2.Match(getTxt).Groups[0].Value;
+                        if (nameMatch.Trim() != "" && nameMatch.Length > 5)
                         {
-                            A0101Txt = cty.Substring(0, 3);
+                            A0101Txt = nameMatch.Substring(0, 3);
                             if (getSubject.IndexOf(A0101Txt) < 0)
                             {
-                                A0101Txt = cty.Substring(1, 2);
+                                A0101Txt = nameMatch.Substring(1, 2);
                                 if (getSubject.IndexOf(A0101Txt) < 0)
                                 {
-                                    A0101Txt = cty.Substring(0, 2);
+                                    A0101Txt = nameMatch.Substring(0, 2);
                                     if (getSubject.IndexOf(A0101Txt) < 0)
                                     {
-                                        A0101Txt = cty.Substring(0, 3);
+                                        A0101Txt = nameMatch.Substring(0, 3);
                                     }
                                 }
                             }
@@ -3397,16 +3397,16 @@ namespace TelleLia.Resume.RecAnaly
                         else
                         {
                             Regex r3 = new Regex(@"[\u4e00-\u9fa5]{2,3}匹配度：");
-                            cty = r3.Match(getTxt).Groups[0].Value;
-                            if (cty.Trim() != "" && cty.Length > 5)
+                            nameMatch = r3.Match(getTxt).Groups[0].Value;
+                            if (nameMatch.Trim() != "" && nameMatch.Length > 5)
                             {
-                                A0101Txt = cty.Substring(0, 3);
+                                A0101Txt = nameMatch.Substring(0, 3);
                                 if (getSubject.IndexOf(A0101Txt) < 0)
                                 {
-                                    A0101Txt = cty.Substring(0, 2);
+                                    A0101Txt = nameMatch.Substring(0, 2);
                                     if (getSubject.IndexOf(A0101Txt) < 0)
                                     {
-                                        A0101Txt = cty.Substring(0, 3);
+                                        A0101Txt = nameMatch.Substring(0, 3);
                                     }
                                 }
                             }

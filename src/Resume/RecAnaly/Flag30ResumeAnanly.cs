@@ -408,26 +408,26 @@ namespace TelleLia.Resume.RecAnaly
                 list.Add(new FlagItem(ly_Account14_1, strFlag_Account14_1));
                 string str_man = "男";
                 string str_woman = "女";
-                int lysr1 = baseInfo.GetMatchIndex(str_man, getTxt);
-                int lysr2 = baseInfo.GetMatchIndex(str_woman, getTxt);
+                int manIndex = baseInfo.GetMatchIndex(str_man, getTxt);
+                int womanIndex = baseInfo.GetMatchIndex(str_woman, getTxt);
                 string strSex = "";
-                if (lysr1 > 0 && lysr2 == -1)
+                if (manIndex > 0 && womanIndex == -1)
                 {
                     strSex = str_man;
-                    ly_A0104 = lysr1 - strFlag_A0104.Length;
+                    ly_A0104 = manIndex - strFlag_A0104.Length;
                 }
-                else if (lysr2 > 0 && lysr1 == -1)
+                else if (womanIndex > 0 && manIndex == -1)
                 {
                     strSex = str_woman;
-                    ly_A0104 = lysr2 - strFlag_A0104.Length;
+                    ly_A0104 = womanIndex - strFlag_A0104.Length;
                 }
-                else if (lysr1 != -1 && lysr2 != -1)
+                else if (manIndex != -1 && womanIndex != -1)
                 {
-                    if (lysr1 < lysr2)
+                    if (manIndex < womanIndex)
                     {
                         strSex = "男";
                     }
-                    else if (lysr2 < lysr1)
+                    else if (womanIndex < manIndex)
                     {
                         strSex = "女";
                     }
@@ -503,19 +503,19 @@ namespace TelleLia.Resume.RecAnaly
                 if (strxm.Trim() == "")
                 {
                     System.Text.RegularExpressions.Regex TitleTemplet3 = new System.Text.RegularExpressions.Regex(@"[\u4e00-\u9fa5]{6,7}工作经验\|[男,女]+\|");
-                    string ltu5 = TitleTemplet3.Match(getTxt).Groups[0].Value;
-                    if (ltu5.Trim() != "" && ltu5.Length > 5)
+                    string nameMatch = TitleTemplet3.Match(getTxt).Groups[0].Value;
+                    if (nameMatch.Trim() != "" && nameMatch.Length > 5)
                     {
-                        strxm = ltu5.Substring(0, 3);
+                        strxm = nameMatch.Substring(0, 3);
                         if (getSubject.IndexOf(strxm) < 0)
                         {
-                            strxm = ltu5.Substring(1, 2);
+                            strxm = nameMatch.Substring(1, 2);
                             if (getSubject.IndexOf(strxm) < 0)
                             {
-                                strxm = ltu5.Substring(0, 2);
+                                strxm = nameMatch.Substring(0, 2);
                                 if (getSubject.IndexOf(strxm) < 0)
                                 {
-                                    strxm = ltu5.Substring(0, 3);
+                                    strxm = nameMatch.Substring(0, 3);
                                 }
                             }
                         }
@@ -523,19 +523,19 @@ namespace TelleLia.Resume.RecAnaly
                     else
                     {
                         System.Text.RegularExpressions.Regex TitleTemplet4 = new System.Text.RegularExpressions.Regex(@"[\u4e00-\u9fa5]{2,3}应届毕业生\|[男,女]+\|");
-                        ltu5 = TitleTemplet4.Match(getTxt).Groups[0].Value;
-                        if (ltu5.Trim() != "" && ltu5.Length > 5)
+                        nameMatch = TitleTemplet4.Match(getTxt).Groups[0].Value;
+                        if (nameMatch.Trim() != "" && nameMatch.Length > 5)
                         {
-                            strxm = ltu5.Substring(0, 3);
+                            strxm = nameMatch.Substring(0, 3);
                             if (getSubject.IndexOf(strxm) < 0)
                             {
-                                strxm = ltu5.Substring(1, 2);
+                                strxm = nameMatch.Substring(1, 2);
                                 if (getSubject.IndexOf(strxm) < 0)
                                 {
-                                    strxm = ltu5.Substring(0, 2);
+                                    strxm = nameMatch.Substring(0, 2);
                                     if (getSubject.IndexOf(strxm) < 0)
                                     {
-                                        strxm = ltu5.Substring(0, 3);
+                                        strxm = nameMatch.Substring(0, 3);
                                     }
                                 }
                             }
@@ -543,16 +543,16 @@ namespace TelleLia.Resume.RecAnaly
                         else
                         {
                             System.Text.RegularExpressions.Regex TitleTemplet5 = new System.Text.RegularExpressions.Regex(@"[\u4e00-\u9fa5]{2,3}匹配度：");
-                            ltu5 = TitleTemplet5.Match(getTxt).Groups[0].Value;
-                            if (ltu5.Trim() != "" && ltu5.Length > 5)
+                            nameMatch = TitleTemplet5.Match(getTxt).Groups[0].Value;
+                            if (nameMatch.Trim() != "" && nameMatch.Length > 5)
                             {
-                                strxm = ltu5.Substring(0, 3);
+                                strxm = nameMatch.Substring(0, 3);
                                 if (getSubject.IndexOf(strxm) < 0)
                                 {
-                                    strxm = ltu5.Substring(0, 2);
+                                    strxm = nameMatch.Substring(0, 2);
                                     if (getSubject.IndexOf(strxm) < 0)
                                     {
-                                        strxm = ltu5.Substring(0, 3);
+                                        strxm = nameMatch.Substring(0, 3);
                                     }
                                 }
                             }
@@ -1918,26 +1918,26 @@ namespace TelleLia.Resume.RecAnaly
             list.Add(new FlagItem(ly_A0202_2, strFlag_A0202_2));
             string str_man = "男";
             string str_woman = "女";
-            int lysr1 = baseInfo.GetMatchIndex(str_man, getTxt);
-            int lysr2 = baseInfo.GetMatchIndex(str_woman, getTxt);
+            int manIndex = baseInfo.GetMatchIndex(str_man, getTxt);
+            int womanIndex = baseInfo.GetMatchIndex(str_woman, getTxt);
             string strSex = "";
-            if (lysr1 > 0 && lysr2 == -1)
+            if (manIndex > 0 && womanIndex == -1)
             {
                 strSex = str_man;
-                ly_A0104 = lysr1 - strFlag_A0104.Length;
+                ly_A0104 = manIndex - strFlag_A0104.Length;
             }
-            else if (lysr2 > 0 && lysr1 == -1)
+            else if (womanIndex > 0 && manIndex == -1)
             {
                 strSex = str_woman;
-                ly_A0104 = lysr2 - strFlag_A0104.Length;
+                ly_A0104 = womanIndex - strFlag_A0104.Length;
             }
-            else if (lysr1 != -1 && lysr2 != -1)
+            else if (manIndex != -1 && womanIndex != -1)
             {
-                if (lysr1 < lysr2)
+                if (manIndex < womanIndex)
                 {
                     strSex = "男";
                 }
-                else if (lysr2 < lysr1)
+                else if (womanIndex < manIndex)
                 {
                     strSex = "女";
                 }
@@ -3273,26 +3273,26 @@ namespace TelleLia.Resume.RecAnaly
                 list.Add(new FlagItem(ly_Account13_1, strFlag_Account13_1));
                 string str_man = "男";
                 string str_woman = "女";
-                int lysr1 = baseInfo.GetMatchIndex(str_man, getTxt);
-                int lysr2 = baseInfo.GetMatchIndex(str_woman, getTxt);
+                int manIndex = baseInfo.GetMatchIndex(str_man, getTxt);
+                int womanIndex = baseInfo.GetMatchIndex(str_woman, getTxt);
                 string strSex = "";
-                if (lysr1 > 0 && lysr2 == -1)
+                if (manIndex > 0 && womanIndex == -1)
                 {
                     strSex = str_man;
-                    ly_A0104 = lysr1 - strFlag_A0104.Length;
+                    ly_A0104 = manIndex - strFlag_A0104.Length;
                 }
-                else if (lysr2 > 0 && lysr1 == -1)
+                else if (womanIndex > 0 && manIndex == -1)
                 {
                     strSex = str_woman;
-                    ly_A0104 = lysr2 - strFlag_A0104.Length;
+                    ly_A0104 = womanIndex - strFlag_A0104.Length;
                 }
-                else if (lysr1 != -1 && lysr2 != -1)
+                else if (manIndex != -1 && womanIndex != -1)
                 {
-                    if (lysr1 < lysr2)
+                    if (manIndex < womanIndex)
                     {
                         strSex = "男";
                     }
-                    else if (lysr2 < lysr1)
+                    else if (womanIndex < manIndex)
                     {
                         strSex = "女";
                     }
@@ -3377,19 +3377,19 @@ namespace TelleLia.Resume.RecAnaly
                 if (strxm.Trim() == "")
                 {
                     System.Text.RegularExpressions.Regex TitleTemplet3 = new System.Text.RegularExpressions.Regex(@"[\u4e00-\u9fa5]{6,7}工作经验\|[男,女]+\|");
-                    string ltu5 = TitleTemplet3.Match(getTxt).Groups[0].Value;
-                    if (ltu5.Trim() != "" && ltu5.Length > 5)
+                    string nameMatch = TitleTemplet3.Match(getTxt).Groups[0].Value;
+                    if (nameMatch.Trim() != "" && nameMatch.Length > 5)
                     {
-                        strxm = ltu5.Substring(0, 3);
+                        strxm = nameMatch.Substring(0, 3);
                         if (getSubject.IndexOf(strxm) < 0)
                         {
-                            strxm = ltu5.Substring(1, 2);
+                            strxm = nameMatch.Substring(1, 2);
                             if (getSubject.IndexOf(strxm) < 0)
                             {
-                                strxm = ltu5.Substring(0, 2);
+                                strxm = nameMatch.Substring(0, 2);
                                 if (getSubject.IndexOf(strxm) < 0)
                                 {
-                                    strxm = ltu5.Substring(0, 3);
+                                    strxm = nameMatch.Substring(0, 3);
                                 }
                             }
                         }
@@ -3397,19 +3397,19 @@ namespace TelleLia.Resume.RecAnaly
                     else
                     {
                         System.Text.RegularExpressions.Regex TitleTemplet4 = new System.Text.RegularExpressions.Regex(@"[\u4e00-\u9fa5]{2,3}应届毕业生\|[男,女]+\|");
-                        ltu5 = TitleTemplet4.Match(getTxt).Groups[0].Value;
-                        if (ltu5.Trim() != "" && ltu5.Length > 5)
+                        nameMatch = TitleTemplet4.Match(getTxt).Groups[0].Value;
+                        if (nameMatch.Trim() != "" && nameMatch.Length > 5)
                         {
-                            strxm = ltu5.Substring(0, 3);
+                            strxm = nameMatch.Substring(0, 3);
                             if (getSubject.IndexOf(strxm) < 0)
                             {
-                                strxm = ltu5.Substring(1, 2);
+                                strxm = nameMatch.Substring(1, 2);
                                 if (getSubject.IndexOf(strxm) < 0)
                                 {
-                                    strxm = ltu5.Substring(0, 2);
+                                    strxm = nameMatch.Substring(0, 2);
                                     if (getSubject.IndexOf(strxm) < 0)
                                     {
-                                        strxm = ltu5.Substring(0, 3);
+                                        strxm = nameMatch.Substring(0, 3);
                                     }
                                 }
                             }
@@ -3417,16 +3417,16 @@ namespace TelleLia.Resume.RecAnaly
                         else
                         {
                             System.Text.RegularExpressions.Regex TitleTemplet5 = new System.Text.RegularExpressions.Regex(@"[\u4e00-\u9fa5]{2,3}匹配度：");
-                            ltu5 = TitleTemplet5.Match(getTxt).Groups[0].Value;
-                            if (ltu5.Trim() != "" && ltu5.Length > 5)
+                            nameMatch = TitleTemplet5.Match(getTxt).Groups[0].Value;
+                            if (nameMatch.Trim() != "" && nameMatch.Length > 5)
                             {
-                                strxm = ltu5.Substring(0, 3);
+                                strxm = nameMatch.Substring(0, 3);
                                 if (getSubject.IndexOf(strxm) < 0)
                                 {
-                                    strxm = ltu5.Substring(0, 2);
+                                    strxm = nameMatch.Substring(0, 2);
                                     if (getSubject.IndexOf(strxm) < 0)
                                     {
-                                        strxm = ltu5.Substring(0, 3);
+                                        strxm = nameMatch.Substring(0, 3);
                                     }
                                 }
                             }
