@@ -11,7 +11,6 @@ namespace TelleLia.ALDD.Class
     {
         public DdAttCardBasicDto GetDdAttCardBasic()
         {
-            THRCommand cmd = new THRCommand("Select * from DdAttCardBasic where ID=1");
             THRDAL mydb = new THRDAL();
             DataSet ds = mydb.ExecuteWithQuery("Select * from DdAttCardBasic where ID=1");
             DdAttCardBasicDto ddAc = new DdAttCardBasicDto();

@@ -21,7 +21,6 @@ namespace TelleLia.WxQy.Class
             {
                 sql = "Select * from WxAttCardBasic where ID=" + id.ToString() ;
             }
-            THRCommand cmd = new THRCommand(sql);
             THRDAL objHrDal = new THRDAL();
             DataSet ds = objHrDal.ExecuteWithQuery(sql);
             WxAttCardBasicDto obj=new WxAttCardBasicDto();
