@@ -471,13 +471,13 @@ namespace TelleLia.DBObject
 
             colName = "alter table " + QuoteIdentifier(TableName) + " add " + colName + ";";
 
-            var createColumn = new MyHRDAL.THRDAL();
+            var dal = new MyHRDAL.THRDAL();
 
-            var bl = createColumn.ExecuteNonQuery(colName);
+            var bl = dal.ExecuteNonQuery(colName);
 
             if (!bl)
             {
-                PException = createColumn.LastException;
+                PException = dal.LastException;
                 return -1;
             }
 
