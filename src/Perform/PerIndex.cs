@@ -529,7 +529,6 @@ namespace TelleLia.Perform
         private bool UpdateHome(string tNewGrade, string tOwhere, string tPwhere)
         {
             string grade = tNewGrade;
-            string oWhere = _saleChild;
             string tOwhere1 = tOwhere;
             string tPwhere1 = tPwhere;
             // Null grades are first set to 1, so the offset added after them has a base. Copied

@@ -1066,16 +1066,13 @@ namespace TelleLia.Resume.RecAnaly
                 object objID = da.ExecuteScalar(resume1 + "; select CAST(SCOPE_IDENTITY() AS int)");
                 if (objID != null && objID != DBNull.Value)
                 {
-                    if (objID != null)
-                    {
-                        // Delete and insert are sent as one batch, so re-running for the same ID
-                        // replaces the stored content instead of duplicating it.
-                        resume1 = "delete from ZPResumeInfo_3 where ResumeID=" + objID.ToString();
-                        // The original text is kept in full, with quotes doubled for the SQL
-                        // literal.
-                        resume1 = resume1 + " insert into ZPResumeInfo_3 (ResumeID,Content) values (" + objID.ToString() + ",'" + getTxt.Replace("'", "''") + "')";
-                        da.ExecuteNonQuery(resume1);
-                    }
+                    // Delete and insert are sent as one batch, so re-running for the same ID
+                    // replaces the stored content instead of duplicating it.
+                    resume1 = "delete from ZPResumeInfo_3 where ResumeID=" + objID.ToString();
+                    // The original text is kept in full, with quotes doubled for the SQL
+                    // literal.
+                    resume1 = resume1 + " insert into ZPResumeInfo_3 (ResumeID,Content) values (" + objID.ToString() + ",'" + getTxt.Replace("'", "''") + "')";
+                    da.ExecuteNonQuery(resume1);
                     return true;
                 }
                 else
@@ -2095,8 +2092,8 @@ namespace TelleLia.Resume.RecAnaly
                 // subject, then Date twice for OPDate and RKDate. Date must parse, or
                 // Convert.ToDateTime throws and the outer catch returns false.
                 resume1 = "insert into ZPResumeInfo(" + resume1 + ")values(" + resume + ",'" + SqlText(MessageID) + "','" + SqlText(ResumeName) + "','" + SqlText(subject) + "','" + (Convert.ToDateTime(Date)).ToString("yyyy-MM-dd HH:mm:ss") + "','" + (Convert.ToDateTime(Date)).ToString("yyyy-MM-dd HH:mm:ss") + "')";
-                object newID = da.ExecuteScalar(resume1 + "; select CAST(SCOPE_IDENTITY() AS int)");
-                if (newID != null && newID != DBNull.Value)
+                object objID = da.ExecuteScalar(resume1 + "; select CAST(SCOPE_IDENTITY() AS int)");
+                if (objID != null && objID != DBNull.Value)
                 {
                     // Once the insert has succeeded, the method returns true even if the update or
                     // content steps below fail, because the inner catch swallows their errors.
@@ -2104,11 +2101,6 @@ namespace TelleLia.Resume.RecAnaly
                     try
                     {
                         resume1 = "";
-                        object objID = newID;
-                        if (objID == null)
-                        {
-                            return ActAdd;
-                        }
                         // Section headings are added to arrBase only now, so each section's text
                         // stops at the next heading. They do not take part in the basic-field cuts
                         // made earlier.

@@ -1650,12 +1650,6 @@ namespace TelleLia.Resume.RecAnaly
                     {
                         string SQLid = "";
 
-                        if (idObj == null)
-                        {
-                            return AnalyFlag;
-                        }
-
-
                         string f1 = "";
                         string f2 = "";
 
