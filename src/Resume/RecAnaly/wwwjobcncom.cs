@@ -769,101 +769,99 @@ namespace TelleLia.Resume.RecAnaly
                         try {
                             string SQLid = "";
 
-                            if (idObj != null) {
-                                string f1 = "";
-                                string f2 = "";
-                                string strNewF4 = "";
+                            string f1 = "";
+                            string f2 = "";
+                            string strNewF4 = "";
 
-                                //工作经验
-                                if (Flag4Index > 0) {
-                                    int NameFlag210Index = 1000000;
-                                    foreach (FlagItem item in _list) {
-                                        if (item.Index > Flag4Index && item.Index < NameFlag210Index && item.Value != str基本信息4) {
-                                            NameFlag210Index = item.Index;
-                                        }
-                                    }
-                                    if (NameFlag210Index != 1000000 && (NameFlag210Index - Flag4Index - strFlag4.Length < strChangeDetailedList.Length)) {
-                                        f1 = strChangeDetailedList.Substring(Flag4Index + strFlag4.Length, NameFlag210Index - Flag4Index - strFlag4.Length).Replace("'", "''");
-                                    } else if (NameFlag210Index == 1000000) {
-                                        f1 = strChangeDetailedList.Substring(Flag4Index + strFlag4.Length, strChangeDetailedList.Length - Flag4Index - strFlag4.Length);
-                                        if (f1.Length > 800) {
-                                            f1 = f1.Substring(0, 800);
-                                        }
-                                        f1 = f1.Replace("'", "''");
+                            //工作经验
+                            if (Flag4Index > 0) {
+                                int NameFlag210Index = 1000000;
+                                foreach (FlagItem item in _list) {
+                                    if (item.Index > Flag4Index && item.Index < NameFlag210Index && item.Value != str基本信息4) {
+                                        NameFlag210Index = item.Index;
                                     }
                                 }
-                                //实践经验/社团活动
-                                else if (Flag5Index > 0) {
-                                    int NameFlag220Index = 1000000;
-
-                                    foreach (FlagItem item in _list) {
-                                        if (item.Index > Flag5Index && item.Index < NameFlag220Index && item.Value != str基本信息4) {
-                                            NameFlag220Index = item.Index;
-                                        }
+                                if (NameFlag210Index != 1000000 && (NameFlag210Index - Flag4Index - strFlag4.Length < strChangeDetailedList.Length)) {
+                                    f1 = strChangeDetailedList.Substring(Flag4Index + strFlag4.Length, NameFlag210Index - Flag4Index - strFlag4.Length).Replace("'", "''");
+                                } else if (NameFlag210Index == 1000000) {
+                                    f1 = strChangeDetailedList.Substring(Flag4Index + strFlag4.Length, strChangeDetailedList.Length - Flag4Index - strFlag4.Length);
+                                    if (f1.Length > 800) {
+                                        f1 = f1.Substring(0, 800);
                                     }
-                                    if (NameFlag220Index != 1000000 && (NameFlag220Index - Flag5Index - strFlag5.Length < strChangeDetailedList.Length)) {
-                                        f1 = strChangeDetailedList.Substring(Flag5Index + strFlag5.Length, NameFlag220Index - Flag5Index - strFlag5.Length).Replace("'", "''");
-                                    } else if (NameFlag220Index == 1000000) {
-                                        f1 = strChangeDetailedList.Substring(Flag5Index + strFlag5.Length, strChangeDetailedList.Length - Flag5Index - strFlag5.Length);
-                                        if (f1.Length > 800) {
-                                            f1 = f1.Substring(0, 800);
-                                        }
-                                        f1 = f1.Replace("'", "''");
-                                    }
+                                    f1 = f1.Replace("'", "''");
                                 }
-
-                                if (f1.Trim() != "") {
-                                    strNewF4 = GetBaseInfo.GetF4ForJobcn(f1);
-                                }
-
-                                //技能/专长
-                                if (Flag8Index > 0) {
-                                    int NameFlag23Index = 1000000;
-
-                                    foreach (FlagItem item in _list) {
-                                        if (item.Index > Flag8Index && item.Index < NameFlag23Index && item.Value != str基本信息4) {
-                                            NameFlag23Index = item.Index;
-                                        }
-                                    }
-                                    if ((NameFlag23Index != 1000000) && (NameFlag23Index - Flag8Index - strFlag8.Length < strChangeDetailedList.Length)) {
-                                        f2 = strChangeDetailedList.Substring(Flag8Index + strFlag8.Length, NameFlag23Index - Flag8Index - strFlag8.Length).Replace("'", "''");
-                                    } else if ((NameFlag23Index == 1000000)) {
-                                        f2 = strChangeDetailedList.Substring(Flag8Index + strFlag8.Length, strChangeDetailedList.Length - Flag8Index - strFlag8.Length);
-
-                                        if (f2.Length > 100) {
-                                            f2 = f2.Substring(0, 100);
-                                        }
-                                        f2 = f2.Replace("'", "''");
-                                    }
-                                }
-                                //技能/爱好
-                                else if (Flag1Index > 0) {
-                                    int NameFlag231Index = 1000000;
-                                    foreach (FlagItem item in _list) {
-                                        if (item.Index > Flag1Index && item.Index < NameFlag231Index && item.Value != str基本信息4) {
-                                            NameFlag231Index = item.Index;
-                                        }
-                                    }
-                                    if (NameFlag231Index != 1000000 && NameFlag231Index - Flag1Index - strFlag1.Length < strChangeDetailedList.Length) {
-                                        f2 = strChangeDetailedList.Substring(Flag1Index + strFlag1.Length, NameFlag231Index - Flag1Index - strFlag1.Length).Replace("'", "''");
-                                    } else if (NameFlag231Index == 1000000) {
-                                        f2 = strChangeDetailedList.Substring(Flag1Index + strFlag1.Length, strChangeDetailedList.Length - Flag1Index - strFlag1.Length);
-
-                                        if (f2.Length > 100) {
-                                            f2 = f2.Substring(0, 100);
-                                        }
-                                        f2 = f2.Replace("'", "''");
-                                    }
-                                }
-
-
-                                SQLid = "update ZPResumeInfo set A0117='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',F4='" + strNewF4.Replace("'", "''") + "',A0125='" + idObj.ToString() + "',F1='" + f1 + "',F2='" + f2 + "' where ID=" + idObj.ToString();
-                                DbHelpers.ExecuteNonQuery(SQLid);
-                                //将原文插入数据库
-                                SQLid = "delete from ZPResumeInfo_3 where ResumeID=" + idObj.ToString();
-                                SQLid = SQLid + " insert into ZPResumeInfo_3 (ResumeID,Content) values (" + idObj.ToString() + ",'" + getTxt.Replace("'", "''") + "')";
-                                DbHelper.ExecuteNonQuery(SQLid);
                             }
+                            //实践经验/社团活动
+                            else if (Flag5Index > 0) {
+                                int NameFlag220Index = 1000000;
+
+                                foreach (FlagItem item in _list) {
+                                    if (item.Index > Flag5Index && item.Index < NameFlag220Index && item.Value != str基本信息4) {
+                                        NameFlag220Index = item.Index;
+                                    }
+                                }
+                                if (NameFlag220Index != 1000000 && (NameFlag220Index - Flag5Index - strFlag5.Length < strChangeDetailedList.Length)) {
+                                    f1 = strChangeDetailedList.Substring(Flag5Index + strFlag5.Length, NameFlag220Index - Flag5Index - strFlag5.Length).Replace("'", "''");
+                                } else if (NameFlag220Index == 1000000) {
+                                    f1 = strChangeDetailedList.Substring(Flag5Index + strFlag5.Length, strChangeDetailedList.Length - Flag5Index - strFlag5.Length);
+                                    if (f1.Length > 800) {
+                                        f1 = f1.Substring(0, 800);
+                                    }
+                                    f1 = f1.Replace("'", "''");
+                                }
+                            }
+
+                            if (f1.Trim() != "") {
+                                strNewF4 = GetBaseInfo.GetF4ForJobcn(f1);
+                            }
+
+                            //技能/专长
+                            if (Flag8Index > 0) {
+                                int NameFlag23Index = 1000000;
+
+                                foreach (FlagItem item in _list) {
+                                    if (item.Index > Flag8Index && item.Index < NameFlag23Index && item.Value != str基本信息4) {
+                                        NameFlag23Index = item.Index;
+                                    }
+                                }
+                                if ((NameFlag23Index != 1000000) && (NameFlag23Index - Flag8Index - strFlag8.Length < strChangeDetailedList.Length)) {
+                                    f2 = strChangeDetailedList.Substring(Flag8Index + strFlag8.Length, NameFlag23Index - Flag8Index - strFlag8.Length).Replace("'", "''");
+                                } else if ((NameFlag23Index == 1000000)) {
+                                    f2 = strChangeDetailedList.Substring(Flag8Index + strFlag8.Length, strChangeDetailedList.Length - Flag8Index - strFlag8.Length);
+
+                                    if (f2.Length > 100) {
+                                        f2 = f2.Substring(0, 100);
+                                    }
+                                    f2 = f2.Replace("'", "''");
+                                }
+                            }
+                            //技能/爱好
+                            else if (Flag1Index > 0) {
+                                int NameFlag231Index = 1000000;
+                                foreach (FlagItem item in _list) {
+                                    if (item.Index > Flag1Index && item.Index < NameFlag231Index && item.Value != str基本信息4) {
+                                        NameFlag231Index = item.Index;
+                                    }
+                                }
+                                if (NameFlag231Index != 1000000 && NameFlag231Index - Flag1Index - strFlag1.Length < strChangeDetailedList.Length) {
+                                    f2 = strChangeDetailedList.Substring(Flag1Index + strFlag1.Length, NameFlag231Index - Flag1Index - strFlag1.Length).Replace("'", "''");
+                                } else if (NameFlag231Index == 1000000) {
+                                    f2 = strChangeDetailedList.Substring(Flag1Index + strFlag1.Length, strChangeDetailedList.Length - Flag1Index - strFlag1.Length);
+
+                                    if (f2.Length > 100) {
+                                        f2 = f2.Substring(0, 100);
+                                    }
+                                    f2 = f2.Replace("'", "''");
+                                }
+                            }
+
+
+                            SQLid = "update ZPResumeInfo set A0117='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',F4='" + strNewF4.Replace("'", "''") + "',A0125='" + idObj.ToString() + "',F1='" + f1 + "',F2='" + f2 + "' where ID=" + idObj.ToString();
+                            DbHelpers.ExecuteNonQuery(SQLid);
+                            //将原文插入数据库
+                            SQLid = "delete from ZPResumeInfo_3 where ResumeID=" + idObj.ToString();
+                            SQLid = SQLid + " insert into ZPResumeInfo_3 (ResumeID,Content) values (" + idObj.ToString() + ",'" + getTxt.Replace("'", "''") + "')";
+                            DbHelper.ExecuteNonQuery(SQLid);
                         } catch (Exception) {
 
                         }
