@@ -36,7 +36,7 @@ namespace TelleLia.Resume.RecAnaly
         {
             try
             {
-                bool flag;
+                bool result;
                 var baseInfo = new GetBaseInfo();
                 var bizinfo = "";
                 var values = "";
@@ -1153,7 +1153,7 @@ namespace TelleLia.Resume.RecAnaly
                     {
                         // Success is decided by the insert alone. Failures in the follow-up update
                         // below are swallowed and do not change the result.
-                        flag = true;
+                        result = true;
                         try
                         {
                             var strSql = "";
@@ -1265,14 +1265,14 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     else
                     {
-                        flag = false;
+                        result = false;
                     }
                 }
                 catch
                 {
-                    flag = false;
+                    result = false;
                 }
-                return flag;
+                return result;
             }
             catch (Exception)
             {
@@ -1286,10 +1286,10 @@ namespace TelleLia.Resume.RecAnaly
         /// </summary>
         public bool Flag20Info(string getTxt, string getUser, string MessageID, string ResumeName, string subject, string Date)
         {
-            bool flag;
+            bool result;
             try
             {
-                bool flag2;
+                bool inserted;
                 var baseInfo = new GetBaseInfo();
                 var bizinfo = "";
                 var values = "";
@@ -2170,7 +2170,7 @@ namespace TelleLia.Resume.RecAnaly
                 var newResumeId = thrdal3.ExecuteScalar(commandText);
                 if (newResumeId != null)
                 {
-                    flag2 = true;
+                    inserted = true;
                     try
                     {
                         var strSql = "";
@@ -2265,15 +2265,15 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    flag2 = false;
+                    inserted = false;
                 }
-                flag = flag2;
+                result = inserted;
             }
             catch (Exception)
             {
-                flag = false;
+                result = false;
             }
-            return flag;
+            return result;
         }
 
         /// <summary>
@@ -2282,10 +2282,10 @@ namespace TelleLia.Resume.RecAnaly
         /// </summary>
         public bool Flag20Info(string getTxt, string getUser, string MessageID, string ResumeName, string subject, string Date, string sourceHtml)
         {
-            bool flag;
+            bool result;
             try
             {
-                bool flag2;
+                bool inserted;
                 string a0209;
                 var baseInfo = new GetBaseInfo();
                 var bizinfo = "";
@@ -3168,7 +3168,7 @@ namespace TelleLia.Resume.RecAnaly
                 var newResumeId = thrdal3.ExecuteScalar(commandText);
                 if (newResumeId != null)
                 {
-                    flag2 = true;
+                    inserted = true;
                     try
                     {
                         var strSql = "";
@@ -3263,15 +3263,15 @@ namespace TelleLia.Resume.RecAnaly
                 }
                 else
                 {
-                    flag2 = false;
+                    inserted = false;
                 }
-                flag = flag2;
+                result = inserted;
             }
             catch (Exception)
             {
-                flag = false;
+                result = false;
             }
-            return flag;
+            return result;
         }
 
         /// <summary>
@@ -3281,7 +3281,7 @@ namespace TelleLia.Resume.RecAnaly
         {
             try
             {
-                bool flag;
+                bool result;
                 var baseInfo = new GetBaseInfo();
                 var bizinfo = "";
                 var values = "";
@@ -4289,7 +4289,7 @@ namespace TelleLia.Resume.RecAnaly
                     var newResumeId = thrdal3.ExecuteScalar(commandText);
                     if (newResumeId != null)
                     {
-                        flag = true;
+                        result = true;
                         try
                         {
                             var strSql = "";
@@ -4384,14 +4384,14 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     else
                     {
-                        flag = false;
+                        result = false;
                     }
                 }
                 catch
                 {
-                    flag = false;
+                    result = false;
                 }
-                return flag;
+                return result;
             }
             catch (Exception)
             {

@@ -32,7 +32,7 @@ namespace TelleLia.Resume.RecAnaly
         {
             try
             {
-                bool flag;//判断操作是否成功
+                bool result;//判断操作是否成功
                 GetBaseInfo baseInfo = new GetBaseInfo();
                 string _DefaultBase = "";//内容基础查询
                 string _DefaultBaseValues = "";//内容基础数据
@@ -1270,7 +1270,7 @@ namespace TelleLia.Resume.RecAnaly
                     object resumeId = MyApply.ExecuteScalar(sqlpic);
                     if (resumeId != null)
                     {
-                        flag = true;//数据插入基础表成功
+                        result = true;//数据插入基础表成功
                         try
                         {
                             string sql = "";
@@ -1385,15 +1385,15 @@ namespace TelleLia.Resume.RecAnaly
                     }
                     else
                     {
-                        flag = false;
+                        result = false;
                     }
                 }
                 catch
                 {
-                    flag = false;
+                    result = false;
                 }
 
-                return flag;
+                return result;
             }
             catch (Exception ex)
             {
