@@ -80,15 +80,15 @@ namespace TelleLia.DBFun
         {
             System.Text.StringBuilder sFuncName = new System.Text.StringBuilder(FunName);
             sFuncName.Append("(");
-            int num = 0;
+            int paraCount = 0;
             foreach (DbFunPara para in this.Parameters)
             {
-                if (num != 0)
+                if (paraCount != 0)
                 {
                     sFuncName.Append(",");
                 }
                 sFuncName.Append(para.ParameterName);
-                num++;
+                paraCount++;
             }
             sFuncName.Append(")");
             return sFuncName.ToString();

@@ -1470,8 +1470,8 @@ namespace TelleLia.Pub
                 encryptPwd = hasEncrypt ? PassWord : HrPasswordClass.EncryptSuperPassword(PassWord);
                 var myCommand = new THRCommand("select 1 from WebParams where ParamName= 'NewPsd4Admin' and ParamValue=@PassWord");
                 myCommand.Parameters.AddWithValue("@PassWord", encryptPwd);
-                object obj2 = myDal.ExecuteScalar(myCommand);
-                if (obj2 != null)
+                object found = myDal.ExecuteScalar(myCommand);
+                if (found != null)
                     return HrConst.IntSystemAdminCode;
                 return -1;
             }

@@ -45,9 +45,9 @@ namespace TelleLia.WorkFlow
             // dropped, leaving only the latest round.
             for (int i = source.Count - 1; i >= 0; i--)
             {
-                foreach (var item2 in array)
+                foreach (var other in array)
                 {
-                    if ((source[i].NodeCode == item2.NodeCode) && (source[i].ApproveId < item2.PreApproveId))
+                    if ((source[i].NodeCode == other.NodeCode) && (source[i].ApproveId < other.PreApproveId))
                     {
                         source.RemoveAt(i);
                         break;
@@ -59,12 +59,12 @@ namespace TelleLia.WorkFlow
                 // Max throws if the target node has no records left. Every later passed record is
                 // marked rejected so it must be approved again.
                 int approveID = source.Max(t => t.ApproveId);
-                foreach (var approve2 in eWorkFlow2.GetFlowOnApprovesAfter(ExeID, approveID))
+                foreach (var laterApprove in eWorkFlow2.GetFlowOnApprovesAfter(ExeID, approveID))
                 {
-                    if (approve2.Stat == "通过")
+                    if (laterApprove.Stat == "通过")
                     {
-                        approve2.Stat = "通过-被驳回";
-                        approve2.DataState = (int)DataStateEnum.Changed;
+                        laterApprove.Stat = "通过-被驳回";
+                        laterApprove.DataState = (int)DataStateEnum.Changed;
                     }
                 }
             }
@@ -78,17 +78,17 @@ namespace TelleLia.WorkFlow
             // above still apply.
             if (source.Find(t => t.Stat == "审批中") == null)
             {
-                int num = -1;
+                int preDealerId = -1;
                 string preDealerName = string.Empty;
                 var employee = eWorkFlow2.GetEmployee(DealerA0188);
-                num = employee.EmployeeID;
+                preDealerId = employee.EmployeeID;
                 preDealerName = employee.ChineseName;
                 foreach (var approve in list)
                 {
                     // A new in-approval record goes to each dealer who passed or started the node,
                     // linked to the rejecting approval.
-                    var flowOnApprove2 = eWorkFlow2.NewFlowOnApprove(Guid.NewGuid().ToString(), approve.ExeId, approve.NodeCode, approve.Dealer, DateTime.Now, "审批中", "由" + preDealerName + "驳回，请您处理", string.Empty, num, preApprove);
-                    eWorkFlow2.FlowOnApproves.Add(flowOnApprove2);
+                    var newApprove = eWorkFlow2.NewFlowOnApprove(Guid.NewGuid().ToString(), approve.ExeId, approve.NodeCode, approve.Dealer, DateTime.Now, "审批中", "由" + preDealerName + "驳回，请您处理", string.Empty, preDealerId, preApprove);
+                    eWorkFlow2.FlowOnApproves.Add(newApprove);
                 }
             }
         }

@@ -73,10 +73,10 @@ namespace TelleLia.WorkFlow
             // Size -1 maps to varchar(max), so Memo has no length limit.
             cmd.Parameters.Add("@Memo", SqlDbType.VarChar, -1).Value = this.Memo ?? string.Empty;
             var thrdal = new MyHRDAL.THRDAL();
-            var obj2 = thrdal.ExecuteScalar(cmd);
-            if (obj2 != null)
+            var newId = thrdal.ExecuteScalar(cmd);
+            if (newId != null)
             {
-                return int.Parse(obj2.ToString());
+                return int.Parse(newId.ToString());
             }
             return -1;
         }
