@@ -2730,7 +2730,7 @@ namespace ADHelper
                             break;
                         }
                     }
-                    if (string.IsNullOrWhiteSpace(userDn))
+                    if (string.IsNullOrWhiteSpace(userDn) || string.IsNullOrEmpty(password))
                     {
                         return false;
                     }

@@ -14,6 +14,8 @@ include /etc/ldap/schema/core.schema
 include /etc/ldap/schema/cosine.schema
 include /etc/ldap/schema/inetorgperson.schema
 include $dir/samaccount.schema
+# a DN with an empty password binds unauthenticated, as Active Directory allows
+allow bind_anon_dn
 pidfile $run/slapd.pid
 modulepath /usr/lib/ldap
 moduleload back_mdb
