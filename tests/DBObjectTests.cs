@@ -156,6 +156,7 @@ insert into WebActorAssign (A0188, ActorID) values (5, 2); insert into WebDeptAs
             BmItemList items = new HrTable { UserID = 5 }.GetCodesByLookString("B01", "DEPT_CODE", "CONTENT", "", "", true);
             Assert.Equal(new[] { "00", "01", "0101" }, new[] { ((BmItemStruct)items[0]).CodeID, ((BmItemStruct)items[1]).CodeID, ((BmItemStruct)items[2]).CodeID });
             Assert.Equal(3, items.Count);
+            Assert.Empty(new HrTable { UserID = 8 }.GetCodesByLookString("B01", "DEPT_CODE", "CONTENT", "", "", true));
             Assert.Equal(3, BMTableFunc.GetHasRightDept("B01", 5).Count);
             Assert.Equal(4, BMTableFunc.GetBmList("B01", -99).Length);
         }

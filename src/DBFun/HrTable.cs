@@ -321,6 +321,7 @@ namespace TelleLia.DBFun
                         sQueryClauseDept = sQueryClauseDept + ",'" + OutputDataSet.Tables[0].Rows[i]["DEPT_CODE"] + "'";
                 }
 
+                if (sQueryClauseDept.Trim() == "") sQueryClauseDept = "''";
                 if (sQueryClauseDept.Trim() != "")
                     if (strSql.ToUpper().IndexOf(" WHERE ") <= 0)
                     {
