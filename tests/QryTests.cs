@@ -77,6 +77,13 @@ insert into C01 values (1, '本科'), (2, '硕士'), (3, '本科');");
             Assert.Equal("A01.A0188 IN (select A0188 from C01)", Item(1, 2, OperationType.SelectIn, "select A0188 from C01").GetConditionSql(0, false));
         }
 
+        [Fact]
+        public void Q1_UpdateSqlKeepsAQuoteInTheValue()
+        {
+            TestDb.Exec("update A01 set " + Item(1, 1, OperationType.Equal, "O'Neil").GetUpdateSql(new HrField(1)) + " where A0188 = 1");
+            Assert.Equal("O'Neil", TestDb.Scalar("select A0101 from A01 where A0188 = 1"));
+        }
+
         // year(), month(), day() and DatePart(Hour|Minute, …) of date and date-time conditions run
         [Fact]
         public void Q1_DateConditionsSelectTheRightRows()

@@ -303,7 +303,7 @@ namespace TelleLia.Qry
             {
                 return FieldName + " = " + Value;
             }
-            return FieldName + " = '" + Value + "'";
+            return FieldName + " = '" + CommonFun.Soften4Sql(Value) + "'";
         }
 
         /// <summary>
