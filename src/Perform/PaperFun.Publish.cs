@@ -70,12 +70,12 @@ namespace TelleLia.Perform
 
                     returnValue += " update H49 set H2101=" + H2101 + " where H2101=-1 and H12id=" + H12id + " and A0188 in (select A01.A0188 from A01,H12Check where A01.A0188=H12Check.A0188 and  H12Check.SPResult=2 and H12Check.H2101=-1 and H12Check.H12id=" + H12id + " and " + condition + ");";
 
-                    returnValue += " update H12Check set H2101=" + H2101 + " where H2101=-1 and H12id=" + H12id + " and A0188 in (select A01.A0188 from A01,H12Check where A01.A0188=H12Check.A0188 and  H12Check.SPResult=2 and H12Check.H2101=-1 and H12Check.H12id=" + H12id + " and " + condition + ");";
                     //附件
                     returnValue += " update H12Report set H2101=" + H2101 + " where H2101=-1 and H12id=" + H12id + " and A0188 in (select A01.A0188 from A01,H12Check where A01.A0188=H12Check.A0188 and  H12Check.SPResult=2 and H12Check.H2101=-1 and H12Check.H12id=" + H12id + " and " + condition + ");";
                     returnValue += " update H12ReportDocument set H2101=" + H2101 + " where H2101=-1 and H12id=" + H12id + " and A0188 in (select A01.A0188 from A01,H12Check where A01.A0188=H12Check.A0188 and  H12Check.SPResult=2 and H12Check.H2101=-1 and H12Check.H12id=" + H12id + " and " + condition + ");";
                     
                     returnValue += " update H12Feedback set H2101=" + H2101 + " where H2101=-1 and H12id=" + H12id + " and A0188 in (select A01.A0188 from A01,H12Check where A01.A0188=H12Check.A0188 and  H12Check.SPResult=2 and H12Check.H2101=-1 and H12Check.H12id=" + H12id + " and " + condition + ");";
+                    returnValue += " update H12Check set H2101=" + H2101 + " where H2101=-1 and H12id=" + H12id + " and A0188 in (select A01.A0188 from A01,H12Check where A01.A0188=H12Check.A0188 and  H12Check.SPResult=2 and H12Check.H2101=-1 and H12Check.H12id=" + H12id + " and " + condition + ");";
                 }
                 #endregion
 

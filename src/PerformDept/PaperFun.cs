@@ -390,10 +390,6 @@ and h1702 ='01' )
                         " and A0188 in (select A01.A0188 from A01,H12Check where A01.A0188=H12Check.A0188 and " +
                         " H12Check.SPResult=2 and H12Check.H2101=" +
                         "-1" + " and H12Check.H12id=" + H12id + " and " + condition + ")";
-                    strSQL += " update H12Check set H2101=" + H2101 + " where H2101=" + "-1" + " and H12id=" + H12id +
-                        " and A0188 in (select A01.A0188 from A01,H12Check where A01.A0188=H12Check.A0188 and " +
-                        " H12Check.SPResult=2 and H12Check.H2101=" +
-                        "-1" + " and H12Check.H12id=" + H12id + " and " + condition + ")";
                     strSQL += " update H12Report set H2101=" + H2101 + " where H2101=" + "-1" + " and H12id=" + H12id +
                         " and A0188 in (select A01.A0188 from A01,H12Check where A01.A0188=H12Check.A0188 and " +
                         " H12Check.SPResult=2 and H12Check.H2101=" +
@@ -403,6 +399,10 @@ and h1702 ='01' )
                         " H12Check.SPResult=2 and H12Check.H2101=" +
                         "-1" + " and H12Check.H12id=" + H12id + " and " + condition + ")";
                     strSQL += " update H12Feedback set H2101=" + H2101 + " where H2101=" + "-1" + " and H12id=" + H12id +
+                        " and A0188 in (select A01.A0188 from A01,H12Check where A01.A0188=H12Check.A0188 and " +
+                        " H12Check.SPResult=2 and H12Check.H2101=" +
+                        "-1" + " and H12Check.H12id=" + H12id + " and " + condition + ")";
+                    strSQL += " update H12Check set H2101=" + H2101 + " where H2101=" + "-1" + " and H12id=" + H12id +
                         " and A0188 in (select A01.A0188 from A01,H12Check where A01.A0188=H12Check.A0188 and " +
                         " H12Check.SPResult=2 and H12Check.H2101=" +
                         "-1" + " and H12Check.H12id=" + H12id + " and " + condition + ")";
