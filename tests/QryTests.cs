@@ -82,6 +82,8 @@ insert into C01 values (1, '本科'), (2, '硕士'), (3, '本科');");
         {
             TestDb.Exec("update A01 set " + Item(1, 1, OperationType.Equal, "O'Neil").GetUpdateSql(new HrField(1)) + " where A0188 = 1");
             Assert.Equal("O'Neil", TestDb.Scalar("select A0101 from A01 where A0188 = 1"));
+            TestDb.Exec("update A01 set " + Item(1, 1, OperationType.Equal, "D'Arcy").GetUpdateSql("A0101") + " where A0188 = 2");
+            Assert.Equal("D'Arcy", TestDb.Scalar("select A0101 from A01 where A0188 = 2"));
         }
 
         // year(), month(), day() and DatePart(Hour|Minute, …) of date and date-time conditions run

@@ -319,7 +319,7 @@ namespace TelleLia.Qry
             {
                 return FieldName + " = null ";
             }
-            return FieldName + " = '" + Value + "'";
+            return FieldName + " = '" + CommonFun.Soften4Sql(Value) + "'";
         }
 
         /// <summary>
