@@ -190,6 +190,13 @@ insert into C01 values (1, '本科'), (2, '硕士'), (3, '本科');");
         }
 
         [Fact]
+        public void Q4_QryCase_IsHasForeignTableLooksForTheFieldsInTheTables()
+        {
+            Assert.True(new QryCase().IsHasForeignTable("B01,C01", "1,4"));
+            Assert.False(new QryCase().IsHasForeignTable("C01", "1,2"));
+        }
+
+        [Fact]
         public void Q4_QryCase_DeleteByAnotherUserLeavesTheOwnersFilter()
         {
             QryCase qryCase = new QryCase { Caption = "本科人员", UserID = 5, ModuleId = "03", GroupCode = "RYA01", PrimaryTable = "A01", JoinKeys = new ArrayList { "A0188" }, IsShare = QryCaseShareEnum.No };

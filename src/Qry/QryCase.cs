@@ -174,10 +174,12 @@ namespace TelleLia.Qry
         /// <param name="FieldList">字段列表</param>
         public bool IsHasForeignTable(string ForeignTables, string FieldList)
         {
-            ForeignTables = "'" + ForeignTables.Replace(",", "','") + "'";
-            var sql = " select top 1 ColumnID from WebColumns where TableName in(" + ForeignTables + ") and ColumnID in (" + FieldList + ")";
+            var tables = ForeignTables.Split(',');
+            var cmd = new THRCommand(" select top 1 ColumnID from WebColumns where TableName in(" + string.Join(",", tables.Select((t, i) => "@T" + i)) + ") and ColumnID in (" + ToIdList(FieldList) + ")");
+            for (var i = 0; i < tables.Length; i++)
+                cmd.Parameters.AddWithValue("@T" + i, tables[i]);
             var dal = new THRDAL();
-            return dal.ExecuteScalar(sql) != null;
+            return dal.ExecuteScalar(cmd) != null;
         }
 
         /// <summary>
