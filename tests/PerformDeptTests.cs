@@ -137,6 +137,13 @@ namespace HrBLL.Tests
         }
 
         [Fact]
+        public void A12_PerCaseGradeFunc_NextCodeFollowsTheLastId()
+        {
+            TestDb.Exec("insert into H12Dept (id,BM0000) values (42,'0101')");
+            Assert.Equal("00043", new PerCaseGradeFunc().GetNextCode(5, '0'));
+        }
+
+        [Fact]
         public void A12_FeedBackColumn_CheckItems()
         {
             TestDb.Exec("insert into WebColumns (ColumnId,TableName,ColName,DisplayLabel,ColProperty) values (11,'H24','H2402','得分',3),(12,'H24','H2405','名次',3)");

@@ -50,7 +50,7 @@ namespace TelleLia.PerformDept
 		}
 
 		/// <summary>
-		/// Returns 1 for an empty table. Otherwise it is the current maximum, not incremented.
+		/// Returns 1 for an empty table. Otherwise it is the current maximum plus one.
 		/// </summary>
 		private int GetMaxId()
 		{
@@ -58,7 +58,7 @@ namespace TelleLia.PerformDept
 			THRDAL tmpDAL = new THRDAL();
 			try
 			{
-				object o = tmpDAL.ExecuteScalar("select max(id) from H12Dept");
+				object o = tmpDAL.ExecuteScalar("select max(id)+1 from H12Dept");
 				if (Convert.IsDBNull(o))
 				{
 					return 1;
@@ -73,7 +73,7 @@ namespace TelleLia.PerformDept
 		}
 
 		/// <summary>
-		/// Example: max id 42, length 5, fill '0' gives "00042".
+		/// Example: max id 42, length 5, fill '0' gives "00043".
 		/// </summary>
 		public string GetNextCode(int Length, char FillChar)
 		{
