@@ -115,6 +115,7 @@ namespace HrBLL.Tests
             PerCaseGradeFunc leaf = new PerCaseGradeFunc { KhSortBM0000 = "0101" };
             Assert.True(leaf.IsEndMark);
             Assert.False(leaf.IsStandard);
+            Assert.Equal("04", leaf.GetNextCode(2, '0'));
         }
 
         [Fact]

@@ -32,8 +32,7 @@ namespace TelleLia.Perform
 			return true;
 		}
 		/// <summary>
-		/// Returns 1 for an empty table, otherwise the current maximum id. It is not the next id,
-		/// so callers add their own increment if they need one.
+		/// Returns 1 for an empty table, otherwise the current maximum id plus one.
 		/// </summary>
 		private int GetMaxId()
 		{
@@ -41,7 +40,7 @@ namespace TelleLia.Perform
 			THRDAL myDal = new THRDAL();
 			try
 			{
-				string strSql="select max(id) from H12";
+				string strSql="select max(id)+1 from H12";
 				Object retValObj = null;
 				retValObj = myDal.ExecuteScalar(strSql);
 				if (System.Convert.IsDBNull(retValObj))
