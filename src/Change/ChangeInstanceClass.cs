@@ -1471,7 +1471,7 @@ namespace TelleLia.Change
                 value = obj.ToString();
             }
 
-            return string.Format(field.IsEncrypt ? "dbo.e({0})" : "'{0}'", DBFun.CommonFun.Soften4Sql(value));
+            return string.Format(field.IsEncrypt ? "dbo.e('{0}')" : "'{0}'", DBFun.CommonFun.Soften4Sql(value));
         }
     }
 }
