@@ -93,7 +93,7 @@ namespace TelleLia.Emp
             StringBuilder upStr = new StringBuilder(" update rytransinstances set noticecode =  ");
             upStr.AppendFormat(" substring(noticecode,1,{0}) + '{2}' + substring(noticecode,{1},30)",
                 moudle, moudle + 2, Convert.ToInt32(NoticeType));
-            upStr.AppendFormat(" where transactionid in ({0})", TransIDList);
+            upStr.AppendFormat(" where transactionid in ({0})", string.Join(",", Array.ConvertAll(TransIDList.Split(','), int.Parse)));
 
             return HrSqlHelper.ExecuteNonQuery(upStr.ToString());
 
