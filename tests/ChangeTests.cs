@@ -323,6 +323,11 @@ insert into RYTransFields (TemplateID, FieldType, ColumnID, SourceColumnID, Targ
             Assert.Equal("", notice.UpdateTransFlag(7, conn, template.TemplateID, string.Join(",", ids), "01", "01", ChangeNoticeTypeEnum.NotExec, "", "", "", ""));
             Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from GZ_ChangeLog")));
             Assert.Equal(1, suspended());
+            // a pay set code with a quote in it is logged and undone too
+            Assert.Equal("", notice.UpdateTransFlag(7, conn, template.TemplateID, ids[0], "01", "0'1", ChangeNoticeTypeEnum.Suspend, "", "", "", ""));
+            Assert.Equal("0'1", TestDb.Scalar("select Patbm from GZ_ChangeLog"));
+            Assert.Equal("", notice.UpdateTransFlag(7, conn, template.TemplateID, ids[0], "01", "0'1", ChangeNoticeTypeEnum.NotExec, "", "", "", ""));
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from GZ_ChangeLog")));
         }
     }
 }

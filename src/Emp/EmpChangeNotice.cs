@@ -419,11 +419,11 @@ namespace TelleLia.Emp
                 foreach (string TransIds in TransIDList.Split(','))
                 {
                     StringBuilder builder = new StringBuilder();
-                    TransIDList = TransIds;
+                    TransIDList = int.Parse(TransIds).ToString();
 
                     if (NoticeType == ChangeNoticeTypeEnum.NotExec)
                     {
-                        builder.Append("delete from GZ_ChangeLog where LogType = 2 and Patbm = '" + Patbm + "' and LogID in (" + TransIDList + ")");
+                        builder.Append("delete from GZ_ChangeLog where LogType = 2 and Patbm = @Patbm and LogID in (" + TransIDList + ")");
                     }
                     else
                     {
@@ -464,12 +464,14 @@ namespace TelleLia.Emp
                             String strState = NoticeType == ChangeNoticeTypeEnum.Apply ? "0" : "1";
 
                             builder.Append("insert into GZ_ChangeLog(LogType,LogID,Patbm,State,OperateA0188,OperateDate) values(2,"
-                                + TransId + ",'" + Patbm + "'," + strState + "," + UserID + ",getdate());\r\n");
+                                + TransId + ",@Patbm," + strState + "," + UserID + ",getdate());\r\n");
                         }
                     }
 
+                    THRCommand command = new THRCommand(builder.ToString());
+                    command.Parameters.AddWithValue("@Patbm", Patbm);
                     access.BeginTransaction();
-                    if (access.ExecuteNonQuery(builder.ToString()))
+                    if (access.ExecuteNonQuery(command))
                     {
                         access.Commit();
                     }
