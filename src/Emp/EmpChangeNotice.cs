@@ -620,7 +620,9 @@ namespace TelleLia.Emp
                 tmpBuilder.Append(" rytransinstances.a0188 ");
 
                 //存放条件
-                string statCondition = (string)access.ExecuteScalar("select gz_stat.condition from gz_stat where patbm = '" + Patbm + "'");
+                THRCommand cmdStat = new THRCommand("select gz_stat.condition from gz_stat where patbm = @patbm");
+                cmdStat.Parameters.AddWithValue("@patbm", Patbm);
+                string statCondition = (string)access.ExecuteScalar(cmdStat);
                 if (statCondition.ToUpper().IndexOf("A01.DEPT_CODE", 0) < 0)
                 {
                     statCondition = statCondition.ToUpper().Replace("DEPT_CODE", "A01.DEPT_CODE");
@@ -741,7 +743,13 @@ namespace TelleLia.Emp
             try
             {
                 //存放条件
-                string statCondition = (string)access.ExecuteScalar("select gz_stat.condition from gz_stat where patbm = '" + Patbm + "'");
+                THRCommand cmdStat = new THRCommand("select gz_stat.condition from gz_stat where patbm = @patbm");
+                cmdStat.Parameters.AddWithValue("@patbm", Patbm);
+                string statCondition = (string)access.ExecuteScalar(cmdStat);
+                if (statCondition == null)
+                {
+                    return noticeList;
+                }
                 HrUserFun tmpFun = new HrUserFun(UserID, ConnStr);
                 string a01Filter = "(" + tmpFun.GetTableFilterSql("GZ_PatsetData" + Patbm, "010201") + ")";
 
