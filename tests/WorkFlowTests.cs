@@ -313,6 +313,20 @@ insert into EasyApproveGrade (BM0000, MC0000, Condition, Grade) values ('0901', 
         }
 
         [Fact]
+        public void W12_EasyApproval_ApproveWithFieldValues_WritesThemToTheForm()
+        {
+            TestDb.Exec(@"insert into EasyApproveType (BM0000, PrimaryTable, ForeignTable, JoinKey, PrimaryKey, ApproveUpdateSql, RefuseUpdateSql, ApproveUpdateProcedure, AnnexTable, AnnexField) values ('09', 'LV01', '', '', 'LV01.ID', 'Days=Days', '', '', 'LV01A', 'State');
+insert into EasyApproveGrade (BM0000, MC0000, Condition, Grade) values ('0901', '主管', 'Days>1', 1);");
+            var apv = new ApvInstance();
+            apv.ApvApply("09", "7", "1", "");
+            string transId = TestDb.Scalar("select TransID from EasyApproveInstance").ToString();
+
+            apv.ApvApprove("09", transId, "0901", "2", "", new System.Collections.Hashtable { { "State", "同意" } });
+
+            Assert.Equal("同意", TestDb.Scalar("select State from LV01"));
+        }
+
+        [Fact]
         public void W12_EasyApproval_RejectUpdatesTheForm()
         {
             TestDb.Exec(@"insert into EasyApproveType (BM0000, PrimaryTable, ForeignTable, JoinKey, PrimaryKey, ApproveUpdateSql, RefuseUpdateSql, ApproveUpdateProcedure) values ('09', 'LV01', '', '', 'LV01.ID', 'State=''通过''', 'State=''驳回''', '');

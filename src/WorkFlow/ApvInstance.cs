@@ -334,18 +334,23 @@ namespace TelleLia.WorkFlow
             _cn.ExecuteNonQuery(strSql);
 
             var strUpdate = "";
+            var annexCmd = new THRCommand();
             var tplt = new ApvTemplate(TemplateID);
             if (!string.IsNullOrEmpty(tplt.PAnnexTable) && !string.IsNullOrEmpty(tplt.PAnnexField))
             {
                 strSql = "select ID from EasyApproveProcess where TransID=" + TransID + " and Stage='" + Stage + "'";
                 var id = _cn.ExecuteScalar(strSql) + "";
                 var strItems = tplt.PAnnexField.Split(',');
-                foreach (var s in strItems) strUpdate = strUpdate + "," + s + "=" + htFieldValue[s];
-                strSql = "if not exists (select * from " + tplt.PAnnexTable + " where ID=" + id + ") insert into " +
+                foreach (var s in strItems)
+                {
+                    strUpdate = strUpdate + "," + s + "=@" + s;
+                    annexCmd.Parameters.AddWithValue("@" + s, htFieldValue[s] ?? DBNull.Value);
+                }
+                annexCmd.CommandText = "if not exists (select * from " + tplt.PAnnexTable + " where ID=" + id + ") insert into " +
                          tplt.PAnnexTable + " (ID) values (" + id + ") " +
                          "update " + tplt.PAnnexTable +
                          " set " + strUpdate.TrimStart(',') + " where ID=" + id;
-                _cn.ExecuteNonQuery(strSql);
+                _cn.ExecuteNonQuery(annexCmd);
             }
 
             //考核需根据其他流程节点完成情况更改状态
@@ -358,7 +363,7 @@ namespace TelleLia.WorkFlow
                          "',SignTime=getdate(),ActiveSigner=" +
                          signer2 + " where TransID=" + TransID;
                 //更新审批相关表中信息
-                UpdateApproveFlag(TemplateID, TransID, "2", strUpdate, Signer);
+                UpdateApproveFlag(TemplateID, TransID, "2", strUpdate, Signer, annexCmd);
             }
             else {
                 strSql = "Update EasyApproveInstance set Result=1,Stage='" + Stage + "',SignTime=getdate(),ActiveStage='" +
@@ -458,7 +463,7 @@ namespace TelleLia.WorkFlow
 
         //更新审批相关表中操作方式，默认为审批通过，=2，驳回为=3 OtherUpdate为备用更新字段
         private void UpdateApproveFlag(string TemplateID, string TransID, string Option, string OtherUpdate,
-            string Signer) {
+            string Signer, THRCommand OtherParams = null) {
             var objIns = new ApvInstance(TransID);
             var tp = new ApvTemplate(TemplateID);
             var Update = string.Empty;
@@ -503,7 +508,9 @@ namespace TelleLia.WorkFlow
             }
 
             _db = new THRDAL();
-            _db.ExecuteNonQuery(Update);
+            var cmdUpdate = OtherParams ?? new THRCommand();
+            cmdUpdate.CommandText = Update;
+            _db.ExecuteNonQuery(cmdUpdate);
             if (ProcUpdate.Trim().Length > 0) _db.ExecuteNonQuery(ProcUpdate);
         }
 
