@@ -330,25 +330,22 @@ namespace ADHelper
         public static DirectoryEntry GetDirectoryEntryByAccount(string sAMAccountName, string password)
         {
 
-            // The account is first resolved to its cn, then found again by cn while binding with
-            // the user's own password. That bind is the password check, and null means either a
-            // wrong password or that the cn could not be found.
+            // The account is first found with the admin account, then the domain root is bound
+            // once with the login name and the user's own password. That bind is the password
+            // check, and null means either a wrong password or that the account could not be found.
             DirectoryEntry entry = GetDirectoryEntryByAccount(sAMAccountName);
             if (entry != null)
             {
-                
-               // A user with no cn value makes this indexer throw.
-               string commonName = entry.Properties["cn"][0].ToString();
-                if (GetDirectoryEntry(commonName, password) != null)
+                try
                 {
-                    return GetDirectoryEntry(commonName, password);
+                    // Reading Name forces the bind, and a wrong password throws here.
+                    string sName = GetDirectoryObject(sAMAccountName, password).Name;
+                    return entry;
                 }
-                else
+                catch
                 {
                     return null;
                 }
-                
-                
             }
             else
             {
