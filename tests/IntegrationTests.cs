@@ -114,6 +114,14 @@ namespace HrBLL.Tests
             Assert.False(ADHelper.ADHelper.Login2("127.0.0.1", account, "p7"));
         }
 
+        // a user's directory path puts "/" between the server and the user's DN, as an OU's path does
+        [Fact]
+        public void GetUserPath_JoinsServerAndDn()
+        {
+            new ADHelper.ADHelper("LDAP://dc.example.test", "EXAMPLE", "svc", "svc-pass");
+            Assert.Equal("LDAP://dc.example.test/CN=张三,OU=B,OU=A,DC=ExampleDomain,DC=example", ADHelper.ADHelper.GetUserPath("张三", "A/B"));
+        }
+
         // the IDM service checks the signed headers and the user's password
         [Fact]
         public void IdmLogin_SignedRequestAndPassword()

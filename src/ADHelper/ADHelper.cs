@@ -1202,9 +1202,7 @@ namespace ADHelper
         {
             StringBuilder buff = new StringBuilder();
             buff.Append(ADPath);
-            // ADPath is followed directly by the CN parts with no "/" in between, unlike
-            // GetOrganizeNamePath, so the result is only a valid path if ADPath already ends with
-            // "/".
+            buff.Append("/");
             if (userName != null && userName.Length > 0)
                 buff.Append("CN=").Append(userName).Append(",");
             buff.Append("CN=Users,").Append(GetDomainDN());
@@ -1218,6 +1216,7 @@ namespace ADHelper
         {
             StringBuilder buff = new StringBuilder();
             buff.Append(ADPath);
+            buff.Append("/");
             buff.Append("CN=").Append(userName).Append(",").Append(
                 SplitOrganizeNameToDN(organzieName));
             return buff.ToString();
