@@ -962,15 +962,15 @@ namespace ADHelper
             adminPassword = ADPassword;
 
             DirectoryEntry directoryObject = null;
-            // When credentials are present the else branch runs and binds as the process identity,
-            // so the group is found under CN=Users with that identity.
+            // Because the admin values were just set from the configured account, the branch
+            // without credentials runs only if those are null.
             if (adminName == null || adminPassword == null)
             {
-                directoryObject = new DirectoryEntry(GetUserPath(), adminName, adminPassword, AuthenticationTypes.Secure);
+                directoryObject = new DirectoryEntry(GetUserPath());
             }
             else
             {
-                directoryObject = new DirectoryEntry(GetUserPath());
+                directoryObject = new DirectoryEntry(GetUserPath(), adminName, adminPassword, AuthenticationTypes.Secure);
             }
 
             DirectoryEntry group = null;
