@@ -122,6 +122,7 @@ namespace HrBLL.Tests
             Assert.Equal("02", Rows("select BM0000 from BM_ZWTX", new HrUserFun(5).GetBMRightSql("0901", "BM_ZWTX")));
             Assert.Equal("02", Rows("select BM0000 from BM_ZWTX", new HrUserFun(5).GetTreeViewRight("FnGetBmRight", "BM_ZWTX", "0901")));
             Assert.Equal(2, Assert.Single(WebRightAssign.GetBMRight(5, "0901", "bm_zwtx")).ID);
+            Assert.Empty(WebRightAssign.GetBMRight(5, "0801", "BM_ZWTX"));
             Assert.Equal("(1=2)", new HrUserFun(8).GetBMRightSql("0901", "BM_ZWTX"));
             Assert.Equal("(1=1)", new HrUserFun(-99).GetBMRightSql("0901", "BM_ZWTX"));
         }

@@ -645,9 +645,7 @@ namespace TelleLia.Pub
         public static List<WebBM> GetBMRight(int userId, string funcCode, string tableName)
         {
             tableName = tableName.ToUpper();
-            // funcCode is not part of the cache key, so a second call with the same user and table
-            // but a different funcCode returns the first result.
-            return CacheFactory.GetCacheManager().GetCache("BLL-Rgt").Get($"25-{userId}-{tableName}", () =>
+            return CacheFactory.GetCacheManager().GetCache("BLL-Rgt").Get($"25-{userId}-{tableName}-{funcCode}", () =>
             {
                 var funcAssigns = GetFunAssigns(userId);
                 var webBMs = GetWebBM(tableName);
