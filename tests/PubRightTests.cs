@@ -217,6 +217,8 @@ namespace HrBLL.Tests
             Assert.Equal(-1, new HrUserFun(8).GetColumnPermission(code));
             Assert.Equal(1, fun.GetTableEditPermission("A01"));
             Assert.Equal((true, false), (fun.GetTableSelectPermission("A01"), fun.GetTableSelectPermission("B01")));
+            TestDb.Exec("insert into WebTableAssign (TableName, ActorID, AllowEdit) values ('A01', -1, 2), ('B01', -1, 1)");
+            Assert.Equal((false, true), (fun.GetTableDeletePermission("A01"), fun.GetTableDeletePermission("B01")));
             Assert.Equal((1, -1, 1, 0), (fun.GetReportPermission(9), fun.GetReportPermission(10), fun.GetReportReadOnlyPermission(9), fun.GetReportReadOnlyPermission(10)));
             Assert.Equal(2, new TSysUser(5).GetColumnRight(code));
         }

@@ -947,7 +947,7 @@ namespace TelleLia.Pub
                 return false;
             if (obj == Convert.DBNull)
                 return false;
-            return (int)obj > 0;
+            return (int)obj == 1;
 
         }
 
