@@ -69,6 +69,9 @@ namespace HrBLL.Tests
             Assert.Equal("A0102", node.GetInsertId());
             node.AddNewMode = "ADDSAME";
             Assert.Equal("A02", node.GetInsertId());
+            // a full level (99) gives no code, not the parent's
+            TestDb.Exec("insert into H12Dept (id,BM0000,ParentBM,Grade,EndMark) values (3,'A0199','A01',2,0)");
+            Assert.Equal("", new PerCaseGradeFuncId("A01") { AddNewMode = "ADDNEXT" }.GetInsertId());
         }
 
         [Fact]

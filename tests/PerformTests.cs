@@ -116,6 +116,9 @@ namespace HrBLL.Tests
             Assert.True(leaf.IsEndMark);
             Assert.False(leaf.IsStandard);
             Assert.Equal("04", leaf.GetNextCode(2, '0'));
+            // a full level (99) gives no code, not the parent's
+            TestDb.Exec("insert into H12 (id,BM0000,ParentBM,Grade,EndMark) values (4,'A0199','A01',2,0)");
+            Assert.Equal("", new PerCaseGradeFuncId("A01") { AddNewMode = "ADDNEXT" }.GetInsertId());
         }
 
         [Fact]

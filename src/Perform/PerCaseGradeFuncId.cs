@@ -120,7 +120,7 @@ namespace TelleLia.Perform
         }
         /// <summary>
         /// Adds one to the last two characters, e.g. "A0107" gives "08". Past 99 it returns an
-        /// empty string, so the new code is cut short.
+        /// empty string: the level is full.
         /// </summary>
         private string GetTwoBitChar(string nod)
         {
@@ -137,12 +137,13 @@ namespace TelleLia.Perform
         }
         /// <summary>
         /// Swaps the two-digit suffix for the next one, e.g. "A0103" becomes "A0104". The code must
-        /// be at least two characters long with numeric last two characters.
+        /// be at least two characters long with numeric last two characters. After "99" the level
+        /// is full and "" is returned.
         /// </summary>
         private string HasChild(string pId)
         {
             string retVal = GetTwoBitChar(pId);
-            return pId.Substring(0, pId.Length - 2) + retVal;
+            return retVal == "" ? "" : pId.Substring(0, pId.Length - 2) + retVal;
         }
         /// <summary>
         /// 是否根节点

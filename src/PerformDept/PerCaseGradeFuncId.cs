@@ -138,7 +138,7 @@ namespace TelleLia.PerformDept
 
 		/// <summary>
 		/// Adds 1 to the last two digits, e.g. "A0107" gives "08". 99 becomes 100, three
-		/// characters, so "" is returned and the code loses its last two characters.
+		/// characters, so "" is returned: the level is full and no new code is given.
 		/// </summary>
 		private string GetTwoBitChar(string nod)
 		{
@@ -159,7 +159,7 @@ namespace TelleLia.PerformDept
 		private string HasChild(string pId)
 		{
 			string res = GetTwoBitChar(pId);
-			return pId.Substring(0, pId.Length - 2) + res;
+			return res == "" ? "" : pId.Substring(0, pId.Length - 2) + res;
 		}
 
 		/// <summary>
