@@ -99,6 +99,10 @@ namespace HrBLL.Tests
                 + "insert into H02 (BM0000,ParentBM,Grade,EndMark) values ('01','',0,0),('0101','01',1,1)");
             Assert.True(new PerIndex("0103") { AddNewMode = "ADDNEXT", SaleChild = "01" }.CopyIndex());
             Assert.Equal("010301", TestDb.Scalar("select ParentBM from H17 where BM0000='01030101'"));
+            // a full level (99) gives no code, and nothing is copied
+            TestDb.Exec("insert into H17 (BM0000,ParentBM,Grade,EndMark) values ('010399','0103',2,1)");
+            Assert.False(new PerIndex("0103") { AddNewMode = "ADDNEXT", SaleChild = "01" }.CopyIndex());
+            Assert.Equal(4, TestDb.Scalar("select count(*) from H17"));
         }
 
         [Fact]

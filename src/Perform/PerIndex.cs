@@ -88,6 +88,8 @@ namespace TelleLia.Perform
         public bool CopyIndex()
         {
             string strInsertTreeId = GetInsertId();//被复制的编码， 如：030201
+            if (strInsertTreeId == "")
+                return false;
             string iGrade = grade.ToString();
             string oWhere = _saleChild; //参照的来源编码，如:03
             // Only the leading source code is rewritten to the new code, so for source 03 and new
@@ -290,7 +292,7 @@ namespace TelleLia.Perform
         private string GetNumericString(string nod)
         {
             // Increments the last two digits of the code. 0307 gives "08". 99 gives 100, which has
-            // three digits and yields an empty suffix.
+            // three digits and yields an empty suffix: the level is full.
             int num = int.Parse(nod.Substring(nod.Length - 2, 2)) + 1;
             string numStr = "";
             switch (num.ToString().Length)
@@ -352,8 +354,8 @@ namespace TelleLia.Perform
         {
             string numStr = GetNumericString(pId);
             // This overload builds the next sibling code from a maximum sibling code: 030207
-            // becomes 030208.
-            return pId.Substring(0, pId.Length - 2) + numStr;
+            // becomes 030208. After 030299 the level is full and the code is "".
+            return numStr == "" ? "" : pId.Substring(0, pId.Length - 2) + numStr;
         }
 
         /// <summary>

@@ -99,6 +99,10 @@ namespace TelleLia.PerformDept
 			// codes and grades, then attach the copied root. On any failure all tagged rows are
 			// deleted, so the tag must stay until the last step.
 			string tNewP = GetInsertId();
+			if (tNewP == "")
+			{
+				return false;
+			}
 
 			string tNewGrade = this.grade.ToString();
 			string tOldBM0000 = _saleChild;
@@ -357,7 +361,7 @@ namespace TelleLia.PerformDept
 		private string HasChild(string pId)
 		{
 			var newnext = GetNumericString(pId);
-			return pId.Substring(0, pId.Length - 2) + newnext;
+			return newnext == "" ? "" : pId.Substring(0, pId.Length - 2) + newnext;
 		}
 
 		/// <summary>
