@@ -134,6 +134,14 @@ namespace HrBLL.Tests
                 Assert.Equal("吴敏|女|1993-09-09|13212345678|wu.min@example.com|硕士", Col("A0101||'|'||A0102||'|'||A0103||'|'||A0118||'|'||A0122||'|'||A0124"));
                 Assert.Equal("Python", TestDb.Scalar("select Name from MesoorSkill where ZPResumeInfo_ID=" + analy.NewResumeID));
                 Assert.Equal("英语", TestDb.Scalar("select Name from MesoorLanguage where ZPResumeInfo_ID=" + analy.NewResumeID));
+
+                string ranges = Path.Combine(Path.GetTempPath(), "mesoor-ranges.txt");
+                File.WriteAllText(ranges, "name=郑洁\nexpectation={'industries':[],'positions':[],'locations':[],'work_types':[],'salary':{'gte':10000,'lte':15000}}\n"
+                    + "works=[{'industries':[],'company_size':{'gte':100,'lte':499},'salary':{'gte':8000,'lte':12000}}]\ninterns=[{'industries':[],'company_size':{'gte':20,'lte':99},'salary':{'gte':3000}}]\n");
+                Assert.True(analy.ResumeAnalyMain(ranges, "hr", "郑洁的简历"));
+                Assert.Equal("10000-15000", Col("A0205", "A0101='郑洁'"));
+                Assert.Equal("100-499|8000-12000", TestDb.Scalar("select CompanySizeRange||'|'||SalaryRange from MesoorWork where ZPResumeInfo_ID=" + analy.NewResumeID));
+                Assert.Equal("20-99|3000-", TestDb.Scalar("select CompanySizeRange||'|'||SalaryRange from MesoorIntern where ZPResumeInfo_ID=" + analy.NewResumeID));
             }
         }
 

@@ -169,11 +169,11 @@ namespace TelleLia.Resume
             {
                 if (resume.expectation.salary.lte.HasValue)
                 {
-                    salaryL = resume.expectation.salary.lte.ToString();
+                    salaryH = resume.expectation.salary.lte.ToString();
                 }
                 if (resume.expectation.salary.gte.HasValue)
                 {
-                    salaryH = resume.expectation.salary.gte.ToString();
+                    salaryL = resume.expectation.salary.gte.ToString();
                 }
             }
             // Stored as "low-high", with an empty side for each missing bound; with no salary at
@@ -410,11 +410,11 @@ namespace TelleLia.Resume
                 {
                     if (item.company_size.lte.HasValue)
                     {
-                        sizeRangeL = item.company_size.lte.ToString();
+                        sizeRangeH = item.company_size.lte.ToString();
                     }
                     if (item.company_size.gte.HasValue)
                     {
-                        sizeRangeH = item.company_size.gte.ToString();
+                        sizeRangeL = item.company_size.gte.ToString();
                     }
                 }
                 // The range is always stored as "low-high"; if a bound is missing its side is
@@ -433,11 +433,11 @@ namespace TelleLia.Resume
                 {
                     if (item.salary.lte.HasValue)
                     {
-                        sizeRangeL = item.salary.lte.ToString();
+                        sizeRangeH = item.salary.lte.ToString();
                     }
                     if (item.salary.gte.HasValue)
                     {
-                        sizeRangeH = item.salary.gte.ToString();
+                        sizeRangeL = item.salary.gte.ToString();
                     }
                 }
                 command.Parameters["@SalaryRange"].Value = sizeRangeL + "-" + sizeRangeH;
@@ -536,11 +536,11 @@ namespace TelleLia.Resume
                 {
                     if (item.company_size.lte.HasValue)
                     {
-                        sizeRangeL = item.company_size.lte.ToString();
+                        sizeRangeH = item.company_size.lte.ToString();
                     }
                     if (item.company_size.gte.HasValue)
                     {
-                        sizeRangeH = item.company_size.gte.ToString();
+                        sizeRangeL = item.company_size.gte.ToString();
                     }
                 }
                 command.Parameters["@CompanySizeRange"].Value = sizeRangeL + "-" + sizeRangeH;
@@ -555,11 +555,11 @@ namespace TelleLia.Resume
                 {
                     if (item.salary.lte.HasValue)
                     {
-                        sizeRangeL = item.salary.lte.ToString();
+                        sizeRangeH = item.salary.lte.ToString();
                     }
                     if (item.salary.gte.HasValue)
                     {
-                        sizeRangeH = item.salary.gte.ToString();
+                        sizeRangeL = item.salary.gte.ToString();
                     }
                 }
                 command.Parameters["@SalaryRange"].Value = sizeRangeL + "-" + sizeRangeH;

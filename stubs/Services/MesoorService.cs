@@ -1,7 +1,8 @@
 // Stand-in for the Mesoor CV-parsing service that TelleLia.Resume.MesoorResumeAnaly posts the file to,
 // cloud or local. It parses nothing: it answers in the MesoorResumeModel shape built from what was sent. The
 // file's "key=value" lines become the fields of basic (birthday as {iso}); skill= and language= lines become one
-// entry of skills and languages; every other list is empty.
+// entry of skills and languages; a line named for a list or for expectation gives it as JSON; every other list
+// is empty.
 using System.Net;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
@@ -29,6 +30,7 @@ namespace HrBLL.Tests.Services
                 string key = m.Groups[1].Value, value = m.Groups[2].Value;
                 if (key == "skill" || key == "language") ((JArray)resume[key + "s"]).Add(new JObject { ["name"] = value });
                 else if (key == "birthday") basic[key] = new JObject { ["iso"] = value + "T00:00:00" };
+                else if (resume[key] != null) resume[key] = JToken.Parse(value);
                 else basic[key] = value;
             }
             return (200, resume.ToString(Formatting.None));
