@@ -186,6 +186,10 @@ namespace HrBLL.Tests
 
             Assert.Equal("陈晨|13312345678|chen.chen@example.com|hr|m2|form.html|求职登记", Col("A0101||'|'||A0118||'|'||A0122||'|'||OPName||'|'||MessageID||'|'||A0123||'|'||Subject"));
             Assert.False(new ResumeAnaly().ResumeParseMainSource("<p>无关内容</p>", "hr"));
+
+            TestDb.Exec("update ZPReSrcSetItem set FlagEnd1=NULL, Length1=40 where ItemNo=3");
+            Assert.True(new ResumeAnaly().ResumeParseMainSource("<h1>求职登记表</h1><p>姓名：周敏</p><p>手机：13312345679</p><p>邮箱：zhou.min@example.com</p>", "hr"));
+            Assert.Equal("zhou.min@example.com", Col("A0122", "A0101='周敏'"));
         }
 
         [Fact]

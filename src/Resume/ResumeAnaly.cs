@@ -230,7 +230,7 @@ namespace TelleLia.Resume
 				{
 					try
 					{
-						MatchLen1 = int.Parse(row["Length1"].ToString());
+						MatchLen1 = Math.Min(int.Parse(row["Length1"].ToString()), NewHtml.Length - idx1);
 					}
 					catch
 					{
@@ -340,7 +340,7 @@ namespace TelleLia.Resume
 					{
 						try
 						{
-							MatchLen2 = int.Parse(row["Length2"].ToString());
+							MatchLen2 = Math.Min(int.Parse(row["Length2"].ToString()), NewHtml.Length - MatchIdx2);
 						}
 						catch
 						{
@@ -446,7 +446,7 @@ namespace TelleLia.Resume
 					{
 						try
 						{
-							MatchLen3 = int.Parse(row["Length3"].ToString());
+							MatchLen3 = Math.Min(int.Parse(row["Length3"].ToString()), NewHtml.Length - MatchIdx3);
 						}
 						catch
 						{
