@@ -44,6 +44,14 @@ namespace HrBLL.Tests
         }
 
         [Fact]
+        public void C1_ImportFile_AJapaneseResumesNameIsTakenWholeUpToTheGenderLabel()
+        {
+            Assert.True(new Flag20ResumeAnanlyForJ().Flag20Info("履歴書 氏名：山田太郎性別男■女□ 生年月日1990年5月1日", "hr", "履歴書", ""));
+
+            Assert.Equal("山田太郎", Col("A0101"));
+        }
+
+        [Fact]
         public void C2_ImportMailBody_TheNewerChinaHrLayoutIsStoredWithTheMailsIdAndDate()
         {
             string html = File.ReadAllText(Path.Combine(Data, "chinahr.html"));

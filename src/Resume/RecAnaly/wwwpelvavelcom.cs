@@ -498,7 +498,7 @@ namespace TelleLia.Resume.RecAnaly
                         xm = getTxt.Substring(i_XM + labXM.Length, nextLabelIndex - i_XM - labXM.Length).Replace("：", "").Replace(":", "");
                     }
                     if (xm.Length > 3)
-                        if (sbx != "性别")
+                        if (sbx != labXB)
                             xm = xm.Substring(0, 3);
                 }
                 else if (i_XB - Flag_JBXX_Index - JBXXBQ.Length - labXB.Length > 0)
