@@ -328,6 +328,11 @@ insert into RYTransFields (TemplateID, FieldType, ColumnID, SourceColumnID, Targ
             Assert.Equal("0'1", TestDb.Scalar("select Patbm from GZ_ChangeLog"));
             Assert.Equal("", notice.UpdateTransFlag(7, conn, template.TemplateID, ids[0], "01", "0'1", ChangeNoticeTypeEnum.NotExec, "", "", "", ""));
             Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from GZ_ChangeLog")));
+            // a pay set condition that starts with A01.Dept_Code is tested on the new department: moved to 02, employee 1 leaves pay set 01
+            TestDb.Exec("update gz_stat set condition = 'A01.Dept_Code like ''01%'''; alter table gz_patsetdata01 add C21Used INT; insert into gz_patsetdata01 values (1, '01', 0)");
+            string after = template.TransTableName + "." + template.TransTableName + "2";
+            Assert.Equal("", notice.UpdateTransFlag(7, conn, template.TemplateID, ids[0], "01", "01", ChangeNoticeTypeEnum.Apply, "update gz_patsetdata01 set Dept_Code = " + after, after, "", ""));
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from gz_patsetdata01")));
         }
     }
 }

@@ -215,11 +215,11 @@ namespace TelleLia.Emp
 
             if (ADeptCode.Length > 0)
             {
-                str = str.Replace(str.IndexOf("A01.DEPT_CODE", 0) > 0 ? "A01.DEPT_CODE" : "DEPT_CODE", ADeptCode);
+                str = str.Replace(str.IndexOf("A01.DEPT_CODE", 0) >= 0 ? "A01.DEPT_CODE" : "DEPT_CODE", ADeptCode);
             }
             else
             {
-                str = str.Replace(str.IndexOf("A01.DEPT_CODE", 0) > 0 ? "A01.DEPT_CODE" : "DEPT_CODE", "gz_patsetdata" + Patbm + ".DEPT_CODE");
+                str = str.Replace(str.IndexOf("A01.DEPT_CODE", 0) >= 0 ? "A01.DEPT_CODE" : "DEPT_CODE", "gz_patsetdata" + Patbm + ".DEPT_CODE");
             }
 
             str = AA0191.Length > 0 ? str.Replace("A01.A0191", AA0191) : str.Replace("A01.A0191", "gz_patsetdata" + Patbm + ".A0191");
