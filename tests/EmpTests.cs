@@ -83,12 +83,15 @@ namespace HrBLL.Tests
             Assert.True(emp.SavePicture(1, ImageTypeEnum.JPEG, new byte[] { 1, 2, 3 }));
             Assert.True(emp.SavePicture(1, ImageTypeEnum.PNG, new byte[] { 4, 5 }, "cardphoto"));
             Assert.True(emp.SavePicture(1, ImageTypeEnum.GIF, new byte[] { 6 }));
+            Assert.True(emp.SavePicture(1, ImageTypeEnum.PNG, new byte[] { 7 }, "AutographPhoto"));
 
             Assert.True(emp.GetPicture(1, ""));
             Assert.Equal(new byte[] { 6 }, emp.PhotoFile);
             Assert.Equal(ImageTypeEnum.GIF, emp.PhotoType);
             Assert.True(emp.GetPicture(1, "cardphoto"));
             Assert.Equal(new byte[] { 4, 5 }, emp.PhotoFile);
+            Assert.True(emp.GetPicture(1, "AutographPhoto"));
+            Assert.Equal(new byte[] { 7 }, emp.PhotoFile);
             Assert.False(emp.GetPicture(2));
         }
 

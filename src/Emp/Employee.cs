@@ -726,7 +726,7 @@ namespace TelleLia.Emp
                 cmdText = thr.Read() ? "update A20 set cardphoto =@photo, cardtype=" + (int)ImageType + " where A0188 = " + EmployeeID : "insert A20 (A0188, cardphoto, cardtype) values (" + EmployeeID + ",@photo, " + (int)ImageType + ")";
                 thr.Close();
             }
-            else if (PhotoType == "Autographphoto")
+            else if (PhotoType == "AutographPhoto")
             {
                 cmdText = thr.Read() ? "update A20 set autographphoto =@photo, autographtype=" + (int)ImageType + " where A0188 = " + EmployeeID : "insert A20 (A0188, autographphoto, autographtype) values (" + EmployeeID + ",@photo, " + (int)ImageType + ")";
                 thr.Close();
