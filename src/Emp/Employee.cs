@@ -431,6 +431,7 @@ namespace TelleLia.Emp
             hrCmd.Parameters.AddWithValue("@A0188", EmployeeID);
             THRDAL thrDAL = new THRDAL();
             object objPhoto = thrDAL.ExecuteScalar(hrCmd);
+            thrDAL.Close();
             // A missing row and a NULL photo are both treated as no picture. In both cases
             // PhotoFile is cleared and false is returned.
             if (objPhoto != null && objPhoto != System.DBNull.Value)
@@ -601,7 +602,9 @@ namespace TelleLia.Emp
             // This removes the A01 rows for good, whatever their Deleted flag.
             string thrStr = " delete from A01 where A0188 in (" + ToIdList(IDList) + ")";
             THRDAL thrDAL = new THRDAL();
-            return thrDAL.ExecuteNonQuery(thrStr);
+            bool blnReturn = thrDAL.ExecuteNonQuery(thrStr);
+            thrDAL.Close();
+            return blnReturn;
         }
 
         public bool ResumeEmployee(string IDList)
