@@ -71,6 +71,9 @@ namespace HrBLL.Tests
             Assert.Equal(1, TestDb.Scalar("select Signed from A01 where A0188 = 1"));
             Assert.True(emp.SetSign(1, NewEmpSignEnum.No));
             Assert.Equal(0, TestDb.Scalar("select Signed from A01 where A0188 = 1"));
+            Assert.Equal(0, emp.GetAnnexIentity("HDocuments"));
+            TestDb.Exec("insert into HDocuments (A0188, DName) values (1, '合同')");
+            Assert.Equal(1, emp.GetAnnexIentity("HDocuments"));
 
             Assert.True(emp.DeleteEmployee("2"));
             Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar("select count(*) from A01")));

@@ -593,8 +593,9 @@ namespace TelleLia.Emp
         {
             string cmdText = "SELECT max(RecordID) from " + TableName;
             THRDAL thrDAL = new THRDAL();
-            int identity = (int)thrDAL.ExecuteScalar(cmdText);
-            return identity;
+            object identity = thrDAL.ExecuteScalar(cmdText);
+            thrDAL.Close();
+            return Convert.IsDBNull(identity) ? 0 : (int)identity;
         }
 
         public bool DeleteEmployee(string IDList)
