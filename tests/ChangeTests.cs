@@ -222,6 +222,11 @@ insert into FlowAction (FlowId, ""Begin"", ""End"", ConditionType, Condition) va
             Assert.Equal(ApproveResultTypeEnum.Approved1, new ChangeInstanceClass(id).Result);
             Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from OAInfoService where Stage = '030403:" + template.TemplateID + ":2'")));
             Assert.Equal("01", Dept(1));
+            // an employee whose category has no BM_KK row can't be applied: Approve2 fails and leaves the instance as it was
+            TestDb.Exec("update A01 set A0191 = '9' where A0188 = 1");
+            Assert.False(instance.Approve2(id, 7, false));
+            Assert.Equal(ApproveResultTypeEnum.Approved1, new ChangeInstanceClass(id).Result);
+            TestDb.Exec("update A01 set A0191 = '1' where A0188 = 1");
 
             Assert.True(instance.Approve2(id, 7, false));
             Assert.Equal(ApproveResultTypeEnum.Approved, new ChangeInstanceClass(id).Result);

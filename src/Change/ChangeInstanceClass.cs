@@ -668,7 +668,9 @@ namespace TelleLia.Change
 
             if (!UpdateTransAndInsLog(cn, changeClass, templateClass))
             {
-                functionReturnValue = false;
+                cn.RollBack();
+                cn.Close();
+                return false;
             }
             else
             {
