@@ -355,6 +355,7 @@ namespace TelleLia.Change
             {
                 LastException = e;
                 objConnection.RollBack();
+                return -1;
             }
             finally
             {
