@@ -237,6 +237,7 @@ namespace TelleLia.Emp
 
             THRDAL access = new THRDAL();
             object obj1 = access.ExecuteScalar(cmdSelect);
+            access.Close();
 
             if (obj1 != null)
             {

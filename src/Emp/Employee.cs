@@ -614,7 +614,9 @@ namespace TelleLia.Emp
             // GetDeletedEmployee.
             string thrStr = " update A01 set Deleted =0,signed=1 where A0188 in (" + ToIdList(IDList) + ")";
             THRDAL thrDAL = new THRDAL();
-            return thrDAL.ExecuteNonQuery(thrStr);
+            bool blnReturn = thrDAL.ExecuteNonQuery(thrStr);
+            thrDAL.Close();
+            return blnReturn;
         }
 
         /// <summary>
@@ -985,6 +987,7 @@ namespace TelleLia.Emp
             hrCommand.CommandText = cmdText;
 
             object objUserName = hrDal.ExecuteScalar(hrCommand);
+            hrDal.Close();
             if (objUserName == null) return string.Empty;
 
             return objUserName.ToString();
@@ -1002,6 +1005,7 @@ namespace TelleLia.Emp
             hrCommand.Parameters.AddWithValue("@ADAccountName", adAccountName);
 
             object objAdNo = hrDal.ExecuteScalar(hrCommand);
+            hrDal.Close();
             // An unknown account gives an empty string. An account with an empty ADNo falls back
             // to the server flagged DefaultServer = 1.
             if (objAdNo == null) return string.Empty;
@@ -1010,6 +1014,7 @@ namespace TelleLia.Emp
             if (string.IsNullOrEmpty(adNo))
             {
                 object objDefaultServer = hrDal.ExecuteScalar("select ADServer from WebADServer where DefaultServer=1");
+                hrDal.Close();
                 if (objDefaultServer == null) return string.Empty;
 
                 return objDefaultServer.ToString(); 
@@ -1019,6 +1024,7 @@ namespace TelleLia.Emp
             hrCommand2.Parameters.AddWithValue("@ADNo", adNo);
 
             object objADServer = hrDal.ExecuteScalar(hrCommand2);
+            hrDal.Close();
             if (objADServer == null) return string.Empty;
 
             return objADServer.ToString();
