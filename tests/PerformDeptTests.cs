@@ -135,12 +135,7 @@ namespace HrBLL.Tests
         [Fact]
         public void A12_PaperFun_GenPaperWithPickedObjectsAlsoPublishesTheirReportsAndFeedback()
         {
-            TestDb.Exec("insert into A01 (A0188) values (1); insert into H12Check (H2101,H12id,A0188,SPResult) values (-1,5,1,2);"
-                + "insert into H12Report (H2101,H12id,A0188) values (-1,5,1); insert into H12ReportDocument (H2101,H12id,A0188) values (-1,5,1);"
-                + "insert into H12Feedback (H2101,H12id,A0188) values (-1,5,1)");
-            RunSql(PaperFun.GenPaper4PublishedCase("1", "5", "A01.A0188=1", PerTargetEnum.YuanGong, "1"));
-            Assert.Equal((1, 1, 1, 1), (TestDb.Scalar("select H2101 from H12Check"), TestDb.Scalar("select H2101 from H12Report"),
-                TestDb.Scalar("select H2101 from H12ReportDocument"), TestDb.Scalar("select H2101 from H12Feedback")));
+            PerformTests.GenPaperAlsoPublishesReportsAndFeedback(() => PaperFun.GenPaper4PublishedCase("1", "5", "A01.A0188=1", PerTargetEnum.YuanGong, "1"));
         }
 
         [Fact]
