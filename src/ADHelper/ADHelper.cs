@@ -245,10 +245,10 @@ namespace ADHelper
             try
             {
                 SearchResult result = search.FindOne();
-                // The returned entry is rebuilt from the path alone, without admin credentials, so
-                // it binds as the process identity. If nothing matches, FindOne returns null and
-                // the catch turns the resulting exception into null.
-                DirectoryEntry entry = new DirectoryEntry(result.Path);
+                // The returned entry carries the configured admin account, as in
+                // GetDirectoryEntryByAccount. If nothing matches, FindOne returns null and the
+                // catch turns the resulting exception into null.
+                DirectoryEntry entry = new DirectoryEntry(result.Path, ADUser, ADPassword);
                 return entry;
             }
             catch
