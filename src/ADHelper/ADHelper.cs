@@ -1786,9 +1786,9 @@ namespace ADHelper
                     SetDeptProperties(dv, userEntry);
                     userEntry.CommitChanges();
 
-                    // Recursion into the new OU happens only if changed departments or staff exist
-                    // below it; otherwise it stays empty until a later run.
-                    deptTable.DefaultView.RowFilter = string.Format("ParentCode like '{0}%' and OPDate>='{1}'", dv["Dept_Code"], lastTime);
+                    // Recursion into the new OU happens if departments, changed or not, or changed
+                    // staff exist below it, since later runs only look below it for changed ones.
+                    deptTable.DefaultView.RowFilter = string.Format("ParentCode like '{0}%'", dv["Dept_Code"]);
                     a01Table.DefaultView.RowFilter = string.Format("Dept_Code like '{0}%'", dv["Dept_Code"]);
                     if (deptTable.DefaultView.Count > 0 || a01Table.DefaultView.Count > 0)
                     {
