@@ -226,11 +226,11 @@ and (h1702 ='01' or h1702='04')  and {2} and H13_H17.BM0000='{3}' and a.BM0000=H
             if (objType == PerTargetEnum.YuanGong)
             {
                 return string.Format(@" insert into H24 (H2101,H12id,H2105,A0188,A0191,Dept_Code,h2413,KpiWeight,WorkWeight) 
-  select '{0}',{2},c.H2105,a01.a0188,a01.a0191,a01.Dept_Code,'',H12.KpiWeight,H12.WorkWeight from a01, H21 c, H12 where  c.h2101='{0}' and H12.ID={2} and {1}  
+  select '{0}',{2},c.H2105,a01.a0188,a01.a0191,a01.Dept_Code,'',H12.KpiWeight,H12.WorkWeight from a01, H21 c, H12 where  c.h2101='{0}' and H12.ID={2} and {1};  
 ", H2101, condition, H12id) + string.Format(@" insert into H26 (H2101,H12id,A0188,A0188_2,H0402,State)
    select '{0}','{2}',a01.a0188,c.ASID,c.H0402,'0'  from  a01,h08 c where a01.a0188=c.mainid
      and c.KHDWID='{4}'  
-  and c.h0402 in (select h0402 from h13 where bm0000='{3}') and {1}  
+  and c.h0402 in (select h0402 from h13 where bm0000='{3}') and {1};  
 ", H2101, condition, H12id, bm0000, KHDWID) + string.Format(@" insert into h27 (H2101,H12id,A0188,A0188_2,BM0000,PARENTBM,proportion,GRADE,mc0000,H0402)  
     select '{0}','{1}',a01.A0188,h08.ASID,a.BM0000,a.PARENTBM,a.proportion,a.GRADE,a.mc0000,h08.h0402 
   from H17 a, a01,h08 
@@ -247,7 +247,7 @@ and h08.KHDWID='{4}'
  and h08.h0402 in (select h0402 from h13 where bm0000='{3}') 
  and h1702 in ('01','03','04') and {2}
 and exists 
-  (select ID from H13_H17 T where T.BM0000='{3}' and T.H0402=H08.H0402 and T.H17BM0000 like a.BM0000+'%' )
+  (select ID from H13_H17 T where T.BM0000='{3}' and T.H0402=H08.H0402 and T.H17BM0000 like CONCAT(a.BM0000,'%') );
 ", H2101, H12id, condition, bm0000, KHDWID) + string.Format(@" insert into h28 (H2101,H12id,A0188,A0188_2,BM0000,PARENTBM,proportion,GRADE,mc0000,H0402)  
     (select '{0}','{1}',a01.A0188,h08.ASID,a.BM0000,a.PARENTBM,a.proportion,a.GRADE,a.mc0000,h08.h0402 
   from H17 a, a01,h08 
@@ -265,24 +265,24 @@ union
 and h08.KHDWID='{4}' 
 and h08.h0402 in (select h0402 from h13 where bm0000='{3}') 
 and (h1702 ='01' or h1702='04') and {2}
- and H13_H17.BM0000='{3}' and a.BM0000=H13_H17.H17BM0000 and H08.H0402=H13_H17.H0402 ) 
+ and H13_H17.BM0000='{3}' and a.BM0000=H13_H17.H17BM0000 and H08.H0402=H13_H17.H0402 ); 
 ", H2101, H12id, condition, bm0000, KHDWID) + string.Format(@" insert into h29(H2101,H12id,A0188,H0402,H2903)
   (select '{0}','{1}',a01.a0188,c.h0402,c.power 
- from  a01,H13  c where  ( select id from h12 where c.BM0000=bm0000)='{1}' and {2})
+ from  a01,H13  c where  ( select id from h12 where c.BM0000=bm0000)='{1}' and {2});
 ", H2101, H12id, condition) + string.Format(@" insert into h30 (H2101,H12id,A0188,BM0000,h3003,mc0000,ParentBM,EndMark,Grade,h3002)  
      (select '{0}','{1}',a01.A0188,a.BM0000,a.proportion,a.mc0000,a.ParentBM,a.EndMark,a.Grade,h1702 
    from H17 a, a01 
    where  len(bm0000)>4 and  '{3}'=substring(bm0000,1,4) 
-  and {2} ) 
+  and {2} ); 
 ", H2101, H12id, condition, bm0000) + string.Format(@" insert into H43 (H2101,H12id,A0188)
   (select '{0}',{2},a01.a0188 
- from a01 ,H21 c where  c.h2101='{0}' and {1} ) 
+ from a01 ,H21 c where  c.h2101='{0}' and {1} ); 
 ", H2101, condition, H12id) + string.Format(@" insert into H40 (H2101,H12id,H4002,BM0000)
   (select '{0}',{1},a01.a0188,a.BM0000 
    from a01 ,H17 a
    where a.endmark ='1' and  '{3}'=substring(bm0000,1,4) 
   and h1702 ='02' 
-  and {2} ) 
+  and {2} ); 
 ", H2101, H12id, condition, bm0000);
 
 
@@ -292,11 +292,11 @@ and (h1702 ='01' or h1702='04') and {2}
                 return string.Format(@" insert into H31 (H2101,H12id,H2105,dept_code,h3113)
   (select '{0}','{2}',c.H2105,b01.Dept_Code,'' 
    from b01 ,H21 c where '{0}'=c.h2101 
-  and {1} ) 
+  and {1} ); 
 ", H2101, condition, H12id) + string.Format(@" insert into H33 (H2101,H12id,Dept_code,A0188,H0402,State) 
     (select '{0}','{2}',ASDept_Code,c.Mainid,c.H0402,'0' 
    from  b01,h09 c where  b01.Dept_Code=c.ASDEPT_code
-  and c.h0402 in (select h0402 from h13 where bm0000='{3}') and {1}) 
+  and c.h0402 in (select h0402 from h13 where bm0000='{3}') and {1}); 
 ", H2101, condition, H12id, bm0000) + string.Format(@" insert into h34 (H2101,H12id,Dept_code,A0188,BM0000,PARENTBM,proportion,GRADE,mc0000,H0402)  
     (select '{0}','{1}',b01.dept_code,h09.mainid,a.BM0000,a.PARENTBM,a.proportion,a.GRADE,a.mc0000,H09.H0402
      from H17 a, b01,h09
@@ -313,7 +313,7 @@ and (h1702 ='01' or h1702='04') and {2}
  and h09.h0402 in (select h0402 from h13 where bm0000='{3}') 
    and h1702 in ('01','03')  
    and {2}  and exists 
-  (select ID from H13_H17 T where T.BM0000='{3}' and T.H0402=H09.H0402 and T.H17BM0000 like a.BM0000+'%' ) ) 
+  (select ID from H13_H17 T where T.BM0000='{3}' and T.H0402=H09.H0402 and T.H17BM0000 like CONCAT(a.BM0000,'%') ) ); 
 ", H2101, H12id, condition, bm0000) + string.Format(@" insert into h35 (H2101,H12id,Dept_code,A0188,BM0000,PARENTBM,proportion,GRADE,mc0000,H0402)  
     (select '{0}','{1}',b01.dept_code,h09.mainid,a.BM0000,a.PARENTBM,a.proportion,a.GRADE,a.mc0000,h09.H0402
      from H17 a, b01,h09
@@ -328,25 +328,25 @@ and (h1702 ='01' or h1702='04') and {2}
  where a.endmark ='1' and a.parentbm is not null 
  and  '{3}'=substring(a.bm0000,1,4) and h09.asdept_code=b01.dept_code
  and h09.h0402 in (select h0402 from h13 where bm0000='{3}') 
-   and h1702 ='01'  and {2}  and H13_H17.BM0000='{3}' and a.BM0000=H13_H17.H17BM0000 and H09.H0402=H13_H17.H0402 ) 
+   and h1702 ='01'  and {2}  and H13_H17.BM0000='{3}' and a.BM0000=H13_H17.H17BM0000 and H09.H0402=H13_H17.H0402 ); 
 ", H2101, H12id, condition, bm0000) + string.Format(@" insert into h36(H2101,H12id,dept_code,H0402,H3603)
   (select '{0}','{1}',b01.dept_code,c.h0402,c.power 
- from  b01,H13  c where ( select id from h12 where c.BM0000=bm0000)='{1}' and {2})
+ from  b01,H13  c where ( select id from h12 where c.BM0000=bm0000)='{1}' and {2});
 ", H2101, H12id, condition) + string.Format(@" insert into h38 (H2101,H12id,Dept_code,BM0000,h3803,mc0000,ParentBM,EndMark,Grade,h3802) 
      (select '{0}','{1}',b01.dept_code,a.BM0000,a.proportion,a.mc0000,a.ParentBM,a.EndMark,a.Grade,h1702 
    from H17 a, b01 
    where  a.parentbm is not null and len(bm0000)>4 
-  and  '{3}'=substring(bm0000,1,4) and {2} ) 
+  and  '{3}'=substring(bm0000,1,4) and {2} ); 
 ", H2101, H12id, condition, bm0000) + string.Format(@" insert into H44 (H2101,H12id,dept_code)
   (select '{0}','{2}',b01.Dept_Code 
  from b01 ,H21 c where '{0}'=c.h2101 
-  and {1} ) 
+  and {1} ); 
 ", H2101, condition, H12id) + string.Format(@" insert into H40 (H2101,H12id,H4002,BM0000)
   (select '{0}',{1},B01.Dept_Code,a.BM0000 
    from b01 ,H17 a
    where a.endmark ='1' and  '{3}'=substring(bm0000,1,4) 
   and h1702 ='02' 
-  and {2} ) 
+  and {2} ); 
 ", H2101, H12id, condition, bm0000);
 
             }
