@@ -117,12 +117,14 @@ namespace HrBLL.Tests
         public void P6_CodeTableFilter_FollowsTheFunctionGrantsOfIndependentCodes()
         {
             Column("BM_ZWTX", "INDEPENDENT");
-            TestDb.Exec("insert into BM_ZWTX (ID, BM0000, MC0000, Independent) values (1, '01', '管理', 1), (2, '02', '技术', 1), (3, '03', '操作', 0)");
-            TestDb.Exec("insert into WebFunAssign (ActorID, Func_Code) values (1, '09012'), (1, '09013')");
+            TestDb.Exec("insert into BM_ZWTX (ID, BM0000, MC0000, Independent) values (1, '01', '管理', 1), (2, '02', '技术', 1), (3, '03', '操作', 0), (22, '22', '研发', 1)");
+            TestDb.Exec("insert into WebFunAssign (ActorID, Func_Code) values (1, '09012'), (1, '09013'), (1, '2222')");
             Assert.Equal("02", Rows("select BM0000 from BM_ZWTX", new HrUserFun(5).GetBMRightSql("0901", "BM_ZWTX")));
             Assert.Equal("02", Rows("select BM0000 from BM_ZWTX", new HrUserFun(5).GetTreeViewRight("FnGetBmRight", "BM_ZWTX", "0901")));
             Assert.Equal(2, Assert.Single(WebRightAssign.GetBMRight(5, "0901", "bm_zwtx")).ID);
             Assert.Empty(WebRightAssign.GetBMRight(5, "0801", "BM_ZWTX"));
+            // the function code repeats in the grant 2222, whose code ID is 22
+            Assert.Equal(22, Assert.Single(WebRightAssign.GetBMRight(5, "22", "BM_ZWTX")).ID);
             Assert.Equal("(1=2)", new HrUserFun(8).GetBMRightSql("0901", "BM_ZWTX"));
             Assert.Equal("(1=1)", new HrUserFun(-99).GetBMRightSql("0901", "BM_ZWTX"));
         }

@@ -652,10 +652,10 @@ namespace TelleLia.Pub
                 if (tableName == "BM_RESUMEFOLDER")
                 {
                     return webBMs.FindAll(t => funcAssigns.Exists(s =>
-                        s.Func_Code.StartsWith(funcCode) && s.Func_Code.Replace(funcCode, "").Equals(t.ID.ToString()) && t.Independent == 1) || t.Independent == 0);
+                        s.Func_Code.StartsWith(funcCode) && s.Func_Code.Substring(funcCode.Length).Equals(t.ID.ToString()) && t.Independent == 1) || t.Independent == 0);
                 }
                 return webBMs.FindAll(t => funcAssigns.Exists(s =>
-                    s.Func_Code.StartsWith(funcCode) && s.Func_Code.Replace(funcCode, "").Equals(t.ID.ToString()) && t.Independent == 1));
+                    s.Func_Code.StartsWith(funcCode) && s.Func_Code.Substring(funcCode.Length).Equals(t.ID.ToString()) && t.Independent == 1));
             });
         }
         static List<WebBM> GetWebBM(string tableName)
