@@ -74,6 +74,7 @@ insert into C01 values (1, '本科'), (2, '硕士'), (3, '本科');");
             Assert.Equal("year(A01.OPDATE)*10000 + month(A01.OPDATE)*100 + day(A01.OPDATE)  >= 20200305", Item(1, 3, OperationType.NotLessThan, "2020-3-5").GetConditionSql(0, false));
             Assert.Equal("A01.A0101 = :A01_A0101", Item(1, 1, OperationType.Equal, "").GetConditionSql(1, false));
             Assert.Equal("{A01.A0188 <= 2}", Item(1, 2, OperationType.NotMoreThan, "2").GetConditionSql(0, true));
+            Assert.Equal("{A01.OPDATE >= :A01_OPDATE}", Item(1, 3, OperationType.NotLessThan, "").GetConditionSql(1, true));
             Assert.Equal("A01.A0188 IN (select A0188 from C01)", Item(1, 2, OperationType.SelectIn, "select A0188 from C01").GetConditionSql(0, false));
         }
 

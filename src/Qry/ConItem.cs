@@ -205,7 +205,7 @@ namespace TelleLia.Qry
             {
                 GetValue = "'" + GetValue + "'";
             }
-            else if (DataType.IsDate(hf.ColType) && GetValue.Length > 0)
+            else if (DataType.IsDate(hf.ColType) && GetValue.Length > 0 && (isPre == 0 || !mulSel))
             {
                 if (DataType.IsTime(hf.EditFormat))
                 {
