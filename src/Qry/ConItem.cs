@@ -394,7 +394,7 @@ namespace TelleLia.Qry
         {
             return string.Join(",", (idList ?? string.Empty)
                 .Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
-                .Select(s => long.Parse(s.Trim()).ToString()));
+                .Select(s => long.Parse(s.Trim()).ToString()).DefaultIfEmpty("0"));
         }
 
         #endregion
