@@ -53,6 +53,7 @@ namespace HrBLL.Tests
             StartSlapd();
             DirectoryRow("AD", adPath);
             Assert.True(ADHelper.ADHelper.Login2("127.0.0.1", "zhangsan", "right-pass"));
+            Assert.True(ADHelper.ADHelper.Login2("127.0.0.1", "ZhangSan", "right-pass"));
             Assert.False(ADHelper.ADHelper.Login2("127.0.0.1", "zhangsan", "wrong-pass"));
             Assert.False(ADHelper.ADHelper.Login2("127.0.0.1", "zhangsan", ""));
             Assert.False(ADHelper.ADHelper.Login2("127.0.0.1", "lisi", "right-pass"));

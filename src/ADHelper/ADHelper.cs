@@ -2718,9 +2718,10 @@ namespace ADHelper
                     {
                         Novell.Directory.Ldap.LdapEntry user = results.Next();
                         Novell.Directory.Ldap.LdapAttribute user_dn = user.GetAttribute("sAMAccountName");
-                        // The search filter may return more than one entry, so only an exact,
-                        // case-sensitive match on the returned sAMAccountName is accepted.
-                        if (user_dn != null && user_dn.StringValue == username)
+                        // The search filter may return more than one entry, so only an exact
+                        // match on the returned sAMAccountName is accepted, ignoring case as the
+                        // directory does.
+                        if (user_dn != null && string.Equals(user_dn.StringValue, username, StringComparison.OrdinalIgnoreCase))
                         {
                             userDn = user.Dn;
                             break;
