@@ -813,11 +813,9 @@ namespace ADHelper
                     dTU.Columns.Add("UserName", System.Type.GetType("System.String"));
                     dTU.Columns.Add("UserAccount", System.Type.GetType("System.String"));
                     DirectorySearcher searcher = new DirectorySearcher("(&(objectCategory=Person)(objectClass=user))");
-                    // The search root is built as a single OU directly under the domain, so nested
-                    // names only work through GetOrganizeNamePath, which is used for the check
-                    // above.
-                    DirectoryEntry root = new DirectoryEntry(ADPath + "/OU=" + OUName + "," + LDAPDomain);
-                    searcher.SearchRoot = root;
+                    // The search root is the OU found by GetOrganizeNamePath, nested names
+                    // included, with the admin account.
+                    searcher.SearchRoot = de;
                     searcher.SearchScope = SearchScope.Subtree;
                     SearchResultCollection results = searcher.FindAll();
                     foreach (SearchResult searchResult in results)
