@@ -365,7 +365,7 @@ namespace ADHelper
             try
             {
                 SearchResult result = search.FindOne();
-                DirectoryEntry entry = new DirectoryEntry(result.Path);
+                DirectoryEntry entry = new DirectoryEntry(result.Path, ADUser, ADPassword);
                 return entry;
             }
             catch
@@ -863,7 +863,7 @@ namespace ADHelper
                 dTU.Columns.Add("UserName", System.Type.GetType("System.String"));
                 dTU.Columns.Add("UserAccount", System.Type.GetType("System.String"));
                 DirectorySearcher searcher = new DirectorySearcher("(&(objectCategory=Person)(objectClass=user))");
-                DirectoryEntry root = new DirectoryEntry(ADPath + "/CN=" + FileName + "," + LDAPDomain);
+                DirectoryEntry root = new DirectoryEntry(ADPath + "/CN=" + FileName + "," + LDAPDomain, ADUser, ADPassword);
                 searcher.SearchRoot = root;
                 searcher.SearchScope = SearchScope.Subtree;
                 SearchResultCollection results = searcher.FindAll();
@@ -1034,7 +1034,7 @@ namespace ADHelper
             {
                 if (CheckOU(OUName))
                 {
-                    DirectoryEntry de = new DirectoryEntry(GetOrganizeNamePath(OUName));
+                    DirectoryEntry de = new DirectoryEntry(GetOrganizeNamePath(OUName), ADUser, ADPassword);
                     DirectoryEntry deParent = de.Parent;
                     deParent.Children.Remove(de);
                     deParent.CommitChanges();
