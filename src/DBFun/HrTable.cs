@@ -322,26 +322,25 @@ namespace TelleLia.DBFun
                 }
 
                 if (sQueryClauseDept.Trim() == "") sQueryClauseDept = "''";
-                if (sQueryClauseDept.Trim() != "")
-                    if (strSql.ToUpper().IndexOf(" WHERE ") <= 0)
+                if (strSql.ToUpper().IndexOf(" WHERE ") <= 0)
+                {
+                    var retc = new BmItemList();
+                    var dv = OutputDataSet.Tables[0].DefaultView;
+                    dv.Sort = "DEPT_CODE";
+                    for (var i = 0; i < dv.Count; i++)
                     {
-                        var retc = new BmItemList();
-                        var dv = OutputDataSet.Tables[0].DefaultView;
-                        dv.Sort = "DEPT_CODE";
-                        for (var i = 0; i < dv.Count; i++)
-                        {
-                            BmItemStruct rec = default(BmItemStruct);
-                            rec.CodeID = dv[i]["DEPT_CODE"].ToString();
-                            rec.CodeCaption = dv[i]["CONTENT"].ToString();
-                            retc.Add(rec);
-                        }
+                        BmItemStruct rec = default(BmItemStruct);
+                        rec.CodeID = dv[i]["DEPT_CODE"].ToString();
+                        rec.CodeCaption = dv[i]["CONTENT"].ToString();
+                        retc.Add(rec);
+                    }
 
-                        return retc;
-                    }
-                    else
-                    {
-                        strSql = strSql + " and dept_Code in (" + sQueryClauseDept + ")";
-                    }
+                    return retc;
+                }
+                else
+                {
+                    strSql = strSql + " and dept_Code in (" + sQueryClauseDept + ")";
+                }
             }
 
             if ((TableName.ToUpper() == "A01") && (UserID > 0))
